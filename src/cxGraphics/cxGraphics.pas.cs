@@ -1,0 +1,71 @@
+using System;
+using System.Runtime.InteropServices;
+using System.ComponentModel.Design;
+using System.Windows.Forms;
+using Borland.Delphi;
+using Borland.Delphi.System;
+using Borland.Delphi.Forms;
+using Borland.Vcl;
+using cxControls;
+
+//----------------------------------------------------------------------------------------------------------------------
+namespace cxGraphics
+{
+[Guid("B144DD7E-0B27-439A-B908-FC3ACFE6A2D3")]
+public interface IcxFontListener
+{
+    void Changed(object /* TObject */ Sender, TFont AFont);
+}
+
+public enum TcxBorder : byte { bLeft, bTop, bRight, bBottom };
+/// <summary>
+/// Flag values are 1 shifted by the TcxBorder ordinal, so all four borders together give 15;
+/// BorderMask below uses the same layout.
+/// </summary>
+[Flags] public enum TcxBorders : byte { bLeft = 1, bTop = 2, bRight = 4, bBottom = 8 };
+[Flags] public enum BorderMask : byte { bLeft = 1, bTop = 2, bRight = 4, bBottom = 8 };
+/// <summary>
+/// The range runs from -100 to 100 and fits a signed byte; values outside it are not named members.
+/// </summary>
+public enum TcxColorPart : sbyte { MinValue = -100, MaxValue = 100 };
+public enum TcxGridLines : byte { glBoth, glNone, glVertical, glHorizontal };
+public enum TcxRegionOperation : byte { roSet, roAdd, roSubtract, roIntersect };
+public enum TcxRotationAngle : byte { ra0, raPlus90, raMinus90, ra180 };
+
+    [StructLayout(LayoutKind.Auto)]
+    internal struct TextDrawParams
+    { public bool Enabled;
+      public TRect R, ATextR;
+      public string Text;
+      public int /* Integer */ Flags, AAlignVert, AMaxCharCount, AAlignHorz;
+      public TSize AStringSize;
+    }
+
+    [StructLayout(LayoutKind.Auto)]
+    internal struct ColorPartSet
+    { public TcxColorPart ABtnFaceColorPart, AHighlightColorPart, AWindowColorPart;
+    }
+
+    [StructLayout(LayoutKind.Auto)]
+    internal struct TextMeasure
+    { public int /* Integer */ Flags, RWidth, TextWidth, RHeight, TextHeight;
+    }
+
+    [StructLayout(LayoutKind.Auto)]
+    internal struct BorderPaintInfo
+    { public TcxBorder ABorder;
+      public TColor ALeftTopColor, ARightBottomColor;
+      public TRect R;
+      public int /* Integer */ ABorderWidth;
+    }
+
+    [StructLayout(LayoutKind.Auto)]
+    internal struct TextPaintParams
+    { public string Text;
+      public TRect R;
+      public int /* Integer */ Flags;
+      public bool AUseDrawText, Enabled;
+    }
+
+} // namespace cxGraphics
+//----------------------------------------------------------------------------------------------------------------------

@@ -1,0 +1,613 @@
+namespace cxLookAndFeelPainters {
+    [Borland.Delphi.TUnitNameAttribute("cxLookAndFeelPainters")]
+    public partial class TcxUltraFlatLookAndFeelPainter : TcxCustomLookAndFeelPainter {
+        [System.Runtime.InteropServices.ComVisible(false)]
+        [System.CLSCompliant(false)]
+        public partial class PainterDescriptor : TcxCustomLookAndFeelPainter.PainterClass {
+            public PainterDescriptor() {
+                FInstanceTypeHandle = typeof(TcxUltraFlatLookAndFeelPainter).TypeHandle;
+                FClassParent = TcxCustomLookAndFeelPainter.PainterClass.ClassInstance;
+            }
+            /// <summary>
+            /// Constructing the descriptor here and running the painter type's class constructor
+            /// makes its static initialization happen before the descriptor is used.
+            /// </summary>
+            static PainterDescriptor() {
+                SortingMarkPainter = new TcxUltraFlatLookAndFeelPainter.PainterDescriptor();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TcxUltraFlatLookAndFeelPainter).TypeHandle);
+            }
+            /// <summary>
+            /// The normal state uses one fixed border color, and every other state uses the
+            /// highlight border color.
+            /// </summary>
+            protected internal virtual Borland.Vcl.TColor FilterDropDownButtonBorderColor(TcxButtonState AState) {
+                Borland.Vcl.TColor b;
+                if (AState == TcxButtonState.cxbsNormal) {
+                    b = unchecked((Borland.Vcl.TColor)(-16777200));
+                } else {
+                    b = unchecked((Borland.Vcl.TColor)(-16777203));
+                }
+
+                return b;
+            }
+
+            protected internal virtual Borland.Vcl.TColor TabBorderHighlightColor() {
+                Borland.Vcl.TColor b = unchecked((Borland.Vcl.TColor)(-16777200));
+                return b;
+            }
+
+            protected internal virtual Borland.Vcl.TColor TabBorderDarkColor() {
+                Borland.Vcl.TColor b = unchecked((Borland.Vcl.TColor)(-16777198));
+                return b;
+            }
+
+            public override TcxLookAndFeelStyle LookAndFeelStyle() {
+                TcxLookAndFeelStyle b = TcxLookAndFeelStyle.lfsUltraFlat;
+                return b;
+            }
+
+            public override Borland.Vcl.TColor DefaultSchedulerBorderColor() {
+                Borland.Vcl.TColor b = unchecked((Borland.Vcl.TColor)(-16777200));
+                return b;
+            }
+
+            public virtual Borland.Vcl.TColor BorderHighlightColor() {
+                Borland.Vcl.TColor b = unchecked((Borland.Vcl.TColor)(-16777203));
+                return b;
+            }
+
+            public override int BorderSize() {
+                int b = 1;
+                return b;
+            }
+
+            /// <summary>
+            /// Draws a one-pixel frame on all four sides, which matches the 1 returned by
+            /// BorderSize.
+            /// </summary>
+            public override void DrawBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R) {
+                ACanvas.FrameRect(R, unchecked((Borland.Vcl.TColor)(-16777200)), 1, cxGraphics.TcxBorders.bLeft
+                    | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
+                    false);
+            }
+
+            /// <summary>
+            /// Only the default button gets a two-pixel border, because DrawButtonBorder draws two
+            /// nested frames for it. Every other state gets one frame.
+            /// </summary>
+            public override int ButtonBorderSize([System.Runtime.InteropServices.DefaultParameterValue(
+                TcxButtonState.cxbsNormal)] TcxButtonState AState) {
+                int b;
+                if ((byte)AState == (byte)TcxButtonState.cxbsDefault) {
+                    b = 2;
+                } else {
+                    b = 1;
+                }
+
+                return b;
+            }
+
+            public override Borland.Vcl.TColor ButtonColor(TcxButtonState AState) {
+                Borland.Vcl.TColor b;
+                switch (AState) {
+                case TcxButtonState.cxbsHot:
+                    b = cxGraphics.Units.cxGraphics.GetLightSelColor();
+                    break;
+                case TcxButtonState.cxbsPressed:
+                    b = cxGraphics.Units.cxGraphics.GetLightDownedSelColor();
+                    break;
+                default:
+                    b = base.ButtonColor(AState);
+                    break;
+                }
+
+                return b;
+            }
+
+            /// <summary>
+            /// Insets the focus rectangle by 3 pixels on each side. For R = (0,0,10,10) the result
+            /// is (3,3,7,7). If R is 6 pixels or less in either direction, the inset rectangle is
+            /// empty and R itself is returned, so the focus rectangle never collapses.
+            /// </summary>
+            public override Borland.Vcl.TRect ButtonFocusRect(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect
+                R) {
+                Borland.Vcl.TRect b = R;
+                Borland.Vcl.Units.Windows.InflateRect(ref b, -3, -3);
+                if (Borland.Vcl.Units.Types.IsRectEmpty(b)) {
+                    b = R;
+                }
+
+                return b;
+            }
+
+            /// <summary>
+            /// Every button in a group gets 1 pixel left and right and 2 pixels top and bottom. The
+            /// first button gets one more pixel on the left, and the last gets one more on the
+            /// right. This mirrors the outer trimming done in DrawButtonInGroup.
+            /// </summary>
+            public override Borland.Vcl.TRect ButtonGroupBorderSizes(int AButtonCount, int AButtonIndex) {
+                Borland.Vcl.TRect b = Borland.Vcl.Units.Types.Rect(1, 2, 1, 2);
+                if (AButtonIndex == 0) {
+                    b.Left = b.Left + 1;
+                } else if (AButtonIndex == AButtonCount - 1) {
+                    b.Right = b.Right + 1;
+                }
+
+                return b;
+            }
+
+            public override Borland.Vcl.TColor ButtonSymbolColor(TcxButtonState AState, [System.Runtime.InteropServices.DefaultParameterValue(
+                (Borland.Vcl.TColor)536870912)] Borland.Vcl.TColor ADefaultColor) {
+                Borland.Vcl.TColor b;
+                if (AState == TcxButtonState.cxbsPressed) {
+                    b = unchecked((Borland.Vcl.TColor)(-16777202));
+                } else {
+                    b = base.ButtonSymbolColor(AState, ADefaultColor);
+                }
+
+                return b;
+            }
+
+            /// <summary>
+            /// Symbols are always drawn in the normal state, whatever the button state is.
+            /// </summary>
+            public override TcxButtonState ButtonSymbolState(TcxButtonState AState) {
+                TcxButtonState b = TcxButtonState.cxbsNormal;
+                return b;
+            }
+
+            public override int ButtonTextOffset() {
+                int b = 2;
+                return b;
+            }
+
+            public override int ButtonTextShift() {
+                int b = 0;
+                return b;
+            }
+
+            /// <summary>
+            /// The default state draws two nested one-pixel frames in the same fixed color, which
+            /// is why ButtonBorderSize returns 2 for it. Other states take their color from
+            /// GetButtonBorderColor via the holder.
+            /// </summary>
+            public override void DrawButtonBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, TcxButtonState
+                 AState) {
+                ButtonStateHolder b = new ButtonStateHolder();
+                b.AState = AState;
+                if ((byte)b.AState == (byte)TcxButtonState.cxbsDefault) {
+                    ACanvas.FrameRect(R, unchecked((Borland.Vcl.TColor)(-16777210)), 1, cxGraphics.TcxBorders.bLeft
+                        | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
+                        false);
+                    Borland.Vcl.Units.Windows.InflateRect(ref R, -1, -1);
+                    ACanvas.FrameRect(R, unchecked((Borland.Vcl.TColor)(-16777210)), 1, cxGraphics.TcxBorders.bLeft
+                        | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
+                        false);
+                } else {
+                    ACanvas.FrameRect(R, GetButtonBorderColor(ref b), 1, cxGraphics.TcxBorders.bLeft
+                        | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
+                        false);
+                }
+            }
+
+            /// <summary>
+            /// The order matters: the outer edges are trimmed first, then the border or separators
+            /// are drawn, and the remaining interior is filled last. That way the fill never covers
+            /// the lines.
+            /// </summary>
+            public override void DrawButtonInGroup(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, TcxButtonState
+                 AState, int AButtonCount, int AButtonIndex, Borland.Vcl.TColor ABackgroundColor) {
+                // Every grouped button loses one pixel top and bottom. Only the outermost buttons
+                // lose one on their outer side.
+                R.Top = R.Top + 1;
+                R.Bottom = R.Bottom - 1;
+                if (AButtonIndex == 0) {
+                    R.Left = R.Left + 1;
+                }
+
+                if (AButtonIndex == AButtonCount - 1) {
+                    R.Right = R.Right - 1;
+                }
+
+                // Normal and disabled buttons are framed in the background color, so neighboring
+                // buttons blend together. The interior then shrinks by 1 on all sides.
+                if (AState == TcxButtonState.cxbsNormal || AState == TcxButtonState.cxbsDisabled) {
+                    ACanvas.FrameRect(R, ABackgroundColor, 1, cxGraphics.TcxBorders.bLeft | cxGraphics.TcxBorders.bTop
+                        | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom, false);
+                    Borland.Vcl.Units.Windows.InflateRect(ref R, -1, -1);
+                } else {
+                    // Hot and pressed buttons draw a one-pixel separator only on inner edges,
+                    // never on the group's outer edges. The rectangle is narrowed past each
+                    // separator.
+                    ACanvas.Brush.Color = BorderHighlightColor();
+                    if (AButtonIndex > 0) {
+                        ACanvas.FillRect(Borland.Vcl.Units.Types.Rect(R.Left, R.Top, R.Left + 1, R.Bottom), null, false);
+                        R.Left = R.Left + 1;
+                    }
+
+                    if (AButtonIndex < AButtonCount - 1) {
+                        ACanvas.FillRect(Borland.Vcl.Units.Types.Rect(R.Right - 1, R.Top, R.Right
+                            , R.Bottom), null, false);
+                        R.Right = R.Right - 1;
+                    }
+                }
+
+                ACanvas.Brush.Color = ButtonColor(AState);
+                ACanvas.FillRect(R, null, false);
+            }
+
+            /// <summary>
+            /// An in-place group uses one fixed color. Otherwise a selected group uses the
+            /// highlight color and an unselected one another fixed color. AInplace wins over
+            /// ASelected.
+            /// </summary>
+            public override void DrawButtonGroupBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, 
+                bool AInplace, bool ASelected) {
+                Borland.Vcl.TColor b;
+                if (AInplace) {
+                    b = unchecked((Borland.Vcl.TColor)(-16777198));
+                } else if (ASelected) {
+                    b = BorderHighlightColor();
+                } else {
+                    b = unchecked((Borland.Vcl.TColor)(-16777200));
+                }
+
+                ACanvas.FrameRect(R, b, 1, cxGraphics.TcxBorders.bLeft | cxGraphics.TcxBorders.bTop
+                    | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom, false);
+            }
+
+            /// <summary>
+            /// Frames R, then fills the one-pixel-inset interior and draws the cross inside it. R
+            /// is removed from the clip region at the end, so later painting on this canvas leaves
+            /// the button intact.
+            /// </summary>
+            public override void DrawExpandButton(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
+                Borland.Vcl.TRect R, bool AExpanded, [System.Runtime.InteropServices.DefaultParameterValue(
+                (Borland.Vcl.TColor)536870912)] Borland.Vcl.TColor AColor) {
+                Borland.Vcl.TRect b = R;
+                ACanvas.FrameRect(R, unchecked((Borland.Vcl.TColor)(-16777200)), 1, cxGraphics.TcxBorders.bLeft
+                    | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
+                    false);
+                Borland.Vcl.Units.Windows.InflateRect(ref b, -1, -1);
+                // AColor equal to the parameter's default value means "not given", and a fixed
+                // fill color is used instead.
+                if (AColor == unchecked((Borland.Vcl.TColor)536870912)) {
+                    ACanvas.Brush.Color = unchecked((Borland.Vcl.TColor)(-16777201));
+                } else {
+                    ACanvas.Brush.Color = AColor;
+                }
+
+                ACanvas.FillRect(b, null, false);
+                DrawExpandButtonCross(this, ACanvas, b, AExpanded, unchecked((Borland.Vcl.TColor)(-16777198
+                    )));
+                ACanvas.ExcludeClipRect(R);
+            }
+
+            public override void DrawHeaderControlSectionBorder(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
+                Borland.Vcl.TRect R, cxGraphics.TcxBorders ABorders, TcxButtonState AState) {
+                if (AState != TcxButtonState.cxbsDisabled) {
+                    ACanvas.DrawComplexFrame(R, unchecked((Borland.Vcl.TColor)0), unchecked((Borland.Vcl.TColor)0), ABorders, 
+                        1);
+                } else {
+                    ACanvas.DrawComplexFrame(R, unchecked((Borland.Vcl.TColor)(-16777200)), unchecked((Borland.Vcl.TColor)(-16777200
+                        )), ABorders, 1);
+                }
+            }
+
+            public override void DrawHeaderControlSectionContent(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
+                Borland.Vcl.TRect ABounds, [System.Runtime.InteropServices.In] Borland.Vcl.TRect ATextAreaBounds
+                , TcxButtonState AState, Borland.Vcl.TAlignment AAlignmentHorz, cxClasses.TcxAlignmentVert 
+                AAlignmentVert, bool AMultiLine, bool AShowEndEllipsis, [System.Runtime.InteropServices.In] 
+                string AText, Borland.Vcl.TFont AFont, Borland.Vcl.TColor ATextColor, Borland.Vcl.TColor
+                 ABkColor) {
+                // This compares enum positions: states ordered before cxbsHot keep the caller's
+                // background, and hot or later states use ButtonColor. Reordering TcxButtonState
+                // changes this.
+                if ((byte)AState < (byte)TcxButtonState.cxbsHot) {
+                    ACanvas.SetBrushColor(ABkColor);
+                } else {
+                    ACanvas.SetBrushColor(ButtonColor(AState));
+                }
+
+                ACanvas.FillRect(ABounds, null, false);
+                ACanvas.Font.Color = ATextColor;
+                DrawHeaderControlSectionText(ACanvas, ATextAreaBounds, AState, AAlignmentHorz, AAlignmentVert, AMultiLine, 
+                    AShowEndEllipsis, AText, AFont, ATextColor);
+            }
+
+            public override int ExpandButtonSize() {
+                int b = 11;
+                return b;
+            }
+
+            public override bool IsButtonHotTrack() {
+                bool b = true;
+                return b;
+            }
+
+            /// <summary>
+            /// Draws an outer frame in a fixed color and an inner frame, inset by 1, in the state's
+            /// check color.
+            /// </summary>
+            public override void DrawCheckBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, TcxButtonState
+                 AState) {
+                ACanvas.FrameRect(R, unchecked((Borland.Vcl.TColor)(-16777198)), 1, cxGraphics.TcxBorders.bLeft
+                    | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
+                    false);
+                Borland.Vcl.Units.Windows.InflateRect(ref R, -1, -1);
+                ACanvas.FrameRect(R, CheckButtonColor(AState), 1, cxGraphics.TcxBorders.bLeft
+                    | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
+                    false);
+            }
+
+            /// <summary>
+            /// The right and bottom edges are always drawn, but left and top only when requested.
+            /// HeaderBorders removes left and top where a neighbor exists, so adjacent headers
+            /// share a single line instead of a doubled one.
+            /// </summary>
+            public override void DrawHeaderBorder(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
+                Borland.Vcl.TRect R, TcxNeighbors ANeighbors, cxGraphics.TcxBorders ABorders) {
+                ACanvas.Brush.Color = unchecked((Borland.Vcl.TColor)(-16777198));
+                if ((ABorders & cxGraphics.TcxBorders.bLeft) != 0) {
+                    ACanvas.FillRect(Borland.Vcl.Units.Types.Rect(R.Left, R.Top, R.Left + 1, 
+                        R.Bottom), null, false);
+                }
+
+                if ((ABorders & cxGraphics.TcxBorders.bTop) != 0) {
+                    ACanvas.FillRect(Borland.Vcl.Units.Types.Rect(R.Left, R.Top, R.Right, R.Top
+                         + 1), null, false);
+                }
+
+                ACanvas.FillRect(Borland.Vcl.Units.Types.Rect(R.Right - 1, R.Top, R.Right, R.Bottom
+                    ), null, false);
+                ACanvas.FillRect(Borland.Vcl.Units.Types.Rect(R.Left, R.Bottom - 1, R.Right, R.Bottom
+                    ), null, false);
+            }
+
+            /// <summary>
+            /// The content is painted first and the border second, so the border lies on top. The
+            /// text area and the border rectangle are each inset by 1 pixel before use.
+            /// </summary>
+            public override void DrawHeaderEx(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
+                Borland.Vcl.TRect ABounds, [System.Runtime.InteropServices.In] Borland.Vcl.TRect ATextAreaBounds
+                , TcxNeighbors ANeighbors, cxGraphics.TcxBorders ABorders, TcxButtonState AState, Borland.Vcl.TAlignment
+                 AAlignmentHorz, cxClasses.TcxAlignmentVert AAlignmentVert, bool AMultiLine, bool AShowEndEllipsis
+                , [System.Runtime.InteropServices.In] string AText, Borland.Vcl.TFont AFont, Borland.Vcl.TColor
+                 ATextColor, Borland.Vcl.TColor ABkColor, [System.Runtime.InteropServices.DefaultParameterValue(
+                null)] TcxDrawBackgroundEvent AOnDrawBackground) {
+                Borland.Vcl.TRect b = ATextAreaBounds;
+                Borland.Vcl.Units.Windows.InflateRect(ref b, -1, -1);
+                DrawContent(ACanvas, ABounds, b, (byte)AState, AAlignmentHorz, AAlignmentVert
+                    , AMultiLine, AShowEndEllipsis, AText, AFont, ATextColor, ABkColor, 
+                    AOnDrawBackground, false);
+                b = ABounds;
+                Borland.Vcl.Units.Windows.InflateRect(ref b, -1, -1);
+                DrawHeaderBorder(ACanvas, b, ANeighbors, ABorders);
+            }
+
+            public override void DrawSortingMark(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
+                Borland.Vcl.TRect R, bool AAscendingSorting) {
+                DrawSortingArrow(this, ACanvas, R, unchecked((Borland.Vcl.TColor)(-16777200)), unchecked((Borland.Vcl.TColor)(-16777200
+                    )), AAscendingSorting);
+            }
+
+            /// <summary>
+            /// Starts from the base borders and clears bLeft or bTop when a neighbor sits on that
+            /// side.
+            /// </summary>
+            public override cxGraphics.TcxBorders HeaderBorders(TcxNeighbors ANeighbors) {
+                cxGraphics.TcxBorders b = base.HeaderBorders(ANeighbors);
+                if ((ANeighbors & TcxNeighbors.nLeft) != (TcxNeighbors)0) {
+                    b = b & ~(cxGraphics.TcxBorders.bLeft);
+                }
+
+                if ((ANeighbors & TcxNeighbors.nTop) != (TcxNeighbors)0) {
+                    b = b & ~(cxGraphics.TcxBorders.bTop);
+                }
+
+                return b;
+            }
+
+            public override int HeaderBorderSize() {
+                int b = 1;
+                return b;
+            }
+
+            /// <summary>
+            /// The sorting mark is 7 pixels wide and 8 high.
+            /// </summary>
+            public override Borland.Vcl.TPoint SortingMarkSize() {
+                Borland.Vcl.TPoint b = Borland.Vcl.Units.Types.Point(7, 8);
+                return b;
+            }
+
+            /// <summary>
+            /// Only the right and bottom edges are filled, in line with FooterBorders returning
+            /// bRight | bBottom.
+            /// </summary>
+            public override void DrawFooterBorder(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
+                Borland.Vcl.TRect R) {
+                ACanvas.Brush.Color = FooterSeparatorColor();
+                ACanvas.FillRect(Borland.Vcl.Units.Types.Rect(R.Right - 1, R.Top, R.Right, R.Bottom
+                    ), null, false);
+                ACanvas.FillRect(Borland.Vcl.Units.Types.Rect(R.Left, R.Bottom - 1, R.Right, R.Bottom
+                    ), null, false);
+            }
+
+            public override void DrawFooterCellBorder(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
+                Borland.Vcl.TRect R) {
+                ACanvas.FrameRect(R, FooterSeparatorColor(), 1, cxGraphics.TcxBorders.bLeft
+                    | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
+                    false);
+            }
+
+            public override cxGraphics.TcxBorders FooterBorders() {
+                cxGraphics.TcxBorders b = cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom;
+                return b;
+            }
+
+            public override int FooterBorderSize() {
+                int b = 1;
+                return b;
+            }
+
+            public override int FooterCellBorderSize() {
+                int b = 1;
+                return b;
+            }
+
+            public override int FooterCellOffset() {
+                int b = 2;
+                return b;
+            }
+
+            /// <summary>
+            /// Frames R with a border that depends on the state, fills the one-pixel-inset interior
+            /// with the state's button color, and then draws the arrow on top.
+            /// </summary>
+            public override void DrawFilterDropDownButton(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect
+                 R, TcxButtonState AState, bool AIsFilterActive) {
+                FilterButtonState b = new FilterButtonState();
+                b.AIsFilterActive = AIsFilterActive;
+                b.AState = AState;
+                ACanvas.FrameRect(R, FilterDropDownButtonBorderColor(b.AState), 1, cxGraphics.TcxBorders.bLeft
+                    | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
+                    false);
+                Borland.Vcl.Units.Windows.InflateRect(ref R, -1, -1);
+                ACanvas.Brush.Color = ButtonColor(b.AState);
+                ACanvas.FillRect(R, null, false);
+                DrawButtonArrow(ACanvas, R, GetFilterButtonArrowColor(this, ref b));
+            }
+
+            /// <summary>
+            /// The close button is one pixel taller than the base size and keeps its width.
+            /// </summary>
+            public override Borland.Vcl.TPoint FilterCloseButtonSize() {
+                Borland.Vcl.TPoint b = base.FilterCloseButtonSize();
+                b.Y = b.Y + 1;
+                return b;
+            }
+
+            /// <summary>
+            /// The bottom edge of a vertical tab and the right edge of a horizontal tab use the
+            /// dark color. All other edges use the highlight color. For a horizontal tab's right
+            /// edge, the bottom is shortened by the tab border size so it does not overlap the
+            /// bottom line.
+            /// </summary>
+            public override void DrawTabBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, cxGraphics.TcxBorder
+                 ABorder, cxGraphics.TcxBorders ABorders, bool AVertical) {
+                if (AVertical && ABorder == cxGraphics.TcxBorder.bBottom || !AVertical && ABorder == cxGraphics.TcxBorder
+                    .bRight) {
+                    if (!AVertical) {
+                        R.Bottom = R.Bottom - TabBorderSize(AVertical);
+                    }
+
+                    ACanvas.Brush.Color = TabBorderDarkColor();
+                } else {
+                    ACanvas.Brush.Color = TabBorderHighlightColor();
+                }
+
+                ACanvas.FillRect(R, null, false);
+            }
+
+            /// <summary>
+            /// Every side of the root frame uses the highlight color.
+            /// </summary>
+            public override void DrawTabsRoot(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
+                Borland.Vcl.TRect R, cxGraphics.TcxBorders ABorders, bool AVertical) {
+                ACanvas.DrawComplexFrame(R, TabBorderHighlightColor(), TabBorderHighlightColor(), ABorders, TabBorderSize(AVertical
+                    ));
+            }
+
+            public override int TabBorderSize(bool AVertical) {
+                int b = 1;
+                return b;
+            }
+
+            /// <summary>
+            /// Nothing is drawn for an empty rectangle or for a disabled thumb.
+            /// </summary>
+            public override void DrawScrollBarPart(cxGraphics.TcxCanvas ACanvas, bool AHorizontal, Borland.Vcl.TRect
+                 R, TcxScrollBarPart APart, TcxButtonState AState) {
+                if (Borland.Vcl.Units.Types.IsRectEmpty(R) || APart == TcxScrollBarPart.sbpThumbnail && AState == TcxButtonState.cxbsDisabled) {
+                    return;
+                }
+
+                // The range tests depend on the declared order of TcxScrollBarPart. Line buttons
+                // and the thumb are drawn as buttons, and only the line buttons get an arrow.
+                if ((byte)APart >= (byte)TcxScrollBarPart.sbpLineUp && (byte)APart <= (byte)TcxScrollBarPart
+                    .sbpThumbnail) {
+                    DrawButton(ACanvas, R, "", AState, true, unchecked((Borland.Vcl.TColor)536870912
+                        ), unchecked((Borland.Vcl.TColor)536870912));
+                    if (APart != TcxScrollBarPart.sbpThumbnail) {
+                        DrawScrollBarArrow(ACanvas, R, AState, TcxCustomLookAndFeelPainter.GetArrowDirection(this, AHorizontal, APart
+                            ));
+                    }
+                } else if ((byte)APart >= (byte)TcxScrollBarPart.sbpPageUp && (byte)APart <= (byte
+                    )TcxScrollBarPart.sbpPageDown) {
+                    // The page area is filled with a pattern bitmap: index 1 when pressed and 0
+                    // otherwise. The bitmap is cleared and the brush reset to solid afterwards, so
+                    // later fills on this canvas are not patterned.
+                    ACanvas.Brush.Bitmap = cxLookAndFeelPainters.Units.cxLookAndFeelPainters.StdScrollBitmaps
+                        [AState == TcxButtonState.cxbsPressed ? 1 : 0];
+                    ACanvas.FillRect(R, null, false);
+                    ACanvas.Brush.Bitmap = null;
+                    ACanvas.Brush.Style = Borland.Vcl.TBrushStyle.bsSolid;
+                }
+            }
+
+            public override void DrawSchedulerNavigatorButton(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect
+                 R, TcxButtonState AState) {
+                TcxUltraFlatLookAndFeelPainter.PainterDescriptor b = this;
+                cxGraphics.TcxCanvas g = ACanvas;
+                Borland.Vcl.TRect h = R;
+                string l = "";
+                TcxButtonState r = AState;
+                int @as;
+                // The button flag is set only for states from cxbsHot up to, but not including,
+                // cxbsDisabled, by enum position.
+                if ((byte)AState >= (byte)TcxButtonState.cxbsHot && (byte)AState < (byte)TcxButtonState
+                    .cxbsDisabled) {
+                    @as = 1;
+                } else {
+                    @as = 0;
+                }
+
+                b.DrawButton(g, h, l, r, @as != 0, unchecked((Borland.Vcl.TColor)536870912), unchecked(
+                    (Borland.Vcl.TColor)536870912));
+            }
+
+            /// <summary>
+            /// Draws two one-pixel lines along the splitter's long sides. The rectangle is then
+            /// grown by 1 along the splitter and shrunk by 1 across it, and the remainder is filled
+            /// using AViewParams.
+            /// </summary>
+            public override void DrawSchedulerSplitterBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect
+                 R, [System.Runtime.InteropServices.In] cxGraphics.TcxViewParams AViewParams, bool AIsHorizontal
+                ) {
+                ACanvas.SetBrushColor(DefaultSchedulerBorderColor());
+                if (AIsHorizontal) {
+                    ACanvas.FillRect(Borland.Vcl.Units.Types.Rect(R.Left, R.Top, R.Right, R.Top
+                         + 1), null, false);
+                    ACanvas.FillRect(Borland.Vcl.Units.Types.Rect(R.Left, R.Bottom - 1, R.Right
+                        , R.Bottom), null, false);
+                    Borland.Vcl.Units.Windows.InflateRect(ref R, 1, -1);
+                } else {
+                    ACanvas.FillRect(Borland.Vcl.Units.Types.Rect(R.Left, R.Top, R.Left + 1, R.Bottom
+                        ), null, false);
+                    ACanvas.FillRect(Borland.Vcl.Units.Types.Rect(R.Right - 1, R.Top, R.Right, 
+                        R.Bottom), null, false);
+                    Borland.Vcl.Units.Windows.InflateRect(ref R, -1, 1);
+                }
+
+                ACanvas.FillRect(R, AViewParams, (cxGraphics.TcxBorders)0, unchecked((Borland.Vcl.TColor)536870912), 
+                    1, false);
+            }
+
+            public override object CreateInstance() {
+                object b = new TcxUltraFlatLookAndFeelPainter();
+                return b;
+            }
+        }
+    }
+}

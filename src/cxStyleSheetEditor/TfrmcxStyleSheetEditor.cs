@@ -1,0 +1,601 @@
+using System;
+using System.Reflection;
+using Borland.Vcl.Units;
+using Borland.Vcl;
+using cxClasses;
+using cxContainer;
+using Borland.Delphi.Units;
+using cxGraphics;
+using cxStyles;
+
+namespace cxStyleSheetEditor
+{
+	[Borland.Delphi.TUnitName("cxStyleSheetEditor")]
+	public partial class TfrmcxStyleSheetEditor : TForm
+	{
+
+		#region __gm_members_
+
+		public TPanel pnlBottom;
+		public TPanel pnlButtons;
+		public TButton btnOK;
+		public TButton bntCancel;
+		public TFontDialog FontDialog;
+		public TColorDialog ColorDialog;
+		public TPanel pnlClient;
+		public TBevel Bevel;
+		public TPanel pnlStyles;
+		public TPanel pnlStylesCaption;
+		public TPanel pnlStylesButtons;
+		public TPanel pnlStylesClient;
+		public TListBox lbStyles;
+		public TPanel pnlPreview;
+		public TPanel pnlPreviewCaption;
+		public TPanel pnlPreviewClient;
+		public TCheckBox cbColor;
+		public TButton btnBitmap;
+		public TButton btnColor1;
+		public TButton btnFont1;
+		public TCheckBox cbFont;
+		public TCheckBox cbBitmap;
+
+		internal TcxCanvas FCanvas;
+		internal TcxStyleSheetEditorPreview FPreview;
+		internal bool FStateUpdating;
+		internal TList FStyleList;
+		#endregion 
+
+		#region __gm_de_lbStylesClick_c4391ce03e9176b74578f234a7c82bfd
+
+		public void lbStylesClick(object Sender)
+		{
+			UpdateState();
+		}
+
+		#endregion 
+		#region __gm_de_lbStylesMeasureItem_5e3f6a7c30ff12798b7956c8306b2935
+
+		public void lbStylesMeasureItem(TWinControl Control, int Index, ref int Height)
+		{
+			// Only items whose style has an assigned font are measured. All others keep the list
+			// box's default item height. The two pixels added give the text a small margin.
+			if (Index < FStyleList.Count && ((FStyleList[Index] as TcxStyle).AssignedValues & cxStyles.TcxStyleValues.svFont) != 0)
+			{
+				TcxCanvas b = new TcxCanvas(lbStyles.Canvas);
+				try
+				{
+					b.Font.Assign((FStyleList[Index] as TcxStyle).Font);
+					Height = b.TextHeight(lbStyles.Items[Index]) + 2;
+				}
+				finally { b.Free(); }
+			}
+		}
+
+		#endregion 
+		#region __gm_de_lbStylesDrawItem_31a6e09d4d6c35cf6df59acf5a26ae96
+
+		public void lbStylesDrawItem(TWinControl Control, int Index, TRect Rect, TOwnerDrawState State)
+		{
+			TcxStyle g;
+			// On a selected row the selection colors are kept, so neither the style's background
+			// color nor its bitmap nor its text color is applied.
+			bool h = (State & Borland.Vcl.TOwnerDrawState.odSelected) != 0;
+			g = FStyleList[Index] as TcxStyle;
+			// The brush color set here is used by the plain FillRect below whenever no bitmap is
+			// drawn.
+			if (!h && (g.AssignedValues & cxStyles.TcxStyleValues.svColor) != 0)
+			{
+				lbStyles.Canvas.Brush.Color = g.Color;
+			}
+			if (!h && (g.AssignedValues & cxStyles.TcxStyleValues.svBitmap) != 0)
+			{
+				// FCanvas is a shared wrapper and is pointed at the list box canvas on each draw,
+				// so it never keeps a stale canvas.
+				FCanvas.Canvas = lbStyles.Canvas;
+				FCanvas.FillRect(Rect, g.Bitmap, false);
+			}
+			else {
+					lbStyles.Canvas.FillRect(Rect);
+				}
+			int i = DrawTextBiDiModeFlags(Borland.Vcl.Units.Windows.DT_NOPREFIX | Borland.Vcl.Units.Windows.DT_SINGLELINE | Borland.Vcl.Units.Windows.DT_VCENTER);
+			Rect.Left = Rect.Left + 2;
+			Borland.Vcl.TColor j;
+			string k = lbStyles.Items[Index];
+			if ((g.AssignedValues & cxStyles.TcxStyleValues.svFont) != 0)
+			{
+				// The style's font is applied but the current font color is kept. Text color is
+				// applied separately below from svTextColor and only when the row is not selected.
+				j = lbStyles.Canvas.Font.Color;
+				lbStyles.Canvas.Font.Assign(g.Font);
+				lbStyles.Canvas.Font.Color = j;
+			}
+			if (((g.AssignedValues & cxStyles.TcxStyleValues.svTextColor) != 0) && !h)
+			{
+				lbStyles.Canvas.Font.Color = g.TextColor;
+			}
+			// A clear brush lets the text be drawn over the bitmap or color fill without erasing
+			// it. The brush is set back to solid right after.
+			lbStyles.Canvas.Brush.Style = Borland.Vcl.TBrushStyle.bsClear;
+			Borland.Vcl.Units.Windows.DrawText(lbStyles.Canvas.Handle, k, k?.Length ?? 0, ref Rect, (uint)(i));
+			lbStyles.Canvas.Brush.Style = Borland.Vcl.TBrushStyle.bsSolid;
+		}
+
+		#endregion 
+		#region __gm_de_cbClick_d9086e8ba7292a56ca84e513a5086a01
+
+		public void cbClick(object Sender)
+		{
+			// UpdateState sets the check boxes' State, which raises their click events. This guard
+			// keeps those programmatic changes from writing back into the styles.
+			if (!FStateUpdating)
+			{
+				try
+				{
+					SetSelectedStylesAssignValue(Sender as TCheckBox);
+				}
+				finally {
+					// A font change can change item heights. Those are only measured again when
+					// the window is recreated, so Invalidate is not enough in that case.
+					if (object.Equals(Sender, cbFont))
+					{
+						RecreateListBox(lbStyles);
+					}
+					else {
+							lbStyles.Invalidate();
+						}
+					UpdateState();
+				}
+			}
+		}
+
+		#endregion 
+		#region __gm_de_btnColor1Click_0810c2582911948b2fff404382dde9e9
+
+		public void btnColor1Click(object Sender)
+		{
+			// The dialog starts from the first selected index, meaning the item at ItemIndex, but
+			// its result is applied to every selected style.
+			ColorDialog.Color = (FStyleList[lbStyles.ItemIndex] as TcxStyle).Color;
+			if (ColorDialog.Execute())
+			{
+				try
+				{
+					int c;
+					int d = lbStyles.Items.Count - 1;
+					c = 0;
+					for (; ((d >= c)); c += 1)
+					{
+						if (lbStyles.get_Selected(c))
+						{
+							(FStyleList[c] as TcxStyle).Color = ColorDialog.Color;
+						}
+					}
+				}
+				finally {
+						lbStyles.Invalidate();
+						UpdateState();
+					}
+			}
+		}
+
+		#endregion 
+		#region __gm_de_btnFont1Click_51085f42a31afcc4adac085ac9575e56
+
+		public void btnFont1Click(object Sender)
+		{
+			// Font and text color are edited together. The dialog's font color is mapped to the
+			// style's TextColor.
+			FontDialog.Font.Assign((FStyleList[lbStyles.ItemIndex] as TcxStyle).Font);
+			FontDialog.Font.Color = (FStyleList[lbStyles.ItemIndex] as TcxStyle).TextColor;
+			if (FontDialog.Execute())
+			{
+				try
+				{
+					int c;
+					int d = lbStyles.Items.Count - 1;
+					c = 0;
+					for (; ((d >= c)); c += 1)
+					{
+						if (lbStyles.get_Selected(c))
+						{
+							(FStyleList[c] as TcxStyle).Font.Assign(FontDialog.Font);
+							(FStyleList[c] as TcxStyle).TextColor = FontDialog.Font.Color;
+						}
+					}
+				}
+				finally {
+						RecreateListBox(lbStyles);
+						UpdateState();
+					}
+			}
+		}
+
+		#endregion 
+		#region __gm_de_btnBitmapClick_d7e549c99ae8c5b93e07053aae971a4c
+
+		public void btnBitmapClick(object Sender)
+		{
+			TOpenPictureDialog b = new TOpenPictureDialog((System.ComponentModel.Component)(null));
+			try
+			{
+				b.Filter = "All (*.bmp;*.jpg;*.jpeg;*.gif;*.png;*.tif;*.tiff)|*.bmp;*.jpg;*.jpeg;*.gif;*.png;*.tif;*.tiff|" + "Bitmaps (*.bmp)|*.bmp|" + "JPEG Images (*.jpg)|*.jpg|" + "JPEG Images (*.jpeg)|*.jpeg|" + "GIF Images (*.gif)|*.gif|" + "PNG Images (*.png)|*.png|" + "TIFF Images (*.tif)|*.tif|" + "TIFF Images (*.tiff)|*.tiff";
+				b.Options = Borland.Vcl.TOpenOptions.ofHideReadOnly | Borland.Vcl.TOpenOptions.ofFileMustExist | Borland.Vcl.TOpenOptions.ofEnableSizing;
+				// The dialog is cleared each time and freed after use. The chosen file is loaded
+				// into every selected style's bitmap.
+				b.FileName = "";
+				if (b.Execute())
+				{
+					try
+					{
+						int c;
+						int d = lbStyles.Items.Count - 1;
+						c = 0;
+						for (; ((d >= c)); c += 1)
+						{
+							if (lbStyles.get_Selected(c))
+							{
+								(FStyleList[c] as TcxStyle).Bitmap.LoadFromFile(b.FileName);
+							}
+						}
+					}
+					finally {
+							lbStyles.Invalidate();
+							UpdateState();
+						}
+				}
+			}
+			finally {
+					b.Free();
+				}
+		}
+
+		#endregion 
+		#region __gm_de_GetCheckBoxStyleValue_c89b2c74d7a9d7bf172af75ded23d975
+
+		/// <summary>
+		/// Any check box that is neither cbBitmap nor cbColor maps to svFont.
+		/// </summary>
+		internal cxStyles.TcxStyleValue GetCheckBoxStyleValue(TCheckBox ACheckBox)
+		{
+			cxStyles.TcxStyleValue b;
+			if (object.Equals(ACheckBox, cbBitmap))
+			{
+				b = cxStyles.TcxStyleValue.svBitmap;
+			}
+			else if (object.Equals(ACheckBox, cbColor))
+			{
+				b = cxStyles.TcxStyleValue.svColor;
+			}
+			else {
+					b = cxStyles.TcxStyleValue.svFont;
+				}
+				return b;
+		}
+
+		#endregion 
+		#region __gm_de_GetFirstSelectedStyle_ec7696b3dd76689485f436c591afdc6d
+
+		/// <summary>
+		/// Returns null when nothing is selected. Callers that read its result need SelCount &gt;
+		/// 0.
+		/// </summary>
+		internal cxStyles.TcxStyle GetFirstSelectedStyle()
+		{
+			cxStyles.TcxStyle e = null;
+			int f = 0;
+			int g = lbStyles.Items.Count - 1, h = f;
+			if (g >= h) {
+				g++;
+				do {
+					if (lbStyles.get_Selected(h))
+					{
+						e = FStyleList[h] as TcxStyle;
+						break;
+					}
+				} while(++h != g);
+			}
+			return e;
+		}
+
+		#endregion 
+		#region __gm_de_RecreateListBox_b33ad484692083e57f3895989037bf55
+
+		/// <summary>
+		/// Recreating the window lets owner-draw items be measured again. The multi-selection is
+		/// lost in the process, so the selected indices are saved first and restored afterwards.
+		/// </summary>
+		internal void RecreateListBox(TListBox AListBox)
+		{
+			TList f = new TList();
+			try
+			{
+				int g = 0;
+				int h = AListBox.Items.Count - 1, i = g;
+				if (h >= i) {
+					h++;
+					do {
+						if (AListBox.get_Selected(i))
+						{
+							f.Add((System.IntPtr)i);
+						}
+					} while(++i != h);
+				}
+				cxControls.Units.cxControls.RecreateControlWnd(AListBox);
+				int j = 0;
+				int k = f.Count - 1, l = j;
+				if (k >= l) {
+					k++;
+					do {
+						AListBox.set_Selected((int)(System.IntPtr)(f[l]), true);
+					} while(++l != k);
+				}
+			}
+			finally {
+					f.Free();
+				}
+		}
+
+		#endregion 
+		#region __gm_de_SetSelectedStylesAssignValue_9f9faad4f25d91d5e497b93218fb754b
+
+		internal void SetSelectedStylesAssignValue(TCheckBox ACheckBox)
+		{
+			cxStyles.TcxStyle e;
+			cxStyles.TcxStyleValues f = ToStyleValues(GetCheckBoxStyleValue(ACheckBox));
+			int g = 0;
+			int h = lbStyles.Items.Count - 1, i = g;
+			if (h >= i) {
+				h++;
+				do {
+					if (lbStyles.get_Selected(i))
+					{
+						e = FStyleList[i] as TcxStyle;
+						if (ACheckBox.Checked)
+						{
+							// Checking Bitmap assigns it only to styles whose bitmap passes
+							// VerifyBitmap. Unchecking always clears the flag.
+							if (!object.Equals(ACheckBox, cbBitmap) || cxStyleSheetEditor.Units.cxStyleSheetEditor.VerifyBitmap(e.Bitmap))
+							{
+								e.AssignedValues = e.AssignedValues | f;
+							}
+						}
+						else {
+								e.AssignedValues = e.AssignedValues & ~f;
+							}
+					}
+				} while(++i != h);
+			}
+		}
+
+		#endregion 
+		#region __gm_de_SetStyles_c9504d6051a03da6638cf3b3b65bac61
+
+		internal void SetStyles(TcxCustomStyleSheet AStyleSheet)
+		{
+			// Builds an empty sheet of the same class. Each style that the shown code adds to it
+			// is a copy, so edits do not touch AStyleSheet until UpdateStyles is called.
+			FStyleSheet = ((AStyleSheet.ClassType() as TcxCustomStyleSheet.StyleSheetClass).CreateInstance((System.ComponentModel.Component)null) as TcxCustomStyleSheet);
+			TcxStyle e, f;
+			// Gets the class-typed properties of the sheet's styles class. Only those whose type
+			// is exactly TcxStyle are turned into list entries.
+			System.Reflection.MemberInfo[] g = Borland.Vcl.Units.TypInfo.GetPropList(cxClasses.TcxInterfacedPersistent.ClassInfo(Borland.Delphi.Units.System.GetMetaFromObject(FStyleSheet.GetStyles()) as TcxCustomStyles.TcxCustomStylesFactory), Borland.Vcl.TTypeKinds.tkClass, true);
+			int h = (g != null) ? g.Length: 0;
+			try
+			{
+				lbStyles.Items.BeginUpdate();
+				int i = 0;
+				int j = h - 1, k = i;
+				if (j >= k) {
+					j++;
+					do {
+						if (object.Equals(Borland.Vcl.Units.TypInfo.GetTypeData(Borland.Vcl.TPropInfoHelper.PropType(g[k])).ClassType(), TcxStyle.StyleFactory.Instance))
+						{
+							f = Borland.Vcl.Units.TypInfo.GetObjectProp(AStyleSheet.GetStyles(), g[k].Name, null) as TcxStyle;
+							// Each copy is owned by the form. A null source style still gets an
+							// empty style, so the list index always matches a property.
+							e = new TcxStyle(this);
+							if (f != null)
+							{
+								e.Assign(f);
+							}
+							Borland.Vcl.Units.TypInfo.SetObjectProp(FStyleSheet.GetStyles(), g[k], e, true);
+							FStyleList.Add(e);
+							lbStyles.Items.Add(g[k].Name);
+						}
+					} while(++k != j);
+				}
+			}
+			finally {
+					lbStyles.Items.EndUpdate();
+				}
+			if (cxStyleSheetEditor.Units.cxStyleSheetEditor.GetPreviewByStyleSheetClass(FStyleSheet.ClassType() as TcxCustomStyleSheet.StyleSheetClass) != null)
+			{
+				FPreview = (cxStyleSheetEditor.Units.cxStyleSheetEditor.GetPreviewByStyleSheetClass(FStyleSheet.ClassType() as TcxCustomStyleSheet.StyleSheetClass).CreateInstance(this)) as TcxStyleSheetEditorPreview;
+				FPreview.Control().Parent = pnlPreviewClient;
+				FPreview.Control().Align = Borland.Vcl.TAlign.alClient;
+				FPreview.SetStyleSheet(FStyleSheet);
+				// The form is sized to fit the style panel, margins on both sides from
+				// lbStyles.Left, and the preview. Height is only ever increased.
+				Width = pnlStyles.Width + (lbStyles.Left << 1) + (FPreview.GetSize().X);
+				if (pnlPreviewClient.Height < (FPreview.GetSize().Y))
+				{
+					Height = Height + (FPreview.GetSize().Y) - pnlPreviewClient.Height;
+				}
+			}
+			else {
+				pnlPreview.Visible = false;
+				Width = pnlStyles.Width + (lbStyles.Left << 1);
+				FPreview = null;
+			}
+		}
+
+		#endregion 
+		#region __gm_de_UpdateStyles_10567a54bbfcf04fd6ac97b8fbad4c31
+
+		/// <summary>
+		/// Writes the edited styles back into AStyleSheet, naming them through AGetStyleName.
+		/// </summary>
+		internal void UpdateStyles(TcxCustomStyleSheet AStyleSheet, TcxStyleGetName AGetStyleName)
+		{
+			cxStyles.Units.cxStyles.CreateStyleSheetStyles(AStyleSheet, FStyleSheet, AGetStyleName);
+		}
+
+		#endregion 
+		#region __gm_de_UpdateState_f49b69c7b4d085a0b1125d7de3b4854c
+
+		internal void UpdateState()
+		{
+			FStateUpdating = true;
+			try
+			{
+				// Buttons and check boxes are enabled only while at least one style is selected.
+				btnBitmap.Enabled = (lbStyles.SelCount > 0);
+				btnColor1.Enabled = btnBitmap.Enabled;
+				btnFont1.Enabled = btnBitmap.Enabled;
+				UpdateCheckBoxState(this, cbBitmap, cxStyles.TcxStyleValue.svBitmap);
+				UpdateCheckBoxState(this, cbColor, cxStyles.TcxStyleValue.svColor);
+				UpdateCheckBoxState(this, cbFont, cxStyles.TcxStyleValue.svFont);
+			}
+			finally {
+					FStateUpdating = false;
+				}
+		}
+
+		#endregion 
+		#region __gm_de_ToStyleValues_a61d21853c9580783c2bcfdfd28fb067
+
+		/// <summary>
+		/// svFont also covers svTextColor, so the Font check box turns both values on or off.
+		/// </summary>
+		private static cxStyles.TcxStyleValues ToStyleValues(cxStyles.TcxStyleValue AStyleValue)
+		{
+			cxStyles.TcxStyleValues b;
+			switch ((AStyleValue))
+			{
+				case cxStyles.TcxStyleValue.svBitmap:
+				{
+					b = cxStyles.TcxStyleValues.svBitmap;
+					break;
+				}
+
+				case cxStyles.TcxStyleValue.svColor:
+				{
+					b = cxStyles.TcxStyleValues.svColor;
+					break;
+				}
+
+				case cxStyles.TcxStyleValue.svFont:
+				{
+					b = cxStyles.TcxStyleValues.svFont | cxStyles.TcxStyleValues.svTextColor;
+					break;
+				}
+
+				default:
+				{
+					b = 0;
+					break;
+				}
+
+			}
+			return b;
+		}
+
+		#endregion 
+		#region __gm_de_UpdateCheckBoxState_1eac8f0ecfb9f3074178a097eb889f2d
+
+		/// <summary>
+		/// Sets the check box to checked, unchecked or grayed according to the current selection,
+		/// using GetCheckBoxState.
+		/// </summary>
+		private static void UpdateCheckBoxState([System.Runtime.InteropServices.In] TfrmcxStyleSheetEditor Self, TCheckBox ACheckBox, cxStyles.TcxStyleValue AStyleValue)
+		{
+			StyleCheckBoxPair b;
+			b.AStyleValue = AStyleValue;
+			b.ACheckBox = ACheckBox;
+			b.ACheckBox.Enabled = Self.lbStyles.SelCount > 0;
+			b.ACheckBox.State = GetCheckBoxState(Self, ref b);
+		}
+
+		#endregion 
+		#region __gm_de_AllSelectedMatchState_8aafcb7cc9c72c47badef58c088c4259
+
+		/// <summary>
+		/// Returns true when every selected style has the same assigned state for the value as the
+		/// first selected one. The bit test applies only to enum values below 8 and treats any
+		/// higher value as unassigned.
+		/// </summary>
+		private static bool AllSelectedMatchState([System.Runtime.InteropServices.In] TfrmcxStyleSheetEditor Self, [System.Runtime.InteropServices.In] ref StyleCheckBoxPair b)
+		{
+			bool e, f;
+			cxStyles.TcxStyleValue g = b.AStyleValue;
+			// GetFirstSelectedStyle must not be null here, so this is only valid while something
+			// is selected.
+			e = (((int)(g) < 8) ? ((((int)Self.GetFirstSelectedStyle().AssignedValues) & (1 << (int)(g))) != 0) : (false));
+			f = true;
+			int h = 0;
+			int i = Self.lbStyles.Items.Count - 1, j = h;
+			if (i >= j) {
+				i++;
+				do {
+					if (Self.lbStyles.get_Selected(j))
+					{
+						cxStyles.TcxStyleValue k = b.AStyleValue;
+						if ((((int)(k) < 8) ? ((((int)(Self.FStyleList[j] as TcxStyle).AssignedValues) & (1 << (int)(k))) != 0) : (false)) != e)
+						{
+							f = false;
+							break;
+						}
+					}
+				} while(++j != i);
+			}
+			return f;
+		}
+
+		#endregion 
+		#region __gm_c_TfrmcxStyleSheetEditor
+
+		public TfrmcxStyleSheetEditor(System.ComponentModel.Component AOwner): base(AOwner)
+		{
+			FStyleList = new TList();
+			FCanvas = new TcxCanvas(null);
+		}
+
+		#endregion
+		#region __gm_d_TfrmcxStyleSheetEditor
+
+		public override void Destroy()
+		{
+			// Disposed_ guards against a second call. The canvas, style list, sheet copy and
+			// preview are freed before the base form is destroyed.
+			if (!(Disposed_))
+			{
+				object b = FCanvas;
+				Borland.Vcl.Units.SysUtils.FreeAndNil(ref b);
+				FCanvas = (b as TcxCanvas);
+				FStyleList.Free();
+				FStyleSheet.Free();
+				FPreview.Free();
+				base.Destroy();
+				Disposed_ = true;
+			}
+		}
+
+		#endregion
+		#region __gm_c_cxStyleSheetEditor_initialization
+
+		static TfrmcxStyleSheetEditor()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(cxStyleSheetEditor.Units.cxStyleSheetEditor).TypeHandle);
+		}
+
+		#endregion 
+		#region __gm_c_CreateNew_a29beb8cfc7ec05dbc3bcec91f6b00ca
+
+		[Borland.Delphi.TIdentifier("CreateNew")]
+		public TfrmcxStyleSheetEditor(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(Borland.Vcl.TCreateMode.cmNormal)] Borland.Vcl.TCreateMode CreateMode): base(AOwner, Dummy, CreateMode)
+		{
+		}
+
+		#endregion 
+	}
+}
