@@ -8,7 +8,7 @@ using Borland.Vcl.Units;
 namespace cxClasses
 {														    
 	[TUnitName("cxClasses")]
-	public class TcxObjectLinkController : IDisposable
+	public partial class TcxObjectLinkController : IDisposable
 	{
 		internal TList FLinks;
 		
@@ -72,13 +72,13 @@ namespace cxClasses
 	}
 	
 	[TUnitName("cxClasses")]
-	public class TcxObjectLink
+	public partial class TcxObjectLink
 	{
 		public object Ref;
 	}
 	
 	[TUnitName("cxClasses")]
-	public class TcxObjectList : TList
+	public partial class TcxObjectList : TList
 	{
 		internal object GetItem(int Index)
 		{
@@ -111,7 +111,7 @@ namespace cxClasses
 	}
 	
 	[TUnitName("cxClasses")]
-	public class TcxRegisteredClassListItemData
+	public partial class TcxRegisteredClassListItemData
 	{
 		public ClassReference ItemClass;
 		
@@ -122,7 +122,7 @@ namespace cxClasses
 	/// Contains a list of <see cref="TcxRegisteredClassListItemData" />  objects
 	/// </summary>
 	[TUnitName("cxClasses")]
-	public class TcxRegisteredClassList : IDisposable
+	public partial class TcxRegisteredClassList : IDisposable
 	{
 		internal TList FItems;
 		
@@ -303,7 +303,7 @@ namespace cxClasses
 	}
 	
 	[TUnitName("cxClasses")]
-	public class TcxRegisteredClasses : IDisposable
+	public partial class TcxRegisteredClasses : IDisposable
 	{
 		internal TStringList FItems;
 		
@@ -598,7 +598,7 @@ namespace cxClasses
 		}
 	}
 	
-	internal class TcxRegisteredClassesStringList : TStringList
+	internal partial class TcxRegisteredClassesStringList : TStringList
 	{
 		public TcxRegisteredClasses Owner;
 	}

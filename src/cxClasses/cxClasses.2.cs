@@ -6,10 +6,9 @@ namespace cxClasses
     using System.CodeDom.Compiler;
     using System.Drawing.Design;
     using System.Runtime.InteropServices;
-    using System.Windows.Forms;
 
     [TUnitName("cxClasses")]
-    public class TcxObjectLink
+    public partial class TcxObjectLink
     {
         /// <summary>
         /// This metaclass describes TcxObjectLink. Instance is created once in the static
@@ -67,7 +66,7 @@ namespace cxClasses
     }
 
     [TUnitName("cxClasses")]
-    public class TcxObjectList : TList
+    public partial class TcxObjectList : TList
     {
         /// <summary>
         /// This is the metaclass for TcxObjectList. FClassParent is set to the TList metaclass
@@ -99,7 +98,7 @@ namespace cxClasses
     }
 
     [TUnitName("cxClasses")]
-    public class TcxRegisteredClassListItemData
+    public partial class TcxRegisteredClassListItemData
     {
         /// <summary>
         /// This metaclass describes TcxRegisteredClassListItemData. Its Instance is created once in
@@ -184,7 +183,7 @@ namespace cxClasses
         }
     }
 
-    internal class TcxRegisteredClassesStringList : TStringList
+    internal partial class TcxRegisteredClassesStringList : TStringList
     {
         /// <summary>
         /// This is the metaclass for the internal string list. Its parent link points at the
@@ -214,7 +213,7 @@ namespace cxClasses
     }
 
     [TUnitName("cxClasses")]
-    public class TcxAutoWidthItem
+    public partial class TcxAutoWidthItem
     {
         /// <summary>
         /// This metaclass describes TcxAutoWidthItem, with a single shared Instance.
@@ -271,7 +270,7 @@ namespace cxClasses
     }
 
     [TUnitName("cxClasses")]
-    public abstract class TcxMRUItem
+    public abstract partial class TcxMRUItem
     {
         /// <summary>
         /// TcxMRUItem is abstract, so its metaclass cannot build an instance. CreateInstance always

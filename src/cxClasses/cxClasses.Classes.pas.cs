@@ -8,11 +8,16 @@ namespace cxClasses {
 
     [TUnitName("cxClasses")]
     public abstract partial class TcxComponentCollectionItem : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.IComponentLifecycle, Borland.Vcl.IPersistent {
+        internal TcxComponentCollection FCollection;
+        internal int FID;
+        internal System.ComponentModel.Component FParentComponent;
+        internal bool Disposed_;
         private const int ComponentStateDestroying = 8;
 
         [CLSCompliant(false)]
         [ComVisible(false)]
         public partial class ItemClass : ClassReference {
+            public static ItemClass SharedInstance;
             public ItemClass()
                 : base() {
                 this.FInstanceTypeHandle = typeof(TcxComponentCollectionItem).TypeHandle;
@@ -28,7 +33,7 @@ namespace cxClasses {
             }
 
             public virtual object NewInstance(System.ComponentModel.Component AOwner) {
-                object result = default(object);
+                object result = System.Activator.CreateInstance(InstanceType(), AOwner);
                 return result;
             }
 
@@ -37,6 +42,8 @@ namespace cxClasses {
                 return result;
             }
         }
+
+        protected internal abstract TcxComponentCollection GetCollection();
 
         internal int GetIndex() {
             int result = default(int);
@@ -469,9 +476,15 @@ namespace cxClasses {
 
     [TUnitName("cxClasses")]
     public partial class TcxComponentCollection : System.MarshalByRefObject, System.IDisposable, Borland.Vcl.IPersistent {
+        internal TList FItems;
+        internal TcxComponentCollectionItem.ItemClass FItemClass;
+        internal int FNextID;
+        internal int FUpdateCount;
+        internal bool Disposed_;
         [CLSCompliant(false)]
         [ComVisible(false)]
         public partial class CollectionClass : ClassReference {
+            public static CollectionClass SharedInstance;
             public CollectionClass()
                 : base() {
                 this.FInstanceTypeHandle = typeof(TcxComponentCollection).TypeHandle;

@@ -9,10 +9,20 @@ namespace cxClasses
   [TUnitName("cxClasses")]
   public partial class TcxAlignment : MarshalByRefObject, IPersistent
   {
+    internal MarshalByRefObject FOwner;
+    internal bool FUseAssignedValues;
+    internal TAlignment FDefaultHorz;
+    internal TAlignment FHorz;
+    internal TcxAlignmentVert FDefaultVert;
+    internal TcxAlignmentVert FVert;
+    internal bool FIsHorzAssigned;
+    internal bool FIsVertAssigned;
+    internal TNotifyEvent FOnChanged;
     
     [CLSCompliant(false), ComVisible(false)]
     public partial class AlignmentFactory : ClassReference
     {
+      public static AlignmentFactory nd;
       public AlignmentFactory() : base()
       {
         this.FInstanceTypeHandle = typeof(TcxAlignment).TypeHandle;
@@ -204,16 +214,17 @@ namespace cxClasses
       }
     }
 
-    [SpecialName]
-    public TAlignment get_Horz()
+    public TAlignment Horz
     {
+      get
+      {
       return FHorz;
-    }
-
-    [SpecialName]
-    public void set_Horz([In] TAlignment Value)
-    {
+      }
+      set
+      {
+      TAlignment Value = value;
       SetHorz(Value);
+      }
     }
 
     public bool stored_Horz()
@@ -221,16 +232,17 @@ namespace cxClasses
       return IsHorzStored();
     }
 
-    [SpecialName]
-    public TcxAlignmentVert get_Vert()
+    public TcxAlignmentVert Vert
     {
+      get
+      {
       return FVert;
-    }
-
-    [SpecialName]
-    public void set_Vert([In] TcxAlignmentVert Value)
-    {
+      }
+      set
+      {
+      TcxAlignmentVert Value = value;
       SetVert(Value);
+      }
     }
 
     public bool stored_Vert()
@@ -344,10 +356,12 @@ namespace cxClasses
   [TUnitName("cxClasses")]
   public partial class TcxFreeNotificator : System.ComponentModel.Component, IComponentLifecycle, IPersistent
   {
+    internal TcxFreeNotificationEvent FOnFreeNotification;
     
     [CLSCompliant(false), ComVisible(false)]
     public partial class FreeNotificatorFactory : ClassReference
     {
+      public static FreeNotificatorFactory ne;
       public FreeNotificatorFactory() : base()
       {
         this.FInstanceTypeHandle = typeof(TcxFreeNotificator).TypeHandle;

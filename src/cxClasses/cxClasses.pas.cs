@@ -645,7 +645,7 @@ namespace cxClasses
 	} //type
 
 	[TUnitName("cxClasses")]
-	public class TcxOpenList : TList
+	public partial class TcxOpenList : TList
 	{
 		/// <summary>
 		/// Reading still goes through the base indexer, so only writes extend the list.
@@ -801,31 +801,6 @@ namespace cxClasses
 			RuntimeHelpers.RunClassConstructor(typeof(Units.cxClasses).TypeHandle);
 		}
 		public TcxComponentAccess() : base()
-		{
-		}
-	} //type
-} //namespace
-
-namespace cxLookAndFeelPainters
-{
-	internal class TSystemPaletteChangedNotifier : cxLookAndFeels.TcxSystemPaletteChangedNotifier
-	{
-		/// <summary>
-		/// The cached radio-button images are drawn with system colours, so they are reset when the
-		/// palette changes. The check skips the reset when the image list has not been created.
-		/// </summary>
-		protected internal override void DoChanged()
-		{
-			if (Units.cxLookAndFeelPainters.FRadioButtonImageList != null)
-			{
-				Units.cxLookAndFeelPainters.FRadioButtonImageList.Reset();
-			}
-		}
-		static TSystemPaletteChangedNotifier()
-		{
-			RuntimeHelpers.RunClassConstructor(typeof(Units.cxLookAndFeelPainters).TypeHandle);
-		}
-		public TSystemPaletteChangedNotifier([DefaultParameterValue(false)] bool AIsPrimary) : base(AIsPrimary)
 		{
 		}
 	} //type

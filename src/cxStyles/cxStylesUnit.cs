@@ -743,7 +743,7 @@ namespace cxStyles {
             public StyleSheetClass() : 
                     base() {
                 FInstanceTypeHandle = typeof(cxStyles.TcxCustomStyleSheet).TypeHandle;
-                FClassParent = cxClasses.TcxComponent.TcxComponentClass.Instance;
+                FClassParent = cxClasses.TcxComponent.TcxComponentClass.ms;
             }
             
             /// <summary>

@@ -242,7 +242,7 @@ namespace cxClasses.Units {
                             Borland.Delphi.Units.System.Delete(ref S, 1, AOldName == null ? 0 : AOldName.Length);
                             Borland.Delphi.Units.System.Insert(ANewName, ref S, 1);
                             try {
-                                (Borland.Delphi.Units.System.As(C, typeof(Borland.Vcl.TComponentHelper)) as Borland.Vcl.IComponentLifecycle).Name = S;
+                                Borland.Vcl.TComponentHelper.set_Name(C, S);
                             }
                             catch (Borland.Vcl.EComponentError) {
                             }
@@ -506,8 +506,8 @@ namespace cxClasses.Units {
         }
     
         public static void RegisterClassGroups() {
-            Borland.Vcl.Units.Classes.StartClassGroup((Borland.Delphi.ClassReference)Borland.Vcl.TCanvas.ClassGroupRegistry.Instance);
-            Borland.Vcl.Units.Classes.GroupDescendentsWith((Borland.Delphi.ClassReference)TcxComponent.TcxComponentClass.Instance, (Borland.Delphi.ClassReference)Borland.Vcl.TCanvas.ClassGroupRegistry.Instance);
+            Borland.Vcl.Units.Classes.StartClassGroup((Borland.Delphi.ClassReference)Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
+            Borland.Vcl.Units.Classes.GroupDescendentsWith((Borland.Delphi.ClassReference)TcxComponent.TcxComponentClass.ms, (Borland.Delphi.ClassReference)Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
         }
     }
 }

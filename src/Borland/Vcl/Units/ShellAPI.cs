@@ -8,7 +8,7 @@ namespace Borland.Vcl.Units {
         /// ShowCmd is passed straight to the shell; the handle result is returned raw and the
         /// caller decides what a failure value means.
         /// </summary>
-        [DllImport("shell32.dll", EntryPoint="ShellExecute", SetLastError=true, CharSet=CharSet.Auto) ] [SuppressUnmanagedCodeSecurity] [return: Borland.Vcl.THandle] internal extern static IntPtr ShellExecute([Borland.Vcl.THandle] IntPtr hWnd, string Operation, string FileName, string Parameters, string Directory, int ShowCmd);
+        [return: Borland.Vcl.THandle] internal static IntPtr ShellExecute([Borland.Vcl.THandle] IntPtr hWnd, string Operation, string FileName, string Parameters, string Directory, int ShowCmd) => Windows.ShellExecute(hWnd, Operation, FileName, Parameters, Directory, ShowCmd);
         static ShellAPI() {
             // Dependent units are initialized first so their static state exists before this
             // unit's own setup runs.

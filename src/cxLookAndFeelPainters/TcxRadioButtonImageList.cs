@@ -1,0 +1,27 @@
+using System;
+using System.Runtime.InteropServices;
+using Borland.Delphi;
+using Borland.Vcl;
+using Borland.Vcl.Units;
+namespace cxLookAndFeelPainters {
+    /// <summary>
+    /// Generated for class TcxRadioButtonImageList
+    /// </summary>
+    internal partial class TcxRadioButtonImageList : IDisposable {
+        #region sparkle meta class
+        [ComVisible(false),CLSCompliant(false)]
+        public partial class RadioButtonImageListClassRef : Borland.Delphi.ClassReference {
+            public RadioButtonImageListClassRef() : base() {
+              FInstanceTypeHandle = typeof(TcxRadioButtonImageList).TypeHandle;
+            }
+            static RadioButtonImageListClassRef() {
+              Instance = new TcxRadioButtonImageList.RadioButtonImageListClassRef();
+              System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TcxRadioButtonImageList).TypeHandle);
+            }
+            public virtual Object CreateInstance() {
+               return new TcxRadioButtonImageList();
+            }
+        }
+        #endregion
+    } // TcxRadioButtonImageList
+}

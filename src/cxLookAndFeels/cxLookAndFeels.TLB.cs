@@ -1,0 +1,49 @@
+using System;
+using System.Runtime.InteropServices;
+using Borland.Delphi;
+using Borland.Vcl;
+using Borland.Vcl.Units;
+namespace cxLookAndFeels {
+    /// <summary>
+    /// Generated for class TcxSystemPaletteChangedNotifier
+    /// </summary>
+    [Borland.Delphi.TUnitName("cxLookAndFeels")]
+    public partial class TcxSystemPaletteChangedNotifier : IDisposable {
+        #region sparkle meta class
+        [ComVisible(false),CLSCompliant(false)]
+        public partial class NotifierClassRef : Borland.Delphi.ClassReference {
+            public NotifierClassRef() : base() {
+              FInstanceTypeHandle = typeof(TcxSystemPaletteChangedNotifier).TypeHandle;
+            }
+            static NotifierClassRef() {
+              Instance = new TcxSystemPaletteChangedNotifier.NotifierClassRef();
+              System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TcxSystemPaletteChangedNotifier).TypeHandle);
+            }
+            public virtual Object CreateInstance([DefaultParameterValue(false)] bool AIsPrimary) {
+               return new TcxSystemPaletteChangedNotifier(AIsPrimary);
+            }
+        }
+        #endregion
+    } // TcxSystemPaletteChangedNotifier
+
+    /// <summary>
+    /// Generated for class TcxSystemPaletteChangedListener
+    /// </summary>
+    internal partial class TcxSystemPaletteChangedListener : IDisposable {
+        #region sparkle meta class
+        [ComVisible(false),CLSCompliant(false)]
+        public partial class ListenerClassRef : Borland.Delphi.ClassReference {
+            public ListenerClassRef() : base() {
+              FInstanceTypeHandle = typeof(TcxSystemPaletteChangedListener).TypeHandle;
+            }
+            static ListenerClassRef() {
+              Instance = new TcxSystemPaletteChangedListener.ListenerClassRef();
+              System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TcxSystemPaletteChangedListener).TypeHandle);
+            }
+            public virtual Object CreateInstance() {
+               return new TcxSystemPaletteChangedListener();
+            }
+        }
+        #endregion
+    } //  TcxSystemPaletteChangedListener
+} // cxLookAndFeels
