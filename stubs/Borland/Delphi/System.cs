@@ -85,7 +85,7 @@ namespace Borland.Delphi
     }
 
     /// <summary>TObject's members for every .NET object.</summary>
-    public static class TObjectHelper
+    public static partial class TObjectHelper
     {
         public static void Free(this object Self)
         {

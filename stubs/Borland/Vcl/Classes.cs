@@ -88,7 +88,7 @@ namespace Borland.Vcl
         public void DefineProperties(TFiler Filer) { }
     }
 
-    public class TList : IDisposable, System.Collections.IEnumerable
+    public partial class TList : IDisposable, System.Collections.IEnumerable
     {
         private readonly List<object> FItems = new();
 
@@ -205,7 +205,7 @@ namespace Borland.Vcl
         public System.Collections.IEnumerator GetEnumerator() { return FItems.GetEnumerator(); }
     }
 
-    public abstract class TPersistentBase : MarshalByRefObject, IPersistent
+    public abstract partial class TPersistentBase : MarshalByRefObject, IPersistent
     {
         public virtual MarshalByRefObject GetOwner() { return null; }
         public virtual void AssignTo(MarshalByRefObject Dest) { TPersistentHelper.AssignTo(this, Dest); }
@@ -213,7 +213,7 @@ namespace Borland.Vcl
         public virtual void Assign(MarshalByRefObject Source) { TPersistentHelper.Assign(this, Source); }
     }
 
-    public class TStrings : TPersistentBase, IDisposable
+    public partial class TStrings : TPersistentBase, IDisposable
     {
         protected readonly List<string> FStrings = new();
         protected readonly List<object> FObjects = new();
@@ -318,7 +318,7 @@ namespace Borland.Vcl
         public virtual void Dispose() { }
     }
 
-    public class TStringList : TStrings
+    public partial class TStringList : TStrings
     {
         public class __nc06299aa81f37dc9f40982cd : ClassReference
         {
@@ -390,7 +390,7 @@ namespace Borland.Vcl
         }
     }
 
-    public class TFiler : IDisposable
+    public partial class TFiler : IDisposable
     {
         public virtual void Dispose() { }
     }
@@ -404,7 +404,7 @@ namespace Borland.Vcl
         public bool MoveNext() { return ++FIndex < TComponentHelper.get_ComponentCount(FComponent); }
     }
 
-    public class TPersistentHelper
+    public partial class TPersistentHelper
     {
         protected object FInstance;
 
@@ -432,7 +432,7 @@ namespace Borland.Vcl
     }
 
     /// <summary>TComponent's state for .NET components: owner, owned components, name, free notifications.</summary>
-    public class TComponentHelper
+    public partial class TComponentHelper
     {
         protected object FInstance;
 

@@ -3,7 +3,7 @@ using System;
 
 namespace Borland.Vcl
 {
-    public abstract class TStream : IDisposable
+    public abstract partial class TStream : IDisposable
     {
         public abstract long Size { get; set; }
         public abstract long Position { get; set; }
@@ -18,7 +18,7 @@ namespace Borland.Vcl
         }
     }
 
-    public class TMemoryStream : TStream
+    public partial class TMemoryStream : TStream
     {
         private byte[] FData = new byte[0];
         private long FSize, FPosition;
@@ -62,6 +62,6 @@ namespace Borland.Vcl
         public void Clear() { Size = 0; FPosition = 0; }
     }
 
-    public class TReader : TFiler { }
-    public class TWriter : TFiler { }
+    public partial class TReader : TFiler { }
+    public partial class TWriter : TFiler { }
 }

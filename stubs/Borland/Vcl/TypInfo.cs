@@ -21,7 +21,7 @@ namespace Borland.Vcl
         tkArray = 8192, tkRecord = 16384, tkInterface = 32768, tkInt64 = 65536, tkDynArray = 131072
     }
 
-    public class TTypeData
+    public partial class TTypeData
     {
         private readonly Type FType;
         public TTypeData(Type AType) { FType = AType; }
