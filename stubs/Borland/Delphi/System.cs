@@ -157,10 +157,10 @@ namespace Borland.Delphi
                     ParameterInfo[] P = M.GetParameters();
                     if (P.Length != 1) continue;
                     global::System.Type PT = P[0].ParameterType.IsByRef ? P[0].ParameterType.GetElementType() : P[0].ParameterType;
-                    object Arg = PT.IsInstanceOfType(Message) ? Message : ConvertMessage(Message, PT);
-                    object[] Args = { Arg };
+                    if (!PT.IsInstanceOfType(Message)) continue;
+                    object[] Args = { Message };
                     M.Invoke(Self, Args);
-                    if (P[0].ParameterType.IsByRef) Message = ConvertBack(Message, Args[0]);
+                    Message = Args[0];
                     return;
                 }
             }
@@ -182,19 +182,6 @@ namespace Borland.Delphi
             if (F != null) return global::System.Convert.ToInt32(F.GetValue(Message));
             PropertyInfo P = T.GetProperty("Msg");
             return P != null ? global::System.Convert.ToInt32(P.GetValue(Message)) : -1;
-        }
-
-        public static global::System.Func<object, global::System.Type, object> MessageConverter;
-        public static global::System.Func<object, object, object> MessageBackConverter;
-
-        private static object ConvertMessage(object Message, global::System.Type T)
-        {
-            return MessageConverter != null ? MessageConverter(Message, T) : Message;
-        }
-
-        private static object ConvertBack(object Message, object Arg)
-        {
-            return MessageBackConverter != null ? MessageBackConverter(Message, Arg) : Arg;
         }
     }
 
