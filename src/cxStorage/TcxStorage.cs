@@ -11,6 +11,15 @@ namespace cxStorage
   [TUnitNameAttribute("cxStorage")]
   public partial class TcxStorage : Object
   {
+    public class StorageClassReference : ClassReference
+    {
+      public static StorageClassReference Instance = new StorageClassReference();
+      public StorageClassReference() : base()
+      {
+        this.FInstanceTypeHandle = typeof(TcxStorage).TypeHandle;
+      }
+    }
+    
     internal string @FNamePrefix;
     
     internal TcxStorageModes @FModes;
@@ -456,15 +465,15 @@ namespace cxStorage
                 case TTypeKind.tkInteger:
                 case TTypeKind.tkChar:
                 case TTypeKind.tkWChar:
-                  TypInfo.SetOrdProp(FStoredObject, propInfo, VariantHelper.op_Implicit(property.AValue));
+                  TypInfo.SetOrdProp(FStoredObject, propInfo, VariantHelper.ToInteger(property.AValue));
                   break;
                   
                 case TTypeKind.tkEnumeration:
-                  TypInfo.SetEnumProp(FStoredObject, propInfo, VariantHelper.op_Implicit(property.AValue));
+                  TypInfo.SetEnumProp(FStoredObject, propInfo, Variants.VarToStr(property.AValue));
                   break;
                   
                 case TTypeKind.tkFloat:
-                  TypInfo.SetFloatProp(FStoredObject, propInfo, VariantHelper.op_Implicit(property.AValue));
+                  TypInfo.SetFloatProp(FStoredObject, propInfo, VariantHelper.ToDouble(property.AValue));
                   break;
                   
                 case TTypeKind.tkString:
@@ -474,7 +483,7 @@ namespace cxStorage
                   break;
                   
                 case TTypeKind.tkSet:
-                  TypInfo.SetSetProp(FStoredObject, propInfo, VariantHelper.op_Implicit(property.AValue));
+                  TypInfo.SetSetProp(FStoredObject, propInfo, Variants.VarToStr(property.AValue));
                   break;
                   
                 case TTypeKind.tkClass:
@@ -513,7 +522,7 @@ namespace cxStorage
                   break;
                   
                 case TTypeKind.tkWString:
-                  TypInfo.SetWideStrProp(FStoredObject, propInfo, VariantHelper.op_Implicit(property.AValue));
+                  TypInfo.SetWideStrProp(FStoredObject, propInfo, Variants.VarToStr(property.AValue));
                   break;
                   
                 case TTypeKind.tkVariant:
@@ -521,7 +530,7 @@ namespace cxStorage
                   break;
                   
                 case TTypeKind.tkInt64:
-                  int64Value = VariantHelper.op_Implicit(property.AValue);
+                  int64Value = VariantHelper.ToInt64(property.AValue);
                   TypInfo.SetInt64Prop(FStoredObject, propInfo, int64Value);
                   break;
                   
@@ -1233,7 +1242,7 @@ namespace cxStorage
     {
       if (Variants.VarType(AValue) == 11)
       {
-        if (VariantHelper.op_Implicit(AValue))
+        if (VariantHelper.ToBoolean(AValue))
         {
           AValue = VariantHelper.op_Implicit("True");
         }

@@ -1,9 +1,19 @@
 namespace cxStorage {
 
+using Borland.Delphi;
 using Borland.Vcl;
 
 [Borland.Delphi.TUnitNameAttribute("cxStorage")]
 public class TcxIniFileWriter : TcxCustomWriter, System.IDisposable {
+    public class IniFileWriterFactory : TcxCustomWriter.CustomWriterFactory {
+        public static new IniFileWriterFactory WriteTo = new IniFileWriterFactory();
+        public IniFileWriterFactory() : base() {
+            this.FInstanceTypeHandle = typeof(TcxIniFileWriter).TypeHandle;
+        }
+        public override object CreateInstance([System.Runtime.InteropServices.In] string AStorageName, bool AReCreate) {
+            return new TcxIniFileWriter(AStorageName, AReCreate);
+        }
+    }
     internal TMemIniFile FIniFile;
     protected internal bool Disposed_;
     public TcxIniFileWriter([System.Runtime.InteropServices.In] string AStorageName, [System.Runtime.InteropServices.DefaultParameterValue(true)] bool AReCreate) : 
@@ -91,6 +101,15 @@ public class TcxIniFileWriter : TcxCustomWriter, System.IDisposable {
 
 [Borland.Delphi.TUnitNameAttribute("cxStorage")]
 public class TcxRegistryWriter : TcxCustomWriter, System.IDisposable {
+    public class RegistryWriterFactory : TcxCustomWriter.CustomWriterFactory {
+        public static new RegistryWriterFactory WriteTo = new RegistryWriterFactory();
+        public RegistryWriterFactory() : base() {
+            this.FInstanceTypeHandle = typeof(TcxRegistryWriter).TypeHandle;
+        }
+        public override object CreateInstance([System.Runtime.InteropServices.In] string AStorageName, bool AReCreate) {
+            return new TcxRegistryWriter(AStorageName, AReCreate);
+        }
+    }
     internal TRegistry FRegistry;
     internal bool FRootKeyCreated;
     internal bool FRootKeyOpened;
@@ -220,7 +239,7 @@ public class TcxRegistryWriter : TcxCustomWriter, System.IDisposable {
                 break;
             case 6: // Currency
                 
-                FRegistry.WriteCurrency(AName, (Borland.Delphi.Currency) AValue);
+                FRegistry.WriteCurrency(AName, (Borland.Delphi.Currency) System.Convert.ToDecimal(AValue));
                 break;
             case 7: // TDateTime
             case 23:

@@ -12,6 +12,16 @@ namespace cxStorage
   
   public partial class EcxStorage : Exception
   {
+    [CLSCompliant(false), ComVisible(false)]
+    public class StorageErrorSelf : ClassReference
+    {
+      public static StorageErrorSelf ov = new StorageErrorSelf();
+      public StorageErrorSelf() : base()
+      {
+        this.FInstanceTypeHandle = typeof(EcxStorage).TypeHandle;
+      }
+    }
+    
     /// <summary>
     /// Each Create* factory builds the exception through ExceptionHelper using Self as the class to
     /// instantiate, so callers get this exception type with formatted or resource text.
@@ -125,6 +135,16 @@ namespace cxStorage
   
   public partial class EcxHexStringConvertError : Exception
   {
+    [CLSCompliant(false), ComVisible(false)]
+    public class HexConvertErrorSelf : ClassReference
+    {
+      public static HexConvertErrorSelf Instance = new HexConvertErrorSelf();
+      public HexConvertErrorSelf() : base()
+      {
+        this.FInstanceTypeHandle = typeof(EcxHexStringConvertError).TypeHandle;
+      }
+    }
+    
     /// <summary>
     /// Same factory pattern as EcxStorage, but Self selects the hex conversion error type.
     /// </summary>
@@ -233,6 +253,20 @@ namespace cxStorage
   
   public partial class TcxCustomReader
   {
+    [CLSCompliant(false), ComVisible(false)]
+    public class CustomReaderFactory : ClassReference
+    {
+      public static CustomReaderFactory ReadFrom = new CustomReaderFactory();
+      public CustomReaderFactory() : base()
+      {
+        this.FInstanceTypeHandle = typeof(TcxCustomReader).TypeHandle;
+      }
+      public virtual object CreateInstance([In] string AStorageName)
+      {
+        return new TcxCustomReader(AStorageName);
+      }
+    }
+    
     /// <summary>
     /// Set once by the constructor and readable by descendants; this base class never reads it
     /// itself.
@@ -337,6 +371,20 @@ namespace cxStorage
   
   public partial class TcxCustomWriter
   {
+    [CLSCompliant(false), ComVisible(false)]
+    public class CustomWriterFactory : ClassReference
+    {
+      public static CustomWriterFactory WriteTo = new CustomWriterFactory();
+      public CustomWriterFactory() : base()
+      {
+        this.FInstanceTypeHandle = typeof(TcxCustomWriter).TypeHandle;
+      }
+      public virtual object CreateInstance([In] string AStorageName, bool AReCreate)
+      {
+        return new TcxCustomWriter(AStorageName, AReCreate);
+      }
+    }
+    
     protected internal bool FReCreate;
     protected internal string FStorageName;
     

@@ -73,6 +73,21 @@ namespace cxStorage
 			return GetPropertyResult;
 		}
 
+		/// <summary>
+		/// Walks from the root through the parents to the named object, matching names without
+		/// regard to case. Returns null when there is no such object.
+		/// </summary>
+		internal TcxStreamObjectData InternalGetObject([In] string AObjectName, TStringList AParents)
+		{
+			TcxStreamObjectData Result = FRootObject;
+			int I;
+			if (Result == null || !SysUtils.SameText(Result.Name, AParents.Count > 0 ? AParents[0] : AObjectName))
+				return null;
+			for (I = 1; I <= AParents.Count && Result != null; I++)
+				Result = Result.FindChild(I < AParents.Count ? AParents[I] : AObjectName);
+			return Result;
+		}
+
 		public TcxStreamReader([In] string AStorageName) : base(AStorageName)
 		{
 			FReader = null;
@@ -86,7 +101,7 @@ namespace cxStorage
 			if (!Disposed_)
 			{
 				FReader.Free();
-				FRootObject.Free();
+				FRootObject?.Free();
 				this.Disposed_ = true;
 			}
 		}
@@ -98,8 +113,10 @@ namespace cxStorage
 	/// </summary>
 	public void Read()
 		{
-			FRootObject.Free();
+			FRootObject?.Free();
 			FRootObject = new TcxStreamObjectData(String.Empty, String.Empty);
+			FCurrentObject = null;
+			FCurrentObjectFullName = String.Empty;
 			FRootObject.Read(FReader);
 		}
 
@@ -130,6 +147,19 @@ namespace cxStorage
 			return ReadPropertyResult;
 		}
 
+		public override void ReadChildren([In] string AObjectName, [In] string AClassName, TStrings AChildrenNames, TStrings AChildrenClassNames)
+		{
+			int I;
+			TcxStreamObjectData O;
+			O = GetObject(AObjectName);
+			if (O != null)
+				for (I = 0; I <= O.ChildCount - 1; I++)
+				{
+					AChildrenNames.Add(O[I].Name);
+					AChildrenClassNames.Add(O[I].ClassName_);
+				}
+		}
+
 		/// <summary>
 		/// Frees the previous reader, so only one reader is live at a time. The stream itself is
 		/// not freed here.
@@ -147,6 +177,15 @@ namespace cxStorage
 	[TUnitName("cxStorage")]
 	public partial class TcxStreamObjectData: IDisposable
 	{
+		public class StreamObjectDataFactory : ClassReference
+		{
+			public static StreamObjectDataFactory Instance = new StreamObjectDataFactory();
+			public StreamObjectDataFactory() : base()
+			{
+				this.FInstanceTypeHandle = typeof(TcxStreamObjectData).TypeHandle;
+			}
+		}
+
 		internal string FClassName;
 		internal TList FChildren;
 		internal string FName;
@@ -253,6 +292,34 @@ namespace cxStorage
 				AddChild(new TcxStreamObjectData(String.Empty, String.Empty));
 				((TcxStreamObjectData) (FChildren.Last())).Read(AReader);
 			}
+		}
+
+		/// <summary>
+		/// Writes the layout that Read reads, children recursively.
+		/// </summary>
+		public void Write(TWriter AWriter)
+		{
+			int I;
+			AWriter.WriteString(FName);
+			AWriter.WriteString(FClassName);
+			AWriter.WriteInteger(PropertyCount);
+			for (I = 0; I <= PropertyCount - 1; I++)
+				get_Properties(I).Write(AWriter);
+			AWriter.WriteInteger(ChildCount);
+			for (I = 0; I <= ChildCount - 1; I++)
+				GetChildren(I).Write(AWriter);
+		}
+
+		/// <summary>
+		/// The first child with the name, compared without regard to case, or null.
+		/// </summary>
+		public TcxStreamObjectData FindChild([In] string AName)
+		{
+			int I;
+			for (I = 0; I <= ChildCount - 1; I++)
+				if (SysUtils.SameText(GetChildren(I).Name, AName))
+					return GetChildren(I);
+			return null;
 		}
 
 		[Browsable(false)]
@@ -382,6 +449,15 @@ namespace cxStorage
 	[TUnitName("cxStorage")]
 	public partial class TcxStreamPropertyData
 	{
+		public class StreamPropertyDataFactory : ClassReference
+		{
+			public static StreamPropertyDataFactory Instance = new StreamPropertyDataFactory();
+			public StreamPropertyDataFactory() : base()
+			{
+				this.FInstanceTypeHandle = typeof(TcxStreamPropertyData).TypeHandle;
+			}
+		}
+
 		private const int vtNull = 0;
 		private const int vtBoolean = 1;
 		private const int vtByte = 2;
@@ -463,8 +539,8 @@ namespace cxStorage
 		}
 
 		/// <summary>
-		/// Writes the type tag, then the value. Variant types with no case here write nothing after
-		/// the name.
+		/// Writes the type tag, then the value. Variant types with no value written here get the
+		/// null tag alone.
 		/// </summary>
 		internal void WriteValue(TWriter AWriter)
 		{
@@ -473,9 +549,9 @@ namespace cxStorage
 			switch (V)
 			{
 				case varEmpty:
-					break;
+					goto default;
 				case varNull:
-					break;
+					goto default;
 				// All integer variant kinds share the vtInteger tag and are narrowed to Int32. For
 				// example, a Word of 500 is written as tag 6 followed by 500.
 				case varSmallint:
@@ -511,22 +587,25 @@ namespace cxStorage
 					AWriter.WriteString(Convert.ToString(FValue));
 					break;
 				case varDispatch:
-					break;
+					goto default;
 				case varError:
-					break;
+					goto default;
 				case varBoolean:
 					AWriter.WriteInteger(vtBoolean);
 					AWriter.WriteBoolean(Convert.ToBoolean(FValue));
 					break;
 				case varVariant:
-					break;
+					goto default;
 				case varUnknown:
-					break;
+					goto default;
 				case varDecimal:
-					break;
+					goto default;
 				case varByte:
 					AWriter.WriteInteger(vtByte);
 					AWriter.WriteChar(Convert.ToChar(FValue));
+					break;
+				default:
+					AWriter.WriteInteger(vtNull);
 					break;
 			}
 		}
@@ -643,6 +722,19 @@ namespace cxStorage
 	[TUnitName("cxStorage")]
 	public class TcxIniFileReader: TcxCustomReader, IDisposable
 	{
+		public class IniFileReaderFactory : CustomReaderFactory
+		{
+			public static new IniFileReaderFactory ReadFrom = new IniFileReaderFactory();
+			public IniFileReaderFactory() : base()
+			{
+				this.FInstanceTypeHandle = typeof(TcxIniFileReader).TypeHandle;
+			}
+			public override object CreateInstance([In] string AStorageName)
+			{
+				return new TcxIniFileReader(AStorageName);
+			}
+		}
+
 		internal TMemIniFile FIniFile;
 		internal TStringList FPathList;
 		internal TStringList FObjectNameList;
@@ -809,6 +901,19 @@ namespace cxStorage
 	[TUnitName("cxStorage")]
 	public class TcxRegistryReader: TcxCustomReader, IDisposable
 	{
+		public class RegistryReaderFactory : CustomReaderFactory
+		{
+			public static new RegistryReaderFactory ReadFrom = new RegistryReaderFactory();
+			public RegistryReaderFactory() : base()
+			{
+				this.FInstanceTypeHandle = typeof(TcxRegistryReader).TypeHandle;
+			}
+			public override object CreateInstance([In] string AStorageName)
+			{
+				return new TcxRegistryReader(AStorageName);
+			}
+		}
+
 		internal TRegistry FRegistry;
 	protected internal bool Disposed_;
 		public TcxRegistryReader([In] string AStorageName) : base(AStorageName)
@@ -951,12 +1056,29 @@ namespace cxStorage
 			if (!Disposed_)
 			{
 				FWriter.Free();
-				FRootObject.Free();
+				FRootObject?.Free();
 				this.Disposed_ = true;
 			}
 		}
 
 	#endregion
+		/// <summary>
+		/// Places a new node in the tree and makes it current: with no parents it is the root,
+		/// otherwise a child of the node the parents lead to (AParents[0] names the root).
+		/// </summary>
+		internal void CreateObject([In] string AObjectName, [In] string AClassName, TStringList AParents)
+		{
+			TcxStreamObjectData AParent = FRootObject;
+			int I;
+			for (I = 1; I <= AParents.Count - 1 && AParent != null; I++)
+				AParent = AParent.FindChild(AParents[I]);
+			FCurrentObject = new TcxStreamObjectData(AObjectName, AClassName);
+			if (AParents.Count == 0)
+				FRootObject = FCurrentObject;
+			else
+				AParent?.AddChild(FCurrentObject);
+		}
+
 	/// <summary>
 	/// Splits the full name into path segments and a leaf name before CreateObject places the new
 	/// node in the tree.
@@ -993,7 +1115,7 @@ namespace cxStorage
 		{
 			if (FRootObject != null)
 				FRootObject.Write(FWriter);
-			FRootObject.Free();
+			FRootObject?.Free();
 			FRootObject = null;
 			FCurrentObject = null;
 		}

@@ -11,12 +11,9 @@ using System.Runtime.CompilerServices;
 using static cxLibraryStrs.Units.cxLibraryStrs;
 using static Borland.Delphi.Units.System;
 using static Borland.Vcl.Units.Classes;
-using static Borland.Vcl.Units.IniFiles;
-using static Borland.Vcl.Units.Registry;
 using static Borland.Vcl.Units.SysUtils;
 using static Borland.Vcl.Units.TypInfo;
 using static Borland.Vcl.Units.Variants;
-using static Borland.Vcl.Units.Windows;
 using static cxClasses.Units.cxClasses;
 
 
@@ -52,12 +49,12 @@ namespace cxStorage.Units
 			else
 			{
 				AStream.Position = 0L;
-				// The buffer has one char per stream byte, and the size is cast to int, so streams
+				// The buffer holds the stream's bytes, and the size is cast to int, so streams
 				// over 2 GB cannot be handled. An empty or null stream yields "" with no "Hex:"
 				// prefix.
-				char[] buffer = new char[(int)AStream.Size];
-				AStream.ReadBuffer(ref buffer[0], (int)AStream.Size);
-				result = new string(buffer);
+				byte[] buffer = new byte[(int)AStream.Size];
+				AStream.ReadBuffer(buffer, (int)AStream.Size);
+				result = StringOf(buffer);
 				result = "Hex:" + StringToHexString(result);
 			}
 			return result;
@@ -75,7 +72,7 @@ namespace cxStorage.Units
 				if ((AValue?.Length ?? 0) > 0)
 				{
 					AValue = HexStringToString(AValue);
-					AStream.WriteBuffer(AValue[0], AValue?.Length ?? 0);
+					AStream.WriteBuffer(BytesOf(AValue), AValue?.Length ?? 0);
 				}
 			}
 		}

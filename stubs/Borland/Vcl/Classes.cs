@@ -390,6 +390,46 @@ namespace Borland.Vcl
         }
     }
 
+    /// <summary>A list of items of one item class that it creates and owns.</summary>
+    public partial class TCollection : TPersistentBase, IDisposable
+    {
+        private readonly ClassReference FItemClass;
+        internal readonly List<TCollectionItem> FItems = new();
+
+        public TCollection(ClassReference ItemClass) { FItemClass = ItemClass; }
+
+        [Browsable(false)]
+        public int Count => FItems.Count;
+
+        public TCollectionItem get_Items(int Index) { return FItems[Index]; }
+
+        /// <summary>A new item of the item class, created with this collection and appended.</summary>
+        public TCollectionItem Add() { return (TCollectionItem)Activator.CreateInstance(FItemClass.InstanceType(), this); }
+
+        public virtual void Dispose()
+        {
+            while (FItems.Count > 0) FItems[FItems.Count - 1].Dispose();
+        }
+    }
+
+    /// <summary>An item of a collection; freeing it takes it out of its collection.</summary>
+    public partial class TCollectionItem : TPersistentBase, IDisposable
+    {
+        private TCollection FCollection;
+
+        public TCollectionItem(TCollection Collection)
+        {
+            FCollection = Collection;
+            Collection?.FItems.Add(this);
+        }
+
+        public virtual void Dispose()
+        {
+            FCollection?.FItems.Remove(this);
+            FCollection = null;
+        }
+    }
+
     public partial class TFiler : IDisposable
     {
         public virtual void Dispose() { }

@@ -11,6 +11,22 @@ namespace Borland.Vcl
     {
         public static bool op_In(char Ch, TLeadBytes Set) { return false; }
     }
+
+    /// <summary>Exception constructors of a class given by its metaclass.</summary>
+    public static class ExceptionHelper
+    {
+        /// <summary>An instance of the metaclass' exception class with the message (.NET exceptions keep no help context).</summary>
+        private static Exception Create(ClassReference AClass, string Msg)
+        {
+            return (Exception)Activator.CreateInstance(AClass.InstanceType(), Msg);
+        }
+
+        public static Exception CreateFmt(ClassReference AClass, string Msg, object[] Args) { return Create(AClass, Units.SysUtils.Format(Msg, Args)); }
+        public static Exception CreateHelp(ClassReference AClass, string Msg, int AHelpContext) { return Create(AClass, Msg); }
+        public static Exception CreateFmtHelp(ClassReference AClass, string Msg, object[] Args, int AHelpContext) { return Create(AClass, Units.SysUtils.Format(Msg, Args)); }
+        public static Exception CreateRes(ClassReference AClass, string Ident) { return Create(AClass, Ident); }
+        public static Exception CreateResFmt(ClassReference AClass, string Ident, object[] Args) { return CreateFmt(AClass, Ident, Args); }
+    }
 }
 
 namespace Borland.Vcl.Units
@@ -94,6 +110,39 @@ namespace Borland.Vcl.Units
             Obj = null;
             TObjectHelper.Free(Temp);
         }
+
+        /// <summary>Delphi's Format for the %s, %d and %% specifiers, with an optional "n:" argument index.</summary>
+        public static string Format(string Fmt, object[] Args)
+        {
+            int Next = 0;
+            return System.Text.RegularExpressions.Regex.Replace(Fmt ?? "", @"%(?:(\d+):)?([sdSD%])", M =>
+            {
+                if (M.Groups[2].Value == "%") return "%";
+                int I = M.Groups[1].Success ? int.Parse(M.Groups[1].Value, CultureInfo.InvariantCulture) : Next;
+                Next = I + 1;
+                if (Args == null || I >= Args.Length) throw new EConvertError("Borland.Vcl.Consts:SInvalidFormat");
+                return Convert.ToString(Args[I], CultureInfo.CurrentCulture);
+            });
+        }
+
+        public static string IntToHex(int Value, int Digits) { return Value.ToString("X" + Digits, CultureInfo.InvariantCulture); }
+
+        /// <summary>Text in the current culture's date and time format, as TMemIniFile writes it.</summary>
+        public static bool TryStrToDateTime(string S, out TDateTime Value)
+        {
+            bool Ok = DateTime.TryParse(S, CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime D);
+            Value = new TDateTime(Ok ? D : DateTime.FromOADate(0));
+            return Ok;
+        }
+
+        /// <summary>True when Instance has the interface or class of IID; Intf is then the object itself.</summary>
+        public static bool Supports(object Instance, RuntimeTypeHandle IID, out object Intf)
+        {
+            Intf = Instance != null && Type.GetTypeFromHandle(IID).IsInstanceOfType(Instance) ? Instance : null;
+            return Intf != null;
+        }
+
+        public static bool Supports(object Instance, RuntimeTypeHandle IID) { return Supports(Instance, IID, out object Intf); }
 
         public static bool FileExists(string FileName) { return System.IO.File.Exists(FileName); }
         public static bool DeleteFile(string FileName)

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
+using Borland.Delphi;
 
 namespace Borland.Vcl
 {
@@ -26,6 +27,8 @@ namespace Borland.Vcl
         private readonly Type FType;
         public TTypeData(Type AType) { FType = AType; }
 
+        public int PropCount() { return Units.TypInfo.GetPropInfos(FType).Length; }
+
         public long MinValue()
         {
             if (FType.IsEnum) { long M = long.MaxValue; foreach (object V in Enum.GetValues(FType)) M = System.Math.Min(M, Convert.ToInt64(V)); return M; }
@@ -43,6 +46,16 @@ namespace Borland.Vcl
     {
         public static Type PropType(MemberInfo Info) { return (Info as PropertyInfo)?.PropertyType; }
     }
+
+    public static class TTypeInfoHelper
+    {
+        public static TTypeKind Kind(Type ATypeInfo) { return Units.TypInfo.KindOf(ATypeInfo); }
+    }
+
+    public class EPropertyConvertError : Exception
+    {
+        public EPropertyConvertError(string Msg) : base(Msg) { }
+    }
 }
 
 namespace Borland.Vcl.Units
@@ -58,7 +71,7 @@ namespace Borland.Vcl.Units
             if (T == typeof(char)) return TTypeKind.tkWChar;
             if (T == typeof(bool)) return TTypeKind.tkEnumeration;
             if (T.IsEnum) return T.IsDefined(typeof(FlagsAttribute), false) ? TTypeKind.tkSet : TTypeKind.tkEnumeration;
-            if (T == typeof(double) || T == typeof(float) || T == typeof(decimal) || T == typeof(DateTime)) return TTypeKind.tkFloat;
+            if (T == typeof(double) || T == typeof(float) || T == typeof(decimal) || T == typeof(DateTime) || T == typeof(Currency) || T == typeof(TDateTime)) return TTypeKind.tkFloat;
             if (T == typeof(string)) return TTypeKind.tkWString;
             if (T == typeof(long) || T == typeof(ulong)) return TTypeKind.tkInt64;
             if (T == typeof(object)) return TTypeKind.tkVariant;
@@ -96,5 +109,123 @@ namespace Borland.Vcl.Units
             BrowsableAttribute B = P.GetCustomAttribute<BrowsableAttribute>(true);
             return P.GetMethod != null && P.GetMethod.IsPublic && (B == null || B.Browsable);
         }
+        /// <summary>Every published property, as GetTypeData(..).PropCount() counts them.</summary>
+        public static MemberInfo[] GetPropInfos(Type ATypeInfo) { return GetPropList(ATypeInfo, (TTypeKinds)262143, false); }
+
+        /// <summary>A published property by name, without regard to case; null when there is none.</summary>
+        public static MemberInfo GetPropInfo(Type ATypeInfo, string PropName)
+        {
+            foreach (MemberInfo M in GetPropInfos(ATypeInfo))
+                if (string.Equals(M.Name, PropName, StringComparison.OrdinalIgnoreCase)) return M;
+            return null;
+        }
+
+        private static object Get(object Instance, MemberInfo PropInfo) { return ((PropertyInfo)PropInfo).GetValue(Instance); }
+
+        /// <summary>Sets a property that has a public setter; a read-only one is left alone.</summary>
+        private static void Set(object Instance, MemberInfo PropInfo, object Value)
+        {
+            PropertyInfo P = (PropertyInfo)PropInfo;
+            if (P.SetMethod != null && P.SetMethod.IsPublic) P.SetValue(Instance, Value);
+        }
+
+        public static int GetOrdProp(object Instance, MemberInfo PropInfo) { return (int)Convert.ToInt64(Get(Instance, PropInfo)); }
+
+        public static void SetOrdProp(object Instance, MemberInfo PropInfo, int Value)
+        {
+            Type T = TPropInfoHelper.PropType(PropInfo);
+            object V = T == typeof(char) ? (char)Value : T == typeof(bool) ? Value != 0 : T.IsEnum ? Enum.ToObject(T, Value) : Convert.ChangeType(Value, T);
+            Set(Instance, PropInfo, V);
+        }
+
+        public static string GetEnumProp(object Instance, MemberInfo PropInfo) { return Convert.ToString(Get(Instance, PropInfo)); }
+
+        public static void SetEnumProp(object Instance, MemberInfo PropInfo, string Value)
+        {
+            Type T = TPropInfoHelper.PropType(PropInfo);
+            if (T == typeof(bool) && bool.TryParse(Value, out bool B)) Set(Instance, PropInfo, B);
+            else if (T.IsEnum && Enum.TryParse(T, Value, true, out object E)) Set(Instance, PropInfo, E);
+            else throw new EPropertyConvertError(Value);
+        }
+
+        public static double GetFloatProp(object Instance, MemberInfo PropInfo)
+        {
+            object V = Get(Instance, PropInfo);
+            return V is DateTime D ? D.ToOADate() : Convert.ToDouble(V);
+        }
+
+        public static void SetFloatProp(object Instance, MemberInfo PropInfo, double Value)
+        {
+            Type T = TPropInfoHelper.PropType(PropInfo);
+            object V = T == typeof(DateTime) ? DateTime.FromOADate(Value) : T == typeof(TDateTime) ? new TDateTime(Value)
+                     : T == typeof(Currency) ? (Currency)(decimal)Value : Convert.ChangeType(Value, T);
+            Set(Instance, PropInfo, V);
+        }
+
+        public static string GetStrProp(object Instance, MemberInfo PropInfo) { return Convert.ToString(Get(Instance, PropInfo)) ?? ""; }
+        public static string GetWideStrProp(object Instance, MemberInfo PropInfo) { return GetStrProp(Instance, PropInfo); }
+
+        public static void SetStrProp(object Instance, string PropName, string Value)
+        {
+            SetWideStrProp(Instance, GetPropInfo(Instance.GetType(), PropName), Value);
+        }
+
+        public static void SetWideStrProp(object Instance, MemberInfo PropInfo, string Value) { Set(Instance, PropInfo, Value); }
+
+        /// <summary>The members of a set (a [Flags] enum) by name, in ordinal order: "[a,b]".</summary>
+        public static string GetSetProp(object Instance, MemberInfo PropInfo, bool Brackets)
+        {
+            object V = Get(Instance, PropInfo);
+            long Bits = Convert.ToInt64(V);
+            List<string> Names = new();
+            foreach (object E in Enum.GetValues(V.GetType()))
+            {
+                long B = Convert.ToInt64(E);
+                if (B != 0 && (B & (B - 1)) == 0 && (Bits & B) == B) Names.Add(Enum.GetName(V.GetType(), E));
+            }
+            string S = string.Join(",", Names);
+            return Brackets ? "[" + S + "]" : S;
+        }
+
+        public static void SetSetProp(object Instance, MemberInfo PropInfo, string Value)
+        {
+            Type T = TPropInfoHelper.PropType(PropInfo);
+            long Bits = 0;
+            foreach (string N in (Value ?? "").Trim().TrimStart('[').TrimEnd(']').Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+            {
+                if (!Enum.TryParse(T, N, true, out object E)) throw new EPropertyConvertError(N);
+                Bits |= Convert.ToInt64(E);
+            }
+            Set(Instance, PropInfo, Enum.ToObject(T, Bits));
+        }
+
+        public static object GetVariantProp(object Instance, MemberInfo PropInfo) { return Get(Instance, PropInfo); }
+        public static void SetVariantProp(object Instance, MemberInfo PropInfo, object Value) { Set(Instance, PropInfo, Value); }
+
+        public static long GetInt64Prop(object Instance, MemberInfo PropInfo)
+        {
+            object V = Get(Instance, PropInfo);
+            return V is ulong U ? unchecked((long)U) : Convert.ToInt64(V);
+        }
+
+        public static void SetInt64Prop(object Instance, MemberInfo PropInfo, long Value)
+        {
+            Set(Instance, PropInfo, TPropInfoHelper.PropType(PropInfo) == typeof(ulong) ? unchecked((ulong)Value) : Value);
+        }
+
+        /// <summary>The object a class property holds, or null when it is not of MinClass.</summary>
+        public static object GetObjectProp(object Instance, MemberInfo PropInfo, ClassReference MinClass)
+        {
+            object V = Get(Instance, PropInfo);
+            return MinClass == null || TObjectHelper.InheritsFrom(V, MinClass) ? V : null;
+        }
+
+        /// <summary>A value not of the property's class is ignored when ValidateClass is set.</summary>
+        public static void SetObjectProp(object Instance, MemberInfo PropInfo, object Value, bool ValidateClass)
+        {
+            if (Value == null || !ValidateClass || TPropInfoHelper.PropType(PropInfo).IsInstanceOfType(Value)) Set(Instance, PropInfo, Value);
+        }
+
+        public static ClassReference GetObjectPropClass(object Instance, MemberInfo PropInfo) { return ClassReference.Of(TPropInfoHelper.PropType(PropInfo)); }
     }
 }
