@@ -17,8 +17,6 @@ namespace Borland.Delphi
         public long ToScaled() { return (long)(FValue * 10000m); }
         public static Currency FromScaled(long Value) { return new Currency(Value / 10000m); }
 
-        public override string ToString() { return FValue.ToString(); }
-
         private IConvertible V => FValue;
         public TypeCode GetTypeCode() { return TypeCode.Object; }
         bool IConvertible.ToBoolean(IFormatProvider P) { return V.ToBoolean(P); }
@@ -47,9 +45,6 @@ namespace Borland.Delphi
         public TDateTime(DateTime AValue) { Value = AValue.ToOADate(); }
 
         public static implicit operator DateTime(TDateTime D) { return DateTime.FromOADate(D.Value); }
-        public static implicit operator TDateTime(DateTime D) { return new TDateTime(D); }
-
-        public override string ToString() { return ((DateTime)this).ToString(); }
 
         private IConvertible V => Value;
         public TypeCode GetTypeCode() { return TypeCode.Object; }

@@ -169,7 +169,7 @@ namespace Borland.Vcl
         }
     }
 
-    /// <summary>Writes values into a buffer of BufSize bytes, passed to the stream when full, by FlushBuffer and on Free.</summary>
+    /// <summary>Writes values into a buffer of BufSize bytes, passed to the stream when full and on Free.</summary>
     public partial class TWriter : TFiler
     {
         private readonly TStream FStream;
@@ -178,7 +178,7 @@ namespace Borland.Vcl
 
         public TWriter(TStream Stream, int BufSize) { FStream = Stream; FBufSize = Math.Max(BufSize, 1); }
 
-        public void FlushBuffer()
+        private void FlushBuffer()
         {
             FStream.WriteBuffer(FBuffer.ToArray(), (int)FBuffer.Length);
             FBuffer.SetLength(0);

@@ -134,7 +134,7 @@ namespace Borland.Vcl.Units
         public static void SetOrdProp(object Instance, MemberInfo PropInfo, int Value)
         {
             Type T = TPropInfoHelper.PropType(PropInfo);
-            object V = T == typeof(char) ? (char)Value : T == typeof(bool) ? Value != 0 : T.IsEnum ? Enum.ToObject(T, Value) : Convert.ChangeType(Value, T);
+            object V = T == typeof(char) ? (char)Value : T == typeof(bool) ? Value != 0 : T.IsEnum ? Enum.ToObject(T, Value) : Convert.ChangeType(T == typeof(uint) ? (object)unchecked((uint)Value) : Value, T);
             Set(Instance, PropInfo, V);
         }
 
