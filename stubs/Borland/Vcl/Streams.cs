@@ -225,6 +225,12 @@ namespace Borland.Vcl
             }
         }
 
+        public void WriteWideString(string Value)
+        {
+            Value ??= "";
+            Write(TValueType.vaWString, Join(BitConverter.GetBytes(Value.Length), Encoding.Unicode.GetBytes(Value)));
+        }
+
         public void WriteChar(char Value) { WriteString(Value.ToString()); }
         public void WriteCurrency(Currency Value) { Write(TValueType.vaCurrency, BitConverter.GetBytes(Value.ToScaled())); }
         public void WriteDate(DateTime Value) { Write(TValueType.vaDate, BitConverter.GetBytes(Value.ToOADate())); }
