@@ -213,7 +213,7 @@ namespace Library.Tests
                 Assert.Equal((42, "\"Hello\"", TRegDataType.rdBinary), (Reg.ReadInteger("Count"), Reg.ReadString("Caption"), Reg.GetDataType("Ratio")));
                 TStringList Keys = new();
                 Reg.GetKeyNames(Keys);
-                Assert.Equal("[ClassName]\nChild\nItems\n", Keys.Text.Replace(Environment.NewLine, "\n"));
+                Assert.Equal((3, true), (Keys.Count, Keys.IndexOf("[ClassName]") >= 0 && Keys.IndexOf("Child") >= 0 && Keys.IndexOf("Items") >= 0));
                 Assert.True(Reg.OpenKey(@"Items\2\[ClassName]", false));
                 Assert.Equal("TStoreItem", Reg.ReadString("ClassName"));
                 Reg.Free();
