@@ -22,6 +22,9 @@ namespace Example
             Split.AvailableWidth = 100;
             Split.Calculate();
             Console.WriteLine("Split: {0} {1} {2}", Split[0].AutoWidth, Split[1].AutoWidth, Split[2].AutoWidth);
+
+            // A component with a child object stored to an INI file and restored.
+            StorageExample.Run();
         }
     }
 }
