@@ -12,6 +12,7 @@ namespace cxGraphics {
         #region sparkle meta class
         [ComVisible(false),CLSCompliant(false)]
         public partial class CanvasClassRef : Borland.Delphi.ClassReference {
+            public static CanvasClassRef Instance;
             public CanvasClassRef() : base() {
               FInstanceTypeHandle = typeof(TcxCanvas).TypeHandle;
             }
@@ -37,6 +38,7 @@ namespace cxGraphics {
         #region sparkle meta class
         [ComVisible(false),CLSCompliant(false)]
         public partial class RegionFactory : Borland.Delphi.ClassReference {
+            public static RegionFactory Instance;
             public RegionFactory() : base() {
               FInstanceTypeHandle = typeof(TcxRegion).TypeHandle;
             }

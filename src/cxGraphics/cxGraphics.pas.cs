@@ -1,12 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
 using System.ComponentModel.Design;
-using System.Windows.Forms;
 using Borland.Delphi;
-using Borland.Delphi.System;
-using Borland.Delphi.Forms;
 using Borland.Vcl;
-using cxControls;
 
 //----------------------------------------------------------------------------------------------------------------------
 namespace cxGraphics
@@ -22,15 +18,25 @@ public enum TcxBorder : byte { bLeft, bTop, bRight, bBottom };
 /// Flag values are 1 shifted by the TcxBorder ordinal, so all four borders together give 15;
 /// BorderMask below uses the same layout.
 /// </summary>
-[Flags] public enum TcxBorders : byte { bLeft = 1, bTop = 2, bRight = 4, bBottom = 8 };
+[Flags] public enum TcxBorders : byte { bNone = 0, bLeft = 1, bTop = 2, bRight = 4, bBottom = 8 };
 [Flags] public enum BorderMask : byte { bLeft = 1, bTop = 2, bRight = 4, bBottom = 8 };
 /// <summary>
 /// The range runs from -100 to 100 and fits a signed byte; values outside it are not named members.
 /// </summary>
-public enum TcxColorPart : sbyte { MinValue = -100, MaxValue = 100 };
+public enum TcxColorPart : sbyte { MinValue = -100, MaxValue = 100, lMinus2 = -2, l9 = 9, l11 = 11, l14 = 14, l30 = 30, l40 = 40, l44 = 44, l72 = 72, l73 = 73 };
 public enum TcxGridLines : byte { glBoth, glNone, glVertical, glHorizontal };
 public enum TcxRegionOperation : byte { roSet, roAdd, roSubtract, roIntersect };
 public enum TcxRotationAngle : byte { ra0, raPlus90, raMinus90, ra180 };
+
+/// <summary>
+/// How a cell is painted: background bitmap (drawn when assigned) or colour, font and text colour.
+/// </summary>
+public struct TcxViewParams
+{ public TBitmap Bitmap;
+  public TColor Color;
+  public TFont Font;
+  public TColor TextColor;
+}
 
     [StructLayout(LayoutKind.Auto)]
     internal struct TextDrawParams

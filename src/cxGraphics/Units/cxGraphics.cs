@@ -3,25 +3,15 @@ using Borland.Delphi.Units;
 using Borland.Vcl;
 using Borland.Vcl.Units;
 using cxClasses.Units;
-using cxControls.Units;
 using System;
 using System.Runtime;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using static cxClasses.Units.cxClasses;
-using static cxControls.Units.cxControls;
 using static Borland.Delphi.Units.System;
 using static Borland.Vcl.Units.Classes;
-using static Borland.Vcl.Units.Controls;
-using static Borland.Vcl.Units.Dialogs;
-using static Borland.Vcl.Units.Forms;
 using static Borland.Vcl.Units.Graphics;
-using static Borland.Vcl.Units.ImgList;
 using static Borland.Vcl.Units.Math;
-using static Borland.Vcl.Units.Menus;
-using static Borland.Vcl.Units.Messages;
-using static Borland.Vcl.Units.Registry;
-using static Borland.Vcl.Units.StdCtrls;
 using static Borland.Vcl.Units.SysUtils;
 using static Borland.Vcl.Units.Types;
 using static Borland.Vcl.Units.Variants;
@@ -33,10 +23,8 @@ namespace cxGraphics.Units
 {
 	public sealed class cxGraphics
 	{
-		[DllImport("gdi32.dll", EntryPoint = "GetDIBits", CharSet = CharSet.Ansi, SetLastError = true)]
-		public static extern int GetDIBits([In][THandle] IntPtr DC, [In][THandle] IntPtr Bitmap, uint StartScan, uint NumScans, [Out] int[] Bits, ref tagBITMAPINFO BitsInfo, [In] uint Usage);
-		[DllImport("gdi32.dll", EntryPoint = "SetDIBits", CharSet = CharSet.Ansi, SetLastError = true)]
-		public static extern int SetDIBits([In][THandle] IntPtr DC, [In][THandle] IntPtr Bitmap, uint StartScan, uint NumScans, [In] int[] Bits, [In] ref tagBITMAPINFO BitsInfo, [In] uint Usage);
+		public static int GetDIBits([In][THandle] IntPtr DC, [In][THandle] IntPtr Bitmap, uint StartScan, uint NumScans, [Out] int[] Bits, ref tagBITMAPINFO BitsInfo, [In] uint Usage) => Borland.Vcl.Units.Windows.GetDIBits(DC, Bitmap, StartScan, NumScans, Bits, ref BitsInfo, Usage);
+		public static int SetDIBits([In][THandle] IntPtr DC, [In][THandle] IntPtr Bitmap, uint StartScan, uint NumScans, [In] int[] Bits, [In] ref tagBITMAPINFO BitsInfo, [In] uint Usage) => Borland.Vcl.Units.Windows.SetDIBits(DC, Bitmap, StartScan, NumScans, Bits, ref BitsInfo, Usage);
 		public const byte cxAlignLeft = 1;
 		public const byte cxAlignRight = 2;
 		public const byte cxAlignHCenter = 4;
