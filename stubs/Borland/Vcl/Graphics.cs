@@ -176,8 +176,19 @@ namespace Borland.Vcl
         public TPen Pen { get => FPen; set { FPen.Color = value.Color; FPen.Style = value.Style; FPen.Width = value.Width; } }
         public TPoint PenPos { get => FPenPos; set => MoveTo(value.X, value.Y); }
 
+        private bool FFontValid, FBrushValid, FPenValid;
+
+        public TCanvas()
+        {
+            FFont.OnChange = Sender => FFontValid = false;
+            FBrush.OnChange = Sender => FBrushValid = false;
+            FPen.OnChange = Sender => FPenValid = false;
+        }
+
         protected virtual void CreateHandle() { }
 
+        /// <summary>The DC, with the font (and text colour), pen and brush (background colour and
+        /// mode: opaque for a solid brush) selected again where they changed since.</summary>
         public IntPtr Handle
         {
             get
@@ -185,16 +196,24 @@ namespace Borland.Vcl
                 if (FHandle == IntPtr.Zero) CreateHandle();
                 if (FHandle != IntPtr.Zero)
                 {
-                    Windows.SelectObject(FHandle, FFont.Handle);
-                    Windows.SelectObject(FHandle, FBrush.Handle);
-                    Windows.SelectObject(FHandle, FPen.Handle);
-                    Windows.SetTextColor(FHandle, (uint)Units.Graphics.ColorToRGB(FFont.Color));
-                    Windows.SetBkColor(FHandle, (uint)Units.Graphics.ColorToRGB(FBrush.Color));
-                    Windows.SetBkMode(FHandle, FBrush.Style == TBrushStyle.bsClear ? Windows.TRANSPARENT : Windows.OPAQUE);
+                    if (!FFontValid)
+                    {
+                        Windows.SelectObject(FHandle, FFont.Handle);
+                        Windows.SetTextColor(FHandle, (uint)Units.Graphics.ColorToRGB(FFont.Color));
+                        FFontValid = true;
+                    }
+                    if (!FPenValid) { Windows.SelectObject(FHandle, FPen.Handle); FPenValid = true; }
+                    if (!FBrushValid)
+                    {
+                        Windows.SelectObject(FHandle, FBrush.Handle);
+                        Windows.SetBkColor(FHandle, (uint)Units.Graphics.ColorToRGB(FBrush.Color));
+                        Windows.SetBkMode(FHandle, FBrush.Style == TBrushStyle.bsClear ? Windows.TRANSPARENT : Windows.OPAQUE);
+                        FBrushValid = true;
+                    }
                 }
                 return FHandle;
             }
-            set => FHandle = value;
+            set { FHandle = value; FFontValid = FBrushValid = FPenValid = false; }
         }
 
         public void FillRect(TRect Rect) { Windows.FillRect(Handle, ref Rect, FBrush.Handle); }
@@ -208,11 +227,15 @@ namespace Borland.Vcl
         public void MoveTo(int X, int Y) { Windows.MoveToEx(Handle, X, Y, IntPtr.Zero); FPenPos = Units.Types.Point(X, Y); }
         public void LineTo(int X, int Y) { IntPtr DC = Handle; Windows.MoveToEx(DC, FPenPos.X, FPenPos.Y, IntPtr.Zero); Windows.LineTo(DC, X, Y); FPenPos = Units.Types.Point(X, Y); }
 
-        /// <summary>Copies a bitmap to (X, Y); a monochrome bitmap takes the text and background colours.</summary>
+        /// <summary>Copies a bitmap to (X, Y); a monochrome bitmap is drawn in black and white.</summary>
         public void Draw(int X, int Y, TBitmap Graphic)
         {
             if (Graphic == null || Graphic.Empty) return;
-            Windows.BitBlt(Handle, X, Y, Graphic.Width, Graphic.Height, Graphic.Canvas.Handle, 0, 0, Windows.SRCCOPY);
+            IntPtr DC = Handle;
+            uint OldText = Windows.SetTextColor(DC, 0), OldBk = Windows.SetBkColor(DC, 0xFFFFFF);
+            Windows.BitBlt(DC, X, Y, Graphic.Width, Graphic.Height, Graphic.Canvas.Handle, 0, 0, Windows.SRCCOPY);
+            Windows.SetTextColor(DC, OldText);
+            Windows.SetBkColor(DC, OldBk);
         }
 
         public TSize TextExtent(string Text)

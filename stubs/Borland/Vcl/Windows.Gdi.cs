@@ -258,6 +258,7 @@ namespace Borland.Vcl.Units
             public TPoint Pos;
             public bool Memory;
             public bool[] Mask;
+            public int MaskWidth, MaskHeight;
         }
 
         private static readonly Dictionary<IntPtr, object> FObjects = new Dictionary<IntPtr, object>();
@@ -609,13 +610,15 @@ namespace Borland.Vcl.Units
             GdiSurface S = D.Surface;
             if (X < 0 || Y < 0 || X >= S.Width || Y >= S.Height) return false;
             if (D.Clip == null) return true;
-            if (D.Mask == null || D.Mask.Length != S.Width * S.Height)
+            if (D.Mask == null || D.MaskWidth != S.Width || D.MaskHeight != S.Height)
             {
                 bool[] M = new bool[S.Width * S.Height];
                 foreach (TRect R in D.Clip.Rects)
                     for (int J = SysMath.Max(0, R.Top); J < SysMath.Min(S.Height, R.Bottom); J++)
                         for (int I = SysMath.Max(0, R.Left); I < SysMath.Min(S.Width, R.Right); I++) M[J * S.Width + I] = true;
                 D.Mask = M;
+                D.MaskWidth = S.Width;
+                D.MaskHeight = S.Height;
             }
             return D.Mask[Y * S.Width + X];
         }
