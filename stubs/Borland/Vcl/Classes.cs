@@ -10,7 +10,6 @@ namespace Borland.Vcl
 {
     public delegate void TNotifyEvent(object Sender);
     public delegate void TGetChildProc(Component Child);
-    public delegate int TListSortCompare(object Item1, object Item2);
     public delegate int TStringListSortCompare(TStringList List, int Index1, int Index2);
 
     public enum TOperation { opInsert = 0, opRemove = 1 }
@@ -88,7 +87,7 @@ namespace Borland.Vcl
         public void DefineProperties(TFiler Filer) { }
     }
 
-    public partial class TList : IDisposable, System.Collections.IEnumerable
+    public partial class TList : IDisposable
     {
         private readonly List<object> FItems = new();
 
@@ -147,14 +146,6 @@ namespace Borland.Vcl
             return I;
         }
 
-        public object Extract(object Item)
-        {
-            int I = IndexOf(Item);
-            if (I < 0) return null;
-            FItems.RemoveAt(I);
-            return Item;
-        }
-
         public int IndexOf(object Item)
         {
             for (int I = 0; I < FItems.Count; I++)
@@ -171,38 +162,11 @@ namespace Borland.Vcl
             FItems.Insert(NewIndex, Item);
         }
 
-        public void Exchange(int Index1, int Index2)
-        {
-            Check(Index1); Check(Index2);
-            (FItems[Index1], FItems[Index2]) = (FItems[Index2], FItems[Index1]);
-        }
-
-        public object First() { return this[0]; }
         public object Last() { return FItems.Count == 0 ? null : FItems[FItems.Count - 1]; }
-
-        public void Pack() { FItems.RemoveAll(X => X == null); }
-
-        public void Sort(TListSortCompare Compare)
-        {
-            object[] A = FItems.ToArray();
-            // A stable merge keeps equal items in order, which Delphi's quicksort does not promise either.
-            List<object> L = new(A);
-            L.Sort((X, Y) => Compare(X, Y));
-            FItems.Clear();
-            FItems.AddRange(L);
-        }
-
-        public void Assign(TList Source)
-        {
-            FItems.Clear();
-            for (int I = 0; I < Source.Count; I++) FItems.Add(Source[I]);
-        }
 
         public virtual void Clear() { FItems.Clear(); }
 
         public virtual void Dispose() { Clear(); }
-
-        public System.Collections.IEnumerator GetEnumerator() { return FItems.GetEnumerator(); }
     }
 
     public abstract partial class TPersistentBase : MarshalByRefObject, IPersistent
@@ -217,8 +181,6 @@ namespace Borland.Vcl
     {
         protected readonly List<string> FStrings = new();
         protected readonly List<object> FObjects = new();
-        private int FUpdateCount;
-        public event TNotifyEvent OnChange;
 
         public virtual int Count => FStrings.Count;
 
@@ -234,9 +196,9 @@ namespace Borland.Vcl
         }
 
         public virtual string get_Strings(int Index) { Check(Index); return FStrings[Index]; }
-        public virtual void set_Strings(int Index, string Value) { Check(Index); FStrings[Index] = Value; Changed(); }
+        public virtual void set_Strings(int Index, string Value) { Check(Index); FStrings[Index] = Value; }
         public virtual object get_Objects(int Index) { Check(Index); return FObjects[Index]; }
-        public virtual void set_Objects(int Index, object Value) { Check(Index); FObjects[Index] = Value; Changed(); }
+        public virtual void set_Objects(int Index, object Value) { Check(Index); FObjects[Index] = Value; }
 
         public int Add(string S) { return AddObject(S, null); }
         public virtual int AddObject(string S, object AObject)
@@ -251,11 +213,10 @@ namespace Borland.Vcl
         {
             FStrings.Insert(Index, S ?? "");
             FObjects.Insert(Index, AObject);
-            Changed();
         }
 
-        public virtual void Delete(int Index) { Check(Index); FStrings.RemoveAt(Index); FObjects.RemoveAt(Index); Changed(); }
-        public virtual void Clear() { FStrings.Clear(); FObjects.Clear(); Changed(); }
+        public virtual void Delete(int Index) { Check(Index); FStrings.RemoveAt(Index); FObjects.RemoveAt(Index); }
+        public virtual void Clear() { FStrings.Clear(); FObjects.Clear(); }
 
         public virtual int IndexOf(string S)
         {
@@ -276,29 +237,8 @@ namespace Borland.Vcl
             return string.Compare(S1, S2, StringComparison.CurrentCultureIgnoreCase);
         }
 
-        public void BeginUpdate() { FUpdateCount++; }
-        public void EndUpdate() { if (--FUpdateCount == 0) Changed(); }
-
-        protected virtual void Changed()
-        {
-            if (FUpdateCount == 0) OnChange?.Invoke(this);
-        }
-
-        public string Text
-        {
-            get => string.Concat(FStrings.ConvertAll(S => S + Environment.NewLine));
-            set
-            {
-                BeginUpdate();
-                try
-                {
-                    Clear();
-                    if (!string.IsNullOrEmpty(value))
-                        foreach (string L in value.Replace("\r\n", "\n").TrimEnd('\n').Split('\n')) Add(L);
-                }
-                finally { EndUpdate(); }
-            }
-        }
+        public void BeginUpdate() { }
+        public void EndUpdate() { }
 
         public override void Assign(MarshalByRefObject Source)
         {
@@ -327,28 +267,12 @@ namespace Borland.Vcl
             public virtual object CreateInstance() { return new TStringList(); }
         }
 
-        private bool FSorted;
         public bool CaseSensitive { get; set; }
-
-        public bool Sorted
-        {
-            get => FSorted;
-            set { if (value && !FSorted) { FSorted = true; Sort(); } FSorted = value; }
-        }
 
         protected override int CompareStrings(string S1, string S2)
         {
             return CaseSensitive ? string.Compare(S1, S2, StringComparison.CurrentCulture)
                                  : string.Compare(S1, S2, StringComparison.CurrentCultureIgnoreCase);
-        }
-
-        public override int AddObject(string S, object AObject)
-        {
-            if (!FSorted) return base.AddObject(S, AObject);
-            int I = 0;
-            while (I < FStrings.Count && CompareStrings(FStrings[I], S) <= 0) I++;
-            base.InsertObject(I, S, AObject);
-            return I;
         }
 
         public void Exchange(int Index1, int Index2)
@@ -358,13 +282,10 @@ namespace Borland.Vcl
             (FObjects[Index1], FObjects[Index2]) = (FObjects[Index2], FObjects[Index1]);
         }
 
-        public virtual void Sort() { CustomSort((L, A, B) => L.CompareStrings(L.FStrings[A], L.FStrings[B])); }
-
         /// <summary>In-place quicksort that exchanges strings with their objects and compares by live index.</summary>
         public void CustomSort(TStringListSortCompare Compare)
         {
             if (Count > 1) QuickSort(0, Count - 1, Compare);
-            Changed();
         }
 
         private void QuickSort(int L, int R, TStringListSortCompare SCompare)
@@ -704,8 +625,6 @@ namespace Borland.Vcl
         public static void Loaded(Component Self) { StateOf(Self).ComponentState &= ~TComponentState.csLoading; }
         public static void Updating(Component Self) { StateOf(Self).ComponentState |= TComponentState.csUpdating; }
         public static void Updated(Component Self) { StateOf(Self).ComponentState &= ~TComponentState.csUpdating; }
-        public static void SetLoading(Component Self, bool Value) { SetFlag(Self, TComponentState.csLoading, Value, false); }
-        public static void SetReading(Component Self, bool Value) { SetFlag(Self, TComponentState.csReading, Value, false); }
 
         public static void UpdateRegistry(object Self, bool Register, string ClassID, string ProgID) { }
         public static void DefineProperties(Component Self, TFiler Filer) { }
@@ -756,20 +675,9 @@ namespace Borland.Vcl.Units
             lock (FRegistered) FRegistered[AClass.InstanceType().Name] = AClass;
         }
 
-        public static void UnRegisterClass(ClassReference AClass)
-        {
-            if (AClass == null) return;
-            lock (FRegistered) FRegistered.Remove(AClass.InstanceType().Name);
-        }
-
         public static ClassReference GetClass(string AClassName)
         {
             lock (FRegistered) return AClassName != null && FRegistered.TryGetValue(AClassName, out ClassReference R) ? R : null;
-        }
-
-        public static ClassReference FindClass(string AClassName)
-        {
-            return GetClass(AClassName) ?? throw new EClassNotFound(string.Format("Borland.Vcl.Consts:SClassNotFound", AClassName));
         }
 
         /// <summary>One class group serves every class here, so grouping only records nothing.</summary>
@@ -778,10 +686,3 @@ namespace Borland.Vcl.Units
     }
 }
 
-namespace Borland.Vcl
-{
-    public class EClassNotFound : Exception
-    {
-        public EClassNotFound(string Msg) : base(Msg) { }
-    }
-}
