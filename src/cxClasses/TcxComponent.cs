@@ -743,6 +743,16 @@ namespace cxClasses
             return Result;
         }
         //_________________________________________________________________________________________________
+        public ClassReference ClassType()
+        {
+            return TObjectHelper.ClassType(this);
+        }
+        [TMethod(4u)]
+        public static Type ClassInfo(TcxInterfacedPersistentClass Self)
+        {
+            return TObjectHelper.ClassInfo(Self);
+        }
+        //_________________________________________________________________________________________________
 		[CLSCompliant(false)]
 		[ComVisible(false)]
 		public partial class TcxInterfacedPersistentClass : ClassReference

@@ -12,6 +12,10 @@ namespace cxStyles
   [Borland.Delphi.TUnitName("cxStyles")]
   public partial class TcxCustomStyle : System.ComponentModel.Component, System.IDisposable, IComponentLifecycle, IPersistent
   {
+    internal TList FStyles;
+    internal cxStyles.TcxStyleRepository FStyleRepository;
+    protected internal bool Disposed_;
+
     /// <summary>
     /// Position within the owning repository, or -1 when the style belongs to none.
     /// </summary>
@@ -54,6 +58,8 @@ namespace cxStyles
     [System.Runtime.InteropServices.ComVisible(false)]
     public partial class StyleMetaClass : ClassReference
     {
+      public static StyleMetaClass Instance2;
+
       public StyleMetaClass() : 
           base()
       {
@@ -558,12 +564,12 @@ namespace cxStyles
       return TComponentHelper.UpdateAction(this, Action);
     }
     
-    public bool IsImplementorOf([System.Runtime.InteropServices.In()] [Borland.Delphi.IInterface()] object I)
+    public bool IsImplementorOf([System.Runtime.InteropServices.In()] [Borland.Vcl.IInterface()] object I)
     {
       return TComponentHelper.IsImplementorOf(this, I);
     }
     
-    public bool ReferenceInterface([System.Runtime.InteropServices.In()] [Borland.Delphi.IInterface()] object I, Borland.Vcl.TOperation Operation)
+    public bool ReferenceInterface([System.Runtime.InteropServices.In()] [Borland.Vcl.IInterface()] object I, Borland.Vcl.TOperation Operation)
     {
       return TComponentHelper.ReferenceInterface(this, I, Operation);
     }

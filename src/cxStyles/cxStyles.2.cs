@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using Borland.Vcl;
 using Borland.Delphi;
-using Borland.Delphi.System;
 using cxClasses.Units;
 
 namespace cxStyles
@@ -21,12 +20,19 @@ namespace cxStyles
 		/// </summary>
 		public Component AOwner; // TComponent;
 		public TList AStyleSheetList; // TList;
+		public TcxStyleRepository AStyleRepository;
+		public TcxCustomStyleSheet.StyleSheetClass AStyleSheetClass;
+		public TcxStyleGetName AStyleGetName;
 	}
 	[StructLayout(LayoutKind.Auto)]
 	internal struct FontState
 	{
 		public TFont AFont; // TFont;
 	}
+	/// <summary>
+	/// Names a style that was just created for a sheet; the result becomes the style's Name.
+	/// </summary>
+	public delegate string TcxStyleGetName(TcxStyle AStyle);
 	//_____________________________________________________________________________________________________
 	//
 	// Unit's Enums

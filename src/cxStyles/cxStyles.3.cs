@@ -6,13 +6,17 @@ using Borland.Delphi;
 using Borland.Vcl;
 using Borland.Vcl.Units;
 using cxClasses;
-using cxGeometry;
 using cxGraphics;
 
 namespace cxStyles
 {
     public partial class TcxStyle : TcxCustomStyle
     {
+        private TcxStyleValues FAssignedValues;
+        private TColor FColor, FTextColor;
+        private TBitmap FBitmap;
+        private TFont FFont;
+
         /// <summary>
         /// A bit set of the values this style sets. Only values with their bit set are streamed or
         /// used in lookups.
@@ -53,6 +57,19 @@ namespace cxStyles
         {
             return IsColorStored();
         }
+        /// <summary>
+        /// A new colour marks the colour as set. Setting the colour the style already has changes
+        /// nothing, so clDefault on a new style leaves it unset.
+        /// </summary>
+        internal void SetColor(TColor Value)
+        {
+            if (FColor != Value)
+            {
+                FColor = Value;
+                FAssignedValues |= TcxStyleValues.svColor;
+                Changed();
+            }
+        }
 
         public TBitmap Bitmap
         {
@@ -72,6 +89,17 @@ namespace cxStyles
         internal void SetBitmap(TBitmap Value)
         {
             FBitmap.Assign(Value);
+        }
+        /// <summary>
+        /// A bitmap with pixels counts as set and an empty one as unset, whoever changed it.
+        /// </summary>
+        internal void BitmapChanged(object Sender)
+        {
+            if (cxStyles.Units.cxStyles.VerifyBitmap(FBitmap))
+                FAssignedValues |= TcxStyleValues.svBitmap;
+            else
+                FAssignedValues &= ~TcxStyleValues.svBitmap;
+            Changed();
         }
 
         public TFont Font
@@ -116,6 +144,18 @@ namespace cxStyles
         public bool stored_TextColor()
         {
             return IsTextColorStored();
+        }
+        /// <summary>
+        /// Same rule as SetColor.
+        /// </summary>
+        internal void SetTextColor(TColor Value)
+        {
+            if (FTextColor != Value)
+            {
+                FTextColor = Value;
+                FAssignedValues |= TcxStyleValues.svTextColor;
+                Changed();
+            }
         }
 
         internal bool IsBitmapStored()
@@ -214,6 +254,12 @@ namespace cxStyles
 
     public partial class TcxCustomStyles : TcxInterfacedPersistent, IDisposable
     {
+        internal TList FItems;
+        internal bool FDestroying;
+        internal TcxCustomStyleSheet FOwnerStyleSheet;
+        internal TcxCustomStyleSheet FStyleSheet;
+        internal bool Disposed_;
+
         protected internal int Count
         {
             get
@@ -263,6 +309,24 @@ namespace cxStyles
         {
             return FItems[Index] as TcxCustomStylesItem;
         }
+        /// <summary>
+        /// Collects the style indexes that the sheet's styles hold, each once, as boxed ints. The
+        /// list is created on the first index.
+        /// </summary>
+        private static void ln(ref ChangedStylesHolder AHolder, TcxCustomStyleSheet AStyleSheet)
+        {
+            TcxCustomStyles AStyles = AStyleSheet.GetStyles();
+            for (int I = 0; I < AStyles.Count; I++)
+            {
+                if (AHolder.AChangedStyles == null)
+                    AHolder.AChangedStyles = new TList();
+                bool AFound = false;
+                for (int J = 0; J < AHolder.AChangedStyles.Count; J++)
+                    AFound |= (int)AHolder.AChangedStyles[J] == AStyles[I].Index;
+                if (!AFound)
+                    AHolder.AChangedStyles.Add(AStyles[I].Index);
+            }
+        }
         internal void SetStyleSheet([In] TcxCustomStyleSheet Value)
         {
             if (!object.Equals(StyleSheet, Value) && IsValidStyleSheet(Value))
@@ -309,6 +373,81 @@ namespace cxStyles
             while (Count > 0) Delete(Count - 1);
         }
 
+        /// <summary>
+        /// Removes the item at list position AIndex. The style stays listened to while another
+        /// slot still holds it.
+        /// </summary>
+        protected internal void Delete(int AIndex)
+        {
+            TcxCustomStylesItem AItem = this[AIndex];
+            FItems.Delete(AIndex);
+            bool AHeld = false;
+            for (int I = 0; I < Count; I++)
+                AHeld |= this[I].Item == AItem.Item;
+            if (!AHeld)
+                AItem.Item.RemoveListener(this);
+            AItem.Free();
+        }
+
+        /// <summary>
+        /// The style in the slot with style index Index, or null when the slot is empty.
+        /// </summary>
+        protected internal TcxCustomStyle GetValue(int Index)
+        {
+            for (int I = 0; I < Count; I++)
+                if (this[I].Index == Index)
+                    return this[I].Item;
+            return null;
+        }
+
+        /// <summary>
+        /// Puts a style into the slot with style index Index (null empties it), listens to it and
+        /// reports the slot as changed.
+        /// </summary>
+        protected internal void SetValue(int Index, TcxCustomStyle Value)
+        {
+            if (GetValue(Index) == Value)
+                return;
+            for (int I = 0; I < Count; I++)
+                if (this[I].Index == Index)
+                {
+                    Delete(I);
+                    break;
+                }
+            if (Value != null)
+            {
+                FItems.Add(new TcxCustomStylesItem(Index, Value));
+                Value.AddListener(this);
+            }
+            DoChanged(Index);
+        }
+
+        /// <summary>
+        /// A style this collection listens to has changed: every slot that holds it is reported.
+        /// </summary>
+        protected internal void StyleChanged(TcxCustomStyle AStyle)
+        {
+            for (int I = 0; I < Count; I++)
+                if (this[I].Item == AStyle)
+                    DoChanged(this[I].Index);
+        }
+
+        /// <summary>
+        /// A style is being freed: every slot that holds it is emptied and reported, and the style
+        /// is no longer listened to, which ends the style's notification loop.
+        /// </summary>
+        protected internal void StyleRemoved(TcxCustomStyle AStyle)
+        {
+            for (int I = Count - 1; I >= 0; I--)
+                if (this[I].Item == AStyle)
+                {
+                    int AIndex = this[I].Index;
+                    Delete(I);
+                    DoChanged(AIndex);
+                }
+            AStyle.RemoveListener(this);
+        }
+
         protected internal virtual void DoChanged(int AIndex)
         {
             // No change is reported during Dispose; Clear and the sheet detach would otherwise
@@ -344,7 +483,13 @@ namespace cxStyles
         public override void Assign(MarshalByRefObject Source)
         {
             if (Source is TcxCustomStyles)
-                StyleSheet = (Source as TcxCustomStyles).StyleSheet;
+            {
+                TcxCustomStyles ASource = Source as TcxCustomStyles;
+                ResetStyles();
+                for (int I = 0; I < ASource.Count; I++)
+                    SetValue(ASource[I].Index, ASource[I].Item);
+                StyleSheet = ASource.StyleSheet;
+            }
         }
 
         public bool IsValidStyleSheet(TcxCustomStyleSheet AStyleSheet)
@@ -375,8 +520,8 @@ namespace cxStyles
         /// </summary>
         public void ResetStyles()
         {
-            for (int I = 0; I < Count; I++)
-                set_Values(I, null);
+            while (Count > 0)
+                set_Values(this[Count - 1].Index, null);
         }
 
         public TcxCustomStyle get_Values(int Index)
@@ -407,6 +552,16 @@ namespace cxStyles
 
     public partial class TcxStyles : TcxCustomStyles, IcxFontListener
     {
+        internal int FMaxDefaultViewParamsIndex = -1;
+
+        /// <summary>
+        /// True when the index shows the default font, that is, its own style sets no font.
+        /// </summary>
+        protected internal virtual bool IsDefaultFont(int Index)
+        {
+            return !cxStyles.Units.cxStyles.UseStyle(GetValue(Index), TcxStyleValue.svFont);
+        }
+
         [Browsable(false)]
         public new int Count
         {

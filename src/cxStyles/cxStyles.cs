@@ -6,8 +6,9 @@ public partial class TcxCustomStylesItem {
     /// Index is the value passed to the constructor; nothing in this class changes it afterwards.
     /// </summary>
     public int Index;
+    public TcxCustomStyle Item;
     /// <summary>
-    /// Pairs a style with an index; Item is declared in another part of this partial class.
+    /// Pairs a style with an index.
     /// </summary>
     public TcxCustomStylesItem(int AIndex, TcxCustomStyle AItem) {
         Index = AIndex;
@@ -69,6 +70,15 @@ public partial class TcxCustomStylesItem {
     /// </summary>
     static TcxCustomStylesItem() {
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(cxStyles.Units.cxStyles).TypeHandle);
+    }
+
+    [System.CLSCompliant(false)]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public class CustomStylesItemFactory : Borland.Delphi.ClassReference {
+        public static readonly CustomStylesItemFactory ItemInstance = new CustomStylesItemFactory();
+        public CustomStylesItemFactory() {
+            FInstanceTypeHandle = typeof(TcxCustomStylesItem).TypeHandle;
+        }
     }
 }
 }

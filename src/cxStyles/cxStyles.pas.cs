@@ -1,9 +1,6 @@
 using System.Runtime.InteropServices;
 using System.ComponentModel.Design;
-using System.Windows.Forms;
 using Borland.Delphi;
-using Borland.Delphi.System;
-using Borland.Delphi.Forms;
 using Borland.Vcl;
 
 //----------------------------------------------------------------------------------------------------------------------
@@ -17,6 +14,12 @@ namespace cxStyles
     [StructLayout(LayoutKind.Auto)]
     internal struct HasValuesHolder
     { public TcxStyleValues AHasValues;
+      public TcxStyle AStyle;
+    }
+
+    [StructLayout(LayoutKind.Auto)]
+    internal struct StyleLookupArgs
+    { public TcxStyle AStyle, AAssignedStyle;
     }
 
     [StructLayout(LayoutKind.Auto)]

@@ -6,14 +6,14 @@ namespace cxStyles {
     using Borland.Vcl ;
     using Borland.Delphi ;
     using cxClasses ;
-    using cxGeometry ;
     using cxStyles ;
-    using dxThemeConsts ;
     using cxGraphics ;
-    using cxControls ;
     
     [Borland.Delphi.TUnitNameAttribute("cxStyles")]
     public partial class TcxStyleRepository : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.IComponentLifecycle, Borland.Vcl.IPersistent {
+        internal TList FItems, FStyleSheets;
+        protected internal bool Disposed_;
+
         /// <summary>
         /// Forces the unit's class constructor to run before any repository is used, so unit-level
         /// setup is done first.
@@ -25,6 +25,8 @@ namespace cxStyles {
         [System.CLSCompliant(false)]
         [System.Runtime.InteropServices.ComVisible(false)]
         public partial class StyleRepositoryClass : Borland.Delphi.ClassReference {
+            public static StyleRepositoryClass Instance2;
+
             public StyleRepositoryClass() : 
                     base() {
                 FInstanceTypeHandle = typeof(cxStyles.TcxStyleRepository).TypeHandle;
@@ -614,13 +616,13 @@ namespace cxStyles {
             return result;
         }
         
-        public bool IsImplementorOf([Borland.Delphi.IInterface()] [System.Runtime.InteropServices.In()] object I) {
+        public bool IsImplementorOf([Borland.Vcl.IInterface()] [System.Runtime.InteropServices.In()] object I) {
             bool result = default(bool);
             result = TComponentHelper.IsImplementorOf(this, I);
             return result;
         }
         
-        public bool ReferenceInterface([Borland.Delphi.IInterface()] [System.Runtime.InteropServices.In()] object I, Borland.Vcl.TOperation Operation) {
+        public bool ReferenceInterface([Borland.Vcl.IInterface()] [System.Runtime.InteropServices.In()] object I, Borland.Vcl.TOperation Operation) {
             bool result = default(bool);
             result = TComponentHelper.ReferenceInterface(this, I, Operation);
             return result;
@@ -726,6 +728,12 @@ namespace cxStyles {
     
     [Borland.Delphi.TUnitNameAttribute("cxStyles")]
     public partial class TcxCustomStyleSheet : cxClasses.TcxComponent {
+        internal string FCaption;
+        internal bool FBuiltIn;
+        internal TcxCustomStyles FStyles;
+        internal TList FStylesList;
+        internal TcxStyleRepository FStyleRepository;
+
         /// <summary>
         /// Runs the unit's class constructor first, as the repository does.
         /// </summary>
@@ -736,6 +744,8 @@ namespace cxStyles {
         [System.CLSCompliant(false)]
         [System.Runtime.InteropServices.ComVisible(false)]
         public partial class StyleSheetClass : cxClasses.TcxComponent.TcxComponentClass {
+            public static StyleSheetClass Instance2;
+
             /// <summary>
             /// Sets the parent metaclass to the TcxComponent metaclass so that class-parent queries
             /// walk the right chain.
@@ -767,14 +777,14 @@ namespace cxStyles {
             /// </summary>
             public virtual TcxCustomStyles.TcxCustomStylesFactory GetStylesClass() {
                 TcxCustomStyles.TcxCustomStylesFactory result = default(TcxCustomStyles.TcxCustomStylesFactory);
-                result = TcxCustomStyles.TcxCustomStylesFactory.Instance;
+                result = TcxCustomStyles.TcxCustomStylesFactory.CustomStylesInstance;
                 return result;
             }
             
             /// <summary>
             /// Uses the parameterless constructor, which leaves FStyles and FStylesList unset.
             /// </summary>
-            public virtual object CreateInstance() {
+            public override object CreateInstance() {
                 object result = default(object);
                 result = new TcxCustomStyleSheet();
                 return result;
@@ -801,7 +811,7 @@ namespace cxStyles {
                 result = FCaption;
             }
             else {
-                result = Name;
+                result = get_Name();
             }
             return result;
         }
@@ -828,7 +838,7 @@ namespace cxStyles {
                 // A caption that matches Name ignoring case, such as "SHEET1" for "Sheet1", is
                 // kept as "". GetCaption then still returns Name and the caption is not stored.
                 // This keeps the caption following the name when the sheet is renamed.
-                if ((Borland.Vcl.Units.SysUtils.CompareText(Name, Value) != 0)) {
+                if ((Borland.Vcl.Units.SysUtils.CompareText(get_Name(), Value) != 0)) {
                     FCaption = Value;
                 }
                 else {
@@ -910,7 +920,7 @@ namespace cxStyles {
         /// </summary>
         public TcxCustomStyleSheet(System.ComponentModel.Component AOwner) : 
                 base(AOwner) {
-            FBuiltIn = ((TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentStateSet.csDesigning) != 0);
+            FBuiltIn = ((TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csDesigning) != 0);
             // The styles object comes from the actual metaclass of this instance, so a descendant
             // sheet gets its own styles class.
             FStyles = ((TObjectHelper.ClassType(this) as StyleSheetClass).GetStylesClass().CreateInstance(this) as TcxCustomStyles);
@@ -1023,7 +1033,7 @@ namespace cxStyles {
         /// the sheet.
         /// </summary>
         public override void SetParentComponent(System.ComponentModel.Component AParent) {
-            if ((TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentStateSet.csLoading) == 0) {
+            if ((TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csLoading) == 0) {
                 StyleRepository = (TcxStyleRepository)AParent;
             }
         }

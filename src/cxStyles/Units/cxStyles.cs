@@ -1,3 +1,4 @@
+using Borland.Delphi;
 using Borland.Vcl.Units;
 
 namespace cxStyles.Units
@@ -90,6 +91,19 @@ namespace cxStyles.Units
             return Result;
         }
 
+        /// <summary>
+        /// True when the style assigns the value and no earlier style has given it; the value is
+        /// then recorded in AResult.
+        /// </summary>
+        private static bool ri(ref HasValuesHolder locals, TcxStyleValue AValue, ref TcxStyleValues AResult)
+        {
+            TcxStyleValues AFlag = (TcxStyleValues)(1 << (int)AValue);
+            bool Result = UseStyle(locals.AStyle, AValue) && (locals.AHasValues & AFlag) == 0;
+            if (Result)
+                AResult |= AFlag;
+            return Result;
+        }
+
         public static void CreateStyleSheetStyles(
             TcxCustomStyleSheet ADestStyleSheet,
             TcxCustomStyleSheet ASourceStyleSheet,
@@ -114,7 +128,7 @@ namespace cxStyles.Units
                     // class-typed properties are ignored.
                     if (!object.Equals(
                         TypInfo.GetTypeData(Borland.Vcl.TPropInfoHelper.PropType(propList[I])).ClassType(),
-                        TcxStyle.StyleFactory.Instance2))
+                        TcxStyle.StyleFactory.StyleInstance))
                         continue;
 
                     var currentStyle = TypInfo.GetObjectProp(ADestStyleSheet.GetStyles(), propList[I].Name, null) as TcxStyle;
@@ -133,11 +147,11 @@ namespace cxStyles.Units
                         if (ADestStyleSheet.StyleRepository != null && sourceStyle.AssignedValues != 0)
                         {
                             currentStyle = ADestStyleSheet.StyleRepository.CreateItemEx(
-                                TcxStyle.StyleFactory.Instance2,
+                                TcxStyle.StyleFactory.StyleInstance,
                                 Borland.Vcl.TComponentHelper.get_Owner(ADestStyleSheet)) as TcxStyle;
 
                             if (AStyleGetName != null)
-                                currentStyle.Name = AStyleGetName(currentStyle);
+                                currentStyle.set_Name(AStyleGetName(currentStyle));
 
                             currentStyle.Assign(sourceStyle);
                             TypInfo.SetObjectProp(ADestStyleSheet.GetStyles(), propList[I], currentStyle, true);
@@ -343,7 +357,7 @@ namespace cxStyles.Units
             {
                 if (!object.Equals(
                     TypInfo.GetTypeData(Borland.Vcl.TPropInfoHelper.PropType(propList[I])).ClassType(),
-                    TcxStyle.StyleFactory.Instance2))
+                    TcxStyle.StyleFactory.StyleInstance))
                     continue;
 
                 if (!(TypInfo.GetObjectProp(AStyleSheet.GetStyles(), propList[I], null) is TcxStyle style))
@@ -351,7 +365,7 @@ namespace cxStyles.Units
 
                 // The style's property name is used as the key, within a section named after the
                 // sheet caption.
-                SaveStyleToIniFile(ref b, AIniFile, AStyleSheet.Caption, propList[I].Name, style);
+                SaveStyleToIniFile(ref b, AIniFile, AStyleSheet.get_Caption(), propList[I].Name, style);
             }
         }
 
@@ -428,7 +442,7 @@ namespace cxStyles.Units
                 AStyleName);
             // Entries that name no TcxStyle property of the sheet's styles are skipped and never
             // create a style.
-            if (propInfo == null || !object.Equals(TypInfo.GetTypeData(Borland.Vcl.TPropInfoHelper.PropType(propInfo)).ClassType(), TcxStyle.StyleFactory.Instance2))
+            if (propInfo == null || !object.Equals(TypInfo.GetTypeData(Borland.Vcl.TPropInfoHelper.PropType(propInfo)).ClassType(), TcxStyle.StyleFactory.StyleInstance))
             {
                 AStyleNameIndex++;
             }
@@ -448,10 +462,10 @@ namespace cxStyles.Units
                     {
                         string AName;
                         AName = AStyleName + "Bitmap" + SysUtils.IntToStr(I);
-                        if (!AIniFile.ValueExists(AStyleSheet.Caption, AName))
+                        if (!AIniFile.ValueExists(AStyleSheet.get_Caption(), AName))
                             break;
 
-                        AStr += AIniFile.ReadString(AStyleSheet.Caption, AName, "");
+                        AStr += AIniFile.ReadString(AStyleSheet.get_Caption(), AName, "");
                         AStyleNameIndex++;
                         I++;
                     }
@@ -472,17 +486,17 @@ namespace cxStyles.Units
                     // Each style line creates a new style item in the repository, owned by AOwner
                     // when one is given.
                     if (b.AOwner != null)
-                        Style = b.AStyleRepository.CreateItemEx(TcxStyle.StyleFactory.Instance2, b.AOwner) as TcxStyle;
+                        Style = b.AStyleRepository.CreateItemEx(TcxStyle.StyleFactory.StyleInstance, b.AOwner) as TcxStyle;
                     else
-                        Style = b.AStyleRepository.CreateItem(TcxStyle.StyleFactory.Instance2) as TcxStyle;
+                        Style = b.AStyleRepository.CreateItem(TcxStyle.StyleFactory.StyleInstance) as TcxStyle;
 
                     if (b.AStyleGetName != null)
-                        Style.Name = b.AStyleGetName(Style);
+                        Style.set_Name(b.AStyleGetName(Style));
 
                     // The stored form is "color,textColor,font", where font is itself
                     // "name,size,[BIUS]". Splitting stops after two commas, so the rest of the
                     // line goes to TextToFont whole.
-                    AStr = AIniFile.ReadString(AStyleSheet.Caption, AStyleName, "");
+                    AStr = AIniFile.ReadString(AStyleSheet.get_Caption(), AStyleName, "");
 
                     if (Borland.Delphi.Units.System.Pos(",", AStr) == 0)
                     {
@@ -531,7 +545,7 @@ namespace cxStyles.Units
                     if (b.AStyleSheetList != null)
                         b.AStyleSheetList.Add(StyleSheet);
 
-                    StyleSheet.Caption = AStyleSheetName;
+                    StyleSheet.set_Caption(AStyleSheetName);
 
                     var i = 0;
                     // The index is advanced only by LoadStyleFromIniFile. It may move past several
@@ -600,7 +614,7 @@ namespace cxStyles.Units
             Borland.Vcl.Units.Classes.GroupDescendentsWith(TcxCustomStyleSheet.StyleSheetClass.Instance2, Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
             Borland.Vcl.Units.Classes.GroupDescendentsWith(TcxStyleRepository.StyleRepositoryClass.Instance2, Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
             var classes = new Borland.Delphi.ClassReference[1];
-            classes[0] = TcxStyle.StyleFactory.Instance2;
+            classes[0] = TcxStyle.StyleFactory.StyleInstance;
             Borland.Vcl.Units.Classes.RegisterClasses(classes);
         }
     }

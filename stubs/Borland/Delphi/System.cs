@@ -12,6 +12,8 @@ namespace Borland.Delphi
 
     public enum TMethodKind { Static = 0, Virtual = 1, Dynamic = 2, Message = 3, Constructor = 4, Destructor = 5 }
 
+    public enum TMemberCodeKind : uint { ClassMethod = 4 }
+
     /// <summary>A metaclass: one object per class, equal when it describes the same class.</summary>
     public class ClassReference
     {
@@ -197,6 +199,7 @@ namespace Borland.Delphi
     {
         public TMethodAttribute(uint AFlags) { }
         public TMethodAttribute(TMethodKind AKind) { }
+        public TMethodAttribute(TMemberCodeKind AKind) { }
     }
 
     [global::System.AttributeUsage(global::System.AttributeTargets.All, AllowMultiple = true)]
@@ -219,6 +222,13 @@ namespace Borland.Delphi
     {
         public TSetElementTypeAttribute(global::System.Type AType) { ElementType = AType; }
         public global::System.Type ElementType;
+    }
+
+    /// <summary>A text file variable: the name AssignFile gives it and the writer Rewrite opens.</summary>
+    public class Text
+    {
+        internal string FName;
+        internal global::System.IO.StreamWriter FWriter;
     }
 
     /// <summary>Marks a message handler: Dispatch calls it for messages whose Msg equals ID.</summary>
@@ -339,6 +349,43 @@ namespace Borland.Delphi.Units
             byte[] B = new byte[S.Length];
             for (int I = 0; I < S.Length; I++) B[I] = (byte)S[I];
             return B;
+        }
+
+        /// <summary>A set value moved between set types of the given byte sizes and lowest ordinals.</summary>
+        public static ulong __n6ffda8d2dab056e496fa4ef9(ulong Value, int DestSize, int DestLow, int SrcSize, int SrcLow)
+        {
+            ulong V = SrcLow >= DestLow ? Value << (SrcLow - DestLow) : Value >> (DestLow - SrcLow);
+            return DestSize >= 8 ? V : V & ((1UL << (DestSize * 8)) - 1);
+        }
+
+        private static global::System.Exception FInOutError;
+
+        /// <summary>AssignFile: a new text file variable for the name.</summary>
+        public static void __na044272106ae1f054dd32890(ref Text F, string FileName)
+        {
+            F = new Text { FName = FileName };
+        }
+
+        /// <summary>Rewrite: creates the file, or empties it; a failure waits for the I/O check.</summary>
+        public static void __n7dd30df0ee08fa2fa5829c2f(Text F)
+        {
+            try { F.FWriter = new global::System.IO.StreamWriter(F.FName, false); }
+            catch (global::System.Exception E) { FInOutError = E; }
+        }
+
+        /// <summary>CloseFile.</summary>
+        public static void __nd73bff9837e11f3bfecdee3e(Text F)
+        {
+            try { F.FWriter?.Dispose(); F.FWriter = null; }
+            catch (global::System.Exception E) { FInOutError = E; }
+        }
+
+        /// <summary>The I/O check after a file routine: raises the failure it left, once.</summary>
+        public static void __n59b97438b7f5db8dad1b3afd()
+        {
+            global::System.Exception E = FInOutError;
+            FInOutError = null;
+            if (E != null) throw new global::System.IO.IOException(E.Message, E);
         }
 
         public static object TObject(object O)

@@ -248,11 +248,17 @@ namespace Borland.Vcl
                 try
                 {
                     Clear();
-                    for (int I = 0; I < S.Count; I++) AddObject(S.FStrings[I], S.FObjects[I]);
+                    AddStrings(S);
                 }
                 finally { EndUpdate(); }
             }
             else base.Assign(Source);
+        }
+
+        /// <summary>Appends the strings of another list with their objects.</summary>
+        public void AddStrings(TStrings Strings)
+        {
+            for (int I = 0; I < Strings.Count; I++) AddObject(Strings.FStrings[I], Strings.FObjects[I]);
         }
 
         public virtual void Dispose() { }
@@ -351,9 +357,18 @@ namespace Borland.Vcl
         }
     }
 
+    public delegate void TReaderProc(TReader Reader);
+    public delegate void TWriterProc(TWriter Writer);
+
     public partial class TFiler : IDisposable
     {
         public virtual void Dispose() { }
+
+        /// <summary>
+        /// Declares a property that is not published. The filers here read and write single values
+        /// and stream no components, so no property is ever asked for by name and this streams nothing.
+        /// </summary>
+        public virtual void DefineProperty(string Name, TReaderProc ReadData, TWriterProc WriteData, bool HasData) { }
     }
 
     public class TComponentEnumerator
@@ -675,9 +690,39 @@ namespace Borland.Vcl.Units
             lock (FRegistered) FRegistered[AClass.InstanceType().Name] = AClass;
         }
 
+        public static void RegisterClasses(ClassReference[] AClasses)
+        {
+            foreach (ClassReference C in AClasses) RegisterClass(C);
+        }
+
         public static ClassReference GetClass(string AClassName)
         {
             lock (FRegistered) return AClassName != null && FRegistered.TryGetValue(AClassName, out ClassReference R) ? R : null;
+        }
+
+        /// <summary>Two upper-case hex digits for each of BufSize bytes.</summary>
+        public static void BinToHex(byte[] Buffer, int BufOffset, ref byte[] Text, int TextOffset, int BufSize)
+        {
+            const string Digits = "0123456789ABCDEF";
+            for (int I = 0; I < BufSize; I++)
+            {
+                Text[TextOffset + 2 * I] = (byte)Digits[Buffer[BufOffset + I] >> 4];
+                Text[TextOffset + 2 * I + 1] = (byte)Digits[Buffer[BufOffset + I] & 15];
+            }
+        }
+
+        /// <summary>Up to BufSize bytes from pairs of hex digits (either case); stops at the first pair that is not hex. Returns the bytes made.</summary>
+        public static int HexToBin(byte[] Text, int TextOffset, byte[] Buffer, int BufOffset, int BufSize)
+        {
+            static int Digit(byte C) => C >= '0' && C <= '9' ? C - '0' : C >= 'A' && C <= 'F' ? C - 'A' + 10 : C >= 'a' && C <= 'f' ? C - 'a' + 10 : -1;
+            int I = 0;
+            for (; I < BufSize && TextOffset + 2 * I + 1 < Text.Length; I++)
+            {
+                int Hi = Digit(Text[TextOffset + 2 * I]), Lo = Digit(Text[TextOffset + 2 * I + 1]);
+                if (Hi < 0 || Lo < 0) break;
+                Buffer[BufOffset + I] = (byte)(Hi * 16 + Lo);
+            }
+            return I;
         }
 
         /// <summary>One class group serves every class here, so grouping only records nothing.</summary>

@@ -273,6 +273,8 @@ namespace Borland.Vcl
 
     public abstract partial class TGraphic : TPersistentBase, IDisposable
     {
+        public TNotifyEvent OnChange { get; set; }
+        protected void Changed() { OnChange?.Invoke(this); }
         public virtual void Dispose() { }
     }
 
@@ -331,6 +333,22 @@ namespace Borland.Vcl
             while (Got < Data.Length) { int N = Stream.Read(Data, Got, Data.Length - Got); if (N <= 0) break; Got += N; }
             int Bits = Windows.SurfaceOf(FHandle).FromBmp(Data);
             FPixelFormat = Bits == 1 ? TPixelFormat.pf1bit : Bits == 32 ? TPixelFormat.pf32bit : Bits == 24 ? TPixelFormat.pf24bit : Bits == 8 ? TPixelFormat.pf8bit : TPixelFormat.pf4bit;
+            Changed();
+        }
+
+        /// <summary>Copies another bitmap's pixels and format; null empties this one. Fires OnChange.</summary>
+        public override void Assign(MarshalByRefObject Source)
+        {
+            if (Source != null && !(Source is TBitmap)) { base.Assign(Source); return; }
+            Windows.GdiSurface D = Windows.SurfaceOf(FHandle);
+            if (Source is TBitmap B)
+            {
+                Windows.GdiSurface S = Windows.SurfaceOf(B.FHandle);
+                D.Width = S.Width; D.Height = S.Height; D.Bits = (uint[])S.Bits.Clone(); D.Mono = S.Mono;
+                FPixelFormat = B.FPixelFormat;
+            }
+            else D.Resize(0, 0);
+            Changed();
         }
 
         /// <summary>Loads a bitmap resource of the assembly; a missing one gives a blank (white) placeholder of the bitmap's size, 16x16 when it has none.</summary>

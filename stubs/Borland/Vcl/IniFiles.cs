@@ -1,5 +1,6 @@
 // Stand-in for Borland VCL for .NET's IniFiles unit: TMemIniFile, an INI file held in memory with
-// its sections and keys in file order, written back by UpdateFile.
+// its sections and keys in file order, written back by UpdateFile; TIniFile, which writes each value
+// to the file at once. Values are kept whole, whatever their length.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -80,6 +81,11 @@ namespace Borland.Vcl
             return I >= 0 ? S.Keys[I].Value : Default;
         }
 
+        public bool ValueExists(string Section, string Ident)
+        {
+            return IndexOfKey(Find(Section), Ident) >= 0;
+        }
+
         public void ReadSections(TStrings Strings)
         {
             Strings.Clear();
@@ -104,6 +110,18 @@ namespace Borland.Vcl
                 B.Append('\n');
             }
             File.WriteAllText(FFileName, B.ToString(), new UTF8Encoding(false));
+        }
+    }
+
+    /// <summary>An INI file as the host's profile calls keep it: every write goes to the file at once.</summary>
+    public partial class TIniFile : TMemIniFile
+    {
+        public TIniFile(string FileName) : base(FileName) { }
+
+        public new void WriteString(string Section, string Ident, string Value)
+        {
+            base.WriteString(Section, Ident, Value);
+            UpdateFile();
         }
     }
 }

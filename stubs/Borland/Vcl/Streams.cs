@@ -39,10 +39,10 @@ namespace Borland.Vcl
         private byte[] FData = new byte[0];
         private long FSize, FPosition;
 
-        /// <summary>The stream's bytes, exactly Size of them.</summary>
+        /// <summary>The stream's live buffer, exactly Size bytes: writing into it changes the stream.</summary>
         public byte[] Memory
         {
-            get { byte[] B = new byte[FSize]; Array.Copy(FData, B, FSize); return B; }
+            get { if (FData.Length != FSize) Array.Resize(ref FData, (int)FSize); return FData; }
         }
 
         public override long Size
@@ -101,6 +101,9 @@ namespace Borland.Vcl
         private readonly TStream FStream;
 
         public TReader(TStream Stream, int BufSize) { FStream = Stream; }
+
+        /// <summary>The component whose children are being read; whoever reads components sets it.</summary>
+        public System.ComponentModel.Component Parent { get; set; }
 
         private byte[] ReadBytes(int Count)
         {

@@ -29,6 +29,9 @@ namespace Borland.Vcl
 
         public int PropCount() { return Units.TypInfo.GetPropInfos(FType).Length; }
 
+        /// <summary>The metaclass of a class type.</summary>
+        public ClassReference ClassType() { return ClassReference.Of(FType); }
+
         public long MinValue()
         {
             if (FType.IsEnum) { long M = long.MaxValue; foreach (object V in Enum.GetValues(FType)) M = System.Math.Min(M, Convert.ToInt64(V)); return M; }
@@ -218,6 +221,11 @@ namespace Borland.Vcl.Units
         {
             object V = Get(Instance, PropInfo);
             return MinClass == null || TObjectHelper.InheritsFrom(V, MinClass) ? V : null;
+        }
+
+        public static object GetObjectProp(object Instance, string PropName, ClassReference MinClass)
+        {
+            return GetObjectProp(Instance, GetPropInfo(Instance.GetType(), PropName), MinClass);
         }
 
         /// <summary>A value not of the property's class is ignored when ValidateClass is set.</summary>
