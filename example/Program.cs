@@ -25,6 +25,9 @@ namespace Example
 
             // A component with a child object stored to an INI file and restored.
             StorageExample.Run();
+
+            // A style sheet with one coloured style saved to an INI file.
+            StylesExample.Run();
         }
     }
 }
