@@ -1036,9 +1036,13 @@ namespace cxContainer
         	  }
       	  else
         	  {
+          	  // Only a base style owns a font; a state style shares its parent's.
+          	  if (IsBaseStyle())
+          	  {
           	  StyleData.Font.Assign(ASource.Font);
           	  if (ASource.DirectAccessMode)
             		StyleData.Font.Color = ASource.TextColor;
+          	  }
           	  StyleData.FontColor = ASource.TextColor;
           	  FTextStyle = ASource.TextStyle;
         	  }

@@ -122,7 +122,7 @@ namespace cxContainer
 							AWindow = FVisiblePopupWindowList[I] as TcxCustomPopupWindow;
 							if (HasHandle(AWindow, APriorActiveWindow))
 								return;
-							if (Borland.Vcl.Units.Windows.IsWindowEnabled(AWindow.Handle) == 0)
+							if (!Borland.Vcl.Units.Windows.IsWindowEnabled(AWindow.Handle))
 								continue;
 							AWindow.CloseUp();
 						}
@@ -182,7 +182,7 @@ namespace cxContainer
 				TCustomForm Form;
 
 				base.VisibleChanged();
-				if ((CaptureFocus && ((OwnerControl != null) && (HandleAllocated() && (Borland.Vcl.Units.Windows.IsWindowVisible(NativeHandle(Handle)) == 0))))) {
+				if ((CaptureFocus && ((OwnerControl != null) && (HandleAllocated() && !Borland.Vcl.Units.Windows.IsWindowVisible(NativeHandle(Handle)))))) {
 					Form = Borland.Vcl.Units.Forms.GetParentForm(FOwnerControl, true);
 					if (((Form != null) && (HasNativeHandle(Form, Borland.Vcl.Units.Windows.GetFocus(), false) && (OwnerControl.CanFocus() && ((Form.ComponentState & TComponentState.csDestroying) == 0))))) {
 						OwnerControl.SetFocus();
@@ -292,7 +292,7 @@ namespace cxContainer
 			{
 				int Temp = 0;
 
-				if ((!OwnerControl.HandleAllocated() || Borland.Vcl.Units.Windows.IsWindowVisible(OwnerControl.Handle) == 0)) {
+				if ((!OwnerControl.HandleAllocated() || !Borland.Vcl.Units.Windows.IsWindowVisible(OwnerControl.Handle))) {
 					Temp = 0;
 				}
 				else {
@@ -360,17 +360,9 @@ namespace cxContainer
 			}
 		}
 		
-		public TcxCustomPopupWindow(TWinControl AOwnerControl) : base()
+		public TcxCustomPopupWindow(TWinControl AOwnerControl) : this(null, 0, default(Borland.Vcl.TCustomForm.__n0be0df517a220723ab663310))
 			{
-				FormStyle = TFormStyle.fsNormal;
-				Visible = false;
-				FStyle = GetStyleClass().CreateInstance(this, false, null, TcxContainerStateItem.csNormal) as TcxContainerStyle;
-				FStyle.set_OnChanged(new TNotifyEvent(PopupWindowStyleChanged));
-				FViewInfo = GetViewInfoClass().CreateInstance() as TcxContainerViewInfo;
-				FCaptureFocus = true;
 				FOwnerControl = AOwnerControl;
-				this.KeyPreview = true;
-				FModalMode = true;
 			}
 		
 		/// <summary>
@@ -799,6 +791,16 @@ namespace cxContainer
 		public TcxCustomPopupWindow(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [In, System.Runtime.InteropServices.DefaultParameterValue((Borland.Vcl.TCustomForm.__n0be0df517a220723ab663310) 0)] Borland.Vcl.TCustomForm.__n0be0df517a220723ab663310 AKind)
 			: base(AOwner, Dummy, AKind)
 		{
+				// Set on this path, which the other constructor takes too, so that every popup has
+				// the style and view info that Destroy and Paint use.
+				FormStyle = TFormStyle.fsNormal;
+				Visible = false;
+				FStyle = GetStyleClass().CreateInstance(this, false, null, TcxContainerStateItem.csNormal) as TcxContainerStyle;
+				FStyle.set_OnChanged(new TNotifyEvent(PopupWindowStyleChanged));
+				FViewInfo = GetViewInfoClass().CreateInstance() as TcxContainerViewInfo;
+				FCaptureFocus = true;
+				this.KeyPreview = true;
+				FModalMode = true;
 		}
 
 		/// <summary>

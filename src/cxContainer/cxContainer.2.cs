@@ -8,7 +8,6 @@ namespace cxContainer
     using System.Reflection;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
-    using System.Windows.Forms;
 
     [TUnitName("cxContainer")]
     public class TcxStyleController : Component, IDisposable, IComponentLifecycle, IPersistent
@@ -113,9 +112,10 @@ namespace cxContainer
         /// </summary>
         protected internal void ChangeFontScale(int M, int D)
         {
-            if ((this.Style.AssignedValues & TcxContainerStyleValues.csvFont) == 0)
+            if ((this.Style.AssignedValues & TcxContainerStyleValues.svFont) == 0)
             {
-                this.Style.ActiveStyleController.ChangeFontScale(M, D);
+                if (this.Style.ActiveStyleController != null)
+                    this.Style.ActiveStyleController.ChangeFontScale(M, D);
             }
             else if (!this.FIsFontScaled)
             {
@@ -737,7 +737,7 @@ namespace cxContainer
             }
         }
 
-        protected internal TcxContainerStyle Style
+        public TcxContainerStyle Style
         {
             get
             {

@@ -77,7 +77,7 @@ namespace cxContainer
 			{
 				// The loop covers every state from csNormal through csHotTrack, so one handler
 				// serves all four styles.
-				FStyles[(int)(b)].OnChanged = Value;
+				FStyles[(int)(b)].set_OnChanged(Value);
 				b = b + 1;
 			}
 			while (b <= TcxContainerStateItem.csHotTrack);

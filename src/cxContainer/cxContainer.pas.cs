@@ -2,10 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using System.Windows.Forms;
 using Borland.Delphi;
-using Borland.Delphi.System;
-using Borland.Delphi.Forms;
 using Borland.Vcl;
 using cxClasses;
 using cxControls;
@@ -36,12 +33,35 @@ public enum TcxContainerStateItem : byte { csNormal, csActive, csDisabled, csHot
 /// Only the two bounds are named, so any byte from 0 to 31 is a valid style value; 32 members fit
 /// one 32-bit set.
 /// </summary>
-public enum TcxContainerStyleValue : byte { MinValue = 0, MaxValue = 31 };
+public enum TcxContainerStyleValue : byte { MinValue = 0, MaxValue = 31,
+    svBorderColor = 0, svBorderStyle, svColor, svEdges, svFont, svHotTrack, svShadow, svTextColor, svTextStyle, svTransparentBorder };
+/// <summary>
+/// The set of TcxContainerStyleValue: one bit per value, in the order of the unit's csv* constants.
+/// </summary>
+[Flags] public enum TcxContainerStyleValues : uint { svNone = 0, svBorderColor = 1 << 0, svBorderStyle = 1 << 1, svColor = 1 << 2,
+    svEdges = 1 << 3, svFont = 1 << 4, svHotTrack = 1 << 5, svShadow = 1 << 6, svTextColor = 1 << 7, svTextStyle = 1 << 8,
+    svTransparentBorder = 1 << 9 };
 public enum TcxMouseButton : byte { cxmbNone, cxmbLeft, cxmbRight, cxmbMiddle };
+
+/// <summary>The bounds of an inner control's window region; IsEmpty clears the region.</summary>
+public struct TcxContainerInnerControlBounds
+{ public bool IsEmpty;
+  public TRect Rect;
+}
+
+/// <summary>The Win32 SCROLLBARINFO record.</summary>
+[StructLayout(LayoutKind.Sequential)]
+public struct TcxScrollBarInfo
+{ public uint cbSize;
+  public TRect rcScrollBar;
+  public int dxyLineButton, xyThumbTop, xyThumbBottom, reserved;
+  [MarshalAs(UnmanagedType.ByValArray, SizeConst = 6)] public uint[] rgstate;
+}
 
     [StructLayout(LayoutKind.Auto)]
     internal struct OwnerHolder
     { public MarshalByRefObject AOwner;
+      public TcxContainerStyle.TcxContainerStyleFactory AStyleClass;
     }
 
     [StructLayout(LayoutKind.Auto)]

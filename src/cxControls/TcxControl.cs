@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel;
-using Borland.VclRtl;
+using Borland.Delphi;
 using Borland.Vcl;
 using System.Reflection.Emit;
 namespace cxControls {
@@ -35,6 +35,8 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   internal  bool FUpdatingScrollBars;
   internal TcxControlScrollBar FVScrollBar;
   protected internal Borland.Vcl.TRect FBounds;
+  internal cxLookAndFeels.TcxLookAndFeel FLookAndFeel;
+  internal TcxDragAndDropObject.DragAndDropObjectFactory FDragAndDropObjectClass;
   
   internal cxGraphics.TcxCanvas GetActiveCanvas() {
     cxGraphics.TcxCanvas result;
@@ -258,6 +260,16 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
         BoundsChanged();
       }
     }
+  }
+  [Borland.Delphi.MessageMethodAttribute(0xb013)]
+  public virtual void CMMouseEnter(ref Borland.Vcl.TMessage Message) {
+    base.CMMouseEnter(ref Message);
+    MouseEnter(null);
+  }
+  [Borland.Delphi.MessageMethodAttribute(0xb014)]
+  public virtual void CMMouseLeave(ref Borland.Vcl.TMessage Message) {
+    base.CMMouseLeave(ref Message);
+    MouseLeave(null);
   }
   [Borland.Delphi.MessageMethodAttribute(0xb012)]
   public virtual void CMTextChanged(ref Borland.Vcl.TMessage Message) {
@@ -614,6 +626,71 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
     }
     if ((AButton) == (Borland.Vcl.TMouseButton.mbMiddle)) {
       DoScrolling();
+    }
+  }
+  
+  /// <summary>
+  /// Middle-button panning: an anchor marks where the button went down; with the mouse away from
+  /// it the content scrolls towards the mouse, faster with the distance, until a button or a key
+  /// goes down, the capture is lost, or the middle button comes up after the mouse has moved off
+  /// the anchor.
+  /// </summary>
+  protected internal virtual void DoScrolling() {
+    const int ScrollTimerID = 1;
+    const uint ScrollTimerInterval = 50;
+    AutoScrollParams AInfo = new AutoScrollParams();
+    AInfo.AllowHorScrolling = HScrollBarVisible;
+    AInfo.AllowVerScrolling = VScrollBarVisible;
+    if (!AInfo.AllowHorScrolling && !AInfo.AllowVerScrolling) {
+      return;
+    }
+    AInfo.AnchorPos = cxControls.Units.cxControls.GetMouseCursorPos();
+    AInfo.Direction = cxClasses.TcxDirection.dirNone;
+    System.IntPtr AnchorWnd = TcxControl.CreateAnchorWindow(this, ref AInfo);
+    FIsScrollingContent = true;
+    base.MouseCapture = true;
+    Borland.Vcl.Units.Windows.SetTimer(base.Handle, (System.IntPtr)ScrollTimerID, ScrollTimerInterval, null);
+    try {
+      TcxControl.SetAutoScrollCursor(ref AInfo);
+      Borland.Vcl.tagMSG Msg;
+      while (Borland.Vcl.Units.Windows.GetCapture() == base.Handle) {
+        if (Borland.Vcl.Units.Windows.PeekMessage(out Msg, System.IntPtr.Zero, 0, 0, Borland.Vcl.Units.Windows.PM_REMOVE) == 0) {
+          Borland.Vcl.Units.Windows.WaitMessage();
+          continue;
+        }
+        switch ((int)Msg.message) {
+          case Borland.Vcl.Units.Messages.WM_MOUSEMOVE:
+            TcxControl.UpdateAutoScrollDirection(ref AInfo, cxControls.Units.cxControls.GetMouseCursorPos());
+            TcxControl.SetAutoScrollCursor(ref AInfo);
+            continue;
+          case Borland.Vcl.Units.Messages.WM_MBUTTONUP:
+            if (AInfo.BreakOnMouseUp) {
+              return;
+            }
+            continue;
+          case Borland.Vcl.Units.Messages.WM_LBUTTONDOWN:
+          case Borland.Vcl.Units.Messages.WM_RBUTTONDOWN:
+          case Borland.Vcl.Units.Messages.WM_MBUTTONDOWN:
+          case Borland.Vcl.Units.Messages.WM_KEYDOWN:
+          case Borland.Vcl.Units.Messages.WM_SYSKEYDOWN:
+            return;
+        }
+        if ((Msg.message == Borland.Vcl.Units.Messages.WM_TIMER) && (Msg.hwnd == base.Handle) && ((long)Msg.wParam == ScrollTimerID)) {
+          for (int I = 0; I < AInfo.Speed; I++) {
+            ScrollContent(AInfo.Direction);
+          }
+        }
+        else {
+          Borland.Vcl.Units.Windows.TranslateMessage(ref Msg);
+          Borland.Vcl.Units.Windows.DispatchMessage(ref Msg);
+        }
+      }
+    }
+    finally {
+      Borland.Vcl.Units.Windows.KillTimer(base.Handle, (System.IntPtr)ScrollTimerID);
+      Borland.Vcl.Units.Windows.DestroyWindow(AnchorWnd);
+      base.MouseCapture = false;
+      FIsScrollingContent = false;
     }
   }
   

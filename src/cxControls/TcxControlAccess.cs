@@ -2,9 +2,7 @@ namespace cxControls
 {
   using System;
   using Borland.Delphi;
-  using Borland.Delphi.System;
   using Borland.Vcl;
-  using Borland.Vcl.Types;
   using System.Reflection;
   using System.Runtime.CompilerServices;
   using System.Runtime.InteropServices;
@@ -12,6 +10,25 @@ namespace cxControls
   
   public partial class TcxControlAccess
   {
+    [ComVisible(false), CLSCompliant(false)]
+    public partial class ControlAccessFactory : ClassReference
+    {
+      public static ControlAccessFactory Instance;
+      public ControlAccessFactory() : base()
+      {
+        FInstanceTypeHandle = typeof(TcxControlAccess).TypeHandle;
+      }
+      static ControlAccessFactory()
+      {
+        Instance = new TcxControlAccess.ControlAccessFactory();
+        RuntimeHelpers.RunClassConstructor(typeof(TcxControlAccess).TypeHandle);
+      }
+      public virtual object CreateInstance()
+      {
+        return new TcxControlAccess();
+      }
+    }
+
     /// <summary>
     /// Static helper that forwards to the protected DragAndDrop of the given control, so code
     /// outside the control's hierarchy can run it; Self is not used.

@@ -6,6 +6,11 @@ using System.ComponentModel;
 
 namespace cxControls {
     internal partial class TMouseTrackingTimer : TcxTimer {
+        internal TWinControl Control;
+        // A field, not a property: BeginMouseTracking maps it to screen coordinates by reference.
+        internal TRect Bounds;
+        internal IcxMouseTrackingCaller Caller;
+
         protected internal void TimerHandler(object Sender)
         {
             IcxMouseTrackingCaller ACaller;

@@ -415,8 +415,13 @@ namespace cxControls {
         public TcxPopupWindow()
             : this(null)
         {
+        }
+
+        public TcxPopupWindow(Component AOwner, int Dummy = 0, TCustomForm.__n0be0df517a220723ab663310 AMarker = default(TCustomForm.__n0be0df517a220723ab663310))
+            : base(AOwner, Dummy, AMarker)
+        {
             // A frameless, topmost form; by default it drops down below the owner with left edges
-            // aligned.
+            // aligned. Set here, so that both constructors give the canvas that Destroy frees.
             base.BorderStyle = TFormBorderStyle.bsNone;
             base.DefaultMonitor = TDefaultMonitor.dmDesktop;
             base.FormStyle = TFormStyle.fsStayOnTop;
@@ -425,11 +430,6 @@ namespace cxControls {
             FCanvas = new TcxCanvas(base.Canvas);
             FDirection = TcxPopupDirection.pdVertical;
             FFrameColor = Borland.Vcl.Units.Graphics.clWindowText;
-        }
-
-        public TcxPopupWindow(Component AOwner, int Dummy = 0, TCustomForm.__n0be0df517a220723ab663310 AMarker = default(TCustomForm.__n0be0df517a220723ab663310))
-            : base(AOwner, Dummy, AMarker)
-        {
         }
 
         public override void Destroy()
@@ -602,6 +602,98 @@ namespace cxControls {
             set
             {
                 FOwnerParent = value;
+            }
+        }
+
+        private int FBorderSpace;
+        private TcxPopupBorderStyle FBorderStyle;
+        private IntPtr FPrevActiveWindow;
+        private TcxPopupAlignHorz FAlignHorz;
+        private TcxPopupAlignVert FAlignVert;
+        private TcxPopupDirection FDirection;
+        private TcxCanvas FCanvas;
+        private bool FAdjustable;
+        private TColor FFrameColor;
+        private TRect FOwnerBounds;
+        private TControl FOwnerParent;
+        // How far CalculateSize moved the child controls for the frame inset.
+        private TPoint FControlsOffset;
+
+        /// <summary>Moves the child controls back from the frame inset CalculateSize gave them.</summary>
+        protected internal void RestoreControlsBounds()
+        {
+            if ((FControlsOffset.X == 0) && (FControlsOffset.Y == 0))
+                return;
+            for (int I = 0; I < ControlCount; I++)
+            {
+                TControl AControl = get_Controls(I);
+                AControl.SetBounds(AControl.Left - FControlsOffset.X, AControl.Top - FControlsOffset.Y, AControl.Width, AControl.Height);
+            }
+            FControlsOffset = new TPoint();
+        }
+
+        /// <summary>
+        /// An adjustable popup fits its visible child controls: they move inside the frame inset
+        /// and the window takes their extent plus the frame.
+        /// </summary>
+        protected internal virtual void CalculateSize()
+        {
+            if (!FAdjustable)
+                return;
+            RestoreControlsBounds();
+            BoundsSizeState AState = new BoundsSizeState();
+            for (int I = 0; I < ControlCount; I++)
+            {
+                TControl AControl = get_Controls(I);
+                if (!AControl.Visible)
+                    continue;
+                AState.ABounds = Borland.Vcl.Units.Types.Bounds(AControl.Left, AControl.Top, AControl.Width, AControl.Height);
+                AState.AClientWidth = Math.Max(AState.AClientWidth, AState.ABounds.Right);
+                AState.AClientHeight = Math.Max(AState.AClientHeight, AState.ABounds.Bottom);
+            }
+            FControlsOffset = Borland.Vcl.Units.Types.Point(this[TcxBorder.bLeft], this[TcxBorder.bTop]);
+            for (int I = 0; I < ControlCount; I++)
+            {
+                TControl AControl = get_Controls(I);
+                AControl.SetBounds(AControl.Left + FControlsOffset.X, AControl.Top + FControlsOffset.Y, AControl.Width, AControl.Height);
+            }
+            SetBounds(Left, Top, AState.AClientWidth + NCWidth, AState.AClientHeight + NCHeight);
+        }
+
+        protected internal virtual int GetNCHeight()
+        {
+            return this[TcxBorder.bTop] + this[TcxBorder.bBottom];
+        }
+
+        protected internal virtual int GetNCWidth()
+        {
+            return this[TcxBorder.bLeft] + this[TcxBorder.bRight];
+        }
+
+        /// <summary>The metaclass of TcxPopupWindow.</summary>
+        [System.Runtime.InteropServices.ComVisible(false), CLSCompliant(false)]
+        public partial class PopupWindowFactory : TForm.__n5b1e0a34e8ae09a62a0eb5a3
+        {
+            public static PopupWindowFactory Instance;
+
+            public PopupWindowFactory()
+            {
+                FInstanceTypeHandle = typeof(TcxPopupWindow).TypeHandle;
+            }
+
+            static PopupWindowFactory()
+            {
+                Instance = new PopupWindowFactory();
+            }
+
+            public virtual object CreateInstance(TWinControl AOwnerControl)
+            {
+                return new TcxPopupWindow();
+            }
+
+            public virtual object CreateInstanceWithOwner(Component AOwner, int Dummy = 0, TCustomForm.__n0be0df517a220723ab663310 AKind = default(TCustomForm.__n0be0df517a220723ab663310))
+            {
+                return new TcxPopupWindow(AOwner, Dummy, AKind);
             }
         }
 

@@ -14,6 +14,8 @@ namespace cxControls
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public partial class TcxTimerClass : Borland.Delphi.ClassReference
         {
+            public static TcxTimerClass TcxTimerPrototype;
+
             public virtual object CreateComponent(System.ComponentModel.Component AOwner)
             {
                 return new TcxTimer(AOwner);
@@ -41,6 +43,14 @@ namespace cxControls
             }
         }
         #endregion
+
+        internal bool FEnabled;
+        internal uint FInterval;
+        internal TNotifyEvent FOnTimer;
+        internal bool FTimerOn;
+        // The GCHandle value of this timer, native-width so that a 64-bit handle is not cut.
+        internal IntPtr FEventID;
+        internal bool Disposed_;
 
         internal bool CanSetTimer()
         {
@@ -111,6 +121,15 @@ namespace cxControls
             }
         }
 
+        internal void SetTimer()
+        {
+            if (CanSetTimer())
+            {
+                Borland.Vcl.Units.Windows.SetTimer(global::cxControls.Units.cxControls.cxTimerWindow().FHandle, FEventID, FInterval, null);
+                this.TimerOn = true;
+            }
+        }
+
         /// <summary>
         /// Kill before set: SetTimer only runs when TimerOn is false, so without the kill a change
         /// of interval or state would not take effect.
@@ -155,7 +174,7 @@ namespace cxControls
 			// The GCHandle keeps this timer reachable while a native timer may still fire, and its
 			// integer value doubles as the timer event ID, so each live timer gets a distinct ID.
 			// The handle must be freed exactly once, which Dispose does.
-			FEventID = (uint)(long)(IntPtr)(GCHandle.Alloc(this));
+			FEventID = (IntPtr)(GCHandle.Alloc(this));
 		}
 
 		public virtual void Dispose()
@@ -635,44 +654,44 @@ namespace cxControls
 			return TObjectHelper.ClassType(this);
 		}
 
-		[TMethod(TMethodKind.mkStatic)]
+		[TMethod(TMethodKind.Static)]
 		public static string ClassName(TcxTimer.TcxTimerClass Self)
 		{
 			return TObjectHelper.ClassName(Self);
 		}
 
-		[TMethod(TMethodKind.mkStatic)]
+		[TMethod(TMethodKind.Static)]
 		public static bool ClassNameIs(TcxTimer.TcxTimerClass Self, [In] string Name)
 		{
 			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 
-		[TMethod(TMethodKind.mkStatic)]
+		[TMethod(TMethodKind.Static)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(TcxTimer.TcxTimerClass Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
 
-		[TMethod(TMethodKind.mkStatic)]
+		[TMethod(TMethodKind.Static)]
 		public static Type ClassInfo(TcxTimer.TcxTimerClass Self)
 		{
 			return TObjectHelper.ClassInfo(Self);
 		}
 
-		[TMethod(TMethodKind.mkStatic)]
+		[TMethod(TMethodKind.Static)]
 		public static bool InheritsFrom(TcxTimer.TcxTimerClass Self, ClassReference AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 
-		[TMethod(TMethodKind.mkStatic)]
+		[TMethod(TMethodKind.Static)]
 		public static System.Reflection.MemberInfo MethodAddress(TcxTimer.TcxTimerClass Self, [In] string AName)
 		{
 			return TObjectHelper.MethodAddress(Self, AName);
 		}
 
-		[TMethod(TMethodKind.mkStatic)]
+		[TMethod(TMethodKind.Static)]
 		public static string MethodName(TcxTimer.TcxTimerClass Self, System.Reflection.MemberInfo ACode)
 		{
 			return TObjectHelper.MethodName(Self, ACode);
@@ -707,6 +726,8 @@ namespace cxControls
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public partial class TcxControlChildComponentClass : global::cxClasses.TcxComponent.TcxComponentClass
         {
+            public static TcxControlChildComponentClass ChildComponentPrototype;
+
             public override object CreateInstance(System.ComponentModel.Component AOwner)
             {
                 return new TcxControlChildComponent(AOwner);
@@ -742,6 +763,11 @@ namespace cxControls
         }
         #endregion
 
+        /// <summary>Marks the constructor that creates the child for a control.</summary>
+        public enum ChildComponentOptions { Default }
+
+        internal TcxControl FControl;
+
         internal bool GetIsLoading()
         {
             // Tests the csLoading bit of the component state set; for example csLoading at ordinal
@@ -775,6 +801,16 @@ namespace cxControls
 
 		public TcxControlChildComponent()
 		{
+		}
+
+		/// <summary>
+		/// Creates the child for AControl, owned by the control's owner when AAssignOwner is set,
+		/// and attaches it to the control.
+		/// </summary>
+		public TcxControlChildComponent(TcxControl AControl, bool AAssignOwner, ChildComponentOptions AOptions)
+			: this(AAssignOwner ? TComponentHelper.get_Owner(AControl) : null)
+		{
+			AControl.AddChildComponent(this);
 		}
 
 		public override void Dispose()

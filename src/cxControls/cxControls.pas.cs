@@ -2,10 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using System.Windows.Forms;
 using Borland.Delphi;
-using Borland.Delphi.System;
-using Borland.Delphi.Forms;
 using Borland.Vcl;
 using cxClasses;
 using cxGraphics;
@@ -138,6 +135,23 @@ public enum TcxPopupDirection : byte { pdHorizontal, pdVertical };
     [StructLayout(LayoutKind.Auto)]
     internal struct RectHolder
     { public TRect Rect;
+    }
+
+    /// <summary>The WM_GETDLGCODE bit of each TcxKey.</summary>
+    internal static class DialogCodeTable
+    { public static readonly int[] DlgCodes = { Borland.Vcl.Units.Windows.DLGC_WANTALLKEYS, Borland.Vcl.Units.Windows.DLGC_WANTARROWS, Borland.Vcl.Units.Windows.DLGC_WANTCHARS, Borland.Vcl.Units.Windows.DLGC_WANTTAB };
+    }
+
+    /// <summary>The direction a wheel turn scrolls, by [vertical, delta below zero]: away from the user scrolls up or left.</summary>
+    internal static class ScrollDirectionTable
+    { public static readonly TcxDirection[,] ADirections = { { TcxDirection.dirLeft, TcxDirection.dirRight }, { TcxDirection.dirUp, TcxDirection.dirDown } };
+    }
+
+    /// <summary>The values a TcxControl keeps for one of its scroll bars; copied, changed and written back.</summary>
+    public struct TcxScrollBarData
+    { public bool AllowHide, AllowShow, Enabled, Visible;
+      public int /* Integer */ Min, Max, PageSize, Position;
+      public TScrollBarInc SmallChange, LargeChange;
     }
 
     [StructLayout(LayoutKind.Auto)]

@@ -15,11 +15,9 @@ public interface IcxFontListener
 
 public enum TcxBorder : byte { bLeft, bTop, bRight, bBottom };
 /// <summary>
-/// Flag values are 1 shifted by the TcxBorder ordinal, so all four borders together give 15;
-/// BorderMask below uses the same layout.
+/// Flag values are 1 shifted by the TcxBorder ordinal, so all four borders together give 15.
 /// </summary>
 [Flags] public enum TcxBorders : byte { bNone = 0, bLeft = 1, bTop = 2, bRight = 4, bBottom = 8 };
-[Flags] public enum BorderMask : byte { bLeft = 1, bTop = 2, bRight = 4, bBottom = 8 };
 /// <summary>
 /// The range runs from -100 to 100 and fits a signed byte; values outside it are not named members.
 /// </summary>

@@ -8,6 +8,8 @@ namespace cxLookAndFeelPainters {
     internal partial class TSystemPaletteChangedNotifier : cxLookAndFeels.TcxSystemPaletteChangedNotifier {
         [ComVisible(false),CLSCompliant(false)]
         public partial class SystemPaletteChangedNotifierPainterFactory : cxLookAndFeels.TcxSystemPaletteChangedNotifier.NotifierClassRef {
+            /// <summary>The metaclass singleton; every reader uses this one name.</summary>
+            public static new SystemPaletteChangedNotifierPainterFactory Instance;
             public SystemPaletteChangedNotifierPainterFactory() : base() {
               FInstanceTypeHandle = typeof(TSystemPaletteChangedNotifier).TypeHandle;
               // The parent is the base notifier's factory. Both create their instance from the
@@ -30,7 +32,7 @@ namespace cxLookAndFeelPainters {
 
 namespace cxLookAndFeelPainters
 {
-	internal class TSystemPaletteChangedNotifier : cxLookAndFeels.TcxSystemPaletteChangedNotifier
+	internal partial class TSystemPaletteChangedNotifier : cxLookAndFeels.TcxSystemPaletteChangedNotifier
 	{
 		/// <summary>
 		/// The cached radio-button images are drawn with system colours, so they are reset when the

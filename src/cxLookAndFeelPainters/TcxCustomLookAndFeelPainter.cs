@@ -9,6 +9,8 @@ namespace cxLookAndFeelPainters
     [TUnitNameAttribute("cxLookAndFeelPainters")]
     [ComVisible(false), CLSCompliant(false)]
     public class PainterClass : Borland.Delphi.ClassReference {
+      /// <summary>The metaclass singleton; every reader uses this one name.</summary>
+      public static PainterClass Instance;
       /// <summary>Конструктор</summary>
       public PainterClass() {
         // Binds this class reference to TcxCustomLookAndFeelPainter. CreateInstance returns that
@@ -16,11 +18,11 @@ namespace cxLookAndFeelPainters
         FInstanceTypeHandle = typeof(TcxCustomLookAndFeelPainter).TypeHandle;
       }
       /// <summary>
-      /// The static constructor creates the shared nw instance and forces the painter type's class
+      /// The static constructor creates the shared Instance and forces the painter type's class
       /// constructor to run, so its static state exists before any use through this reference.
       /// </summary>
       static PainterClass() {
-        nw = new PainterClass();
+        Instance = new PainterClass();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TcxCustomLookAndFeelPainter).TypeHandle);
       }
       /******* МЕТОДЫ *******/
@@ -856,7 +858,7 @@ namespace cxLookAndFeelPainters
         }
       
         /// <summary>
-        /// Width is the text width plus 4 pixels, adjusted by the border size for the left and
+        /// Width is the text width plus 4 pixels, plus the border size for each of the left and
         /// right flags. Setting ACanvas.Font here changes the caller's canvas font.
         /// </summary>
         public virtual int HeaderWidth(cxGraphics.TcxCanvas ACanvas, cxGraphics.TcxBorders ABorders, [In] string AText, Borland.Vcl.TFont AFont) {
@@ -866,7 +868,7 @@ namespace cxLookAndFeelPainters
           if ((ABorders & cxGraphics.TcxBorders.bLeft) != 0) 
             Result += HeaderBorderSize();
           if ((ABorders & cxGraphics.TcxBorders.bRight) != 0) 
-            Result += -(HeaderBorderSize());
+            Result += HeaderBorderSize();
           return Result;
         }
       

@@ -12,6 +12,8 @@ namespace cxLookAndFeelPainters
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class FlatPainterClass : TcxCustomLookAndFeelPainter.PainterClass
 		{
+			/// <summary>The metaclass singleton; every reader uses this one name.</summary>
+			public static new FlatPainterClass Instance;
 			public FlatPainterClass()
 			{
 				this.FInstanceTypeHandle = typeof(TcxFlatLookAndFeelPainter).TypeHandle;
@@ -141,6 +143,14 @@ namespace cxLookAndFeelPainters
 			{
 				int result = 1;
 				return result;
+			}
+			/// <summary>
+			/// A raised one-pixel edge on the given sides, the HeaderBorderSize that
+			/// HeaderContentBounds keeps clear of the content.
+			/// </summary>
+			public override void DrawHeaderBorder(cxGraphics.TcxCanvas ACanvas, [In] TRect R, TcxNeighbors ANeighbors, cxGraphics.TcxBorders ABorders)
+			{
+				ACanvas.DrawEdge(R, false, false, ABorders);
 			}
 			public override TPoint SortingMarkSize()
 			{

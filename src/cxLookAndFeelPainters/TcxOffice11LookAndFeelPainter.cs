@@ -15,15 +15,15 @@ namespace cxLookAndFeelPainters {
         #region sparkle meta class
         [ComVisible(false),CLSCompliant(false)]
         public partial class Office11PainterFactory : TcxUltraFlatLookAndFeelPainter.PainterDescriptor {
+            /// <summary>The metaclass singleton; every reader uses this one name.</summary>
+            public static new Office11PainterFactory Instance;
             /// <summary>
             /// Records the described type and links its parent descriptor so class lookups can walk
             /// up the chain.
             /// </summary>
             public Office11PainterFactory() : base() {
               FInstanceTypeHandle = typeof(TcxOffice11LookAndFeelPainter).TypeHandle;
-              // The parent link is the base descriptor's SortingMarkPainter rather than an
-              // Instance field.
-              FClassParent = TcxUltraFlatLookAndFeelPainter.PainterDescriptor.SortingMarkPainter;
+              FClassParent = TcxUltraFlatLookAndFeelPainter.PainterDescriptor.Instance;
             }
             static Office11PainterFactory() {
               // Sets Instance first, then forces the described class's own static constructor so
@@ -74,7 +74,7 @@ namespace cxLookAndFeelPainters {
                     ACanvas.Brush.Style = TBrushStyle.bsClear;
                     ACanvas.Font = AFont;
                     ACanvas.Font.Color = ATextColor;
-                    ACanvas.DrawTexT(AText, ATextAreaBounds, TextFlagMap.AlignmentsHorz[(byte)AAlignmentHorz] | TextFlagMap.AlignmentsVert[(byte)AAlignmentVert] | TextFlagMap.MultiLines[AMultiLine ? 1 : 0] | TextFlagMap.ShowEndEllipsises[AShowEndEllipsis ? 1 : 0], true);
+                    ACanvas.DrawTexT(AText, ATextAreaBounds, TextDrawFlags.AlignmentsHorz[(byte)AAlignmentHorz] | TextDrawFlags.AlignmentsVert[(byte)AAlignmentVert] | TextDrawFlags.MultiLines[AMultiLine ? 1 : 0] | TextDrawFlags.ShowEndEllipsises[AShowEndEllipsis ? 1 : 0], true);
                     ACanvas.Brush.Style = TBrushStyle.bsSolid;
                 }
                 // Drawn after the text so it stays on top. It starts one pixel left of ABounds and

@@ -11,6 +11,8 @@ namespace cxLookAndFeelPainters {
         #region sparkle meta class
         [ComVisible(false),CLSCompliant(false)]
         public partial class RadioButtonImageListClassRef : Borland.Delphi.ClassReference {
+            /// <summary>The metaclass singleton; every reader uses this one name.</summary>
+            public static RadioButtonImageListClassRef Instance;
             public RadioButtonImageListClassRef() : base() {
               FInstanceTypeHandle = typeof(TcxRadioButtonImageList).TypeHandle;
             }

@@ -4,16 +4,18 @@ namespace cxLookAndFeelPainters {
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
         public partial class PainterDescriptor : TcxCustomLookAndFeelPainter.PainterClass {
+            /// <summary>The metaclass singleton; every reader uses this one name.</summary>
+            public static new PainterDescriptor Instance;
             public PainterDescriptor() {
                 FInstanceTypeHandle = typeof(TcxUltraFlatLookAndFeelPainter).TypeHandle;
-                FClassParent = TcxCustomLookAndFeelPainter.PainterClass.ClassInstance;
+                FClassParent = TcxCustomLookAndFeelPainter.PainterClass.Instance;
             }
             /// <summary>
             /// Constructing the descriptor here and running the painter type's class constructor
             /// makes its static initialization happen before the descriptor is used.
             /// </summary>
             static PainterDescriptor() {
-                SortingMarkPainter = new TcxUltraFlatLookAndFeelPainter.PainterDescriptor();
+                Instance = new TcxUltraFlatLookAndFeelPainter.PainterDescriptor();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TcxUltraFlatLookAndFeelPainter).TypeHandle);
             }
             /// <summary>
@@ -129,7 +131,9 @@ namespace cxLookAndFeelPainters {
                 Borland.Vcl.TRect b = Borland.Vcl.Units.Types.Rect(1, 2, 1, 2);
                 if (AButtonIndex == 0) {
                     b.Left = b.Left + 1;
-                } else if (AButtonIndex == AButtonCount - 1) {
+                }
+
+                if (AButtonIndex == AButtonCount - 1) {
                     b.Right = b.Right + 1;
                 }
 

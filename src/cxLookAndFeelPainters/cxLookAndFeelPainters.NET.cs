@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using Borland.Delphi;
-using Borland.Delphi.System;
 using Borland.Vcl;
 namespace cxLookAndFeelPainters
 {
@@ -14,18 +13,19 @@ namespace cxLookAndFeelPainters
     [System.CLSCompliant(false)]
     public class StandardPainterClassInfo : TcxCustomLookAndFeelPainter.PainterClass 
     {
-      public static StandardPainterClassInfo StandardPainter;
+      /// <summary>The metaclass singleton; every reader uses this one name.</summary>
+      public static new StandardPainterClassInfo Instance;
       
       public StandardPainterClassInfo()
       {
         FInstanceTypeHandle = typeof(TcxStandardLookAndFeelPainter).TypeHandle;
         // The parent link forms the class chain: custom, then standard.
-        FClassParent = TcxCustomLookAndFeelPainter.PainterClass.CustomPainter;
+        FClassParent = TcxCustomLookAndFeelPainter.PainterClass.Instance;
       }
       
       static StandardPainterClassInfo()
       {
-        StandardPainter = new StandardPainterClassInfo();
+        Instance = new StandardPainterClassInfo();
         // Creating the class info also forces the painter type's static constructor to run, so
         // both are initialised together.
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TcxStandardLookAndFeelPainter).TypeHandle);
@@ -104,7 +104,7 @@ namespace cxLookAndFeelPainters
       public override void DrawGroupExpandButton(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, bool AExpanded, TcxButtonState AState)
       {
         // Group expand buttons are drawn the same way as in the flat style.
-        TcxFlatLookAndFeelPainter.FlatPainterClass.FlatPainter.DrawGroupExpandButton(ACanvas, R, AExpanded, AState);
+        TcxFlatLookAndFeelPainter.FlatPainterClass.Instance.DrawGroupExpandButton(ACanvas, R, AExpanded, AState);
       }
       
       public override int ExpandButtonSize()
@@ -166,6 +166,15 @@ namespace cxLookAndFeelPainters
       {
         int Result = 1;
         return Result;
+      }
+      
+      /// <summary>
+      /// A raised one-pixel edge on the given sides, the HeaderBorderSize that HeaderContentBounds
+      /// keeps clear of the content.
+      /// </summary>
+      public override void DrawHeaderBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, TcxNeighbors ANeighbors, cxGraphics.TcxBorders ABorders)
+      {
+        ACanvas.DrawEdge(R, false, false, ABorders);
       }
       
       /// <summary>
@@ -397,18 +406,19 @@ namespace cxLookAndFeelPainters
     [System.CLSCompliant(false)]
     public class WinXPPainterClassInfo : TcxStandardLookAndFeelPainter.StandardPainterClassInfo 
     {
-      public static WinXPPainterClassInfo WinXPPainter;
+      /// <summary>The metaclass singleton; every reader uses this one name.</summary>
+      public static new WinXPPainterClassInfo Instance;
       
       public WinXPPainterClassInfo()
       {
         FInstanceTypeHandle = typeof(TcxWinXPLookAndFeelPainter).TypeHandle;
         // The XP class info is chained to the standard one as its parent.
-        FClassParent = TcxStandardLookAndFeelPainter.StandardPainterClassInfo.StandardPainter;
+        FClassParent = TcxStandardLookAndFeelPainter.StandardPainterClassInfo.Instance;
       }
       
       static WinXPPainterClassInfo()
       {
-        WinXPPainter = new WinXPPainterClassInfo();
+        Instance = new WinXPPainterClassInfo();
         // Running the class constructor here ensures the painter type's static constructor has
         // executed once its class info exists.
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TcxWinXPLookAndFeelPainter).TypeHandle);
@@ -564,7 +574,7 @@ namespace cxLookAndFeelPainters
       {
         // Sorting marks and their size both come from the ultra-flat painter, so the drawing and
         // the reported size stay consistent.
-        TcxUltraFlatLookAndFeelPainter.PainterDescriptor.SortingMarkPainter.DrawSortingMark(ACanvas, R, AAscendingSorting);
+        TcxUltraFlatLookAndFeelPainter.PainterDescriptor.Instance.DrawSortingMark(ACanvas, R, AAscendingSorting);
       }
       
       public override int HeaderControlSectionBorderSize([DefaultParameterValue(TcxButtonState.cxbsNormal)] TcxButtonState AState)
@@ -593,7 +603,7 @@ namespace cxLookAndFeelPainters
       public override Borland.Vcl.TPoint SortingMarkSize()
       {
         Borland.Vcl.TPoint Result = new Borland.Vcl.TPoint();
-        Result = TcxUltraFlatLookAndFeelPainter.PainterDescriptor.SortingMarkPainter.SortingMarkSize();
+        Result = TcxUltraFlatLookAndFeelPainter.PainterDescriptor.Instance.SortingMarkSize();
         return Result;
       }
       
@@ -607,7 +617,7 @@ namespace cxLookAndFeelPainters
       public override void DrawIndicatorItem(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, TcxIndicatorKind AKind, Borland.Vcl.TColor AColor, [DefaultParameterValue(null)] TcxDrawBackgroundEvent AOnDrawBackground)
       {
         // Indicator items reuse the flat style's drawing.
-        TcxFlatLookAndFeelPainter.FlatPainterClass.FlatPainter.DrawIndicatorItem(ACanvas, R, AKind, AColor, AOnDrawBackground);
+        TcxFlatLookAndFeelPainter.FlatPainterClass.Instance.DrawIndicatorItem(ACanvas, R, AKind, AColor, AOnDrawBackground);
       }
       
       public override Borland.Vcl.TColor DefaultSchedulerViewContentColor()

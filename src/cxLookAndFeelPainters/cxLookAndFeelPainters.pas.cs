@@ -1,10 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.ComponentModel.Design;
-using System.Windows.Forms;
 using Borland.Delphi;
-using Borland.Delphi.System;
-using Borland.Delphi.Forms;
 using Borland.Vcl;
 using cxClasses;
 using cxGraphics;

@@ -1,9 +1,7 @@
 namespace cxLookAndFeels
 {
   using Borland.Delphi;
-  using Borland.Delphi.System;
   using Borland.Vcl;
-  using Borland.Vcl.Types;
   
   
   /// <summary>

@@ -16,6 +16,7 @@ namespace cxLookAndFeels
 		[ComVisible(false), CLSCompliant(false)]
 		public class LookAndFeelFactory : cxClasses.TcxInterfacedPersistent.TcxInterfacedPersistentClass
 		{
+			public static LookAndFeelFactory nx;
 			public LookAndFeelFactory()
 			{
 				FInstanceTypeHandle = typeof(cxLookAndFeels.TcxLookAndFeel).TypeHandle;
@@ -36,6 +37,21 @@ namespace cxLookAndFeels
 		}
 		#endregion
 		
+		
+		#region Fields
+		internal Borland.Vcl.TList FChangeListenerList;
+		internal cxLookAndFeels.TcxLookAndFeelData FData;
+		internal cxLookAndFeels.TcxLookAndFeelData FCurrentState;
+		internal cxLookAndFeels.TcxLookAndFeelData FPrevState;
+		internal cxLookAndFeels.TcxSystemPaletteChangedNotifier FSystemPaletteChangedNotifier;
+		internal bool FIsDestruction;
+		internal cxLookAndFeels.TcxLookAndFeelValues FAssignedValues;
+		internal cxLookAndFeels.TcxLookAndFeel FMasterLookAndFeel;
+		internal bool FIsRootLookAndFeel;
+		internal cxLookAndFeelPainters.TcxCustomLookAndFeelPainter.PainterClass FPainter;
+		internal cxLookAndFeels.TcxLookAndFeelChangedEvent FOnChanged;
+		protected internal bool Disposed_ = false;
+		#endregion
 		
 		#region Methods
 		
@@ -142,7 +158,7 @@ namespace cxLookAndFeels
 			cxLookAndFeelPainters.TcxCustomLookAndFeelPainter.PainterClass result;
 			if (NativeStyle && dxThemeManager.Units.dxThemeManager.AreVisualStylesAvailable(ANeededThemedObjectType))
 			{
-				result = cxLookAndFeelPainters.TcxWinXPLookAndFeelPainter.WinXPPainterClassInfo.nt;
+				result = cxLookAndFeelPainters.TcxWinXPLookAndFeelPainter.WinXPPainterClassInfo.Instance;
 			}
 			else
 			{
@@ -159,7 +175,7 @@ namespace cxLookAndFeels
 			cxLookAndFeelPainters.TcxCustomLookAndFeelPainter.PainterClass result;
 			if (NativeStyle && dxThemeManager.Units.dxThemeManager.AreVisualStylesAvailable(ANeededThemedObjectTypes))
 			{
-				result = cxLookAndFeelPainters.TcxWinXPLookAndFeelPainter.WinXPPainterClassInfo.nt;
+				result = cxLookAndFeelPainters.TcxWinXPLookAndFeelPainter.WinXPPainterClassInfo.Instance;
 			}
 			else
 			{

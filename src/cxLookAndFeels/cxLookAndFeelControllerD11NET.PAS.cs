@@ -1,12 +1,13 @@
 using System;
 using Borland.Delphi;
-using Borland.Delphi.System;
 using Borland.Vcl;
 namespace cxLookAndFeels
 {
 [Borland.Delphi.TUnitNameAttribute("cxLookAndFeels")]
 public partial class TcxLookAndFeelController : System.ComponentModel.Component, IcxLookAndFeelNotificationListener, IDisposable, Borland.Vcl.IComponentLifecycle, Borland.Vcl.IPersistent
 {
+  protected internal bool Disposed_ = false;
+
   internal TcxLookAndFeelKind GetKind()
   {
     TcxLookAndFeelKind Result = default(TcxLookAndFeelKind);
@@ -560,14 +561,14 @@ public partial class TcxLookAndFeelController : System.ComponentModel.Component,
     return Result;
   }
 
-  public Boolean IsImplementorOf([System.Runtime.InteropServices.In] [ Borland.Delphi.IInterface] Object I)
+  public Boolean IsImplementorOf([System.Runtime.InteropServices.In] [Borland.Vcl.IInterface] Object I)
   {
     Boolean Result = false;
     Result = TComponentHelper.IsImplementorOf(this, I);
     return Result;
   }
 
-  public Boolean ReferenceInterface([System.Runtime.InteropServices.In] [ Borland.Delphi.IInterface] Object I, TOperation Operation)
+  public Boolean ReferenceInterface([System.Runtime.InteropServices.In] [Borland.Vcl.IInterface] Object I, TOperation Operation)
   {
     Boolean Result = false;
     Result = TComponentHelper.ReferenceInterface(this, I, Operation);
@@ -705,6 +706,8 @@ public partial class TcxLookAndFeelController : System.ComponentModel.Component,
   [System.Runtime.InteropServices.ComVisible(false)]
   public class ControllerMetaclass : Borland.Delphi.ClassReference
   {
+    public static ControllerMetaclass ny;
+
     public ControllerMetaclass() : base()
     {
       // Ties this class reference to the controller type, so the ClassName and InheritsFrom

@@ -12,6 +12,7 @@ namespace cxLookAndFeels {
         #region sparkle meta class
         [ComVisible(false),CLSCompliant(false)]
         public partial class NotifierClassRef : Borland.Delphi.ClassReference {
+            public static NotifierClassRef Instance;
             public NotifierClassRef() : base() {
               FInstanceTypeHandle = typeof(TcxSystemPaletteChangedNotifier).TypeHandle;
             }
@@ -33,6 +34,7 @@ namespace cxLookAndFeels {
         #region sparkle meta class
         [ComVisible(false),CLSCompliant(false)]
         public partial class ListenerClassRef : Borland.Delphi.ClassReference {
+            public static ListenerClassRef Instance;
             public ListenerClassRef() : base() {
               FInstanceTypeHandle = typeof(TcxSystemPaletteChangedListener).TypeHandle;
             }

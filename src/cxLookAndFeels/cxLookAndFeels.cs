@@ -21,9 +21,11 @@ namespace cxLookAndFeels
             internal static int FLookAndFeelControllerCount;
             internal static TcxSystemPaletteChangedListener FSystemPaletteChangedListener;
             internal static int FSystemPaletteChangedListenerRefCount;
+            internal static TcxLookAndFeel FRootLookAndFeel;
+            internal static TcxCustomLookAndFeelPainter.PainterClass[] LookAndFeelPainterMap;
             static cxLookAndFeels() {
                 RuntimeHelpers.RunClassConstructor(typeof(cxLookAndFeels).TypeHandle);
-                LookAndFeelPainterMap = new TcxCustomLookAndFeelPainter.PainterClass[] { TcxFlatLookAndFeelPainter.FlatPainterClass.nv, TcxStandardLookAndFeelPainter.StandardPainterClassInfo.nu, TcxUltraFlatLookAndFeelPainter.PainterDescriptor.SortingMarkPainter, TcxOffice11LookAndFeelPainter.Office11PainterFactory.nr };
+                LookAndFeelPainterMap = new TcxCustomLookAndFeelPainter.PainterClass[] { TcxFlatLookAndFeelPainter.FlatPainterClass.Instance, TcxStandardLookAndFeelPainter.StandardPainterClassInfo.Instance, TcxUltraFlatLookAndFeelPainter.PainterDescriptor.Instance, TcxOffice11LookAndFeelPainter.Office11PainterFactory.Instance };
                 LookAndFeelStyleMap = new cxLookAndFeelPainters.TcxLookAndFeelStyle[] { cxLookAndFeelPainters.TcxLookAndFeelStyle.lfsFlat, cxLookAndFeelPainters.TcxLookAndFeelStyle.lfsStandard, cxLookAndFeelPainters.TcxLookAndFeelStyle.lfsUltraFlat, cxLookAndFeelPainters.TcxLookAndFeelStyle.lfsOffice11 };
                 // Five entries against four in the style map; the second and fourth kinds both map
                 // to lfStandard, so this array is indexed separately from the style map.

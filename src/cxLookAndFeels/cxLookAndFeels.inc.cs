@@ -553,7 +553,7 @@ namespace cxLookAndFeelPainters
                 if (AButtonState == TcxButtonState.cxbsNormal)
                     Result = Graphics.clWindow;
                 else
-                    Result = TcxOffice11LookAndFeelPainter.Office11PainterFactory.nr.ButtonColor(AButtonState);
+                    Result = TcxOffice11LookAndFeelPainter.Office11PainterFactory.Instance.ButtonColor(AButtonState);
             }
             else if (AButtonState != TcxButtonState.cxbsDisabled)
             {

@@ -1,10 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using System.ComponentModel.Design;
-using System.Windows.Forms;
 using Borland.Delphi;
-using Borland.Delphi.System;
-using Borland.Delphi.Forms;
 using Borland.Vcl;
 
 //----------------------------------------------------------------------------------------------------------------------
@@ -14,7 +10,19 @@ namespace cxLookAndFeels
 public interface IcxLookAndFeelNotificationListener
 {
     object /* TObject */ GetObject();
+    void MasterLookAndFeelChanged(TcxLookAndFeel Sender, TcxLookAndFeelValues AChangedValues);
+    void MasterLookAndFeelDestroying(TcxLookAndFeel Sender);
 }
+
+/// <summary>
+/// A control that owns a look and feel; SetControlLookAndFeel sets its master through it.
+/// </summary>
+public interface IcxLookAndFeelContainer
+{
+    TcxLookAndFeel GetLookAndFeel();
+}
+
+public delegate void TcxLookAndFeelChangedEvent(TcxLookAndFeel Sender, TcxLookAndFeelValues AChangedValues);
 
 /// <summary>
 /// Kind has no native entry; native drawing is kept as the separate lfvNativeStyle value.
@@ -26,6 +34,13 @@ public enum TcxLookAndFeelValue : byte { lfvKind, lfvNativeStyle };
 /// 2.
 /// </summary>
 [Flags] public enum TcxLookAndFeelValues : byte { lfvKind = 1, lfvNativeStyle = 2 };
-public delegate void TcxSystemPaletteChangedEvent();
+/// <summary>
+/// The kind and native style of a look and feel; a struct, so that assigning it copies it.
+/// </summary>
+public struct TcxLookAndFeelData
+{
+    public TcxLookAndFeelKind Kind;
+    public bool NativeStyle;
+}
 } // namespace cxLookAndFeels
 //----------------------------------------------------------------------------------------------------------------------

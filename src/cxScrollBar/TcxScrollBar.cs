@@ -44,6 +44,17 @@ namespace cxScrollBar
         internal bool FUnlimitedTracking;
         internal TNotifyEvent FOnChange;
         internal TScrollEvent FOnScroll;
+        internal TcxLookAndFeel FLookAndFeel;
+
+        /// <summary>
+        /// The shortest thumb, which is also the shortest track that still shows one: the
+        /// system's thumb length.
+        /// </summary>
+        internal void CalcMinThumnailSize()
+        {
+            FThumbnailSize = Windows.GetSystemMetrics(Windows.SM_CXHTHUMB);
+        }
+
         internal void AdjustPagesRects()
         {
             // The page areas fill the space between each arrow and the thumb. Without a thumb they
@@ -533,6 +544,20 @@ namespace cxScrollBar
                     Repaint();
                 }
             }
+        }
+
+        [MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_MOUSEENTER)]
+        public virtual void CMMouseEnter(ref TMessage Message)
+        {
+            base.CMMouseEnter(ref Message);
+            MouseEnter(null);
+        }
+
+        [MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_MOUSELEAVE)]
+        public virtual void CMMouseLeave(ref TMessage Message)
+        {
+            base.CMMouseLeave(ref Message);
+            MouseLeave(null);
         }
 
         protected internal virtual void MouseEnter(TControl AControl)

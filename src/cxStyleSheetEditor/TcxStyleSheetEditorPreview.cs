@@ -4,6 +4,10 @@ namespace cxStyleSheetEditor {
 public abstract partial class TcxStyleSheetEditorPreview {
     public abstract Borland.Vcl.TWinControl Control();
     /// <summary>
+    /// Shows the given sheet's styles in the preview control.
+    /// </summary>
+    public abstract void SetStyleSheet(cxStyles.TcxCustomStyleSheet AStyleSheet);
+    /// <summary>
     /// The owner argument is ignored here; subclasses decide what to do with it.
     /// </summary>
     public TcxStyleSheetEditorPreview(System.ComponentModel.Component AOwner) {
@@ -65,6 +69,22 @@ public abstract partial class TcxStyleSheetEditorPreview {
     }
     public void Dispatch(ref object Message) {
         Borland.Delphi.TObjectHelper.Dispatch(this, ref Message);
+    }
+    /// <summary>
+    /// The preview metaclass: the style-sheet class a preview shows, and the virtual constructor
+    /// that makes a preview of the described class.
+    /// </summary>
+    public class StyleSheetEditorPreviewFactory : Borland.Delphi.ClassReference {
+        public static StyleSheetEditorPreviewFactory Instance = new StyleSheetEditorPreviewFactory();
+        public StyleSheetEditorPreviewFactory() {
+            FInstanceTypeHandle = typeof(TcxStyleSheetEditorPreview).TypeHandle;
+        }
+        public virtual cxStyles.TcxCustomStyleSheet.StyleSheetClass GetStyleSheetClass() {
+            return null;
+        }
+        public virtual object CreateInstance(System.ComponentModel.Component AOwner) {
+            return System.Activator.CreateInstance(InstanceType(), AOwner);
+        }
     }
     /// <summary>
     /// Runs the cxStyleSheetEditor unit's static constructor before this type is first used.

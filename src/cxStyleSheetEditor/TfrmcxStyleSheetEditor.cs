@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using Borland.Delphi;
 using Borland.Vcl.Units;
 using Borland.Vcl;
 using cxClasses;
@@ -43,6 +44,7 @@ namespace cxStyleSheetEditor
 		internal TcxStyleSheetEditorPreview FPreview;
 		internal bool FStateUpdating;
 		internal TList FStyleList;
+		internal TcxCustomStyleSheet FStyleSheet;
 		#endregion 
 
 		#region __gm_de_lbStylesClick_c4391ce03e9176b74578f234a7c82bfd
@@ -388,7 +390,7 @@ namespace cxStyleSheetEditor
 				if (j >= k) {
 					j++;
 					do {
-						if (object.Equals(Borland.Vcl.Units.TypInfo.GetTypeData(Borland.Vcl.TPropInfoHelper.PropType(g[k])).ClassType(), TcxStyle.StyleFactory.Instance))
+						if (object.Equals(Borland.Vcl.Units.TypInfo.GetTypeData(Borland.Vcl.TPropInfoHelper.PropType(g[k])).ClassType(), TcxStyle.StyleFactory.StyleInstance))
 						{
 							f = Borland.Vcl.Units.TypInfo.GetObjectProp(AStyleSheet.GetStyles(), g[k].Name, null) as TcxStyle;
 							// Each copy is owned by the form. A null source style still gets an
@@ -517,6 +519,26 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
+		#region __gm_de_GetCheckBoxState
+
+		/// <summary>
+		/// Unchecked with nothing selected; checked or unchecked when every selected style agrees
+		/// on the value; grayed when they differ.
+		/// </summary>
+		private static TCheckBoxState GetCheckBoxState([System.Runtime.InteropServices.In] TfrmcxStyleSheetEditor Self, ref StyleCheckBoxPair b)
+		{
+			if (Self.lbStyles.SelCount == 0)
+			{
+				return TCheckBoxState.cbUnchecked;
+			}
+			if (AllSelectedMatchState(Self, ref b))
+			{
+				return CheckBoxStateMapHolder.ACheckBoxStateMap[(((int)Self.GetFirstSelectedStyle().AssignedValues) & (1 << (int)b.AStyleValue)) != 0 ? 1 : 0];
+			}
+			return TCheckBoxState.cbGrayed;
+		}
+
+		#endregion 
 		#region __gm_de_AllSelectedMatchState_8aafcb7cc9c72c47badef58c088c4259
 
 		/// <summary>
@@ -574,7 +596,7 @@ namespace cxStyleSheetEditor
 				FCanvas = (b as TcxCanvas);
 				FStyleList.Free();
 				FStyleSheet.Free();
-				FPreview.Free();
+				FPreview?.Free();
 				base.Destroy();
 				Disposed_ = true;
 			}

@@ -1,9 +1,6 @@
 using System.Runtime.InteropServices;
 using System.ComponentModel.Design;
-using System.Windows.Forms;
 using Borland.Delphi;
-using Borland.Delphi.System;
-using Borland.Delphi.Forms;
 using Borland.Vcl;
 using cxStyles;
 
@@ -27,7 +24,7 @@ namespace cxStyleSheetEditor
         /// Being static, this map is shared by every user in the domain, not stored once per
         /// holder.
         /// </summary>
-        internal static TCheckBoxState[] ACheckBoxStateMap;
+        internal static TCheckBoxState[] ACheckBoxStateMap = { TCheckBoxState.cbUnchecked, TCheckBoxState.cbChecked };
     }
 
 } // namespace cxStyleSheetEditor

@@ -608,7 +608,7 @@ namespace cxContainer.Units
     {
       cxContainer.SetUsecxScrollBars();
       Borland.Vcl.Units.Classes.StartClassGroup(TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
-      Borland.Vcl.Units.Classes.GroupDescendentsWith(TcxStyleController.TcxStyleControllerClass.pu, TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
+      Borland.Vcl.Units.Classes.GroupDescendentsWith(TcxStyleController.TcxStyleControllerClass.Instance, TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
       // The visible-popup list must exist before the hooks are installed, because the hook procs
       // read its Count as soon as any message arrives.
       cxContainer.FVisiblePopupWindowList = new TList();
@@ -620,9 +620,11 @@ namespace cxContainer.Units
       cxContainer.FApplicationMouseMsgHook = Borland.Vcl.Units.Windows.SetWindowsHookEx(7, cxContainer.ApplicationMouseMsgHookDelegate, System.IntPtr.Zero, Borland.Vcl.Units.Windows.GetCurrentThreadId());
       cxContainer.FScreenCanvas = new TcxScreenCanvas();
       cxControls.Units.cxControls.cxGetParentWndForDocking = new TcxGetParentWndForDockingFunc(cxContainer.GetPopupOwnerControl);
+      // Created last and not on demand: its own styles ask for the default controller while it is
+      // built, and must find none.
+      cxContainer.cxContainerDefaultStyleController = new TcxStyleController(null);
     }
 
-    [DllImport("user32.dll", EntryPoint="GetScrollBarInfo", CharSet=CharSet.Ansi, SetLastError=true)]
-    internal static extern LongBool GetScrollBarInfo([Borland.Vcl.THandle] System.IntPtr hwnd, int idObject, ref TcxScrollBarInfo psbi);
+    internal static LongBool GetScrollBarInfo([Borland.Vcl.THandle] System.IntPtr hwnd, int idObject, ref TcxScrollBarInfo psbi) => Borland.Vcl.Units.Windows.GetScrollBarInfo(hwnd, idObject, ref psbi);
   }
 }

@@ -53,13 +53,10 @@ namespace cxControls.Units
 		internal static TCursor FPrevScreenCursor;
 		internal static Int32 FHourglassCursorUseCount;
 
-		[System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint="ScrollWindowEx", CharSet=System.Runtime.InteropServices.CharSet.Ansi, SetLastError=true)]
-		internal static extern Borland.Delphi.LongBool ScrollWindowEx([Borland.Vcl.THandle] IntPtr hWnd, System.Int32 dx, System.Int32 dy, [System.Runtime.InteropServices.In] ref TRect prcScroll, IntPtr prcClip, [Borland.Vcl.THandle] IntPtr hrgnUpdate, IntPtr prcUpdate, System.UInt32 flags);
-		[System.Runtime.InteropServices.DllImport("user32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, SetLastError=true, EntryPoint="GetMonitorInfo")]
-		internal static extern System.Boolean _GetMonitorInfo([HMONITOR] System.Int32 hMonitor, ref TMonitorInfo MonitorInfo);
-		[System.Runtime.InteropServices.DllImport("user32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, SetLastError=true, EntryPoint="MonitorFromPoint")]
+		internal static Borland.Delphi.LongBool ScrollWindowEx([Borland.Vcl.THandle] IntPtr hWnd, System.Int32 dx, System.Int32 dy, [System.Runtime.InteropServices.In] ref TRect prcScroll, IntPtr prcClip, [Borland.Vcl.THandle] IntPtr hrgnUpdate, IntPtr prcUpdate, System.UInt32 flags) => (Borland.Delphi.LongBool)Borland.Vcl.Units.Windows.ScrollWindowEx(hWnd, dx, dy, ref prcScroll, prcClip, hrgnUpdate, prcUpdate, flags);
+		internal static System.Boolean _GetMonitorInfo([HMONITOR] System.Int32 hMonitor, ref TMonitorInfo MonitorInfo) => Borland.Vcl.Units.Windows.GetMonitorInfo((IntPtr)hMonitor, ref MonitorInfo);
 		[return: HMONITOR]
-		internal static extern System.Int32 _MonitorFromPoint(TPoint ptScreenCoords, System.UInt32 dwFlags);
+		internal static System.Int32 _MonitorFromPoint(TPoint ptScreenCoords, System.UInt32 dwFlags) => (System.Int32)Borland.Vcl.Units.Windows.MonitorFromPoint(ptScreenCoords, dwFlags);
 
 		/// <summary>
 		/// Runs the static constructors of every unit this one depends on before registering
@@ -99,6 +96,36 @@ namespace cxControls.Units
 			// registered before any cursor is loaded.
 			Borland.Delphi.Units.System.__na72c6c8fc57917a5275fac75(Finalization);
 			RegisterCursors();
+		}
+
+		/// <summary>
+		/// Frees what the unit created on demand: its windows, the timer lists (with the mouse
+		/// tracking timers still running) and the USER32 handle.
+		/// </summary>
+		internal static void Finalization()
+		{
+			object Temp = FcxMessageWindow;
+			Borland.Vcl.Units.SysUtils.FreeAndNil(ref Temp);
+			FcxMessageWindow = null;
+			Temp = FSettingsController;
+			Borland.Vcl.Units.SysUtils.FreeAndNil(ref Temp);
+			FSettingsController = null;
+			if (FMouseTrackingTimerList != null)
+			{
+				for (System.Int32 I = FMouseTrackingTimerList.Count - 1; I >= 0; I--)
+				{
+					(FMouseTrackingTimerList.get_Items(I) as TMouseTrackingTimer).Free();
+				}
+				FMouseTrackingTimerList.Free();
+				FMouseTrackingTimerList = null;
+			}
+			Temp = FcxTimerWindow;
+			Borland.Vcl.Units.SysUtils.FreeAndNil(ref Temp);
+			FcxTimerWindow = null;
+			Temp = FActiveTimerList;
+			Borland.Vcl.Units.SysUtils.FreeAndNil(ref Temp);
+			FActiveTimerList = null;
+			Borland.Vcl.Units.Windows.FreeLibrary(FUser32DLL);
 		}
 
 		/// <summary>
@@ -170,13 +197,13 @@ namespace cxControls.Units
 
 		/// <summary>
 		/// Signs and digits are allowed for every number type, and only at the character level, so
-		/// "+-" passes here. The decimal separator is added for the ntDouble..ntExponent range,
+		/// "+-" passes here. The decimal separator is added for the ntFloat..ntExponent range,
 		/// which relies on the enum order; 'e' and 'E' are added only for ntExponent.
 		/// </summary>
 		public static System.Boolean IsNumericChar(System.Char C, TcxNumberType AType)
 		{
 			System.Boolean Result = (((C == '-') || (C == '+')) || (System.Char.IsDigit(C)));
-			if ((AType >= TcxNumberType.ntDouble) && (AType <= TcxNumberType.ntExponent))
+			if ((AType >= TcxNumberType.ntFloat) && (AType <= TcxNumberType.ntExponent))
 			{
 				// Uses the current locale's separator, so on a comma locale '.' is rejected.
 				Result = Result || (C == Borland.Vcl.Units.SysUtils.DecimalSeparator[0]);
@@ -220,6 +247,103 @@ namespace cxControls.Units
 			{
 				Borland.Vcl.Units.Types.OffsetRect(ref ABounds, 0, WorkArea.Top - ABounds.Top);
 			}
+		}
+
+		/// <summary>
+		/// The work area (the desktop without the task bars) of the monitor that holds the point or
+		/// is nearest to it; without monitor information, that of the primary monitor.
+		/// </summary>
+		public static TRect GetDesktopWorkArea([System.Runtime.InteropServices.In] TPoint P)
+		{
+			TMonitorInfo Info = new TMonitorInfo();
+			Info.cbSize = (System.UInt32)System.Runtime.InteropServices.Marshal.SizeOf(typeof(TMonitorInfo));
+			System.Int32 Monitor = _MonitorFromPoint(P, Borland.Vcl.Units.Windows.MONITOR_DEFAULTTONEAREST);
+			if ((Monitor != 0) && _GetMonitorInfo(Monitor, ref Info))
+			{
+				return Info.rcWork;
+			}
+			DesktopWorkAreaHolder Holder = new DesktopWorkAreaHolder();
+			Borland.Vcl.Units.Windows.SystemParametersInfo(Borland.Vcl.Units.Windows.SPI_GETWORKAREA, 0, ref Holder.ADesktopWorkArea, 0);
+			return Holder.ADesktopWorkArea;
+		}
+
+		/// <summary>
+		/// True when the window is a child window, whose bounds are given in its parent's client
+		/// coordinates.
+		/// </summary>
+		public static System.Boolean IsChildClassWindow([Borland.Vcl.THandle] IntPtr AWnd)
+		{
+			return (Borland.Vcl.Units.Windows.GetWindowLong(AWnd, Borland.Vcl.Units.Windows.GWL_STYLE) & Borland.Vcl.Units.Windows.WS_CHILD) != 0;
+		}
+
+		/// <summary>
+		/// Whether the key is a shortcut of the menu: an IcxPopupMenu decides itself, a TPopupMenu
+		/// looks in its items; anything else (or no menu) has no shortcuts.
+		/// </summary>
+		public static System.Boolean IsPopupMenuShortCut(System.ComponentModel.Component APopupMenu, ref TWMKey Message)
+		{
+			System.Object PopupMenuObject;
+			if ((APopupMenu != null) && Borland.Vcl.Units.SysUtils.Supports(APopupMenu, typeof(IcxPopupMenu).TypeHandle, out PopupMenuObject))
+			{
+				return (PopupMenuObject as IcxPopupMenu).IsShortCutKey(ref Message);
+			}
+			else if (APopupMenu is TPopupMenu)
+			{
+				return (APopupMenu as TPopupMenu).IsShortCut(ref Message);
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Called right after a left button went down on the window (which holds the capture):
+		/// watches the mouse until it leaves the drag detect area (ddDrag), the button goes up
+		/// (ddNone), or Esc, another button or the loss of the capture cancels (ddCancel). Button
+		/// messages are left in the queue for the window; other messages are dispatched.
+		/// </summary>
+		public static TcxDragDetect DragDetect([Borland.Vcl.THandle] IntPtr AWnd)
+		{
+			TPoint StartPos = GetMouseCursorPos();
+			MapWindowPoint(IntPtr.Zero, AWnd, ref StartPos);
+			tagMSG Msg;
+			while (Borland.Vcl.Units.Windows.GetCapture() == AWnd)
+			{
+				if (Borland.Vcl.Units.Windows.PeekMessage(out Msg, IntPtr.Zero, 0, 0, Borland.Vcl.Units.Windows.PM_NOREMOVE) == 0)
+				{
+					// Nothing queued even after waiting: no input can come, so the mouse stayed.
+					Borland.Vcl.Units.Windows.WaitMessage();
+					if (Borland.Vcl.Units.Windows.PeekMessage(out Msg, IntPtr.Zero, 0, 0, Borland.Vcl.Units.Windows.PM_NOREMOVE) == 0)
+					{
+						return TcxDragDetect.ddNone;
+					}
+				}
+				switch ((System.Int32)Msg.message)
+				{
+					case Borland.Vcl.Units.Messages.WM_LBUTTONUP:
+						return TcxDragDetect.ddNone;
+					case Borland.Vcl.Units.Messages.WM_RBUTTONDOWN:
+					case Borland.Vcl.Units.Messages.WM_MBUTTONDOWN:
+					case Borland.Vcl.Units.Messages.WM_CANCELMODE:
+						return TcxDragDetect.ddCancel;
+				}
+				Borland.Vcl.Units.Windows.PeekMessage(out Msg, IntPtr.Zero, 0, 0, Borland.Vcl.Units.Windows.PM_REMOVE);
+				if ((Msg.message == Borland.Vcl.Units.Messages.WM_MOUSEMOVE) && (Msg.hwnd == AWnd))
+				{
+					if (!IsPointInDragDetectArea(StartPos, (System.Int16)((System.Int64)Msg.lParam & 0xFFFF), (System.Int16)(((System.Int64)Msg.lParam >> 16) & 0xFFFF)))
+					{
+						return TcxDragDetect.ddDrag;
+					}
+				}
+				else if ((Msg.message == Borland.Vcl.Units.Messages.WM_KEYDOWN) && ((System.Int64)Msg.wParam == 27))
+				{
+					return TcxDragDetect.ddCancel;
+				}
+				else
+				{
+					Borland.Vcl.Units.Windows.TranslateMessage(ref Msg);
+					Borland.Vcl.Units.Windows.DispatchMessage(ref Msg);
+				}
+			}
+			return TcxDragDetect.ddCancel;
 		}
 
 		public static void MapWindowPoint([Borland.Vcl.THandle] IntPtr AHandleFrom, [Borland.Vcl.THandle] IntPtr AHandleTo, ref TPoint P)
@@ -559,7 +683,6 @@ namespace cxControls.Units
 		{
 			private TcxDragDetect TcxDragDetect;
 			private TcxNumberType TcxNumberType;
-			private TLBGetItemRect TLBGetItemRect;
 			private IcxMouseCaptureObject IcxMouseCaptureObject;
 			private IcxMouseTrackingCaller IcxMouseTrackingCaller;
 			private IcxMouseTrackingCaller2 IcxMouseTrackingCaller2;
@@ -576,9 +699,7 @@ namespace cxControls.Units
 			private TcxKey TcxKey;
 			private TcxKeys TcxKeys;
 			private TcxMouseWheelScrollingKind TcxMouseWheelScrollingKind;
-			private TcxControlListernerLink TcxControlListernerLink;
 			private TcxControl TcxControl;
-			private TcxCustomizeListBox TcxCustomizeListBox;
 			private TcxMessageWindow TcxMessageWindow;
 			private TcxPopupAlignHorz TcxPopupAlignHorz;
 			private TcxPopupAlignVert TcxPopupAlignVert;

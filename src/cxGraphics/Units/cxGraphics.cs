@@ -48,7 +48,7 @@ namespace cxGraphics.Units
 		public const uint clcxLightGray = 13619151u;
 		public static TRect cxEmptyRect;
 		public const byte cxDesignSelectionWidth = 2;
-		public const BorderMask cxBordersAll = BorderMask.bLeft | BorderMask.bTop | BorderMask.bRight | BorderMask.bBottom;
+		public const TcxBorders cxBordersAll = TcxBorders.bLeft | TcxBorders.bTop | TcxBorders.bRight | TcxBorders.bBottom;
 		static cxGraphics()
 		{
 			TRect emptyRect;

@@ -135,7 +135,7 @@ namespace cxLookAndFeelPainters.Units
                             {
                                 FRadioButtonRect.Left = I;
                             }
-                            FRadioButtonSize.Width = FRadioButtonSize.Width + 1;
+                            FRadioButtonSize.cx = FRadioButtonSize.cx + 1;
                             break;
                         }
                     }
@@ -153,7 +153,7 @@ namespace cxLookAndFeelPainters.Units
                             {
                                 FRadioButtonRect.Top = J;
                             }
-                            FRadioButtonSize.Height = FRadioButtonSize.Height + 1;
+                            FRadioButtonSize.cy = FRadioButtonSize.cy + 1;
                             break;
                         }
                     }
@@ -479,7 +479,7 @@ namespace cxLookAndFeelPainters.Units
 
         public static TcxCustomLookAndFeelPainter.PainterClass GetCurrentPainterClass()
         {
-            TcxCustomLookAndFeelPainter.PainterClass result = TcxUltraFlatLookAndFeelPainter.PainterDescriptor.SortingMarkPainter;
+            TcxCustomLookAndFeelPainter.PainterClass result = TcxUltraFlatLookAndFeelPainter.PainterDescriptor.Instance;
             return result;
         }
 

@@ -58,7 +58,7 @@ namespace Borland.Vcl
         void WriteState(TWriter Writer);
     }
 
-    public interface IDesignerNotify { }
+    public interface IDesignerNotify { void Modified(); }
     public class TComponentSite { }
     public class TBasicAction : Component { }
 
@@ -149,7 +149,8 @@ namespace Borland.Vcl
         public int IndexOf(object Item)
         {
             for (int I = 0; I < FItems.Count; I++)
-                if (ReferenceEquals(FItems[I], Item) || (FItems[I] is ClassReference R && R.Equals(Item))) return I;
+                if (ReferenceEquals(FItems[I], Item) || (FItems[I] is ClassReference R && R.Equals(Item))
+                    || (FItems[I] is global::System.IntPtr && FItems[I].Equals(Item))) return I;
             return -1;
         }
 

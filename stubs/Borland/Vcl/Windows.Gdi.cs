@@ -748,7 +748,8 @@ namespace Borland.Vcl.Units
             return true;
         }
 
-        /// <summary>Fills the pixels whose centres lie inside (alternate rule) with the brush, then outlines with the pen.</summary>
+        /// <summary>Fills the pixels whose points lie inside (alternate rule; a point on a left edge is in, on a right edge out)
+        /// with the brush, then outlines with the pen.</summary>
         public static bool Polygon(IntPtr hdc, TPoint[] lpPoints, int nCount)
         {
             GdiDC D = DC(hdc);
@@ -759,7 +760,7 @@ namespace Borland.Vcl.Units
             List<double> Xs = new List<double>();
             for (int Y = MinY; Y < MaxY; Y++)
             {
-                double CY = Y + 0.5;
+                double CY = Y;
                 Xs.Clear();
                 for (int I = 0; I < nCount; I++)
                 {
@@ -768,7 +769,7 @@ namespace Borland.Vcl.Units
                 }
                 Xs.Sort();
                 for (int K = 0; K + 1 < Xs.Count; K += 2)
-                    for (int X = (int)SysMath.Ceiling(Xs[K] - 0.5); X + 0.5 < Xs[K + 1]; X++)
+                    for (int X = (int)SysMath.Ceiling(Xs[K]); X < Xs[K + 1]; X++)
                         if (BrushAt(D, D.Brush, X, Y, out uint C)) Put(D, X, Y, C);
             }
             for (int I = 0; I < nCount; I++)

@@ -1,0 +1,65 @@
+using System;
+using Borland.Delphi;
+using Borland.Vcl;
+
+namespace cxContainer
+{
+    /// <summary>The stored part of TcxCustomPopupWindow and its metaclass' own singleton.</summary>
+    public partial class TcxCustomPopupWindow
+    {
+        private bool FCaptureFocus;
+        private bool FDeactivation;
+        private TWinControl FFocusedControl;
+        private bool FIsDeactivateLocked;
+        private bool FIsTopMost;
+        private bool FJustClosed;
+        private bool FModalMode;
+        private TWinControl FOwnerControl;
+        private TcxContainerStyle FStyle;
+        private bool FTerminateOnDestroy;
+        private TcxContainerViewInfo FViewInfo;
+        private TNotifyEvent FOnClosed;
+        private TNotifyEvent FOnClosing;
+        private TNotifyEvent FOnShowed;
+        private TNotifyEvent FOnShowing;
+
+        /// <summary>
+        /// The popup goes into the topmost band when asked to, or when its owner's form stays on
+        /// top (a plain popup would open behind that form).
+        /// </summary>
+        private static bool NeedsTopMost(TcxCustomPopupWindow Self)
+        {
+            if (Self.IsTopMost)
+                return true;
+            TCustomForm AForm = Self.OwnerControl == null ? null : Borland.Vcl.Units.Forms.GetParentForm(Self.OwnerControl, true);
+            return (AForm != null) && (AForm.FormStyle == TFormStyle.fsStayOnTop);
+        }
+
+        public new partial class PopupWindowFactory
+        {
+            public static new PopupWindowFactory Instance;
+        }
+    }
+
+    /// <summary>The window messages TcxCustomPopupWindow names, as the runtime declares them.</summary>
+    internal static class WindowMessage
+    {
+        public const int WM_ACTIVATEAPP = Borland.Vcl.Units.Messages.WM_ACTIVATEAPP;
+        public const int WM_ERASEBKGND = Borland.Vcl.Units.Messages.WM_ERASEBKGND;
+        public const int WM_SETFOCUS = Borland.Vcl.Units.Messages.WM_SETFOCUS;
+        public const int WM_SYSKEYDOWN = Borland.Vcl.Units.Messages.WM_SYSKEYDOWN;
+    }
+
+    /// <summary>The VCL control messages TcxCustomPopupWindow names.</summary>
+    internal static class CM
+    {
+        public const int MOUSEENTER = Borland.Vcl.Units.Controls.CM_MOUSEENTER;
+        public const int MOUSELEAVE = Borland.Vcl.Units.Controls.CM_MOUSELEAVE;
+    }
+
+    /// <summary>The PeekMessage flags TcxCustomPopupWindow names.</summary>
+    internal static class PM
+    {
+        public const uint PM_REMOVE = Borland.Vcl.Units.Windows.PM_REMOVE;
+    }
+}
