@@ -28,6 +28,12 @@ namespace Example
 
             // A style sheet with one coloured style saved to an INI file.
             StylesExample.Run();
+
+            // A scroll bar on a form, clicked on its down arrow.
+            ScrollBarExample.Run();
+
+            // The style sheet editor, run headless: the user colours the sheet's style and presses OK.
+            EditorExample.Run();
         }
     }
 }

@@ -43,11 +43,6 @@ namespace cxControls
             FControl = AControl;
         }
 
-        public void Free()
-        {
-            TObjectHelper.Free(this);
-        }
-
         protected internal virtual void BeginDragAndDrop()
         {
         }

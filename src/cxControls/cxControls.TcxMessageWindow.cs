@@ -29,11 +29,6 @@ namespace cxControls
             }
         }
 
-        public void Free()
-        {
-            TObjectHelper.Free(this);
-        }
-
         protected internal virtual void WndProc(ref TMessage Message)
         {
             Message.Result = Borland.Vcl.Units.Windows.DefWindowProc(FHandle, (uint)Message.Msg, Message.WParam, Message.LParam);

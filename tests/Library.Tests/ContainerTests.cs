@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using Borland.Vcl;
 using Borland.Vcl.Units;
 using Xunit;

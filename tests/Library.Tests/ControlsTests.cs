@@ -83,9 +83,11 @@ namespace Library.Tests
         public void Changed(object Sender, TFont AFont) { Log.Add("font " + AFont.Size); }
     }
 
-    public class ControlsTests
+    public class ControlsTests : IDisposable
     {
         private readonly TForm Form = new TForm(null, 0, default(TCustomForm.__n0be0df517a220723ab663310));
+
+        public void Dispose() { Form.Free(); }
 
         /// <summary>A 200×100 control at (10, 10) on a shown 300×200 form.</summary>
         private KControl NewControl(bool AScrollBars = false, TWinControl AParent = null)
@@ -131,22 +133,18 @@ namespace Library.Tests
         public void K1_BuiltInVerticalBarShowsWithItsRangeAndScrollsByWheelAndDirection()
         {
             KControl C = NewControl(true);
-            try
-            {
-                Assert.True(C.VBar.Visible);
-                Assert.Equal((199, 100), (C.VBar.Max, C.VBar.PageSize));
-                Assert.False(C.HBar.Visible);
-                Assert.False(C.Grip.Visible);
-                Assert.Equal(Types.Rect(0, 0, 200 - C.VBar.Width, 100), C.ClientBounds);
-                Assert.Equal(Types.Rect(200 - C.VBar.Width, 0, 200, 100), C.VBar.BoundsRect);
+            Assert.True(C.VBar.Visible);
+            Assert.Equal((199, 100), (C.VBar.Max, C.VBar.PageSize));
+            Assert.False(C.HBar.Visible);
+            Assert.False(C.Grip.Visible);
+            Assert.Equal(Types.Rect(0, 0, 200 - C.VBar.Width, 100), C.ClientBounds);
+            Assert.Equal(Types.Rect(200 - C.VBar.Width, 0, 200, 100), C.VBar.BoundsRect);
 
-                TPoint P = C.ClientToScreen(Types.Point(50, 50));
-                Windows.PostMessage(C.Handle, Messages.WM_MOUSEWHEEL, Windows.MakeWParam(0, -120), Windows.MakeLParam(P.X, P.Y));
-                Forms.Application.ProcessMessages();
-                C.ScrollContent(TcxDirection.dirUp);
-                Assert.Equal(new[] { "sbVertical scLineDown", "sbVertical scLineDown", "sbVertical scLineDown", "sbVertical scLineUp" }, C.Log);
-            }
-            finally { Form.Free(); }
+            TPoint P = C.ClientToScreen(Types.Point(50, 50));
+            Windows.PostMessage(C.Handle, Messages.WM_MOUSEWHEEL, Windows.MakeWParam(0, -120), Windows.MakeLParam(P.X, P.Y));
+            Forms.Application.ProcessMessages();
+            C.ScrollContent(TcxDirection.dirUp);
+            Assert.Equal(new[] { "sbVertical scLineDown", "sbVertical scLineDown", "sbVertical scLineDown", "sbVertical scLineUp" }, C.Log);
         }
 
         [Fact]
@@ -158,31 +156,23 @@ namespace Library.Tests
             C.SetBounds(10, 10, 200, 100);
             Form.Show();
             Forms.Application.ProcessMessages();
-            try
-            {
-                Assert.True(C.HBar.Visible && C.VBar.Visible && C.Grip.Visible);
-                Assert.Equal(Types.Rect(0, 0, 184, 84), C.ClientBounds);
-                Assert.Equal(Types.Rect(184, 84, 200, 100), C.Grip.BoundsRect);
-                IntPtr DC = Windows.GetDC(C.Grip.Handle);
-                int Face = (int)Windows.GetPixel(DC, 8, 8);
-                Windows.ReleaseDC(C.Grip.Handle, DC);
-                Assert.Equal(Graphics.ColorToRGB(TColor.clBtnFace), Face);
-            }
-            finally { Form.Free(); }
+            Assert.True(C.HBar.Visible && C.VBar.Visible && C.Grip.Visible);
+            Assert.Equal(Types.Rect(0, 0, 184, 84), C.ClientBounds);
+            Assert.Equal(Types.Rect(184, 84, 200, 100), C.Grip.BoundsRect);
+            IntPtr DC = Windows.GetDC(C.Grip.Handle);
+            int Face = (int)Windows.GetPixel(DC, 8, 8);
+            Windows.ReleaseDC(C.Grip.Handle, DC);
+            Assert.Equal(Graphics.ColorToRGB(TColor.clBtnFace), Face);
         }
 
         [Fact]
         public void ClickOnTheBuiltInBarScrollsTheControlAndLeavesItFocused()
         {
             KControl C = NewControl(true);
-            try
-            {
-                Post(C.VBar, Messages.WM_LBUTTONDOWN, 8, 95, Windows.MK_LBUTTON);
-                Post(C.VBar, Messages.WM_LBUTTONUP, 8, 95);
-                Assert.Equal(new[] { "sbVertical scLineDown", "sbVertical scEndScroll" }, C.Log);
-                Assert.True(C.IsFocused);
-            }
-            finally { Form.Free(); }
+            Post(C.VBar, Messages.WM_LBUTTONDOWN, 8, 95, Windows.MK_LBUTTON);
+            Post(C.VBar, Messages.WM_LBUTTONUP, 8, 95);
+            Assert.Equal(new[] { "sbVertical scLineDown", "sbVertical scEndScroll" }, C.Log);
+            Assert.True(C.IsFocused);
         }
 
         [Fact]
@@ -210,67 +200,55 @@ namespace Library.Tests
                 Assert.Equal(0, C.Log.Count % 11);
                 Assert.False(C.MouseCapture);
             }
-            finally { User.Free(); Form.Free(); }
+            finally { User.Free(); }
         }
 
         [Fact]
         public void K2_OwnDragAndDropStartsMovesAndEndsAccepted()
         {
             KControl C = NewControl();
-            try
-            {
-                C.WantsDragAndDrop = true;
-                C.DragAndDropObjectClass = KDragAndDrop.Factory.KInstance;
-                TCursor Cursor = Forms.Screen.Cursor;
-                Post(C, Messages.WM_LBUTTONDOWN, 10, 10, Windows.MK_LBUTTON);
-                Assert.Equal(TcxDragAndDropState.ddsStarting, C.DragAndDropState);
-                Post(C, Messages.WM_MOUSEMOVE, 30, 10, Windows.MK_LBUTTON);
-                Assert.Equal(TcxDragAndDropState.ddsInProcess, C.DragAndDropState);
-                Assert.Equal((TCursor)crcxDrag, Forms.Screen.Cursor);
-                Post(C, Messages.WM_LBUTTONUP, 30, 10);
-                Assert.Equal(new[] { "begin", "drag 30", "end True" }, C.Log);
-                Assert.Equal(TcxDragAndDropState.ddsNone, C.DragAndDropState);
-                Assert.Equal(Cursor, Forms.Screen.Cursor);
-                Assert.False(C.MouseCapture);
-            }
-            finally { Form.Free(); }
+            C.WantsDragAndDrop = true;
+            C.DragAndDropObjectClass = KDragAndDrop.Factory.KInstance;
+            TCursor Cursor = Forms.Screen.Cursor;
+            Post(C, Messages.WM_LBUTTONDOWN, 10, 10, Windows.MK_LBUTTON);
+            Assert.Equal(TcxDragAndDropState.ddsStarting, C.DragAndDropState);
+            Post(C, Messages.WM_MOUSEMOVE, 30, 10, Windows.MK_LBUTTON);
+            Assert.Equal(TcxDragAndDropState.ddsInProcess, C.DragAndDropState);
+            Assert.Equal((TCursor)crcxDrag, Forms.Screen.Cursor);
+            Post(C, Messages.WM_LBUTTONUP, 30, 10);
+            Assert.Equal(new[] { "begin", "drag 30", "end True" }, C.Log);
+            Assert.Equal(TcxDragAndDropState.ddsNone, C.DragAndDropState);
+            Assert.Equal(Cursor, Forms.Screen.Cursor);
+            Assert.False(C.MouseCapture);
         }
 
         [Fact]
         public void EscapeCancelsTheOwnDragAndDrop()
         {
             KControl C = NewControl();
-            try
-            {
-                C.WantsDragAndDrop = true;
-                C.DragAndDropObjectClass = KDragAndDrop.Factory.KInstance;
-                Post(C, Messages.WM_LBUTTONDOWN, 10, 10, Windows.MK_LBUTTON);
-                Post(C, Messages.WM_MOUSEMOVE, 30, 10, Windows.MK_LBUTTON);
-                Post(C, Messages.WM_KEYDOWN, 0, 0, Windows.VK_ESCAPE);
-                Assert.Equal("end False", C.Log[C.Log.Count - 1]);
-                Assert.Equal(TcxDragAndDropState.ddsNone, C.DragAndDropState);
-            }
-            finally { Form.Free(); }
+            C.WantsDragAndDrop = true;
+            C.DragAndDropObjectClass = KDragAndDrop.Factory.KInstance;
+            Post(C, Messages.WM_LBUTTONDOWN, 10, 10, Windows.MK_LBUTTON);
+            Post(C, Messages.WM_MOUSEMOVE, 30, 10, Windows.MK_LBUTTON);
+            Post(C, Messages.WM_KEYDOWN, 0, 0, Windows.VK_ESCAPE);
+            Assert.Equal("end False", C.Log[C.Log.Count - 1]);
+            Assert.Equal(TcxDragAndDropState.ddsNone, C.DragAndDropState);
         }
 
         [Fact]
         public void VclDragCarriesADragImageOfTheGivenSizeUntilItEnds()
         {
             KControl C = NewControl();
-            try
-            {
-                C.WantsDragImages = true;
-                C.DragMode = TDragMode.dmAutomatic;
-                Windows.PostMessage(C.Handle, Messages.WM_LBUTTONDOWN, (IntPtr)Windows.MK_LBUTTON, Windows.MakeLParam(10, 10));
-                Windows.PostMessage(C.Handle, Messages.WM_MOUSEMOVE, (IntPtr)Windows.MK_LBUTTON, Windows.MakeLParam(40, 10));
-                Forms.Application.ProcessMessages();
-                Assert.True(C.Dragging());
-                Assert.Equal((16, 12, 1), (C.Images.Width, C.Images.Height, C.Images.Count));
-                Post(C, Messages.WM_LBUTTONUP, 40, 10);
-                Assert.False(C.Dragging());
-                Assert.Null(C.Images);
-            }
-            finally { Form.Free(); }
+            C.WantsDragImages = true;
+            C.DragMode = TDragMode.dmAutomatic;
+            Windows.PostMessage(C.Handle, Messages.WM_LBUTTONDOWN, (IntPtr)Windows.MK_LBUTTON, Windows.MakeLParam(10, 10));
+            Windows.PostMessage(C.Handle, Messages.WM_MOUSEMOVE, (IntPtr)Windows.MK_LBUTTON, Windows.MakeLParam(40, 10));
+            Forms.Application.ProcessMessages();
+            Assert.True(C.Dragging());
+            Assert.Equal((16, 12, 1), (C.Images.Width, C.Images.Height, C.Images.Count));
+            Post(C, Messages.WM_LBUTTONUP, 40, 10);
+            Assert.False(C.Dragging());
+            Assert.Null(C.Images);
         }
 
         [Fact]
@@ -278,129 +256,105 @@ namespace Library.Tests
         {
             NewControl();
             KControl C = NewOther();
-            try
-            {
-                KListener L = new KListener();
-                TPopupMenu Menu = new TPopupMenu(Form);
-                C.Menu = Menu;
-                Post(C, Messages.WM_LBUTTONDOWN, 10, 10, Windows.MK_LBUTTON);
-                Assert.True(C.IsFocused);
-                Assert.Equal(new[] { "focus" }, C.Log);
-                C.MouseCaptureObject = L;
-                Assert.True(C.MouseCapture);
-                Post(C, Messages.WM_LBUTTONUP, 10, 10);
-                Assert.Equal(new[] { "cancel mode" }, L.Log);
-                Assert.False(C.MouseCapture);
+            KListener L = new KListener();
+            TPopupMenu Menu = new TPopupMenu(Form);
+            C.Menu = Menu;
+            Post(C, Messages.WM_LBUTTONDOWN, 10, 10, Windows.MK_LBUTTON);
+            Assert.True(C.IsFocused);
+            Assert.Equal(new[] { "focus" }, C.Log);
+            C.MouseCaptureObject = L;
+            Assert.True(C.MouseCapture);
+            Post(C, Messages.WM_LBUTTONUP, 10, 10);
+            Assert.Equal(new[] { "cancel mode" }, L.Log);
+            Assert.False(C.MouseCapture);
 
-                Post(C, Messages.WM_RBUTTONDOWN, 20, 30, Windows.MK_RBUTTON);
-                Post(C, Messages.WM_RBUTTONUP, 20, 30);
-                Assert.Equal((1, C.ClientToScreen(Types.Point(20, 30))), (Menu.PopupCount, Menu.PopupPoint));
-                Assert.Same(C, Menu.PopupComponent);
-            }
-            finally { Form.Free(); }
+            Post(C, Messages.WM_RBUTTONDOWN, 20, 30, Windows.MK_RBUTTON);
+            Post(C, Messages.WM_RBUTTONUP, 20, 30);
+            Assert.Equal((1, C.ClientToScreen(Types.Point(20, 30))), (Menu.PopupCount, Menu.PopupPoint));
+            Assert.Same(C, Menu.PopupComponent);
         }
 
         [Fact]
         public void ControlWithoutFocusOnClickLeavesTheFocusWhereItWas()
         {
             KControl C = NewControl();
-            try
-            {
-                KControl Other = NewOther();
-                Other.FocusesOnClick = false;
-                Post(Other, Messages.WM_LBUTTONDOWN, 10, 10, Windows.MK_LBUTTON);
-                Post(Other, Messages.WM_LBUTTONUP, 10, 10);
-                Assert.False(Other.IsFocused);
-                Assert.True(C.IsFocused);
-            }
-            finally { Form.Free(); }
+            KControl Other = NewOther();
+            Other.FocusesOnClick = false;
+            Post(Other, Messages.WM_LBUTTONDOWN, 10, 10, Windows.MK_LBUTTON);
+            Post(Other, Messages.WM_LBUTTONUP, 10, 10);
+            Assert.False(Other.IsFocused);
+            Assert.True(C.IsFocused);
         }
 
         [Fact]
         public void PopupMenuIsATPopupMenuOrAnIcxPopupMenuThatAlsoAnswersShortcuts()
         {
             KControl C = NewControl();
-            try
-            {
-                C.Menu = new Component();
-                Assert.Null(C.Menu);
-                KPopupMenu Menu = new KPopupMenu();
-                C.Menu = Menu;
-                Windows.PostMessage(C.Handle, Messages.WM_CONTEXTMENU, C.Handle, Windows.MakeLParam(-1, -1));
-                Forms.Application.ProcessMessages();
-                TPoint P = C.ClientToScreen(Types.Point(0, 0));
-                Assert.Equal("popup " + P.X + "," + P.Y, Menu.Log[0]);
-                Assert.Equal((IntPtr)1, C.Perform(Controls.CN_KEYDOWN, 0x71, 0));
-                Assert.Equal(IntPtr.Zero, C.Perform(Controls.CN_KEYDOWN, 0x72, 0));
-                Assert.Equal(new[] { "key 113", "key 114" }, Menu.Log.GetRange(1, 2));
-            }
-            finally { Form.Free(); }
+            C.Menu = new Component();
+            Assert.Null(C.Menu);
+            KPopupMenu Menu = new KPopupMenu();
+            C.Menu = Menu;
+            Windows.PostMessage(C.Handle, Messages.WM_CONTEXTMENU, C.Handle, Windows.MakeLParam(-1, -1));
+            Forms.Application.ProcessMessages();
+            TPoint P = C.ClientToScreen(Types.Point(0, 0));
+            Assert.Equal("popup " + P.X + "," + P.Y, Menu.Log[0]);
+            Assert.Equal((IntPtr)1, C.Perform(Controls.CN_KEYDOWN, 0x71, 0));
+            Assert.Equal(IntPtr.Zero, C.Perform(Controls.CN_KEYDOWN, 0x72, 0));
+            Assert.Equal(new[] { "key 113", "key 114" }, Menu.Log.GetRange(1, 2));
         }
 
         [Fact]
         public void MouseTrackingCallsMouseLeaveOnceTheCursorLeaves()
         {
             KControl C = NewControl();
-            try
-            {
-                KListener L = new KListener();
-                TPoint O = C.ClientToScreen(Types.Point(0, 0));
-                Windows.SetCursorPos(O.X + 10, O.Y + 10);
-                BeginMouseTracking(C, Types.Rect(0, 0, 50, 50), L);
-                Pump(40);
-                Assert.Empty(L.Log);
-                // Off the form: no window gets a mouse move, only the tracking timer notices.
-                Windows.SetCursorPos(O.X + 600, O.Y + 10);
-                Pump(40);
-                Assert.Equal(new[] { "mouse leave" }, L.Log);
-                Assert.Equal(new[] { "leave" }, C.Log);
-                Assert.False(IsMouseTracking(L));
-            }
-            finally { Form.Free(); }
+            KListener L = new KListener();
+            TPoint O = C.ClientToScreen(Types.Point(0, 0));
+            Windows.SetCursorPos(O.X + 10, O.Y + 10);
+            BeginMouseTracking(C, Types.Rect(0, 0, 50, 50), L);
+            Pump(40);
+            Assert.Empty(L.Log);
+            // Off the form: no window gets a mouse move, only the tracking timer notices.
+            Windows.SetCursorPos(O.X + 600, O.Y + 10);
+            Pump(40);
+            Assert.Equal(new[] { "mouse leave" }, L.Log);
+            Assert.Equal(new[] { "leave" }, C.Log);
+            Assert.False(IsMouseTracking(L));
         }
 
         [Fact]
         public void FontListenerIsToldAndTheBorderIsThePaintersOwn()
         {
             KControl C = NewControl();
-            try
-            {
-                KListener L = new KListener();
-                C.AddFontListener(L);
-                C.Font.Size = 12;
-                Assert.Equal(new[] { "font 12" }, L.Log);
+            KListener L = new KListener();
+            C.AddFontListener(L);
+            C.Font.Size = 12;
+            Assert.Equal(new[] { "font 12" }, L.Log);
 
-                ((IcxLookAndFeelContainer)C).GetLookAndFeel().Kind = TcxLookAndFeelKind.lfUltraFlat;
-                C.Border = TcxControlBorderStyle.cxcbsDefault;
-                Assert.Equal(Types.Rect(1, 1, 199, 99), C.ClientBounds);
-                C.Invalidate();
-                Forms.Application.ProcessMessages();
-                IntPtr DC = Windows.GetDC(C.Handle);
-                int Corner = (int)Windows.GetPixel(DC, 0, 50);
-                Windows.ReleaseDC(C.Handle, DC);
-                Assert.Equal(Graphics.ColorToRGB(TColor.clBtnShadow), Corner);
-            }
-            finally { Form.Free(); }
+            ((IcxLookAndFeelContainer)C).GetLookAndFeel().Kind = TcxLookAndFeelKind.lfUltraFlat;
+            C.Border = TcxControlBorderStyle.cxcbsDefault;
+            Assert.Equal(Types.Rect(1, 1, 199, 99), C.ClientBounds);
+            C.Invalidate();
+            Forms.Application.ProcessMessages();
+            IntPtr DC = Windows.GetDC(C.Handle);
+            int Corner = (int)Windows.GetPixel(DC, 0, 50);
+            Windows.ReleaseDC(C.Handle, DC);
+            Assert.Equal(Graphics.ColorToRGB(TColor.clBtnShadow), Corner);
         }
 
         [Fact]
         public void ChildComponentsAttachToTheControlAndDetachWhenFreed()
         {
             KControl C = NewControl();
-            try
-            {
-                TcxControlChildComponent Child = new TcxControlChildComponent(C, true, default(TcxControlChildComponent.ChildComponentOptions));
-                Assert.Same(C, Child.Control);
-                Assert.True(Child.HasParent());
-                Assert.Same(Form, TComponentHelper.get_Owner(Child));
-                Child.Free();
-                Assert.Null(Child.Control);
+            TcxControlChildComponent Child = new TcxControlChildComponent(C, true, default(TcxControlChildComponent.ChildComponentOptions));
+            Assert.Same(C, Child.Control);
+            Assert.True(Child.HasParent());
+            Assert.Same(Form, TComponentHelper.get_Owner(Child));
+            Child.Free();
+            Assert.Null(Child.Control);
 
-                TcxControlChildComponent Streamed = new TcxControlChildComponent(null);
-                Streamed.SetParentComponent(C);
-                Assert.Same(C, Streamed.GetParentComponent());
-            }
-            finally { Form.Free(); }
+            TcxControlChildComponent Streamed = new TcxControlChildComponent(null);
+            Streamed.SetParentComponent(C);
+            Assert.Same(C, Streamed.GetParentComponent());
         }
 
         [Fact]
@@ -437,17 +391,13 @@ namespace Library.Tests
             TPanel Panel = new TPanel(Form);
             Panel.Parent = Form;
             KControl C = NewControl(true, Panel);
-            try
-            {
-                TcxLookAndFeel Master = new TcxLookAndFeel(null);
-                Master.Kind = TcxLookAndFeelKind.lfOffice11;
-                cxLookAndFeels.Units.cxLookAndFeels.SetControlLookAndFeel(Form, Master);
-                TcxLookAndFeel Own = ((IcxLookAndFeelContainer)C).GetLookAndFeel();
-                Assert.Same(Master, Own.MasterLookAndFeel);
-                Assert.Equal(TcxLookAndFeelKind.lfOffice11, Own.Kind);
-                Assert.Equal(TcxLookAndFeelKind.lfOffice11, C.VBar.LookAndFeel.Kind);
-            }
-            finally { Form.Free(); }
+            TcxLookAndFeel Master = new TcxLookAndFeel(null);
+            Master.Kind = TcxLookAndFeelKind.lfOffice11;
+            cxLookAndFeels.Units.cxLookAndFeels.SetControlLookAndFeel(Form, Master);
+            TcxLookAndFeel Own = ((IcxLookAndFeelContainer)C).GetLookAndFeel();
+            Assert.Same(Master, Own.MasterLookAndFeel);
+            Assert.Equal(TcxLookAndFeelKind.lfOffice11, Own.Kind);
+            Assert.Equal(TcxLookAndFeelKind.lfOffice11, C.VBar.LookAndFeel.Kind);
         }
     }
 }

@@ -417,3 +417,38 @@ namespace Borland.Delphi.Units
         }
     }
 }
+
+namespace Borland.Delphi
+{
+    [global::System.AttributeUsage(global::System.AttributeTargets.All, AllowMultiple = true)]
+    public sealed class TIdentifierAttribute : global::System.Attribute
+    {
+        public TIdentifierAttribute(string AName) { Name = AName; }
+        public string Name;
+    }
+}
+
+namespace Borland.Delphi.Units
+{
+    public sealed partial class System
+    {
+        public static string __n1ed976cf218efd4876055e6d(global::System.Type AUnit, string AKey)
+        {
+            return AKey;
+        }
+
+        public static object __n9fc26ddb90bb0e00129ae1f8(object O, global::System.Type Helper)
+        {
+            return ClassHelperCast(O, Helper);
+        }
+    }
+}
+
+namespace Borland.Delphi.Units
+{
+    public sealed partial class System
+    {
+        /// <summary>The exception being handled: a handler sets it on entry and clears it on leaving.</summary>
+        public static global::System.Exception __n27183e02080b4dd4d85181a9;
+    }
+}

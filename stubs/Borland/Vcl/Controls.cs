@@ -1842,3 +1842,9 @@ namespace Borland.Vcl.Units
         }
     }
 }
+
+namespace Borland.Vcl
+{
+    [System.AttributeUsage(System.AttributeTargets.All, AllowMultiple = true)]
+    public sealed class TCaptionAttribute : System.Attribute { }
+}

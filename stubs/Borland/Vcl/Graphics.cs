@@ -420,3 +420,30 @@ namespace Borland.Vcl.Units
         }
     }
 }
+
+namespace Borland.Vcl
+{
+    public partial class TBitmap
+    {
+        public TColor TransparentColor
+        {
+            get { return Height > 0 && Width > 0 ? Canvas.get_Pixels(0, Height - 1) : TColor.clDefault; }
+        }
+    }
+}
+
+namespace Borland.Vcl
+{
+    public partial class TBitmap
+    {
+        /// <summary>Reads a BMP file, as LoadFromStream does.</summary>
+        public void LoadFromFile(string FileName)
+        {
+            byte[] Data = System.IO.File.ReadAllBytes(FileName);
+            TMemoryStream Stream = new TMemoryStream();
+            Stream.Write(Data, 0, Data.Length);
+            Stream.Position = 0;
+            LoadFromStream(Stream);
+        }
+    }
+}

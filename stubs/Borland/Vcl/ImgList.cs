@@ -114,3 +114,9 @@ namespace Borland.Vcl
         public TImageList(int AWidth, int AHeight, __nd949bbf04837c28ed2eea5b7 AMarker) : base(AWidth, AHeight, AMarker) { }
     }
 }
+
+namespace Borland.Vcl
+{
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class TImageIndexAttribute : Attribute { }
+}

@@ -153,3 +153,14 @@ namespace Borland.Vcl.Units
         }
     }
 }
+
+namespace Borland.Vcl.Units
+{
+    public sealed partial class SysUtils
+    {
+        public static string DecimalSeparator = global::System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+        public static int Win32Platform = Windows.VER_PLATFORM_WIN32_NT;
+        public static int Win32MajorVersion = 5;
+        public static int Win32MinorVersion = 1;
+    }
+}
