@@ -9,8 +9,7 @@ namespace Borland.Vcl.Units
 {
     public sealed partial class Windows
     {
-        public const int DLGC_WANTARROWS = 0x1, DLGC_WANTTAB = 0x2, DLGC_WANTALLKEYS = 0x4, DLGC_WANTMESSAGE = 0x4,
-            DLGC_HASSETSEL = 0x8, DLGC_WANTCHARS = 0x80, DLGC_STATIC = 0x100, DLGC_BUTTON = 0x2000;
+        public const int DLGC_WANTARROWS = 0x1, DLGC_WANTTAB = 0x2, DLGC_WANTALLKEYS = 0x4, DLGC_WANTCHARS = 0x80;
         public const int VER_PLATFORM_WIN32s = 0, VER_PLATFORM_WIN32_WINDOWS = 1, VER_PLATFORM_WIN32_NT = 2;
 
         /// <summary>The ellipse inscribed in the box (right and bottom edges outside), one band a row.</summary>

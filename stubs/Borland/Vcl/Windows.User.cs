@@ -1,6 +1,6 @@
 // Stand-in for the window part of the Windows host (user32) behind Borland.Vcl.Units.Windows: a
 // plain in-process window manager on one thread. A table of windows (handle, window procedure,
-// parent or owner, bounds, styles, visibility, enabled state, class name, update region and a
+// parent or owner, bounds, styles (visibility, enabled state), update region and a
 // pixel buffer the window's DCs paint into), a posted-message queue with timers (WM_TIMER on the
 // real clock) and WM_PAINT for invalidated windows, hooks (WH_CALLWNDPROC, WH_GETMESSAGE, WH_MOUSE),
 // capture, focus and activation, a settable cursor position and keyboard state, fixed screen
@@ -15,9 +15,8 @@
 //     starts hidden unless Style has WS_VISIBLE; no creation messages are sent (the caller stores
 //     the handle first). Destroy it with DestroyWindow.
 //   DefWindowProc(hWnd, Msg, WParam, LParam) is the default answer for messages a window leaves.
-//   The cursor position (SetCursorPos) and keyboard state (SetKeyboardState) are what a test sets;
-//   mouse messages that are sent or dispatched move the cursor to their point, and key and button
-//   messages taken from the queue update the keyboard state.
+//   A test moves the cursor with SetCursorPos; mouse messages that are sent or dispatched move the
+//   cursor to their point, and key and button messages taken from the queue set the keyboard state.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -47,8 +46,6 @@ namespace Borland.Vcl
         public IntPtr hdc;
         public bool fErase;
         public TRect rcPaint;
-        public bool fRestore;
-        public bool fIncUpdate;
     }
 }
 
@@ -56,62 +53,35 @@ namespace Borland.Vcl.Units
 {
     public sealed partial class Windows
     {
-        public const int WS_OVERLAPPED = 0, WS_POPUP = unchecked((int)0x80000000), WS_CHILD = 0x40000000, WS_MINIMIZE = 0x20000000,
-            WS_VISIBLE = 0x10000000, WS_DISABLED = 0x08000000, WS_CLIPSIBLINGS = 0x04000000, WS_CLIPCHILDREN = 0x02000000,
-            WS_MAXIMIZE = 0x01000000, WS_CAPTION = 0x00C00000, WS_BORDER = 0x00800000, WS_DLGFRAME = 0x00400000,
-            WS_VSCROLL = 0x00200000, WS_HSCROLL = 0x00100000, WS_SYSMENU = 0x00080000, WS_THICKFRAME = 0x00040000,
-            WS_GROUP = 0x00020000, WS_TABSTOP = 0x00010000, WS_MINIMIZEBOX = 0x00020000, WS_MAXIMIZEBOX = 0x00010000;
-        public const int WS_EX_DLGMODALFRAME = 0x1, WS_EX_TOPMOST = 0x8, WS_EX_TRANSPARENT = 0x20, WS_EX_TOOLWINDOW = 0x80,
-            WS_EX_WINDOWEDGE = 0x100, WS_EX_CLIENTEDGE = 0x200, WS_EX_CONTROLPARENT = 0x10000, WS_EX_STATICEDGE = 0x20000,
-            WS_EX_APPWINDOW = 0x40000, WS_EX_LAYERED = 0x80000, WS_EX_NOACTIVATE = 0x08000000;
-        public const int GWL_WNDPROC = -4, GWL_HINSTANCE = -6, GWL_HWNDPARENT = -8, GWL_ID = -12, GWL_STYLE = -16,
-            GWL_EXSTYLE = -20, GWL_USERDATA = -21;
-        public const int SW_HIDE = 0, SW_SHOWNORMAL = 1, SW_NORMAL = 1, SW_SHOWMINIMIZED = 2, SW_SHOWMAXIMIZED = 3,
-            SW_MAXIMIZE = 3, SW_SHOWNOACTIVATE = 4, SW_SHOW = 5, SW_MINIMIZE = 6, SW_SHOWMINNOACTIVE = 7, SW_SHOWNA = 8,
-            SW_RESTORE = 9, SW_SHOWDEFAULT = 10;
-        public const uint SWP_NOSIZE = 0x1, SWP_NOMOVE = 0x2, SWP_NOZORDER = 0x4, SWP_NOREDRAW = 0x8, SWP_NOACTIVATE = 0x10,
-            SWP_FRAMECHANGED = 0x20, SWP_SHOWWINDOW = 0x40, SWP_HIDEWINDOW = 0x80, SWP_NOCOPYBITS = 0x100,
-            SWP_NOOWNERZORDER = 0x200, SWP_NOSENDCHANGING = 0x400;
-        public static readonly IntPtr HWND_TOP = IntPtr.Zero, HWND_BOTTOM = (IntPtr)1, HWND_TOPMOST = (IntPtr)(-1),
-            HWND_NOTOPMOST = (IntPtr)(-2), HWND_MESSAGE = (IntPtr)(-3);
-        public const uint RDW_INVALIDATE = 0x1, RDW_INTERNALPAINT = 0x2, RDW_ERASE = 0x4, RDW_VALIDATE = 0x8,
-            RDW_NOINTERNALPAINT = 0x10, RDW_NOERASE = 0x20, RDW_NOCHILDREN = 0x40, RDW_ALLCHILDREN = 0x80,
-            RDW_UPDATENOW = 0x100, RDW_ERASENOW = 0x200, RDW_FRAME = 0x400, RDW_NOFRAME = 0x800;
-        public const uint SW_SCROLLCHILDREN = 0x1, SW_INVALIDATE = 0x2, SW_ERASE = 0x4;
-        public const uint PM_NOREMOVE = 0, PM_REMOVE = 1, PM_NOYIELD = 2;
+        public const int WS_POPUP = unchecked((int)0x80000000), WS_CHILD = 0x40000000, WS_VISIBLE = 0x10000000,
+            WS_DISABLED = 0x08000000, WS_CLIPSIBLINGS = 0x04000000, WS_CLIPCHILDREN = 0x02000000,
+            WS_CAPTION = 0x00C00000, WS_BORDER = 0x00800000, WS_DLGFRAME = 0x00400000, WS_VSCROLL = 0x00200000,
+            WS_HSCROLL = 0x00100000, WS_THICKFRAME = 0x00040000, WS_TABSTOP = 0x00010000;
+        public const int WS_EX_TOPMOST = 0x8, WS_EX_TOOLWINDOW = 0x80, WS_EX_CLIENTEDGE = 0x200,
+            WS_EX_STATICEDGE = 0x20000, WS_EX_NOACTIVATE = 0x08000000;
+        public const int GWL_WNDPROC = -4, GWL_STYLE = -16;
+        public const int SW_HIDE = 0, SW_SHOWNORMAL = 1, SW_SHOWNOACTIVATE = 4, SW_MINIMIZE = 6, SW_SHOWMINNOACTIVE = 7,
+            SW_SHOWNA = 8;
+        public const uint SWP_NOSIZE = 0x1, SWP_NOMOVE = 0x2, SWP_NOZORDER = 0x4, SWP_NOREDRAW = 0x8,
+            SWP_NOACTIVATE = 0x10, SWP_FRAMECHANGED = 0x20, SWP_SHOWWINDOW = 0x40, SWP_HIDEWINDOW = 0x80;
+        public static readonly IntPtr HWND_BOTTOM = (IntPtr)1, HWND_TOPMOST = (IntPtr)(-1),
+            HWND_NOTOPMOST = (IntPtr)(-2);
+        public const uint RDW_INVALIDATE = 0x1, RDW_ERASE = 0x4, RDW_ALLCHILDREN = 0x80, RDW_UPDATENOW = 0x100;
+        public const uint SW_INVALIDATE = 0x2, SW_ERASE = 0x4;
+        public const uint PM_NOREMOVE = 0, PM_REMOVE = 1;
         public const int WH_GETMESSAGE = 3, WH_CALLWNDPROC = 4, WH_MOUSE = 7;
-        public const int HC_ACTION = 0, HC_NOREMOVE = 3;
+        public const int HC_ACTION = 0;
         public const int WA_INACTIVE = 0, WA_ACTIVE = 1, WA_CLICKACTIVE = 2;
-        public const int HTERROR = -2, HTTRANSPARENT = -1, HTNOWHERE = 0, HTCLIENT = 1, HTCAPTION = 2, HTHSCROLL = 6,
-            HTVSCROLL = 7, HTBORDER = 18;
-        public const int MA_ACTIVATE = 1, MA_NOACTIVATE = 3;
+        public const int HTCLIENT = 1;
         public const int MK_LBUTTON = 0x1, MK_RBUTTON = 0x2, MK_SHIFT = 0x4, MK_CONTROL = 0x8, MK_MBUTTON = 0x10;
-        public const int VK_LBUTTON = 0x01, VK_RBUTTON = 0x02, VK_CANCEL = 0x03, VK_MBUTTON = 0x04, VK_BACK = 0x08,
-            VK_TAB = 0x09, VK_RETURN = 0x0D, VK_SHIFT = 0x10, VK_CONTROL = 0x11, VK_MENU = 0x12, VK_PAUSE = 0x13,
-            VK_CAPITAL = 0x14, VK_ESCAPE = 0x1B, VK_SPACE = 0x20, VK_PRIOR = 0x21, VK_NEXT = 0x22, VK_END = 0x23,
-            VK_HOME = 0x24, VK_LEFT = 0x25, VK_UP = 0x26, VK_RIGHT = 0x27, VK_DOWN = 0x28, VK_INSERT = 0x2D,
-            VK_DELETE = 0x2E, VK_LWIN = 0x5B, VK_APPS = 0x5D, VK_F1 = 0x70, VK_F4 = 0x73, VK_F10 = 0x79;
-        public const int SM_CXSCREEN = 0, SM_CYSCREEN = 1, SM_CXVSCROLL = 2, SM_CYHSCROLL = 3, SM_CYCAPTION = 4,
-            SM_CXBORDER = 5, SM_CYBORDER = 6, SM_CXDLGFRAME = 7, SM_CYDLGFRAME = 8, SM_CYVTHUMB = 9, SM_CXHTHUMB = 10,
-            SM_CXICON = 11, SM_CYICON = 12, SM_CXCURSOR = 13, SM_CYCURSOR = 14, SM_CYMENU = 15, SM_CXFULLSCREEN = 16,
-            SM_CYFULLSCREEN = 17, SM_MOUSEPRESENT = 19, SM_CYVSCROLL = 20, SM_CXHSCROLL = 21, SM_SWAPBUTTON = 23,
-            SM_CXMIN = 28, SM_CYMIN = 29, SM_CXSIZE = 30, SM_CYSIZE = 31, SM_CXFRAME = 32, SM_CYFRAME = 33,
-            SM_CXDOUBLECLK = 36, SM_CYDOUBLECLK = 37, SM_CXEDGE = 45, SM_CYEDGE = 46, SM_CXSMICON = 49,
-            SM_CYSMICON = 50, SM_CYSMCAPTION = 51, SM_CXDRAG = 68, SM_CYDRAG = 69, SM_CXMENUCHECK = 71,
-            SM_CYMENUCHECK = 72, SM_MOUSEWHEELPRESENT = 75, SM_CXVIRTUALSCREEN = 78, SM_CYVIRTUALSCREEN = 79,
-            SM_CMONITORS = 80;
-        public const uint SPI_GETWORKAREA = 0x30, SPI_GETWHEELSCROLLLINES = 0x68;
-        public const uint MONITOR_DEFAULTTONULL = 0, MONITOR_DEFAULTTOPRIMARY = 1, MONITOR_DEFAULTTONEAREST = 2,
-            MONITORINFOF_PRIMARY = 1;
-        public const int COLOR_SCROLLBAR = 0, COLOR_BACKGROUND = 1, COLOR_ACTIVECAPTION = 2, COLOR_INACTIVECAPTION = 3,
-            COLOR_MENU = 4, COLOR_WINDOW = 5, COLOR_WINDOWFRAME = 6, COLOR_MENUTEXT = 7, COLOR_WINDOWTEXT = 8,
-            COLOR_CAPTIONTEXT = 9, COLOR_ACTIVEBORDER = 10, COLOR_INACTIVEBORDER = 11, COLOR_APPWORKSPACE = 12,
-            COLOR_HIGHLIGHT = 13, COLOR_HIGHLIGHTTEXT = 14, COLOR_BTNFACE = 15, COLOR_BTNSHADOW = 16, COLOR_GRAYTEXT = 17,
-            COLOR_BTNTEXT = 18, COLOR_INACTIVECAPTIONTEXT = 19, COLOR_BTNHIGHLIGHT = 20, COLOR_3DDKSHADOW = 21,
-            COLOR_3DLIGHT = 22, COLOR_INFOTEXT = 23, COLOR_INFOBK = 24, COLOR_HOTLIGHT = 26, COLOR_GRADIENTACTIVECAPTION = 27,
-            COLOR_GRADIENTINACTIVECAPTION = 28, COLOR_MENUHILIGHT = 29, COLOR_MENUBAR = 30;
-        public const int IDC_ARROW = 32512, IDC_IBEAM = 32513, IDC_WAIT = 32514, IDC_CROSS = 32515, IDC_SIZEALL = 32646,
-            IDC_HAND = 32649;
+        public const int VK_LBUTTON = 0x01, VK_RBUTTON = 0x02, VK_MBUTTON = 0x04, VK_BACK = 0x08, VK_TAB = 0x09,
+            VK_RETURN = 0x0D, VK_SHIFT = 0x10, VK_CONTROL = 0x11, VK_MENU = 0x12, VK_CAPITAL = 0x14, VK_ESCAPE = 0x1B,
+            VK_SPACE = 0x20;
+        public const int SM_CXSCREEN = 0, SM_CYSCREEN = 1, SM_CXVSCROLL = 2, SM_CYHSCROLL = 3, SM_CYVTHUMB = 9,
+            SM_CXHTHUMB = 10;
+        public const uint SPI_GETWORKAREA = 0x30;
+        public const uint MONITOR_DEFAULTTONULL = 0, MONITOR_DEFAULTTONEAREST = 2, MONITORINFOF_PRIMARY = 1;
+        public const int COLOR_WINDOW = 5, COLOR_WINDOWFRAME = 6;
 
         /// <summary>The work area: the screen less a 28-pixel task bar along the bottom.</summary>
         internal const int TaskBarHeight = 28;
@@ -129,9 +99,6 @@ namespace Borland.Vcl.Units
             public TRect Bounds;
             /// <summary>The client rectangle, relative to the window's top left corner.</summary>
             public TRect Client;
-            public string ClassName;
-            public int Id;
-            public IntPtr UserData;
             public long Z;
             public GdiSurface Surface;
             public List<TRect> Update = new List<TRect>();
@@ -212,20 +179,16 @@ namespace Borland.Vcl.Units
             return Types.Rect(R.Left + I.Left, R.Top + I.Top, SysMath.Max(R.Left + I.Left, R.Right - I.Right), SysMath.Max(R.Top + I.Top, R.Bottom - I.Bottom));
         }
 
+        /// <summary>A window whose messages reach WndProc (null: DefWindowProc); see the comment at the top.</summary>
         internal static IntPtr CreateHostWindow(TWndMethod WndProc, IntPtr hWndParent, int Style, int ExStyle, int X, int Y, int Width, int Height, string ClassName)
-        {
-            return NewWindow(WndProc, hWndParent, Style, ExStyle, X, Y, Width, Height, ClassName);
-        }
-
-        private static IntPtr NewWindow(Delegate Proc, IntPtr hWndParent, int Style, int ExStyle, int X, int Y, int Width, int Height, string ClassName)
         {
             HostWindow P = FindWindow(hWndParent);
             if (hWndParent != IntPtr.Zero && P == null) return IntPtr.Zero;
             if ((Style & WS_CHILD) != 0 && P == null) return IntPtr.Zero;
             HostWindow W = new HostWindow
             {
-                Handle = (IntPtr)(FNextWindow += 2), Proc = Proc, Style = Style, ExStyle = ExStyle,
-                ClassName = ClassName ?? "", Z = ++FNextZ, Erase = true
+                Handle = (IntPtr)(FNextWindow += 2), Proc = WndProc, Style = Style, ExStyle = ExStyle,
+                Z = ++FNextZ, Erase = true
             };
             if ((Style & WS_CHILD) != 0) W.Parent = hWndParent; else W.Owner = hWndParent;
             W.Bounds = Types.Rect(X, Y, X + SysMath.Max(0, Width), Y + SysMath.Max(0, Height));
@@ -239,9 +202,8 @@ namespace Borland.Vcl.Units
         public static IntPtr CreateWindowEx(int dwExStyle, string lpClassName, IntPtr lpWindowName, int dwStyle, int X, int Y,
             int nWidth, int nHeight, IntPtr hWndParent, IntPtr hMenu, IntPtr hInstance, IntPtr lpParam)
         {
-            IntPtr H = NewWindow(null, hWndParent, dwStyle, dwExStyle, X, Y, nWidth, nHeight, lpClassName);
+            IntPtr H = CreateHostWindow(null, hWndParent, dwStyle, dwExStyle, X, Y, nWidth, nHeight, lpClassName);
             HostWindow W = FindWindow(H);
-            if (W != null && (dwStyle & WS_CHILD) != 0) W.Id = (int)(long)hMenu;
             if (W != null && W.Visible && W.Parent == IntPtr.Zero && (dwExStyle & WS_EX_NOACTIVATE) == 0) Activate(H);
             return H;
         }
@@ -339,11 +301,6 @@ namespace Borland.Vcl.Units
             return CallProc(ProcOf(lpPrevWndFunc), hWnd, Msg, wParam, lParam);
         }
 
-        public static IntPtr CallWindowProc(TFNWndProc lpPrevWndFunc, IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam)
-        {
-            return CallProc(lpPrevWndFunc, hWnd, Msg, wParam, lParam);
-        }
-
         private static bool IsMouseMessage(uint Msg)
         {
             return (Msg >= Messages.WM_MOUSEFIRST && Msg <= Messages.WM_MOUSELAST) || (Msg >= Messages.WM_NCMOUSEMOVE && Msg <= Messages.WM_NCMBUTTONDBLCLK);
@@ -378,11 +335,7 @@ namespace Borland.Vcl.Units
             return W == null ? IntPtr.Zero : Send(W, Msg, wParam, lParam);
         }
 
-        public static IntPtr SendMessage(IntPtr hWnd, uint Msg, int wParam, int lParam)
-        {
-            return SendMessage(hWnd, Msg, (IntPtr)wParam, (IntPtr)lParam);
-        }
-
+        /// <summary>GWL_WNDPROC gives a value that SetWindowLong(GWL_WNDPROC) takes back; GWL_STYLE the style.</summary>
         public static int GetWindowLong(IntPtr hWnd, int nIndex)
         {
             HostWindow W = FindWindow(hWnd);
@@ -390,60 +343,27 @@ namespace Borland.Vcl.Units
             switch (nIndex)
             {
                 case GWL_WNDPROC: return ProcId(W.Proc);
-                case GWL_HINSTANCE: return (int)(long)WinUtils.HInstance();
-                case GWL_HWNDPARENT: return (int)(long)(W.Parent != IntPtr.Zero ? W.Parent : W.Owner);
-                case GWL_ID: return W.Id;
                 case GWL_STYLE: return W.Style;
-                case GWL_EXSTYLE: return W.ExStyle;
-                case GWL_USERDATA: return (int)(long)W.UserData;
             }
             return 0;
         }
 
-        public static int SetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong) { return SetWindowLong(hWnd, nIndex, (IntPtr)dwNewLong); }
+        /// <summary>GWL_WNDPROC only: a new procedure, or one that GetWindowLong gave.</summary>
+        public static int SetWindowLong(IntPtr hWnd, int nIndex, IntPtr dwNewLong) { return SetWindowProc(hWnd, nIndex, ProcOf(dwNewLong)); }
 
-        /// <summary>GWL_WNDPROC takes the value GetWindowLong(GWL_WNDPROC) gave (0 for DefWindowProc).</summary>
-        public static int SetWindowLong(IntPtr hWnd, int nIndex, IntPtr dwNewLong)
-        {
-            HostWindow W = FindWindow(hWnd);
-            if (W == null) return 0;
-            int Old = GetWindowLong(hWnd, nIndex);
-            switch (nIndex)
-            {
-                case GWL_WNDPROC: W.Proc = ProcOf(dwNewLong); break;
-                case GWL_HWNDPARENT: if (W.Parent == IntPtr.Zero) W.Owner = dwNewLong; break;
-                case GWL_ID: W.Id = (int)(long)dwNewLong; break;
-                case GWL_STYLE:
-                    bool WasVisible = W.Visible;
-                    W.Style = (int)(long)dwNewLong;
-                    if (WasVisible != W.Visible) { W.Style ^= WS_VISIBLE; ShowWindow(hWnd, WasVisible ? SW_HIDE : SW_SHOWNA); }
-                    break;
-                case GWL_EXSTYLE: W.ExStyle = (int)(long)dwNewLong; break;
-                case GWL_USERDATA: W.UserData = dwNewLong; break;
-            }
-            return Old;
-        }
+        public static int SetWindowLong(IntPtr hWnd, int nIndex, TFNWndProc dwNewLong) { return SetWindowProc(hWnd, nIndex, dwNewLong); }
 
-        public static int SetWindowLong(IntPtr hWnd, int nIndex, TFNWndProc dwNewLong)
+        private static int SetWindowProc(IntPtr hWnd, int nIndex, Delegate Proc)
         {
             HostWindow W = FindWindow(hWnd);
             if (W == null || nIndex != GWL_WNDPROC) return 0;
             int Old = ProcId(W.Proc);
-            W.Proc = dwNewLong;
+            W.Proc = Proc;
             return Old;
         }
 
-        public static int GetClassName(IntPtr hWnd, System.Text.StringBuilder lpClassName, int nMaxCount)
-        {
-            HostWindow W = FindWindow(hWnd);
-            if (W == null || lpClassName == null || nMaxCount <= 0) return 0;
-            string S = W.ClassName.Length < nMaxCount ? W.ClassName : W.ClassName.Substring(0, nMaxCount - 1);
-            lpClassName.Clear().Append(S);
-            return S.Length;
-        }
-
-        /// <summary>The default answers: frames by style, hit tests, painting, focus on activation,
-        /// the cursor, the wheel and context menus passed to the parent.</summary>
+        /// <summary>The default answers: frames by style, painting (validation), focus on activation,
+        /// the wheel and context menus passed to the parent, capture released on WM_CANCELMODE.</summary>
         public static IntPtr DefWindowProc(IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam)
         {
             HostWindow W = FindWindow(hWnd);
@@ -457,16 +377,6 @@ namespace Borland.Vcl.Units
                         Marshal.StructureToPtr(InsetRect(R, FrameInsets(W.Style, W.ExStyle)), lParam, false);
                     }
                     return IntPtr.Zero;
-                case Messages.WM_NCHITTEST:
-                    {
-                        TPoint P = Types.Point((short)(ushort)(long)lParam, (short)(ushort)((long)lParam >> 16));
-                        TRect WR; GetWindowRect(hWnd, out WR);
-                        if (P.X < WR.Left || P.Y < WR.Top || P.X >= WR.Right || P.Y >= WR.Bottom) return (IntPtr)HTNOWHERE;
-                        ScreenToClient(hWnd, ref P);
-                        if (P.X >= 0 && P.Y >= 0 && P.X < W.ClientWidth && P.Y < W.ClientHeight) return (IntPtr)HTCLIENT;
-                        if ((W.Style & WS_CAPTION) == WS_CAPTION && P.Y < 0 && P.Y >= -(W.Client.Top - FrameInsets(W.Style & ~WS_CAPTION, W.ExStyle).Top)) return (IntPtr)HTCAPTION;
-                        return (IntPtr)HTBORDER;
-                    }
                 case Messages.WM_PAINT:
                     {
                         TPaintStruct PS = default;
@@ -474,34 +384,16 @@ namespace Borland.Vcl.Units
                         EndPaint(hWnd, ref PS);
                         return IntPtr.Zero;
                     }
-                case Messages.WM_ERASEBKGND:
-                    return IntPtr.Zero;
                 case Messages.WM_NCACTIVATE:
                     return (IntPtr)1;
                 case Messages.WM_ACTIVATE:
                     if ((ushort)(long)wParam != WA_INACTIVE && ((long)wParam >> 16) == 0) SetFocus(hWnd);
-                    return IntPtr.Zero;
-                case Messages.WM_MOUSEACTIVATE:
-                    if (W.Parent != IntPtr.Zero)
-                    {
-                        IntPtr R = SendMessage(W.Parent, Msg, wParam, lParam);
-                        if (R != IntPtr.Zero) return R;
-                    }
-                    return (IntPtr)MA_ACTIVATE;
-                case Messages.WM_SETCURSOR:
-                    if (W.Parent != IntPtr.Zero && SendMessage(W.Parent, Msg, wParam, lParam) != IntPtr.Zero) return (IntPtr)1;
-                    if ((short)(ushort)(long)lParam == HTCLIENT) { SetCursor(LoadCursor(IntPtr.Zero, IDC_ARROW)); return (IntPtr)1; }
                     return IntPtr.Zero;
                 case Messages.WM_MOUSEWHEEL:
                 case Messages.WM_CONTEXTMENU:
                     return W.Parent != IntPtr.Zero ? SendMessage(W.Parent, Msg, wParam, lParam) : IntPtr.Zero;
                 case Messages.WM_CANCELMODE:
                     if (FCapture == hWnd) ReleaseCapture();
-                    return IntPtr.Zero;
-                case Messages.WM_CLOSE:
-                    DestroyWindow(hWnd);
-                    return IntPtr.Zero;
-                case Messages.WM_GETDLGCODE:
                     return IntPtr.Zero;
             }
             return IntPtr.Zero;
@@ -556,22 +448,6 @@ namespace Borland.Vcl.Units
             if (hWnd != IntPtr.Zero && FindWindow(hWnd) == null) return false;
             FQueue.Add(NewMsg(hWnd, Msg, wParam, lParam));
             return true;
-        }
-
-        public static bool PostMessage(IntPtr hWnd, uint Msg, int wParam, int lParam)
-        {
-            return PostMessage(hWnd, Msg, (IntPtr)wParam, (IntPtr)lParam);
-        }
-
-        public static bool PostThreadMessage(uint idThread, uint Msg, IntPtr wParam, IntPtr lParam)
-        {
-            FQueue.Add(NewMsg(IntPtr.Zero, Msg, wParam, lParam));
-            return true;
-        }
-
-        public static void PostQuitMessage(int nExitCode)
-        {
-            FQueue.Add(NewMsg(IntPtr.Zero, Messages.WM_QUIT, (IntPtr)nExitCode, IntPtr.Zero));
         }
 
         private static bool Matches(IntPtr MsgWnd, uint Msg, IntPtr hWnd, uint Min, uint Max)
@@ -638,8 +514,8 @@ namespace Borland.Vcl.Units
             return 1;
         }
 
-        /// <summary>Returns when a message is waiting, or sleeps until the next timer is due; with nothing that could
-        /// ever arrive it returns at once (one thread: nobody else can post).</summary>
+        /// <summary>Returns when a message is waiting, else sleeps until the next timer is due (at most 100 ms, as
+        /// callers wait in a loop); with no timer it returns at once, since on one thread nothing else can arrive.</summary>
         public static bool WaitMessage()
         {
             if (FQueue.Count > 0) return true;
@@ -648,7 +524,7 @@ namespace Borland.Vcl.Units
             foreach (HostTimer T in FTimers) Next = SysMath.Min(Next, T.Due);
             if (Next == long.MaxValue) return true;
             long Wait = Next - FClock.ElapsedMilliseconds;
-            if (Wait > 0) System.Threading.Thread.Sleep((int)SysMath.Min(Wait, int.MaxValue));
+            if (Wait > 0) System.Threading.Thread.Sleep((int)SysMath.Min(Wait, 100));
             return true;
         }
 
@@ -890,11 +766,6 @@ namespace Borland.Vcl.Units
             return true;
         }
 
-        public static bool MoveWindow(IntPtr hWnd, int X, int Y, int nWidth, int nHeight, bool bRepaint)
-        {
-            return SetWindowPos(hWnd, IntPtr.Zero, X, Y, nWidth, nHeight, SWP_NOZORDER | SWP_NOACTIVATE | (bRepaint ? 0 : SWP_NOREDRAW));
-        }
-
         /// <summary>The client area as the window answers WM_NCCALCSIZE for its new window rectangle.</summary>
         private static void CalcClient(HostWindow W)
         {
@@ -998,7 +869,6 @@ namespace Borland.Vcl.Units
         {
             HostWindow W = FindWindow(hWndChild);
             if (W == null || (hWndNewParent != IntPtr.Zero && FindWindow(hWndNewParent) == null)) return IntPtr.Zero;
-            if (IsSelfOrChild(hWndChild, hWndNewParent)) return IntPtr.Zero;
             IntPtr Old = W.Parent != IntPtr.Zero ? W.Parent : IntPtr.Zero;
             W.Parent = hWndNewParent;
             W.Z = ++FNextZ;
@@ -1055,8 +925,6 @@ namespace Borland.Vcl.Units
 
         public static IntPtr GetActiveWindow() { return FActive; }
 
-        public static IntPtr GetForegroundWindow() { return FActive; }
-
         public static IntPtr SetActiveWindow(IntPtr hWnd)
         {
             IntPtr Old = FActive;
@@ -1064,14 +932,6 @@ namespace Borland.Vcl.Units
             if (hWnd != IntPtr.Zero && (W == null || W.Parent != IntPtr.Zero)) return IntPtr.Zero;
             Activate(hWnd);
             return Old;
-        }
-
-        public static bool SetForegroundWindow(IntPtr hWnd)
-        {
-            HostWindow W = FindWindow(TopLevelOf(hWnd));
-            if (W == null) return false;
-            Activate(W.Handle);
-            return true;
         }
 
         public static IntPtr GetFocus() { return FFocus; }
@@ -1154,11 +1014,6 @@ namespace Borland.Vcl.Units
             return Invalidate(hWnd, new List<TRect> { lpRect }, bErase);
         }
 
-        public static bool InvalidateRect(IntPtr hWnd, IntPtr lpRect, LongBool bErase)
-        {
-            return Invalidate(hWnd, RectsOf(lpRect), bErase);
-        }
-
         public static bool InvalidateRgn(IntPtr hWnd, IntPtr hRgn, LongBool bErase)
         {
             GdiRegion R = Find<GdiRegion>(hRgn);
@@ -1175,31 +1030,6 @@ namespace Borland.Vcl.Units
             HostWindow W = FindWindow(hWnd);
             if (W == null) return false;
             InvalidateWindow(W, Rects, Erase);
-            return true;
-        }
-
-        public static bool ValidateRect(IntPtr hWnd, ref TRect lpRect)
-        {
-            HostWindow W = FindWindow(hWnd);
-            if (W == null) return false;
-            Validate(W, new List<TRect> { lpRect });
-            return true;
-        }
-
-        public static bool ValidateRect(IntPtr hWnd, IntPtr lpRect)
-        {
-            HostWindow W = FindWindow(hWnd);
-            if (W == null) return false;
-            Validate(W, RectsOf(lpRect));
-            return true;
-        }
-
-        public static bool GetUpdateRect(IntPtr hWnd, out TRect lpRect, bool bErase)
-        {
-            lpRect = default;
-            HostWindow W = FindWindow(hWnd);
-            if (W == null || W.Update.Count == 0) return false;
-            lpRect = Bounding(W.Update);
             return true;
         }
 
@@ -1225,46 +1055,23 @@ namespace Borland.Vcl.Units
             return true;
         }
 
+        /// <summary>RDW_INVALIDATE adds the rectangle, the region or the whole client area to the update region
+        /// (RDW_ERASE: to be erased), RDW_UPDATENOW paints at once; RDW_ALLCHILDREN does the same for the
+        /// child windows (their whole client areas).</summary>
         public static bool RedrawWindow(IntPtr hWnd, IntPtr lprcUpdate, IntPtr hrgnUpdate, uint flags)
         {
             HostWindow W = FindWindow(hWnd);
             if (W == null) return false;
-            List<TRect> Rects = RectsOf(lprcUpdate);
-            if (Rects == null && Find<GdiRegion>(hrgnUpdate) is GdiRegion R) Rects = new List<TRect>(R.Rects);
-            Redraw(W, Rects, flags, true);
+            if ((flags & RDW_INVALIDATE) != 0)
+            {
+                List<TRect> Rects = RectsOf(lprcUpdate);
+                if (Rects == null && Find<GdiRegion>(hrgnUpdate) is GdiRegion R) Rects = new List<TRect>(R.Rects);
+                InvalidateWindow(W, Rects, (flags & RDW_ERASE) != 0);
+            }
+            if ((flags & RDW_UPDATENOW) != 0) UpdateWindow(hWnd);
+            if ((flags & RDW_ALLCHILDREN) != 0)
+                foreach (HostWindow C in Children(hWnd)) RedrawWindow(C.Handle, IntPtr.Zero, IntPtr.Zero, flags);
             return true;
-        }
-
-        public static bool RedrawWindow(IntPtr hWnd, ref TRect lprcUpdate, IntPtr hrgnUpdate, uint flags)
-        {
-            HostWindow W = FindWindow(hWnd);
-            if (W == null) return false;
-            Redraw(W, new List<TRect> { lprcUpdate }, flags, true);
-            return true;
-        }
-
-        private static void Redraw(HostWindow W, List<TRect> Rects, uint Flags, bool Top)
-        {
-            if ((Flags & RDW_INVALIDATE) != 0) InvalidateWindow(W, Rects, (Flags & RDW_ERASE) != 0);
-            if ((Flags & RDW_VALIDATE) != 0) Validate(W, Rects);
-            if ((Flags & RDW_UPDATENOW) != 0) UpdateWindow(W.Handle);
-            if ((Flags & RDW_ALLCHILDREN) != 0 && (Flags & RDW_NOCHILDREN) == 0)
-                foreach (HostWindow C in Children(W.Handle))
-                    if (FindWindow(C.Handle) != null)
-                    {
-                        List<TRect> CR = null;
-                        if (Rects != null)
-                        {
-                            CR = new List<TRect>();
-                            foreach (TRect Q in Rects)
-                            {
-                                TRect M = Q;
-                                Types.OffsetRect(ref M, -(C.Bounds.Left + C.Client.Left), -(C.Bounds.Top + C.Client.Top));
-                                CR.Add(M);
-                            }
-                        }
-                        Redraw(C, CR, Flags, false);
-                    }
         }
 
         /// <summary>A DC clipped to the update region; WM_ERASEBKGND is sent first when the region asks for
@@ -1296,10 +1103,8 @@ namespace Borland.Vcl.Units
 
         public static IntPtr GetWindowDC(IntPtr hWnd) { return GetDC(hWnd); }
 
-        public static IntPtr GetDCEx(IntPtr hWnd, IntPtr hrgnClip, uint flags) { return GetDC(hWnd); }
-
-        /// <summary>Moves the pixels inside the scroll rectangle (and the clip rectangle) by dx, dy; the
-        /// uncovered part goes to hrgnUpdate and prcUpdate and, with SW_INVALIDATE, into the update region.</summary>
+        /// <summary>Moves the pixels inside the scroll rectangle (and the clip rectangle) by dx, dy, with the
+        /// update region; with SW_INVALIDATE the uncovered part joins the update region.</summary>
         public static int ScrollWindowEx(IntPtr hWnd, int dx, int dy, ref TRect prcScroll, IntPtr prcClip, IntPtr hrgnUpdate, IntPtr prcUpdate, uint flags)
         {
             HostWindow W = FindWindow(hWnd);
@@ -1323,21 +1128,12 @@ namespace Borland.Vcl.Units
                     for (int X = M.Left; X < M.Right; X++)
                         S.Bits[Y * S.Width + X] = Copy[(Y - dy) * S.Width + (X - dx)];
             List<TRect> Uncovered = RegionOp(Scroll, Moved, RGN_DIFF);
-            if (Find<GdiRegion>(hrgnUpdate) is GdiRegion U) U.Rects = new List<TRect>(Uncovered);
-            if (prcUpdate != IntPtr.Zero) Marshal.StructureToPtr(Uncovered.Count == 0 ? default : Bounding(Uncovered), prcUpdate, false);
             if (W.Update.Count > 0)
             {
                 List<TRect> Shifted = new List<TRect>();
                 foreach (TRect R in RegionOp(W.Update, Scroll, RGN_AND)) { TRect M = R; Types.OffsetRect(ref M, dx, dy); Shifted.Add(M); }
                 W.Update = RegionOp(RegionOp(W.Update, Scroll, RGN_DIFF), RegionOp(Shifted, Scroll, RGN_AND), RGN_OR);
             }
-            if ((flags & SW_SCROLLCHILDREN) != 0)
-                foreach (HostWindow C in Children(hWnd))
-                {
-                    TRect CB = C.Bounds;
-                    if (RegionOp(new List<TRect> { CB }, new List<TRect> { Area }, RGN_AND).Count > 0)
-                        SetWindowPos(C.Handle, IntPtr.Zero, CB.Left + dx, CB.Top + dy, 0, 0, SWP_NOSIZE | SWP_NOZORDER | SWP_NOACTIVATE);
-                }
             if ((flags & SW_INVALIDATE) != 0 && Uncovered.Count > 0) InvalidateWindow(W, Uncovered, (flags & SW_ERASE) != 0);
             return Uncovered.Count == 0 ? NULLREGION : Uncovered.Count == 1 ? SIMPLEREGION : COMPLEXREGION;
         }
@@ -1378,14 +1174,6 @@ namespace Borland.Vcl.Units
             return true;
         }
 
-        /// <summary>Sets the keys that GetKeyState, GetAsyncKeyState and GetKeyboardState report (0x80: down, 1: toggled).</summary>
-        public static bool SetKeyboardState(byte[] lpKeyState)
-        {
-            if (lpKeyState == null) return false;
-            Array.Copy(lpKeyState, FKeyState, SysMath.Min(256, lpKeyState.Length));
-            return true;
-        }
-
         public static short GetKeyState(int nVirtKey)
         {
             byte B = FKeyState[nVirtKey & 0xFF];
@@ -1400,8 +1188,6 @@ namespace Borland.Vcl.Units
         public static uint GetDoubleClickTime() { return 500; }
 
         public static IntPtr SetCursor(IntPtr hCursor) { IntPtr Old = FCursor; FCursor = hCursor; return Old; }
-
-        public static IntPtr GetCursor() { return FCursor; }
 
         /// <summary>System cursors by id and module cursors by name; the art is not there, so each is a blank
         /// placeholder with a handle of its own.</summary>
@@ -1418,8 +1204,6 @@ namespace Borland.Vcl.Units
 
         public static IntPtr LoadCursor(IntPtr hInstance, int lpCursorName) { return LoadCursor(hInstance, "#" + lpCursorName); }
 
-        public static bool DestroyCursor(IntPtr hCursor) { return true; }
-
         // ---- metrics, screen and monitor -------------------------------------------------------
 
         /// <summary>Classic fixed values for a 1024x768 screen.</summary>
@@ -1427,23 +1211,9 @@ namespace Borland.Vcl.Units
         {
             switch (nIndex)
             {
-                case SM_CXSCREEN: case SM_CXFULLSCREEN: case SM_CXVIRTUALSCREEN: return ScreenWidth;
-                case SM_CYSCREEN: case SM_CYVIRTUALSCREEN: return ScreenHeight;
-                case SM_CYFULLSCREEN: return ScreenHeight - TaskBarHeight - 19;
-                case SM_CXVSCROLL: case SM_CYHSCROLL: case SM_CYVSCROLL: case SM_CXHSCROLL: case SM_CYVTHUMB: case SM_CXHTHUMB: return 16;
-                case SM_CYCAPTION: case SM_CYMENU: return 19;
-                case SM_CXBORDER: case SM_CYBORDER: return 1;
-                case SM_CXDLGFRAME: case SM_CYDLGFRAME: return 3;
-                case SM_CXFRAME: case SM_CYFRAME: return 4;
-                case SM_CXEDGE: case SM_CYEDGE: return 2;
-                case SM_CXICON: case SM_CYICON: case SM_CXCURSOR: case SM_CYCURSOR: return 32;
-                case SM_CXSMICON: case SM_CYSMICON: case SM_CYSMCAPTION: return 16;
-                case SM_CXSIZE: case SM_CYSIZE: return 18;
-                case SM_CXMIN: return 112;
-                case SM_CYMIN: return 27;
-                case SM_CXDOUBLECLK: case SM_CYDOUBLECLK: case SM_CXDRAG: case SM_CYDRAG: return 4;
-                case SM_CXMENUCHECK: case SM_CYMENUCHECK: return 13;
-                case SM_MOUSEPRESENT: case SM_MOUSEWHEELPRESENT: case SM_CMONITORS: return 1;
+                case SM_CXSCREEN: return ScreenWidth;
+                case SM_CYSCREEN: return ScreenHeight;
+                case SM_CXVSCROLL: case SM_CYHSCROLL: case SM_CYVTHUMB: case SM_CXHTHUMB: return 16;
             }
             return 0;
         }
@@ -1457,13 +1227,6 @@ namespace Borland.Vcl.Units
             return true;
         }
 
-        public static bool SystemParametersInfo(uint uiAction, uint uiParam, ref int pvParam, uint fWinIni)
-        {
-            if (uiAction != SPI_GETWHEELSCROLLLINES) return false;
-            pvParam = 3;
-            return true;
-        }
-
         private static IntPtr MonitorOf(bool OnScreen, uint dwFlags)
         {
             return OnScreen || dwFlags != MONITOR_DEFAULTTONULL ? FMonitor : IntPtr.Zero;
@@ -1472,18 +1235,6 @@ namespace Borland.Vcl.Units
         public static IntPtr MonitorFromPoint(TPoint pt, uint dwFlags)
         {
             return MonitorOf(pt.X >= 0 && pt.Y >= 0 && pt.X < ScreenWidth && pt.Y < ScreenHeight, dwFlags);
-        }
-
-        public static IntPtr MonitorFromRect(ref TRect lprc, uint dwFlags)
-        {
-            return MonitorOf(lprc.Right > 0 && lprc.Bottom > 0 && lprc.Left < ScreenWidth && lprc.Top < ScreenHeight, dwFlags);
-        }
-
-        public static IntPtr MonitorFromWindow(IntPtr hWnd, uint dwFlags)
-        {
-            TRect R;
-            if (!GetWindowRect(hWnd, out R)) return MonitorOf(false, dwFlags);
-            return MonitorFromRect(ref R, dwFlags);
         }
 
         /// <summary>Fails unless cbSize holds the record's size, as Windows does.</summary>
@@ -1532,28 +1283,15 @@ namespace Borland.Vcl.Units
 
         public static IntPtr MakeWParam(int wLow, int wHigh) { return MakeLParam(wLow, wHigh); }
 
-        public static ushort LoWord(uint Value) { return (ushort)Value; }
-
         public static ushort HiWord(uint Value) { return (ushort)(Value >> 16); }
 
         public static TPoint SmallPointToPoint(TSmallPoint P) { return Types.Point(P.x, P.y); }
 
-        public static TSmallPoint PointToSmallPoint(TPoint P) { TSmallPoint S; S.x = (short)P.X; S.y = (short)P.Y; return S; }
-
-        public static bool MessageBeep(uint uType) { return true; }
-
-        /// <summary>Only the system's own libraries load (no native code runs here): a module handle for them, 0 for others.</summary>
+        /// <summary>Only user32 (this host) loads, no native code runs here: its module handle, 0 for others.</summary>
         public static IntPtr LoadLibrary(string lpLibFileName)
         {
             string N = (lpLibFileName ?? "").ToUpperInvariant();
-            if (N.EndsWith(".DLL")) N = N.Substring(0, N.Length - 4);
-            switch (N)
-            {
-                case "USER32": return (IntPtr)0x77D00000;
-                case "GDI32": return (IntPtr)0x77C00000;
-                case "KERNEL32": return (IntPtr)0x77E00000;
-            }
-            return IntPtr.Zero;
+            return N == "USER32" || N == "USER32.DLL" ? (IntPtr)0x77D00000 : IntPtr.Zero;
         }
 
         public static bool FreeLibrary(IntPtr hLibModule) { return hLibModule != IntPtr.Zero; }
