@@ -3,8 +3,8 @@
 // parent or owner, bounds, styles (visibility, enabled state), update region and a
 // pixel buffer the window's DCs paint into), a posted-message queue with timers (WM_TIMER on the
 // real clock) and WM_PAINT for invalidated windows, hooks (WH_CALLWNDPROC, WH_GETMESSAGE, WH_MOUSE),
-// capture, focus and activation, a settable cursor position and keyboard state, fixed screen
-// metrics with one monitor, and DefWindowProc's default answers. Nothing runs by itself: messages
+// capture, focus and activation, the cursor position and keyboard state, fixed screen metrics
+// with one monitor, and DefWindowProc's default answers. Nothing runs by itself: messages
 // are delivered when the message loop is pumped (PeekMessage, TranslateMessage, DispatchMessage).
 //
 // Internal API for the other parts of the stand-in:
@@ -15,8 +15,10 @@
 //     starts hidden unless Style has WS_VISIBLE; no creation messages are sent (the caller stores
 //     the handle first). Destroy it with DestroyWindow.
 //   DefWindowProc(hWnd, Msg, WParam, LParam) is the default answer for messages a window leaves.
-//   A test moves the cursor with SetCursorPos; mouse messages that are sent or dispatched move the
-//   cursor to their point, and key and button messages taken from the queue set the keyboard state.
+//   Mouse input is a posted (or sent) WM_LBUTTONDOWN etc. with MakeLParam(client X, Y); posted ones
+//   pass the WH_MOUSE hooks when dispatched. A test moves the cursor with SetCursorPos; mouse messages
+//   that are sent or dispatched move the cursor to their point, and key and button messages taken
+//   from the queue set the keyboard state.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -1295,5 +1297,32 @@ namespace Borland.Vcl.Units
         }
 
         public static bool FreeLibrary(IntPtr hLibModule) { return hLibModule != IntPtr.Zero; }
+    }
+}
+
+namespace Borland.Vcl.Units
+{
+    public sealed partial class Windows
+    {
+        public const int OBJID_VSCROLL = -5, OBJID_HSCROLL = -6;
+        public const uint STATE_SYSTEM_INVISIBLE = 0x8000;
+
+        /// <summary>The bar's rectangle in screen coordinates; invisible when the style has no such bar.</summary>
+        public static LongBool GetScrollBarInfo(IntPtr hwnd, int idObject, ref cxContainer.TcxScrollBarInfo psbi)
+        {
+            if (!IsWindow(hwnd) || (idObject != OBJID_VSCROLL && idObject != OBJID_HSCROLL)) return false;
+            TRect C;
+            GetClientRect(hwnd, out C);
+            TPoint P = default;
+            ClientToScreen(hwnd, ref P);
+            Types.OffsetRect(ref C, P.X, P.Y);
+            bool Vertical = idObject == OBJID_VSCROLL;
+            int Size = GetSystemMetrics(Vertical ? SM_CXVSCROLL : SM_CYHSCROLL);
+            psbi.rcScrollBar = Vertical ? Types.Rect(C.Right, C.Top, C.Right + Size, C.Bottom) : Types.Rect(C.Left, C.Bottom, C.Right, C.Bottom + Size);
+            psbi.dxyLineButton = Size;
+            psbi.rgstate = new uint[6];
+            if ((GetWindowLong(hwnd, GWL_STYLE) & (Vertical ? WS_VSCROLL : WS_HSCROLL)) == 0) psbi.rgstate[0] = STATE_SYSTEM_INVISIBLE;
+            return true;
+        }
     }
 }
