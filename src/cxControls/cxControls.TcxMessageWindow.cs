@@ -6,7 +6,7 @@ using Borland.Vcl;
 namespace cxControls
 {
     /// <summary>
-    /// A hidden utility window of the unit: messages sent or posted to Handle reach WndProc, and
+    /// A hidden utility window of the unit: messages sent or posted to its window reach WndProc, and
     /// whatever it does not handle goes to the default window procedure.
     /// </summary>
     [TUnitName("cxControls")]
@@ -32,14 +32,6 @@ namespace cxControls
         protected internal virtual void WndProc(ref TMessage Message)
         {
             Message.Result = Borland.Vcl.Units.Windows.DefWindowProc(FHandle, (uint)Message.Msg, Message.WParam, Message.LParam);
-        }
-
-        public IntPtr Handle
-        {
-            get
-            {
-                return FHandle;
-            }
         }
     }
 

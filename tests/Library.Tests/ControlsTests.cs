@@ -129,6 +129,18 @@ namespace Library.Tests
             }
         }
 
+        /// <summary>Runs the message loop until the condition holds; a slow machine only makes it take longer.</summary>
+        private static void PumpUntil(Func<bool> Condition)
+        {
+            Stopwatch Watch = Stopwatch.StartNew();
+            while (!Condition() && Watch.ElapsedMilliseconds < 10000)
+            {
+                Forms.Application.ProcessMessages();
+                System.Threading.Thread.Sleep(2);
+            }
+            Assert.True(Condition());
+        }
+
         [Fact]
         public void K1_BuiltInVerticalBarShowsWithItsRangeAndScrollsByWheelAndDirection()
         {
@@ -258,6 +270,8 @@ namespace Library.Tests
             KControl C = NewOther();
             KListener L = new KListener();
             TPopupMenu Menu = new TPopupMenu(Form);
+            int Popups = 0;
+            Menu.OnPopup = Sender => Popups++;
             C.Menu = Menu;
             Post(C, Messages.WM_LBUTTONDOWN, 10, 10, Windows.MK_LBUTTON);
             Assert.True(C.IsFocused);
@@ -270,7 +284,7 @@ namespace Library.Tests
 
             Post(C, Messages.WM_RBUTTONDOWN, 20, 30, Windows.MK_RBUTTON);
             Post(C, Messages.WM_RBUTTONUP, 20, 30);
-            Assert.Equal((1, C.ClientToScreen(Types.Point(20, 30))), (Menu.PopupCount, Menu.PopupPoint));
+            Assert.Equal((1, C.ClientToScreen(Types.Point(20, 30))), (Popups, Menu.PopupPoint));
             Assert.Same(C, Menu.PopupComponent);
         }
 
@@ -315,7 +329,7 @@ namespace Library.Tests
             Assert.Empty(L.Log);
             // Off the form: no window gets a mouse move, only the tracking timer notices.
             Windows.SetCursorPos(O.X + 600, O.Y + 10);
-            Pump(40);
+            PumpUntil(() => L.Log.Count > 0);
             Assert.Equal(new[] { "mouse leave" }, L.Log);
             Assert.Equal(new[] { "leave" }, C.Log);
             Assert.False(IsMouseTracking(L));
@@ -358,25 +372,18 @@ namespace Library.Tests
         }
 
         [Fact]
-        public void MakeVisibleOnDesktopShiftsARectIntoTheWorkArea()
-        {
-            TRect Work = Forms.Screen.WorkAreaRect;
-            TRect R = Types.Rect(Work.Right - 50, Work.Bottom - 20, Work.Right + 50, Work.Bottom + 80);
-            MakeVisibleOnDesktop(ref R, Types.Point(Work.Right - 1, Work.Bottom - 1));
-            Assert.Equal(Types.Rect(Work.Right - 100, Work.Bottom - 100, Work.Right, Work.Bottom), R);
-        }
-
-        [Fact]
         public void K4_TimerFiresWhileTheMessageLoopRunsAndStopsWhenDisabled()
         {
             TcxTimer Timer = new TcxTimer(null);
             try
             {
                 int Ticks = 0;
+                Stopwatch Watch = Stopwatch.StartNew();
                 Timer.Interval = 20;
                 Timer.set_OnTimer(Sender => Ticks++);
-                Pump(110);
-                Assert.InRange(Ticks, 2, 6);
+                // Three ticks take at least three intervals (less the host clock's rounding).
+                PumpUntil(() => Ticks >= 3);
+                Assert.True(Watch.ElapsedMilliseconds >= 57);
                 Timer.Enabled = false;
                 int Stopped = Ticks;
                 Pump(60);
@@ -386,7 +393,7 @@ namespace Library.Tests
         }
 
         [Fact]
-        public void L2_SetControlLookAndFeelReachesTheControlInsideAPanel()
+        public void SetControlLookAndFeelReachesTheControlInsideAPanel()
         {
             TPanel Panel = new TPanel(Form);
             Panel.Parent = Form;

@@ -110,7 +110,7 @@ namespace Library.Tests
         }
 
         [Fact]
-        public void E1_CancelLeavesTheSheetAlone()
+        public void CancelLeavesTheSheetAlone()
         {
             TK_Sheet Sheet = NewSheet(out TcxStyleRepository Repository);
             Assert.False(EditContent(Sheet, Form => Form.bntCancel));
@@ -119,7 +119,7 @@ namespace Library.Tests
         }
 
         [Fact]
-        public void E1_CheckBoxesFollowTheSelectionAndClearValues()
+        public void CheckBoxesFollowTheSelectionAndClearValues()
         {
             TK_Sheet Sheet = NewSheet(out _);
             Sheet.Styles.Content = (TcxStyle)Sheet.StyleRepository.CreateItem(TcxStyle.StyleFactory.StyleInstance);
@@ -142,7 +142,7 @@ namespace Library.Tests
         }
 
         [Fact]
-        public void E1_FontAndBitmapButtonsFillTheSelectedStyle()
+        public void FontAndBitmapButtonsFillTheSelectedStyle()
         {
             string FileName = Path.Combine(Path.GetTempPath(), "k_editor_picture.bmp");
             TBitmap Picture = new TBitmap();
@@ -186,7 +186,7 @@ namespace Library.Tests
         }
 
         [Fact]
-        public void E1_RegisteredPreviewIsFoundForItsSheetClass()
+        public void RegisteredPreviewIsFoundForItsSheetClass()
         {
             Editor.RegisterStyleSheetEditorPreview(TK_Preview.TK_PreviewFactory.Instance);
             try

@@ -60,6 +60,7 @@ namespace Library.Tests
             Assert.Equal(TcxLookAndFeelKind.lfOffice11, B.Kind);
             Assert.Same(Master, B.MasterLookAndFeel);
             Assert.Equal(TcxLookAndFeelValues.lfvKind, B.AssignedValues);
+            Assert.Throws<EConvertError>(() => B.Assign(new cxClasses.TcxInterfacedPersistent(null)));
             Changes.Clear();
             A.Reset();
             Assert.Equal(TcxLookAndFeelKind.lfStandard, A.Kind);
@@ -190,14 +191,6 @@ namespace Library.Tests
             Assert.Equal(1, Second.Destroyings);
             C.Free();
             Assert.Equal(TcxLookAndFeelKind.lfUltraFlat, LF.RootLookAndFeel().Kind);
-        }
-
-        [Fact]
-        public void Assign_FromAnotherKindOfObjectThrows()
-        {
-            TcxLookAndFeel A = new TcxLookAndFeel(null);
-            Assert.Throws<EConvertError>(() => A.Assign(new cxClasses.TcxInterfacedPersistent(null)));
-            A.Free();
         }
     }
 }

@@ -138,7 +138,21 @@ namespace Library.Tests
         }
 
         [Fact]
-        public void Glyphs_SortingMarksFilterArrowsMonthHeadersAndIndicators()
+        public void ThemeChangedNotificator_CalledOnThemeChangeUntilFreed()
+        {
+            int Calls = 0;
+            dxThemeManager.TdxThemeChangedNotificator N = new dxThemeManager.TdxThemeChangedNotificator();
+            N.OnThemeChanged = () => Calls++;
+            IntPtr Wnd = (IntPtr)typeof(dxThemeManager.Units.dxThemeManager).GetField("FWindowHandle",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            Windows.SendMessage(Wnd, (uint)Messages.WM_THEMECHANGED, IntPtr.Zero, IntPtr.Zero);
+            N.Dispose();
+            Windows.SendMessage(Wnd, (uint)Messages.WM_THEMECHANGED, IntPtr.Zero, IntPtr.Zero);
+            Assert.Equal(1, Calls);
+        }
+
+        [Fact]
+        public void Glyphs_SortingMarksFilterArrowsMonthHeadersSplittersTabsAndIndicators()
         {
             TcxCanvas C = PaintersCanvas(32, 16);
             Standard.DrawSortingMark(C, Types.Rect(0, 0, 16, 16), true);
@@ -164,6 +178,19 @@ namespace Library.Tests
             Assert.NotEqual(0, Px(C, 29, 10));
             Assert.Equal(new[] { Rgb(TColor.clWindowText), Rgb(TColor.clWindowText), Rgb(TColor.clYellow) },
                 new[] { Px(C, 7, 10), Px(C, 52, 10), Px(C, 22, 10) });
+
+            // A splitter: two lines on each side around the fill; tab sides: the bottom line leaves the corner to the left one.
+            C = PaintersCanvas(10, 6);
+            Standard.DrawSchedulerSplitterBorder(C, Types.Rect(0, 0, 10, 6), Params, true);
+            Assert.Equal(new[] { Rgb(TColor.clBtnFace), Rgb(TColor.clBtnHighlight), Rgb(TColor.clYellow), Rgb(TColor.clBtnShadow), Rgb(TColor.cl3DDkShadow) },
+                new[] { Px(C, 5, 0), Px(C, 5, 1), Px(C, 5, 3), Px(C, 5, 4), Px(C, 5, 5) });
+            foreach ((Painter P, TColor Dark) in new[] { (Standard, TColor.cl3DDkShadow), (Flat, TColor.clBtnShadow) })
+            {
+                C = PaintersCanvas(10, 10);
+                P.DrawTabBorder(C, Types.Rect(0, 0, 1, 10), TcxBorder.bLeft, TcxBorders.bLeft | TcxBorders.bBottom, true);
+                P.DrawTabBorder(C, Types.Rect(0, 9, 10, 10), TcxBorder.bBottom, TcxBorders.bLeft | TcxBorders.bBottom, true);
+                Assert.Equal(new[] { Rgb(TColor.clBtnHighlight), Rgb(TColor.clBtnHighlight), Rgb(Dark) }, new[] { Px(C, 0, 5), Px(C, 0, 9), Px(C, 1, 9) });
+            }
 
             // The indicator images are blank placeholders here: the cell shows its colour.
             C = PaintersCanvas(20, 20);

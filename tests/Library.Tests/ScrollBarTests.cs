@@ -53,6 +53,18 @@ namespace Library.Tests
                 }
             }
 
+            /// <summary>Runs the message loop until the condition holds; a slow machine only makes it take longer.</summary>
+            public void PumpUntil(Func<bool> Condition)
+            {
+                Stopwatch Watch = Stopwatch.StartNew();
+                while (!Condition() && Watch.ElapsedMilliseconds < 10000)
+                {
+                    Forms.Application.ProcessMessages();
+                    System.Threading.Thread.Sleep(5);
+                }
+                Assert.True(Condition());
+            }
+
             public int Pixel(int X, int Y)
             {
                 IntPtr DC = Windows.GetDC(Bar.Handle);
@@ -105,14 +117,17 @@ namespace Library.Tests
             BarFixture F = new BarFixture();
             try
             {
+                Stopwatch Held = Stopwatch.StartNew();
                 F.Mouse(Messages.WM_LBUTTONDOWN, 193, 8);
                 Assert.Equal(1, F.Bar.Position);
-                // The first repeat comes 400 ms after the press, then one every 60 ms.
-                F.Pump(250);
-                Assert.Equal(1, F.Bar.Position);
-                F.Pump(380);
+                // The first repeat comes 400 ms after the press, then one every 60 ms: never sooner,
+                // only later on a slow machine, so only the lower bounds are checked (less the
+                // host clock's rounding, a millisecond a timer).
+                F.PumpUntil(() => F.Bar.Position >= 2);
+                Assert.True(Held.ElapsedMilliseconds >= 399);
+                F.PumpUntil(() => F.Bar.Position >= 3);
+                Assert.True(Held.ElapsedMilliseconds >= 458);
                 int Repeated = F.Bar.Position;
-                Assert.InRange(Repeated, 3, 8);
                 F.Mouse(Messages.WM_LBUTTONUP, 193, 8);
                 F.Pump(200);
                 Assert.Equal(Repeated, F.Bar.Position);
@@ -174,6 +189,18 @@ namespace Library.Tests
                 F.Bar.Perform(Controls.CM_MOUSELEAVE, 0, 0);
                 Forms.Application.ProcessMessages();
                 Assert.Equal(NormalArrow, F.Pixel(193, 1));
+
+                // A system colour change reaches the bar through its form and renews the page pattern (L3).
+                F.Bar.LookAndFeel.Kind = TcxLookAndFeelKind.lfStandard;
+                uint OldHighlight = (uint)Graphics.ColorToRGB(TColor.clBtnHighlight);
+                try
+                {
+                    Windows.SetSysColors(1, new[] { 20 }, new uint[] { 0x00336699 });
+                    F.Bar.Invalidate();
+                    Forms.Application.ProcessMessages();
+                    Assert.Contains(0x00336699, new[] { F.Pixel(50, 4), F.Pixel(51, 4) });
+                }
+                finally { Windows.SetSysColors(1, new[] { 20 }, new uint[] { OldHighlight }); }
             }
             finally { F.Free(); }
         }

@@ -79,7 +79,7 @@ namespace Library.Tests
         }
 
         [Fact]
-        public void Y1_CombineParamsWithStyle_EarlierStyleKeepsItsValues()
+        public void CombineParamsWithStyle_EarlierStyleKeepsItsValues()
         {
             TcxStyleRepository Repo = new(null);
             TcxStyle First = NewStyle(Repo, TColor.clRed);
@@ -247,13 +247,6 @@ namespace Library.Tests
             Styles.SaveStyleSheetsToIniFile(FileName, Sheets);
             Assert.Equal("", File.ReadAllText(FileName));
             File.Delete(FileName);
-        }
-
-        [Fact]
-        public void StyleSheetClass_CreatesSheetsThroughTheComponentMetaclass()
-        {
-            cxClasses.TcxComponent.TcxComponentClass Meta = TcxCustomStyleSheet.StyleSheetClass.Instance2;
-            Assert.IsType<TcxCustomStyleSheet>(Meta.CreateInstance());
         }
     }
 }

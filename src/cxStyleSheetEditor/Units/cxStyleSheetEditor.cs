@@ -15,7 +15,7 @@ namespace cxStyleSheetEditor.Units {
         internal static bool VerifyBitmap(TBitmap ABitmap) {
             int hasSize;
             // A bitmap is valid only when both width and height are positive; a 10x0 bitmap fails.
-            if (ABitmap.Width > 0 && ABitmap.Height > 0) {
+            if (((TGraphic)ABitmap).Width > 0 && ((TGraphic)ABitmap).Height > 0) {
                 hasSize = 1;
             }
             else {

@@ -423,8 +423,7 @@ namespace Borland.Delphi
     [global::System.AttributeUsage(global::System.AttributeTargets.All, AllowMultiple = true)]
     public sealed class TIdentifierAttribute : global::System.Attribute
     {
-        public TIdentifierAttribute(string AName) { Name = AName; }
-        public string Name;
+        public TIdentifierAttribute(string AName) { }
     }
 }
 

@@ -199,7 +199,6 @@ namespace Borland.Vcl
         public virtual string get_Strings(int Index) { Check(Index); return FStrings[Index]; }
         public virtual void set_Strings(int Index, string Value) { Check(Index); FStrings[Index] = Value; }
         public virtual object get_Objects(int Index) { Check(Index); return FObjects[Index]; }
-        public virtual void set_Objects(int Index, object Value) { Check(Index); FObjects[Index] = Value; }
 
         public int Add(string S) { return AddObject(S, null); }
         public virtual int AddObject(string S, object AObject)

@@ -12,10 +12,7 @@ namespace Borland.Vcl
     {
         public object DragTarget;
         public TPoint DragPos;
-        public TPoint DragTargetPos;
         public bool Cancelling;
-        public bool Dropped;
-        public bool AlwaysShowDragImages;
 
         public TDragObject() { }
 
@@ -26,9 +23,10 @@ namespace Borland.Vcl
             return Accepted ? TCursor.crDrag : TCursor.crNoDrop;
         }
 
-        public virtual void ShowDragImage() { GetDragImages()?.ShowDragImage(); }
+        /// <summary>Headless, no drag image is drawn.</summary>
+        public virtual void ShowDragImage() { }
 
-        public virtual void HideDragImage() { GetDragImages()?.HideDragImage(); }
+        public virtual void HideDragImage() { }
 
         /// <summary>The end of the drag (Target is null when it was not accepted).</summary>
         protected internal virtual void Finished(object Target, int X, int Y, bool Accepted) { }
@@ -38,11 +36,7 @@ namespace Borland.Vcl
         public void Free() { Dispose(); }
     }
 
-    public partial class TDragDockObject : TDragObject
-    {
-        public TDragDockObject(TControl AControl) { Control = AControl; }
-        public TControl Control;
-    }
+    public partial class TDragDockObject : TDragObject { }
 
     /// <summary>A drag of a control: its drag cursor and images, its OnEndDrag at the end.</summary>
     public partial class TDragControlObject : TDragObject
@@ -71,63 +65,15 @@ namespace Borland.Vcl
 
         protected internal override void Finished(object Target, int X, int Y, bool Accepted)
         {
-            if (!Accepted)
-            {
-                FControl.DragCanceled();
-                Target = null;
-            }
+            if (!Accepted) Target = null;
             FControl.DoEndDrag(Target, X, Y);
         }
     }
 
-    /// <summary>An image list that can show one of its images beside the cursor during a drag.</summary>
+    /// <summary>The image list a drag asks its control for (headless, the image is not drawn).</summary>
     public partial class TDragImageList : TCustomImageList
     {
-        internal int FDragIndex;
-        internal TPoint FDragHotspot;
-        internal bool FDragging;
-        internal bool FDragImageVisible;
-        internal TPoint FDragPos;
-
         public TDragImageList(Component AOwner) : base(AOwner) { }
-
-        public bool Dragging => FDragging;
-        public bool DragImageVisible => FDragImageVisible;
-
-        public bool SetDragImage(int Index, int HotSpotX, int HotSpotY)
-        {
-            if (Index < 0 || Index >= Count) return false;
-            FDragIndex = Index;
-            FDragHotspot = Units.Types.Point(HotSpotX, HotSpotY);
-            return true;
-        }
-
-        public bool BeginDrag(IntPtr Window, int X, int Y)
-        {
-            if (Count == 0) return false;
-            FDragging = true;
-            FDragPos = Units.Types.Point(X, Y);
-            return true;
-        }
-
-        public bool DragMove(int X, int Y)
-        {
-            if (!FDragging) return false;
-            FDragPos = Units.Types.Point(X, Y);
-            return true;
-        }
-
-        public bool EndDrag()
-        {
-            bool Result = FDragging;
-            FDragging = false;
-            FDragImageVisible = false;
-            return Result;
-        }
-
-        public void ShowDragImage() { if (FDragging) FDragImageVisible = true; }
-
-        public void HideDragImage() { FDragImageVisible = false; }
     }
 }
 
@@ -184,12 +130,7 @@ namespace Borland.Vcl.Units
             FDragObject.DragPos = FDragStartPos;
             FDragThreshold = Threshold;
             if (FDragControl != null) SetCaptureControl(FDragControl);
-            TDragImageList Images = FDragObject.GetDragImages();
-            if (Images != null)
-            {
-                Images.SetDragImage(0, 0, 0);
-                Images.BeginDrag(IntPtr.Zero, FDragStartPos.X, FDragStartPos.Y);
-            }
+            FDragObject.GetDragImages();   // the control makes its drag images as the drag starts
             FDragActive = Immediate;
             if (Immediate)
             {
@@ -241,9 +182,6 @@ namespace Borland.Vcl.Units
                 if (FDragObject == null) return;
             }
             D.DragPos = Pos;
-            if (Target != null) D.DragTargetPos = Target.ScreenToClient(Pos);
-            TDragImageList Images = D.GetDragImages();
-            Images?.DragMove(Pos.X, Pos.Y);
             bool Accepted = DoDragOver(TDragMessage.dmDragMove);
             if (FDragObject == null) return;
             Windows.SetCursor(Forms.Screen.Cursors[(int)D.GetDragCursor(Accepted, Pos.X, Pos.Y)]);
@@ -277,9 +215,7 @@ namespace Borland.Vcl.Units
             try
             {
                 D.Cancelling = true;
-                D.Dropped = Drop;
                 D.HideDragImage();
-                D.GetDragImages()?.EndDrag();
                 if (FDragControl != null && GetCaptureControl() == FDragControl) SetCaptureControl(null);
                 TPoint TargetPos = Types.Point(0, 0);
                 object Target = D.DragTarget;

@@ -64,7 +64,6 @@ namespace Borland.Vcl
     }
 
     public delegate void TMouseEvent(object Sender, TMouseButton Button, TShiftState Shift, int X, int Y);
-    public delegate void TMouseMoveEvent(object Sender, TShiftState Shift, int X, int Y);
     public delegate void TKeyEvent(object Sender, ref ushort Key, TShiftState Shift);
     public delegate void TKeyPressEvent(object Sender, ref char Key);
     public delegate void TScrollEvent(object Sender, TScrollCode ScrollCode, ref int ScrollPos);
@@ -86,16 +85,11 @@ namespace Borland.Vcl
         public string WinClassName;
     }
 
-    /// <summary>Size limits of a control, kept as plain values.</summary>
+    /// <summary>Size limits of a control; no limit is read or set here, so it holds none.</summary>
     public class TSizeConstraints : TPersistentBase
     {
         public TSizeConstraints() { }
         public TSizeConstraints(TControl Control) { }
-        public int MaxHeight { get; set; }
-        public int MaxWidth { get; set; }
-        public int MinHeight { get; set; }
-        public int MinWidth { get; set; }
-        public TNotifyEvent OnChange { get; set; }
     }
 
     /// <summary>A visual component: bounds, visibility, colour, font and input, all through messages.</summary>
@@ -133,7 +127,6 @@ namespace Borland.Vcl
         internal string FText = "";
         internal string FHint = "";
         internal TPopupMenu FPopupMenu;
-        internal bool FIsControl;
 
         public TControl(Component AOwner)
         {
@@ -185,9 +178,6 @@ namespace Borland.Vcl
         protected internal virtual void SetName(string NewName) { TComponentHelper.SetName(this, NewName); }
         protected internal virtual void ReadState(TReader Reader) { TComponentHelper.ReadState(this, Reader); }
         protected internal virtual void ValidateRename(Component AComponent, string CurName, string NewName) { TComponentHelper.ValidateRename(this, AComponent, CurName, NewName); }
-        protected internal virtual bool HasParent() { return true; }
-        protected internal virtual Component GetParentComponent() { return FParent; }
-        protected internal virtual void SetParentComponent(Component Value) { if (Value is TWinControl W) Parent = W; }
         protected internal virtual void GetChildren(TGetChildProc Proc, Component Root) { }
         protected internal virtual MarshalByRefObject GetOwner() { return TComponentHelper.GetOwner(this); }
         protected internal virtual void AssignTo(MarshalByRefObject Dest) { throw new EConvertError("Borland.Vcl.Consts:SAssignError"); }
@@ -222,8 +212,6 @@ namespace Borland.Vcl
             return M.Result;
         }
 
-        public IntPtr Perform(uint Msg, IntPtr WParam, IntPtr LParam) { return Perform((int)Msg, WParam, LParam); }
-        public IntPtr Perform(int Msg, int WParam, int LParam) { return Perform(Msg, (IntPtr)WParam, (IntPtr)LParam); }
 
         /// <summary>Hands a message record to the most derived [MessageMethod] handler, else DefaultHandler.</summary>
         public void Dispatch(ref object Message)
@@ -317,10 +305,7 @@ namespace Borland.Vcl
             Units.Windows.InvalidateRect(FParent.Handle, ref R, (LongBool)1);
         }
 
-        protected internal virtual void Resize()
-        {
-            if (FOnResize != null) FOnResize(this);
-        }
+        protected internal virtual void Resize() { }
 
         public int ClientWidth { get => ClientRect.Right; set => SetClientSize(value, ClientHeight); }
         public int ClientHeight { get => ClientRect.Bottom; set => SetClientSize(ClientWidth, value); }
@@ -399,14 +384,10 @@ namespace Borland.Vcl
         internal void SetVisible(bool Value)
         {
             if (FVisible == Value) return;
-            VisibleChanging();
             FVisible = Value;
             Perform(Units.Messages.CM_VISIBLECHANGED, (IntPtr)(Value ? 1 : 0), IntPtr.Zero);
-            RequestAlign();
         }
 
-        protected internal virtual void VisibleChanging() { }
-        protected internal virtual void RequestAlign() { }
 
         public void Show()
         {
@@ -503,8 +484,7 @@ namespace Borland.Vcl
 
         public TCursor DragCursor { get => FDragCursor; set => FDragCursor = value; }
         public TDragKind DragKind { get => FDragKind; set => FDragKind = value; }
-        public TDragMode DragMode { get => FDragMode; set => SetDragMode(value); }
-        protected internal virtual void SetDragMode(TDragMode Value) { FDragMode = Value; }
+        public TDragMode DragMode { get => FDragMode; set => FDragMode = value; }
 
         public TPopupMenu PopupMenu
         {
@@ -635,7 +615,6 @@ namespace Borland.Vcl
         {
             Inherited(Message);
             if ((FControlStyle & TControlStyle.csCaptureMouse) != 0) MouseCapture = true;
-            if ((FControlStyle & TControlStyle.csClickEvents) != 0) DblClick();
             DoMouseDown(Message, TMouseButton.mbLeft, TShiftState.ssDouble);
         }
 
@@ -749,24 +728,13 @@ namespace Borland.Vcl
             if (FOnMouseDown != null) FOnMouseDown(this, Button, Shift, X, Y);
         }
 
-        protected internal virtual void MouseMove(TShiftState Shift, int X, int Y)
-        {
-            if (FOnMouseMove != null) FOnMouseMove(this, Shift, X, Y);
-        }
+        protected internal virtual void MouseMove(TShiftState Shift, int X, int Y) { }
 
-        protected internal virtual void MouseUp(TMouseButton Button, TShiftState Shift, int X, int Y)
-        {
-            if (FOnMouseUp != null) FOnMouseUp(this, Button, Shift, X, Y);
-        }
+        protected internal virtual void MouseUp(TMouseButton Button, TShiftState Shift, int X, int Y) { }
 
         public virtual void Click()
         {
             if (FOnClick != null) FOnClick(this);
-        }
-
-        protected internal virtual void DblClick()
-        {
-            if (FOnDblClick != null) FOnDblClick(this);
         }
 
         protected internal virtual bool DoMouseWheel(TShiftState Shift, int WheelDelta, TPoint MousePos)
@@ -779,9 +747,8 @@ namespace Borland.Vcl
             if (FOnContextPopup != null) FOnContextPopup(this, MousePos, ref Handled);
         }
 
-        internal TNotifyEvent FOnClick, FOnDblClick, FOnResize;
-        internal TMouseEvent FOnMouseDown, FOnMouseUp;
-        internal TMouseMoveEvent FOnMouseMove;
+        internal TNotifyEvent FOnClick;
+        internal TMouseEvent FOnMouseDown;
         internal TContextPopupEvent FOnContextPopup;
         internal TDragDropEvent FOnDragDrop;
         internal TDragOverEvent FOnDragOver;
@@ -790,11 +757,7 @@ namespace Borland.Vcl
         internal TStartDockEvent FOnStartDock;
 
         public TNotifyEvent OnClick { get => FOnClick; set => FOnClick = value; }
-        public TNotifyEvent OnDblClick { get => FOnDblClick; set => FOnDblClick = value; }
-        public TNotifyEvent OnResize { get => FOnResize; set => FOnResize = value; }
         public TMouseEvent OnMouseDown { get => FOnMouseDown; set => FOnMouseDown = value; }
-        public TMouseEvent OnMouseUp { get => FOnMouseUp; set => FOnMouseUp = value; }
-        public TMouseMoveEvent OnMouseMove { get => FOnMouseMove; set => FOnMouseMove = value; }
         public TContextPopupEvent OnContextPopup { get => FOnContextPopup; set => FOnContextPopup = value; }
         public TDragDropEvent OnDragDrop { get => FOnDragDrop; set => FOnDragDrop = value; }
         public TDragOverEvent OnDragOver { get => FOnDragOver; set => FOnDragOver = value; }
@@ -831,8 +794,6 @@ namespace Borland.Vcl
             if (FOnEndDrag != null) FOnEndDrag(this, Target, X, Y);
         }
 
-        protected internal virtual void DragCanceled() { }
-
         protected internal virtual void DragOver(object Source, int X, int Y, TDragState State, ref bool Accept)
         {
             Accept = false;
@@ -857,7 +818,6 @@ namespace Borland.Vcl
         internal IntPtr FHandle;
         internal readonly List<TControl> FControls = new();
         internal bool FTabStop;
-        internal bool FParentBackground;
         internal bool FCreatingHandle;
         internal TBrush FBrush;
         internal TNotifyEvent FOnEnter, FOnExit;
@@ -1045,7 +1005,6 @@ namespace Borland.Vcl
             {
                 FCreatingHandle = false;
             }
-            if (!string.IsNullOrEmpty(FText)) { }
         }
 
         protected internal virtual void CreateWindowHandle(TCreateParams Params)
@@ -1207,6 +1166,19 @@ namespace Borland.Vcl
         internal void NotifyControls(int Msg)
         {
             foreach (TControl C in FControls.ToArray()) C.Perform(Msg, IntPtr.Zero, IntPtr.Zero);
+        }
+
+        /// <summary>A top-level window told of new system colours tells its controls, as the VCL does.</summary>
+        [MessageMethod(Units.Messages.WM_SYSCOLORCHANGE)]
+        public virtual void WMSysColorChange(ref TMessage Message)
+        {
+            Perform(Units.Messages.CM_SYSCOLORCHANGE, IntPtr.Zero, IntPtr.Zero);
+        }
+
+        [MessageMethod(Units.Messages.CM_SYSCOLORCHANGE)]
+        public override void CMSysColorChange(ref TMessage Message)
+        {
+            NotifyControls(Units.Messages.CM_SYSCOLORCHANGE);
         }
 
         // ---- painting ------------------------------------------------------------------------
@@ -1523,9 +1495,9 @@ namespace Borland.Vcl
                 int Mask = 0;
                 switch (Message.CharCode)
                 {
-                    case 9: Mask = Units.Controls.DLGC_WANTTAB; break;
-                    case 37: case 38: case 39: case 40: Mask = Units.Controls.DLGC_WANTARROWS; break;
-                    case 13: case 27: case 3: Mask = Units.Controls.DLGC_WANTALLKEYS; break;
+                    case 9: Mask = Units.Windows.DLGC_WANTTAB; break;
+                    case 37: case 38: case 39: case 40: Mask = Units.Windows.DLGC_WANTARROWS; break;
+                    case 13: case 27: case 3: Mask = Units.Windows.DLGC_WANTALLKEYS; break;
                 }
                 if (Mask != 0 && Perform(Units.Messages.CM_WANTSPECIALKEY, (IntPtr)Message.CharCode, IntPtr.Zero) == IntPtr.Zero
                     && ((int)(long)Perform(Units.Messages.WM_GETDLGCODE, IntPtr.Zero, IntPtr.Zero) & Mask) == 0)
@@ -1720,15 +1692,6 @@ namespace Borland.Vcl
             }
             set => Units.Windows.SetCursorPos(value.X, value.Y);
         }
-
-        public IntPtr Capture
-        {
-            get => Units.Windows.GetCapture();
-            set
-            {
-                if (value == IntPtr.Zero) Units.Windows.ReleaseCapture(); else Units.Windows.SetCapture(value);
-            }
-        }
     }
 }
 
@@ -1737,37 +1700,20 @@ namespace Borland.Vcl.Units
     /// <summary>The Controls unit's constants and routines.</summary>
     public sealed partial class Controls
     {
-        public const int CM_BASE = Messages.CM_BASE;
         public const int CM_VISIBLECHANGED = Messages.CM_VISIBLECHANGED;
         public const int CM_ENABLEDCHANGED = Messages.CM_ENABLEDCHANGED;
-        public const int CM_COLORCHANGED = Messages.CM_COLORCHANGED;
-        public const int CM_FONTCHANGED = Messages.CM_FONTCHANGED;
-        public const int CM_CURSORCHANGED = Messages.CM_CURSORCHANGED;
-        public const int CM_TEXTCHANGED = Messages.CM_TEXTCHANGED;
         public const int CM_MOUSEENTER = Messages.CM_MOUSEENTER;
         public const int CM_MOUSELEAVE = Messages.CM_MOUSELEAVE;
         public const int CM_SYSCOLORCHANGE = Messages.CM_SYSCOLORCHANGE;
         public const int CM_RECREATEWND = Messages.CM_RECREATEWND;
-        public const int CM_PARENTCOLORCHANGED = Messages.CM_PARENTCOLORCHANGED;
-        public const int CM_PARENTFONTCHANGED = Messages.CM_PARENTFONTCHANGED;
-        public const int CM_DRAG = Messages.CM_DRAG;
-        public const int CN_BASE = Messages.CN_BASE;
         public const int CN_HSCROLL = Messages.CN_HSCROLL;
         public const int CN_VSCROLL = Messages.CN_VSCROLL;
         public const int CN_KEYDOWN = Messages.CN_KEYDOWN;
         public const int CN_CTLCOLORSCROLLBAR = Messages.CN_CTLCOLORSCROLLBAR;
 
-        public const TCursor crDefault = TCursor.crDefault;
-        public const TCursor crArrow = TCursor.crArrow;
         public const TCursor crHourGlass = TCursor.crHourGlass;
-        public const TCursor crDrag = TCursor.crDrag;
-        public const TCursor crNoDrop = TCursor.crNoDrop;
-        public const TCursor crHandPoint = TCursor.crHandPoint;
 
         public const int mrNone = 0, mrOk = 1, mrCancel = 2;
-
-        /// <summary>WM_GETDLGCODE answers (Windows unit values).</summary>
-        internal const int DLGC_WANTARROWS = 0x1, DLGC_WANTTAB = 0x2, DLGC_WANTALLKEYS = 0x4, DLGC_WANTCHARS = 0x80;
 
         public static readonly TMouse Mouse = new TMouse();
 

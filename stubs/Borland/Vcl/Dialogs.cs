@@ -3,6 +3,7 @@
 // setting ModalResult to mrOk, as on a form; with no user, or one who leaves it waiting, the
 // dialog is cancelled. A message box is a modal form shown the same way.
 using System.ComponentModel;
+using Borland.Delphi;
 
 namespace Borland.Vcl
 {
@@ -38,7 +39,7 @@ namespace Borland.Vcl
 
         public TFontDialog(Component AOwner) : base(AOwner) { }
 
-        public TFont Font { get => FFont; set => FFont.Assign(value); }
+        public TFont Font => FFont;
 
         protected override void Dispose(bool Disposing)
         {

@@ -50,18 +50,15 @@ namespace Borland.Vcl
         }
 
         private sealed class TIdent { public string Name; }
-        private sealed class TSetValue { public List<string> Names = new(); }
 
         private readonly string FText;
         private int FPos;
-        private char FToken;            // 'I' identifier, 'N' integer, 'F' float, 'S' string, else the symbol; '\0' at the end
+        private char FToken;            // 'I' identifier, 'N' integer, 'S' string, else the symbol; '\0' at the end
         private string FTokenText;
         private long FInt;
-        private double FFloat;
 
         private readonly Component FRoot;
         private readonly List<Component> FLoaded = new();
-        private readonly List<(object Instance, PropertyInfo Prop, string Name)> FFixups = new();
 
         private TTextFormReader(string Text, Component Root) { FText = Text ?? ""; FRoot = Root; }
 
@@ -105,26 +102,16 @@ namespace Borland.Vcl
                 while (FPos < FText.Length && (char.IsAsciiLetterOrDigit(FText[FPos]) || FText[FPos] == '_')) FPos++;
                 FToken = 'I'; FTokenText = FText.Substring(Start, FPos - Start);
             }
-            else if (C == '\'' || C == '#')
+            else if (C == '\'')
             {
                 StringBuilder B = new StringBuilder();
-                while (FPos < FText.Length && (FText[FPos] == '\'' || FText[FPos] == '#'))
+                for (FPos++; ; FPos++)
                 {
-                    if (FText[FPos] == '#')
-                    {
-                        int S = ++FPos;
-                        while (FPos < FText.Length && char.IsAsciiDigit(FText[FPos])) FPos++;
-                        B.Append((char)int.Parse(FText.Substring(S, FPos - S), CultureInfo.InvariantCulture));
-                        continue;
-                    }
-                    for (FPos++; ; FPos++)
-                    {
-                        if (FPos >= FText.Length) throw Error();
-                        if (FText[FPos] != '\'') { B.Append(FText[FPos]); continue; }
-                        if (FPos + 1 < FText.Length && FText[FPos + 1] == '\'') { B.Append('\''); FPos++; continue; }
-                        FPos++;
-                        break;
-                    }
+                    if (FPos >= FText.Length) throw Error();
+                    if (FText[FPos] != '\'') { B.Append(FText[FPos]); continue; }
+                    if (FPos + 1 < FText.Length && FText[FPos + 1] == '\'') { B.Append('\''); FPos++; continue; }
+                    FPos++;
+                    break;
                 }
                 FToken = 'S'; FTokenText = B.ToString();
             }
@@ -134,16 +121,10 @@ namespace Borland.Vcl
                 while (FPos < FText.Length && char.IsAsciiHexDigit(FText[FPos])) FPos++;
                 FToken = 'N'; FInt = long.Parse(FText.Substring(Start + 1, FPos - Start - 1), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
             }
-            else if (char.IsAsciiDigit(C) || ((C == '-' || C == '+') && FPos + 1 < FText.Length && char.IsAsciiDigit(FText[FPos + 1])))
+            else if (char.IsAsciiDigit(C))
             {
-                FPos++;
-                bool Float = false;
-                while (FPos < FText.Length && (char.IsAsciiDigit(FText[FPos]) || FText[FPos] == '.' || FText[FPos] == 'E' || FText[FPos] == 'e'
-                       || ((FText[FPos] == '-' || FText[FPos] == '+') && (FText[FPos - 1] == 'E' || FText[FPos - 1] == 'e'))))
-                    Float |= !char.IsAsciiDigit(FText[FPos++]);
-                string N = FText.Substring(Start, FPos - Start);
-                if (Float) { FToken = 'F'; FFloat = double.Parse(N, CultureInfo.InvariantCulture); }
-                else { FToken = 'N'; FInt = long.Parse(N, CultureInfo.InvariantCulture); }
+                while (FPos < FText.Length && char.IsAsciiDigit(FText[FPos])) FPos++;
+                FToken = 'N'; FInt = long.Parse(FText.Substring(Start, FPos - Start), CultureInfo.InvariantCulture);
             }
             else { FToken = C; FPos++; }
         }
@@ -167,14 +148,15 @@ namespace Borland.Vcl
         /// <summary>object Name: TClass  (properties and objects)  end</summary>
         private TObjectNode ParseObject()
         {
-            if (!IsKeyword("object") && !IsKeyword("inherited") && !IsKeyword("inline")) throw Error();
+            if (!IsKeyword("object")) throw Error();
             NextToken();
             TObjectNode Node = new TObjectNode();
+            Node.Name = Identifier();
+            Expect(':');
             Node.ClassName = Identifier();
-            if (FToken == ':') { NextToken(); Node.Name = Node.ClassName; Node.ClassName = Identifier(); }
             while (!IsKeyword("end"))
             {
-                if (IsKeyword("object") || IsKeyword("inherited") || IsKeyword("inline")) { Node.Children.Add(ParseObject()); continue; }
+                if (IsKeyword("object")) { Node.Children.Add(ParseObject()); continue; }
                 string Path = Identifier();
                 while (FToken == '.') { NextToken(); Path += "." + Identifier(); }
                 Expect('=');
@@ -190,26 +172,8 @@ namespace Borland.Vcl
             switch (FToken)
             {
                 case 'N': V = FInt; NextToken(); return V;
-                case 'F': V = FFloat; NextToken(); return V;
-                case 'S':
-                    string S = FTokenText;
-                    NextToken();
-                    while (FToken == '+') { NextToken(); if (FToken != 'S') throw Error(); S += FTokenText; NextToken(); }
-                    return S;
-                case 'I':
-                    string N = Identifier();
-                    while (FToken == '.') { NextToken(); N += "." + Identifier(); }
-                    return new TIdent { Name = N };
-                case '[':
-                    TSetValue Set = new TSetValue();
-                    NextToken();
-                    while (FToken != ']')
-                    {
-                        Set.Names.Add(Identifier());
-                        if (FToken == ',') NextToken(); else if (FToken != ']') throw Error();
-                    }
-                    NextToken();
-                    return Set;
+                case 'S': V = FTokenText; NextToken(); return V;
+                case 'I': return new TIdent { Name = Identifier() };
                 default: throw Error();
             }
         }
@@ -219,13 +183,8 @@ namespace Borland.Vcl
         private void ReadRoot(TObjectNode Node)
         {
             SetLoading(FRoot);
-            if (Node.Name != "") TComponentHelper.set_Name(FRoot, Node.Name);
+            TComponentHelper.set_Name(FRoot, Node.Name);
             ReadData(FRoot, Node);
-            foreach (var F in FFixups)
-            {
-                Component C = FindComponent(F.Name);
-                if (C != null) Units.TypInfo.SetObjectProp(F.Instance, F.Prop, C, true);
-            }
             foreach (Component C in FLoaded)
             {
                 TComponentHelper.StateOf(C).ComponentState &= ~TComponentState.csReading;
@@ -252,9 +211,7 @@ namespace Borland.Vcl
         private void ReadChild(TObjectNode Node, Component Owner, Component Parent)
         {
             Type T = FindClass(Node.ClassName);
-            Component C = (T.GetConstructor(new[] { typeof(Component) }) != null
-                ? Activator.CreateInstance(T, new object[] { Owner }) : Activator.CreateInstance(T)) as Component;
-            if (C == null) throw new EReadError(string.Format("Borland.Vcl.Consts:SClassNotFound", Node.ClassName));
+            Component C = (Component)Activator.CreateInstance(T, new object[] { Owner });
             if (TComponentHelper.get_Owner(C) != Owner && Owner != null) TComponentHelper.InsertComponent(Owner, C);
             SetLoading(C);
             TComponentHelper.set_Name(C, Node.Name);
@@ -316,25 +273,17 @@ namespace Borland.Vcl
             switch (Units.TypInfo.KindOf(P.PropertyType))
             {
                 case TTypeKind.tkMethod:
-                    P.SetValue(Instance, Ident == null || Ident.Equals("nil", StringComparison.OrdinalIgnoreCase) ? null
-                        : Delegate.CreateDelegate(P.PropertyType, FRoot, Ident, false, true));
+                    P.SetValue(Instance, Delegate.CreateDelegate(P.PropertyType, FRoot, Ident, false, true));
                     break;
                 case TTypeKind.tkClass:
                     if (Ident == null) throw new InvalidCastException();
-                    Component C = Ident.Equals("nil", StringComparison.OrdinalIgnoreCase) ? null : FindComponent(Ident);
-                    if (C == null && !Ident.Equals("nil", StringComparison.OrdinalIgnoreCase)) FFixups.Add((Instance, P, Ident));
-                    else Units.TypInfo.SetObjectProp(Instance, P, C, true);
-                    break;
-                case TTypeKind.tkSet:
-                    Units.TypInfo.SetSetProp(Instance, P, "[" + string.Join(",", ((TSetValue)Value).Names) + "]");
+                    Units.TypInfo.SetObjectProp(Instance, P, FindComponent(Ident), true);
                     break;
                 case TTypeKind.tkEnumeration:
                     if (Ident != null) Units.TypInfo.SetEnumProp(Instance, P, Ident);
                     else Units.TypInfo.SetOrdProp(Instance, P, unchecked((int)(long)Value));
                     break;
                 case TTypeKind.tkInteger: Units.TypInfo.SetOrdProp(Instance, P, unchecked((int)(long)Value)); break;
-                case TTypeKind.tkInt64: Units.TypInfo.SetInt64Prop(Instance, P, (long)Value); break;
-                case TTypeKind.tkFloat: Units.TypInfo.SetFloatProp(Instance, P, Convert.ToDouble(Value, CultureInfo.InvariantCulture)); break;
                 case TTypeKind.tkString:
                 case TTypeKind.tkLString:
                 case TTypeKind.tkWString: Units.TypInfo.SetWideStrProp(Instance, P, (string)Value); break;
@@ -348,10 +297,7 @@ namespace Borland.Vcl
             TMemoryStream Stream = new TMemoryStream();
             TWriter Writer = new TWriter(Stream, 1024);
             string Ident = (Value as TIdent)?.Name;
-            if (Value is long L) Writer.WriteInteger(unchecked((int)L));
-            else if (Value is double D) Writer.WriteFloat(D);
-            else if (Value is string S) Writer.WriteString(S);
-            else if (Ident != null && bool.TryParse(Ident, out bool B)) Writer.WriteBoolean(B);
+            if (Ident != null && bool.TryParse(Ident, out bool B)) Writer.WriteBoolean(B);
             else throw new EReadError(string.Format("Borland.Vcl.Consts:SInvalidPropertyValue", Path));
             Writer.Dispose();
             Stream.Position = 0;

@@ -7,10 +7,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Borland.Delphi;
 
-namespace Borland.Delphi.Forms
-{
-}
-
 namespace Borland.Vcl
 {
     public enum TFormBorderStyle : byte { bsNone = 0, bsSingle = 1, bsSizeable = 2, bsDialog = 3, bsToolWindow = 4, bsSizeToolWin = 5 }
@@ -19,17 +15,8 @@ namespace Borland.Vcl
 
     public enum TFormStyle : byte { fsNormal = 0, fsMDIChild = 1, fsMDIForm = 2, fsStayOnTop = 3 }
 
-    public enum TPosition : byte
-    {
-        poDesigned = 0, poDefault = 1, poDefaultPosOnly = 2, poDefaultSizeOnly = 3, poScreenCenter = 4,
-        poDesktopCenter = 5, poMainFormCenter = 6, poOwnerFormCenter = 7
-    }
-
-    public enum TCloseAction : byte { caNone = 0, caHide = 1, caFree = 2, caMinimize = 3 }
-
     public enum TCreateMode : byte { cmNormal = 0, cmDesign = 1 }
 
-    public delegate void TCloseEvent(object Sender, ref TCloseAction Action);
     public delegate void TCloseQueryEvent(object Sender, ref bool CanClose);
 
     /// <summary>A form: a top-level window with an active control; ShowModal waits for a ModalResult.</summary>
@@ -41,7 +28,6 @@ namespace Borland.Vcl
         internal TFormBorderStyle FBorderStyle = TFormBorderStyle.bsSizeable;
         internal TFormStyle FFormStyle = TFormStyle.fsNormal;
         internal TDefaultMonitor FDefaultMonitor = TDefaultMonitor.dmActiveForm;
-        internal TPosition FPosition = TPosition.poDesigned;
         internal int FModalResult;
         internal bool FModal;
         internal bool FActive;
@@ -49,7 +35,6 @@ namespace Borland.Vcl
         internal TWinControl FFocusedControl;
         internal TCanvas FCanvas;
         internal bool FKeyPreview;
-        internal TCloseEvent FOnClose;
         internal TCloseQueryEvent FOnCloseQuery;
 
         /// <summary>The form with its designed layout, read by class name.</summary>
@@ -91,7 +76,6 @@ namespace Borland.Vcl
         public TFormBorderStyle BorderStyle { get => FBorderStyle; set => FBorderStyle = value; }
         public TFormStyle FormStyle { get => FFormStyle; set => FFormStyle = value; }
         public TDefaultMonitor DefaultMonitor { get => FDefaultMonitor; set => FDefaultMonitor = value; }
-        public TPosition Position { get => FPosition; set => FPosition = value; }
         /// <summary>The form sees its controls' keys first.</summary>
         public bool KeyPreview { get => FKeyPreview; set => FKeyPreview = value; }
         public bool Active => FActive;
@@ -160,12 +144,7 @@ namespace Borland.Vcl
         {
             if (FModal) { FModalResult = Units.Controls.mrCancel; return; }
             if (!CloseQuery()) return;
-            TCloseAction Action = TCloseAction.caHide;
-            DoClose(ref Action);
-            if (Action == TCloseAction.caNone) return;
-            if (Units.Forms.Application.MainForm == this) Units.Forms.Application.Terminate();
-            else if (Action == TCloseAction.caFree) Release();
-            else Hide();
+            Hide();
         }
 
         public virtual bool CloseQuery()
@@ -175,34 +154,10 @@ namespace Borland.Vcl
             return Result;
         }
 
-        protected internal virtual void DoClose(ref TCloseAction Action)
-        {
-            if (FOnClose != null) FOnClose(this, ref Action);
-        }
-
         internal void CloseModal()
         {
-            TCloseAction Action = TCloseAction.caNone;
-            if (CloseQuery())
-            {
-                Action = TCloseAction.caHide;
-                DoClose(ref Action);
-            }
-            if (Action == TCloseAction.caNone) FModalResult = 0;
-            else if (Action == TCloseAction.caFree) Release();
+            if (!CloseQuery()) FModalResult = 0;
         }
-
-        public void Release()
-        {
-            if (HandleAllocated()) Units.Windows.PostMessage(FHandle, Units.Messages.CM_RELEASE, IntPtr.Zero, IntPtr.Zero);
-            else TObjectHelper.Free(this);
-        }
-
-        [MessageMethod(Units.Messages.CM_RELEASE)]
-        public virtual void CMRelease(ref TMessage Message) { TObjectHelper.Free(this); }
-
-        [MessageMethod(Units.Messages.WM_CLOSE)]
-        public virtual void WMClose(ref TMessage Message) { Close(); }
 
         /// <summary>Shows the form and waits, headless: the user callback (Forms.User) acts on it,
         /// then the queue is pumped until ModalResult is set; a form left waiting is cancelled.</summary>
@@ -271,13 +226,8 @@ namespace Borland.Vcl
             if (FocusHandle != IntPtr.Zero) Units.Windows.SetFocus(FocusHandle);
         }
 
-        [MessageMethod(Units.Messages.CM_ACTIVATE)]
-        public virtual void CMActivate(ref TMessage Message) { Activate(); }
-
         [MessageMethod(Units.Messages.CM_DEACTIVATE)]
         public virtual void CMDeactivate(ref TMessage Message) { Deactivate(); }
-
-        protected internal virtual void Activate() { }
 
         protected internal virtual void Deactivate() { }
 
@@ -382,7 +332,6 @@ namespace Borland.Vcl
 
         // ---- events --------------------------------------------------------------------------
 
-        public TCloseEvent OnClose { get => FOnClose; set => FOnClose = value; }
         public TCloseQueryEvent OnCloseQuery { get => FOnCloseQuery; set => FOnCloseQuery = value; }
         public bool stored_OnCloseQuery() { return FOnCloseQuery != null; }
     }
@@ -512,7 +461,6 @@ namespace Borland.Vcl
             if (FActiveCustomForm == Form) { FActiveCustomForm = null; FActiveControl = null; }
         }
 
-        public TForm ActiveForm => FActiveCustomForm as TForm;
         public TWinControl ActiveControl => FActiveControl;
     }
 
@@ -542,9 +490,6 @@ namespace Borland.Vcl
 
         public bool Active => FActive;
         public bool Terminated => FTerminated;
-        public TForm MainForm { get; set; }
-
-        public void Terminate() { FTerminated = true; }
 
         /// <summary>Takes one message off the queue and hands it to its window; false when there is none.</summary>
         public bool ProcessMessage()

@@ -246,7 +246,6 @@ namespace Borland.Vcl
 
         public int TextWidth(string Text) { return TextExtent(Text).cx; }
         public int TextHeight(string Text) { return TextExtent(Text).cy; }
-        public void TextOut(int X, int Y, string Text) { Windows.TextOut(Handle, X, Y, Text ?? "", (Text ?? "").Length); }
 
         public virtual void Dispose() { FFont.Dispose(); FBrush.Dispose(); FPen.Dispose(); }
     }
@@ -276,6 +275,8 @@ namespace Borland.Vcl
         public TNotifyEvent OnChange { get; set; }
         protected void Changed() { OnChange?.Invoke(this); }
         public virtual void Dispose() { }
+        public abstract int Width { get; set; }
+        public abstract int Height { get; set; }
     }
 
     /// <summary>A bitmap over a pixel buffer of the GDI stand-in; new pixels are white.</summary>
@@ -289,8 +290,8 @@ namespace Borland.Vcl
         public TBitmap() { FHandle = Windows.CreateBitmapSurface(0, 0, false); }
 
         public IntPtr Handle => FHandle;
-        public int Width { get => Windows.SurfaceOf(FHandle).Width; set => SetSize(value, Height); }
-        public int Height { get => Windows.SurfaceOf(FHandle).Height; set => SetSize(Width, value); }
+        public override int Width { get => Windows.SurfaceOf(FHandle).Width; set => SetSize(value, Height); }
+        public override int Height { get => Windows.SurfaceOf(FHandle).Height; set => SetSize(Width, value); }
         public bool Empty => Width == 0 || Height == 0;
 
         public void SetSize(int AWidth, int AHeight) { Windows.SurfaceOf(FHandle).Resize(global::System.Math.Max(0, AWidth), global::System.Math.Max(0, AHeight)); }
@@ -334,6 +335,21 @@ namespace Borland.Vcl
             int Bits = Windows.SurfaceOf(FHandle).FromBmp(Data);
             FPixelFormat = Bits == 1 ? TPixelFormat.pf1bit : Bits == 32 ? TPixelFormat.pf32bit : Bits == 24 ? TPixelFormat.pf24bit : Bits == 8 ? TPixelFormat.pf8bit : TPixelFormat.pf4bit;
             Changed();
+        }
+
+        /// <summary>Reads a BMP file, as LoadFromStream does.</summary>
+        public void LoadFromFile(string FileName)
+        {
+            byte[] Data = System.IO.File.ReadAllBytes(FileName);
+            TMemoryStream Stream = new TMemoryStream();
+            Stream.Write(Data, 0, Data.Length);
+            Stream.Position = 0;
+            LoadFromStream(Stream);
+        }
+
+        public TColor TransparentColor
+        {
+            get { return Height > 0 && Width > 0 ? Canvas.get_Pixels(0, Height - 1) : TColor.clDefault; }
         }
 
         /// <summary>Copies another bitmap's pixels and format; null empties this one. Fires OnChange.</summary>
@@ -417,33 +433,6 @@ namespace Borland.Vcl.Units
         public static int ColorToRGB(TColor Color)
         {
             return (int)Color < 0 ? (int)Windows.GetSysColor((int)Color & 0xFF) : (int)Color;
-        }
-    }
-}
-
-namespace Borland.Vcl
-{
-    public partial class TBitmap
-    {
-        public TColor TransparentColor
-        {
-            get { return Height > 0 && Width > 0 ? Canvas.get_Pixels(0, Height - 1) : TColor.clDefault; }
-        }
-    }
-}
-
-namespace Borland.Vcl
-{
-    public partial class TBitmap
-    {
-        /// <summary>Reads a BMP file, as LoadFromStream does.</summary>
-        public void LoadFromFile(string FileName)
-        {
-            byte[] Data = System.IO.File.ReadAllBytes(FileName);
-            TMemoryStream Stream = new TMemoryStream();
-            Stream.Write(Data, 0, Data.Length);
-            Stream.Position = 0;
-            LoadFromStream(Stream);
         }
     }
 }

@@ -113,10 +113,13 @@ namespace Borland.Vcl
         public TImageList(Component AOwner) : base(AOwner) { }
         public TImageList(int AWidth, int AHeight, __nd949bbf04837c28ed2eea5b7 AMarker) : base(AWidth, AHeight, AMarker) { }
     }
-}
 
-namespace Borland.Vcl
-{
     [AttributeUsage(AttributeTargets.All)]
     public sealed class TImageIndexAttribute : Attribute { }
+}
+
+namespace Borland.Vcl.Units
+{
+    /// <summary>The ImgList unit, whose class constructor the units run before their own.</summary>
+    public sealed partial class ImgList { }
 }

@@ -148,14 +148,12 @@ namespace Borland.Vcl
         public bool AutoPopup { get; set; } = true;
         public Component PopupComponent { get; set; }
         public TPoint PopupPoint { get; internal set; }
-        public int PopupCount { get; internal set; }
         public TNotifyEvent OnPopup { get; set; }
 
         public virtual void Popup(int X, int Y)
         {
             PopupPoint = Units.Types.Point(X, Y);
             DoPopup(this);
-            PopupCount++;
         }
 
         protected internal virtual void DoPopup(object Sender)
@@ -170,6 +168,6 @@ namespace Borland.Vcl.Units
     /// <summary>The Menus unit's shortcut flags.</summary>
     public sealed partial class Menus
     {
-        public const int scShift = 0x2000, scCtrl = 0x4000, scAlt = 0x8000, scNone = 0;
+        public const int scShift = 0x2000, scCtrl = 0x4000, scAlt = 0x8000;
     }
 }

@@ -42,7 +42,6 @@ namespace Borland.Vcl
         public TPoint pt;
         public IntPtr hwnd;
         public uint wHitTestCode;
-        public IntPtr dwExtraInfo;
     }
 
     /// <summary>What a WH_CALLWNDPROC hook receives in lParam.</summary>
@@ -202,7 +201,7 @@ namespace Borland.Vcl.Units
     public sealed partial class Messages
     {
         public const int WM_DESTROY = 0x0002, WM_MOVE = 0x0003, WM_SIZE = 0x0005, WM_ACTIVATE = 0x0006,
-            WM_SETFOCUS = 0x0007, WM_KILLFOCUS = 0x0008, WM_ENABLE = 0x000A, WM_PAINT = 0x000F, WM_CLOSE = 0x0010,
+            WM_SETFOCUS = 0x0007, WM_KILLFOCUS = 0x0008, WM_ENABLE = 0x000A, WM_PAINT = 0x000F,
             WM_QUIT = 0x0012, WM_ERASEBKGND = 0x0014, WM_SYSCOLORCHANGE = 0x0015, WM_SHOWWINDOW = 0x0018,
             WM_SETTINGCHANGE = 0x001A, WM_ACTIVATEAPP = 0x001C, WM_CANCELMODE = 0x001F, WM_SETCURSOR = 0x0020,
             WM_CONTEXTMENU = 0x007B, WM_NCDESTROY = 0x0082, WM_NCCALCSIZE = 0x0083, WM_NCACTIVATE = 0x0086,
@@ -221,7 +220,7 @@ namespace Borland.Vcl.Units
             CM_VISIBLECHANGED = CM_BASE + 11, CM_ENABLEDCHANGED = CM_BASE + 12, CM_COLORCHANGED = CM_BASE + 13,
             CM_FONTCHANGED = CM_BASE + 14, CM_CURSORCHANGED = CM_BASE + 15, CM_TEXTCHANGED = CM_BASE + 18,
             CM_MOUSEENTER = CM_BASE + 19, CM_MOUSELEAVE = CM_BASE + 20, CM_ENTER = CM_BASE + 26, CM_EXIT = CM_BASE + 27,
-            CM_DESIGNHITTEST = CM_BASE + 28, CM_WANTSPECIALKEY = CM_BASE + 30, CM_RELEASE = CM_BASE + 33,
+            CM_DESIGNHITTEST = CM_BASE + 28, CM_WANTSPECIALKEY = CM_BASE + 30,
             CM_SYSCOLORCHANGE = CM_BASE + 36, CM_TABSTOPCHANGED = CM_BASE + 40, CM_DRAG = CM_BASE + 47,
             CM_RECREATEWND = CM_BASE + 51, CM_CHANGED = CM_BASE + 55;
 

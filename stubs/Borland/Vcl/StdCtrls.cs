@@ -46,11 +46,7 @@ namespace Borland.Vcl
             set { if (FState != value) { FState = value; Click(); } }
         }
 
-        public bool Checked
-        {
-            get => FState == TCheckBoxState.cbChecked;
-            set => State = value ? TCheckBoxState.cbChecked : TCheckBoxState.cbUnchecked;
-        }
+        public bool Checked => FState == TCheckBoxState.cbChecked;
     }
 
     /// <summary>A list box. Selection is kept per item; an owner-draw-variable list measures each item as it is added
@@ -104,7 +100,7 @@ namespace Borland.Vcl
             FCanvas?.Dispose();
         }
 
-        public TStrings Items { get => FItems; set => FItems.Assign(value); }
+        public TStrings Items => FItems;
         public bool MultiSelect { get; set; }
         public TListBoxStyle Style { get; set; }
         public int ItemHeight { get; set; } = 16;
@@ -176,15 +172,10 @@ namespace Borland.Vcl
             for (int I = 0; I < FHeights.Count; I++) FHeights[I] = MeasureItem(I);
         }
 
-        /// <summary>Draws an item through OnDrawItem in an owner-draw list, else as plain text.</summary>
+        /// <summary>Draws an item through OnDrawItem in an owner-draw list.</summary>
         protected virtual void DrawItem(int Index, TRect Rect, TOwnerDrawState State)
         {
             if (Style != TListBoxStyle.lbStandard && OnDrawItem != null) OnDrawItem(this, Index, Rect, State);
-            else
-            {
-                Canvas.FillRect(Rect);
-                Canvas.TextOut(Rect.Left + 2, Rect.Top, FItems[Index]);
-            }
         }
 
         /// <summary>Paints the items from the top, each in its own height; selected ones in the highlight colours.</summary>

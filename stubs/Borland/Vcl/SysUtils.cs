@@ -58,7 +58,6 @@ namespace Borland.Vcl.Units
             return int.TryParse(S, NumberStyles.Integer, CultureInfo.InvariantCulture, out Value);
         }
 
-        public static int StrToIntDef(string S, int Default) { return TryStrToInt(S, out int V) ? V : Default; }
 
         /// <summary>Case-insensitive over ASCII letters, ordinal otherwise.</summary>
         public static int CompareText(string S1, string S2)
@@ -86,14 +85,10 @@ namespace Borland.Vcl.Units
             return string.Compare(S1 ?? "", S2 ?? "", CultureInfo.CurrentCulture, CompareOptions.None);
         }
 
-        public static bool AnsiSameText(string S1, string S2) { return AnsiCompareText(S1, S2) == 0; }
-
         public static int StrComp(string S1, string S2) { return string.CompareOrdinal(S1 ?? "", S2 ?? ""); }
 
         public static string UpperCase(string S) { return AsciiUpper(S); }
         public static string AnsiUpperCase(string S) { return (S ?? "").ToUpper(CultureInfo.CurrentCulture); }
-        public static string LowerCase(string S) { return (S ?? "").ToLowerInvariant(); }
-        public static string AnsiLowerCase(string S) { return (S ?? "").ToLower(CultureInfo.CurrentCulture); }
         public static string Trim(string S) { return (S ?? "").Trim(); }
 
         /// <summary>Frees the object and clears the reference.</summary>
@@ -145,12 +140,6 @@ namespace Borland.Vcl.Units
         public static bool Supports(object Instance, RuntimeTypeHandle IID) { return Supports(Instance, IID, out object Intf); }
 
         public static bool FileExists(string FileName) { return System.IO.File.Exists(FileName); }
-        public static bool DeleteFile(string FileName)
-        {
-            if (!System.IO.File.Exists(FileName)) return false;
-            System.IO.File.Delete(FileName);
-            return true;
-        }
     }
 }
 

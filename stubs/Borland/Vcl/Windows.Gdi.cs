@@ -1159,13 +1159,6 @@ namespace Borland.Vcl.Units
         {
             FillColor(D, C, SysMath.Max(L, Clip.Left), SysMath.Max(T, Clip.Top), SysMath.Min(R, Clip.Right), SysMath.Min(B, Clip.Bottom));
         }
-
-        public static bool TextOut(IntPtr hdc, int nXStart, int nYStart, string lpString, int cbString)
-        {
-            TRect R = Types.Rect(nXStart, nYStart, nXStart, nYStart);
-            DrawText(hdc, lpString, cbString, ref R, (uint)(DT_NOCLIP | DT_SINGLELINE | DT_NOPREFIX));
-            return DC(hdc) != null;
-        }
     }
 }
 

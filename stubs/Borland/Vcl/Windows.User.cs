@@ -73,7 +73,7 @@ namespace Borland.Vcl.Units
         public const uint PM_NOREMOVE = 0, PM_REMOVE = 1;
         public const int WH_GETMESSAGE = 3, WH_CALLWNDPROC = 4, WH_MOUSE = 7;
         public const int HC_ACTION = 0;
-        public const int WA_INACTIVE = 0, WA_ACTIVE = 1, WA_CLICKACTIVE = 2;
+        public const int WA_INACTIVE = 0, WA_ACTIVE = 1;
         public const int HTCLIENT = 1;
         public const int MK_LBUTTON = 0x1, MK_RBUTTON = 0x2, MK_SHIFT = 0x4, MK_CONTROL = 0x8, MK_MBUTTON = 0x10;
         public const int VK_LBUTTON = 0x01, VK_RBUTTON = 0x02, VK_MBUTTON = 0x04, VK_BACK = 0x08, VK_TAB = 0x09,
