@@ -193,6 +193,23 @@ namespace cxLookAndFeelPainters
 				DrawLine(ACanvas, X, Y, AMiddle, ABottom, ADarkColor);
 			}
 		}
+
+		/// <summary>
+		/// Sets the brush for one side of a tab: left and top light, right and bottom in ADarkColor.
+		/// With tabs on the left the bottom line leaves the corner to the left line; with tabs on
+		/// top the right line leaves it to the top line.
+		/// </summary>
+		internal static void SetTabBorderBrush(TcxCanvas ACanvas, TcxBorder ABorder, TcxBorders ABorders, ref TRect R, TColor ADarkColor, bool AVertical)
+		{
+			if (ABorder == TcxBorder.bLeft || ABorder == TcxBorder.bTop)
+				ACanvas.SetBrushColor(TColor.clBtnHighlight);
+			else
+				ACanvas.SetBrushColor(ADarkColor);
+			if (AVertical && ABorder == TcxBorder.bBottom && (ABorders & TcxBorders.bLeft) != 0)
+				R.Left += 1;
+			else if (!AVertical && ABorder == TcxBorder.bRight && (ABorders & TcxBorders.bTop) != 0)
+				R.Top += 1;
+		}
 	}
 
 	public partial class TcxStandardLookAndFeelPainter
@@ -229,29 +246,16 @@ namespace cxLookAndFeelPainters
 			A.ACanvas.FillRect(A.ARect, null, false);
 		}
 
-		/// <summary>
-		/// Sets the brush for one side of a tab with tabs on the left: left and top light, right
-		/// and bottom dark; the bottom line leaves the corner to the left line.
-		/// </summary>
+		/// <summary>The brush for one side of a tab with tabs on the left, right and bottom sides dark.</summary>
 		internal static void DrawVerticalTabBorder(ref BorderFrameInfo A)
 		{
-			if (A.ABorder == TcxBorder.bLeft || A.ABorder == TcxBorder.bTop)
-				A.ACanvas.SetBrushColor(TColor.clBtnHighlight);
-			else
-				A.ACanvas.SetBrushColor(TColor.cl3DDkShadow);
-			if (A.ABorder == TcxBorder.bBottom && (A.ABorders & TcxBorders.bLeft) != 0)
-				A.R.Left += 1;
+			SetTabBorderBrush(A.ACanvas, A.ABorder, A.ABorders, ref A.R, TColor.cl3DDkShadow, true);
 		}
 
-		/// <summary>The same for a tab on top: the right line leaves the corner to the top line.</summary>
+		/// <summary>The same for a tab on top.</summary>
 		internal static void DrawHorizontalTabBorder(ref BorderFrameInfo A)
 		{
-			if (A.ABorder == TcxBorder.bLeft || A.ABorder == TcxBorder.bTop)
-				A.ACanvas.SetBrushColor(TColor.clBtnHighlight);
-			else
-				A.ACanvas.SetBrushColor(TColor.cl3DDkShadow);
-			if (A.ABorder == TcxBorder.bRight && (A.ABorders & TcxBorders.bTop) != 0)
-				A.R.Top += 1;
+			SetTabBorderBrush(A.ACanvas, A.ABorder, A.ABorders, ref A.R, TColor.cl3DDkShadow, false);
 		}
 
 		/// <summary>
@@ -314,29 +318,16 @@ namespace cxLookAndFeelPainters
 			return A.AIsFilterActive ? TColor.clBlue : TColor.clBtnText;
 		}
 
-		/// <summary>
-		/// Sets the brush for one side of a tab with tabs on the left: left and top light, right
-		/// and bottom in the shadow colour; the bottom line leaves the corner to the left line.
-		/// </summary>
+		/// <summary>The brush for one side of a tab with tabs on the left, right and bottom sides in the shadow colour.</summary>
 		internal static void DrawVerticalTabBorder(ref SideBorderDrawInfo A)
 		{
-			if (A.ABorder == TcxBorder.bLeft || A.ABorder == TcxBorder.bTop)
-				A.ACanvas.SetBrushColor(TColor.clBtnHighlight);
-			else
-				A.ACanvas.SetBrushColor(TColor.clBtnShadow);
-			if (A.ABorder == TcxBorder.bBottom && (A.ABorders & TcxBorders.bLeft) != 0)
-				A.R.Left += 1;
+			SetTabBorderBrush(A.ACanvas, A.ABorder, A.ABorders, ref A.R, TColor.clBtnShadow, true);
 		}
 
-		/// <summary>The same for a tab on top: the right line leaves the corner to the top line.</summary>
+		/// <summary>The same for a tab on top.</summary>
 		internal static void DrawHorizontalTabBorder(ref SideBorderDrawInfo A)
 		{
-			if (A.ABorder == TcxBorder.bLeft || A.ABorder == TcxBorder.bTop)
-				A.ACanvas.SetBrushColor(TColor.clBtnHighlight);
-			else
-				A.ACanvas.SetBrushColor(TColor.clBtnShadow);
-			if (A.ABorder == TcxBorder.bRight && (A.ABorders & TcxBorders.bTop) != 0)
-				A.R.Top += 1;
+			SetTabBorderBrush(A.ACanvas, A.ABorder, A.ABorders, ref A.R, TColor.clBtnShadow, false);
 		}
 	}
 

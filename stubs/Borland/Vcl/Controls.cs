@@ -1400,25 +1400,25 @@ namespace Borland.Vcl
         [MessageMethod(Units.Messages.WM_KEYDOWN)]
         public virtual void WMKeyDown(ref TWMKey Message)
         {
-            if (!DoKeyDown(ref Message)) { object O = Message; DefaultHandler(ref O); }
+            if (!DoKeyDownOrUp(ref Message, false)) { object O = Message; DefaultHandler(ref O); }
         }
 
         [MessageMethod(Units.Messages.WM_SYSKEYDOWN)]
         public virtual void WMSysKeyDown(ref TWMKey Message)
         {
-            if (!DoKeyDown(ref Message)) { object O = Message; DefaultHandler(ref O); }
+            if (!DoKeyDownOrUp(ref Message, false)) { object O = Message; DefaultHandler(ref O); }
         }
 
         [MessageMethod(Units.Messages.WM_KEYUP)]
         public virtual void WMKeyUp(ref TWMKey Message)
         {
-            if (!DoKeyUp(ref Message)) { object O = Message; DefaultHandler(ref O); }
+            if (!DoKeyDownOrUp(ref Message, true)) { object O = Message; DefaultHandler(ref O); }
         }
 
         [MessageMethod(Units.Messages.WM_SYSKEYUP)]
         public virtual void WMSysKeyUp(ref TWMKey Message)
         {
-            if (!DoKeyUp(ref Message)) { object O = Message; DefaultHandler(ref O); }
+            if (!DoKeyDownOrUp(ref Message, true)) { object O = Message; DefaultHandler(ref O); }
         }
 
         [MessageMethod(Units.Messages.WM_CHAR)]
@@ -1427,30 +1427,16 @@ namespace Borland.Vcl
             if (!DoKeyPress(ref Message)) { object O = Message; DefaultHandler(ref O); }
         }
 
-        internal bool DoKeyDown(ref TWMKey Message)
+        /// <summary>A key going down (or up): the previewing form first, then KeyDown (KeyUp); true when the key was eaten.</summary>
+        internal bool DoKeyDownOrUp(ref TWMKey Message, bool Up)
         {
             TCustomForm Form = Units.Forms.GetParentForm(this, true);
-            if (Form != null && Form != this && Form.KeyPreview && Form.DoKeyDown(ref Message)) return true;
+            if (Form != null && Form != this && Form.KeyPreview && Form.DoKeyDownOrUp(ref Message, Up)) return true;
             TShiftState Shift = Units.Forms.KeyDataToShiftState(Message.KeyData);
             if ((FControlStyle & TControlStyle.csNoStdEvents) == 0)
             {
                 ushort Key = Message.CharCode;
-                KeyDown(ref Key, Shift);
-                Message.CharCode = Key;
-                if (Key == 0) return true;
-            }
-            return false;
-        }
-
-        internal bool DoKeyUp(ref TWMKey Message)
-        {
-            TCustomForm Form = Units.Forms.GetParentForm(this, true);
-            if (Form != null && Form != this && Form.KeyPreview && Form.DoKeyUp(ref Message)) return true;
-            TShiftState Shift = Units.Forms.KeyDataToShiftState(Message.KeyData);
-            if ((FControlStyle & TControlStyle.csNoStdEvents) == 0)
-            {
-                ushort Key = Message.CharCode;
-                KeyUp(ref Key, Shift);
+                if (Up) KeyUp(ref Key, Shift); else KeyDown(ref Key, Shift);
                 Message.CharCode = Key;
                 if (Key == 0) return true;
             }
