@@ -41,7 +41,7 @@ namespace Example
             string FileName = Path.Combine(Path.GetTempPath(), "styles-example.ini");
             TcxStyleRepository Repository = new TcxStyleRepository(null);
             TcxCustomStyleSheet Sheet = Repository.CreateStyleSheet(TListStyleSheet.TListStyleSheetClass.Instance);
-            Sheet.set_Caption("Ocean");
+            Sheet.Caption = "Ocean";
             TcxStyle Style = (TcxStyle)Repository.CreateItem(TcxStyle.StyleFactory.StyleInstance);
             Style.Color = TColor.clNavy;
             Style.TextColor = TColor.clWhite;

@@ -74,7 +74,6 @@ object frmcxStyleSheetEditor: TfrmcxStyleSheetEditor
           Width = 80
           Height = 17
           Caption = 'cbColor'
-          AllowGrayed = True
           OnClick = cbClick
         end
         object btnFont1: TButton
@@ -91,7 +90,6 @@ object frmcxStyleSheetEditor: TfrmcxStyleSheetEditor
           Width = 80
           Height = 17
           Caption = 'cbFont'
-          AllowGrayed = True
           OnClick = cbClick
         end
         object btnBitmap: TButton
@@ -108,7 +106,6 @@ object frmcxStyleSheetEditor: TfrmcxStyleSheetEditor
           Width = 80
           Height = 17
           Caption = 'cbBitmap'
-          AllowGrayed = True
           OnClick = cbClick
         end
       end

@@ -977,9 +977,9 @@ namespace cxStyles {
             if ((Source is TcxCustomStyleSheet)) {
                 TcxCustomStyleSheet LStyleSheet = default(TcxCustomStyleSheet);
                 LStyleSheet = (Source as TcxCustomStyleSheet);
-                // The caption read through get_Caption falls back to the source's name. SetCaption
+                // The caption read through Caption falls back to the source's name. SetCaption
                 // blanks it again if it equals this sheet's name, ignoring case.
-                set_Caption(LStyleSheet.get_Caption());
+                Caption = LStyleSheet.Caption;
                 SetStyles(LStyleSheet.GetStyles());
             }
             else {
@@ -1068,14 +1068,15 @@ namespace cxStyles {
             }
         }
         
-        public string get_Caption() {
-            string result = default(string);
-            result = GetCaption();
-            return result;
-        }
-        
-        public void set_Caption([System.Runtime.InteropServices.In()] string Value) {
-            SetCaption(Value);
+        public string Caption {
+            get {
+                string result = default(string);
+                result = GetCaption();
+                return result;
+            }
+            set {
+                SetCaption(value);
+            }
         }
         
         public bool stored_Caption() {

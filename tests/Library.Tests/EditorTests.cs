@@ -97,16 +97,47 @@ namespace Library.Tests
             finally { Borland.Vcl.Units.Forms.User = null; }
         }
 
+        /// <summary>A left click at a control's place, delivered as the host does to the window under the point.</summary>
+        private static void ClickAt(TControl Control, int X, int Y, int Keys = 0)
+        {
+            TPoint P = Control.ClientToScreen(Borland.Vcl.Units.Types.Point(X, Y));
+            IntPtr Wnd = Borland.Vcl.Units.Windows.WindowFromPoint(P);
+            Borland.Vcl.Units.Windows.ScreenToClient(Wnd, ref P);
+            Borland.Vcl.Units.Windows.PostMessage(Wnd, Borland.Vcl.Units.Messages.WM_LBUTTONDOWN, (IntPtr)(Borland.Vcl.Units.Windows.MK_LBUTTON | Keys), Borland.Vcl.Units.Windows.MakeLParam(P.X, P.Y));
+            Borland.Vcl.Units.Windows.PostMessage(Wnd, Borland.Vcl.Units.Messages.WM_LBUTTONUP, (IntPtr)Keys, Borland.Vcl.Units.Windows.MakeLParam(P.X, P.Y));
+            Borland.Vcl.Units.Forms.Application.ProcessMessages();
+        }
+
         [Fact]
-        public void E1_EditorColoursTheSelectedStyleAndOkCopiesItBack()
+        public void E1_EditorDrivenByMouseColoursTheSelectedStylesAndOkCopiesThemBack()
         {
             TK_Sheet Sheet = NewSheet(out TcxStyleRepository Repository);
-            Assert.Null(Sheet.Styles.Content);
-            Assert.True(EditContent(Sheet, Form => Form.btnOK, Form => Assert.False(Form.pnlPreview.Visible)));
-            Assert.Equal(TColor.clBlue, Sheet.Styles.Content.Color);
+            Borland.Vcl.Units.Forms.User = Sender =>
+            {
+                if (Sender is TColorDialog Dialog) { Dialog.Color = TColor.clBlue; Dialog.ModalResult = Borland.Vcl.Units.Controls.mrOk; return; }
+                TfrmcxStyleSheetEditor Form = (TfrmcxStyleSheetEditor)Sender;
+                Assert.False(Form.pnlPreview.Visible);
+                Assert.Equal(TColor.clBtnFace, Form.pnlStylesButtons.Color);
+                foreach (TButton Button in new[] { Form.btnOK, Form.bntCancel })
+                {
+                    TPoint Corner = Form.ScreenToClient(Button.ClientToScreen(Borland.Vcl.Units.Types.Point(Button.Width, Button.Height)));
+                    Assert.True(Corner.X <= Form.ClientWidth && Corner.Y <= Form.ClientHeight);
+                }
+                ClickAt(Form.lbStyles, 4, 4);                                                  // Content
+                ClickAt(Form.lbStyles, 4, Form.lbStyles.ItemHeight + 4, Borland.Vcl.Units.Windows.MK_CONTROL);   // and Header
+                ClickAt(Form.btnColor1, 10, 10);
+                ClickAt(Form.cbFont, 4, 8);
+                ClickAt(Form.btnOK, 10, 10);
+            };
+            try { Assert.True(Editor.ShowcxStyleSheetEditor(Sheet, Style => "K_NewStyle")); }
+            finally { Borland.Vcl.Units.Forms.User = null; }
             Assert.Equal("K_NewStyle", Sheet.Styles.Content.get_Name());
             Assert.Equal(2, Repository.Count);
-            Assert.Equal(TColor.clRed, Sheet.Styles.Header.Color);
+            foreach (TcxStyle Style in new[] { Sheet.Styles.Content, Sheet.Styles.Header })
+            {
+                Assert.Equal(TColor.clBlue, Style.Color);
+                Assert.Equal(TcxStyleValues.svColor | TcxStyleValues.svFont | TcxStyleValues.svTextColor, Style.AssignedValues);
+            }
         }
 
         [Fact]
@@ -198,6 +229,7 @@ namespace Library.Tests
                 {
                     Assert.True(Form.pnlPreview.Visible);
                     Assert.Equal(1, Form.pnlPreviewClient.ControlCount);
+                    Assert.Equal(Form.pnlPreviewClient.ClientRect, Form.pnlPreviewClient.get_Controls(0).BoundsRect);
                     Assert.IsType<TK_Sheet>(TK_Preview.Shown);   // the editor's copy of the sheet
                     Assert.NotSame(Sheet, TK_Preview.Shown);
                 }));
@@ -208,20 +240,29 @@ namespace Library.Tests
         private const string ModuleText = @"
 object Module1: TK_Module
   object Repository: TcxStyleRepository
+    Left = 440
+    Top = 8
     object StyleRed: TcxStyle
+      AssignedValues = [svColor, svFont]
       Color = clRed
+      Font.Style = [fsBold]
     end
     object StyleArial: TcxStyle
+      Font.Height = -13
       Font.Name = 'Arial'
       TextColor = $00800000
     end
     object Sheet: TK_Sheet
+      Caption = 'Deep sea'
       Styles.Content = StyleRed
       Styles.Header = StyleArial
       BuiltIn = True
     end
   end
   object Controller: TcxStyleController
+    Left = 472
+    Top = 8
+    Style.Edges = []
     Style.Font.Name = 'Arial'
     Style.IsFontAssigned = True
   end
@@ -240,6 +281,9 @@ end";
             TcxStyle Red = (TcxStyle)Module.Repository[0], Arial = (TcxStyle)Module.Repository[1];
             Assert.Equal("StyleRed", Red.get_Name());
             Assert.Equal(TColor.clRed, Red.Color);
+            Assert.Equal(TcxStyleValues.svColor | TcxStyleValues.svFont, Red.AssignedValues);
+            Assert.Equal(TFontStyles.fsBold, Red.Font.Style);
+            Assert.Equal(-13, Arial.Font.Height);
             Assert.Equal("Arial", Arial.Font.Name);
             Assert.Equal(TColor.clNavy, Arial.TextColor);
             Assert.Equal(TcxStyleValues.svFont | TcxStyleValues.svTextColor, Arial.AssignedValues);
@@ -247,8 +291,10 @@ end";
             Assert.Same(Red, Module.Sheet.Styles.Content);
             Assert.Same(Arial, Module.Sheet.Styles.Header);
             Assert.True(Module.Sheet.BuiltIn);
+            Assert.Equal("Deep sea", Module.Sheet.Caption);
             Assert.Same(Module, TComponentHelper.get_Owner(Red));
             Assert.Equal("Arial", Module.Controller.Style.Font.Name);
+            Assert.Equal((cxGraphics.TcxBorders)0, Module.Controller.Style.Edges);
             Assert.NotEqual((TcxContainerStyleValues)0, Module.Controller.Style.AssignedValues & TcxContainerStyleValues.svFont);
             Assert.Equal(TcxLookAndFeelKind.lfFlat, Module.LookAndFeel.Kind);
             Assert.False(Module.LookAndFeel.NativeStyle);

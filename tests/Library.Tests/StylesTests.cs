@@ -57,7 +57,7 @@ namespace Library.Tests
         private static TJGridStyleSheet NewSheet(TcxStyleRepository Repo, string Caption)
         {
             TJGridStyleSheet Sheet = (TJGridStyleSheet)Repo.CreateStyleSheet(SheetClass);
-            Sheet.set_Caption(Caption);
+            Sheet.Caption = Caption;
             return Sheet;
         }
 
@@ -72,8 +72,11 @@ namespace Library.Tests
             TJGridStyles Grid = new(null);
             Grid.Header = Red;
             Red.TextColor = TColor.clBlue;
+            Red.Bitmap.SetSize(6, 6);                                  // changed in place
+            Assert.Equal(TcxStyleValues.svColor | TcxStyleValues.svTextColor | TcxStyleValues.svBitmap, Red.AssignedValues);
+            Red.Bitmap.Canvas.FillRect(Borland.Vcl.Units.Types.Rect(0, 0, 6, 6));
             Red.Free();
-            Assert.Equal(new[] { 1, 1, 1 }, Grid.Changes);
+            Assert.Equal(new[] { 1, 1, 1, 1, 1 }, Grid.Changes);
             Assert.Null(Grid.Header);
             Assert.Equal(0, Repo.Count);
         }
@@ -164,7 +167,7 @@ namespace Library.Tests
             for (int I = 0; I < 2; I++)
             {
                 TJGridStyleSheet Saved = (TJGridStyleSheet)Sheets[I], Back = (TJGridStyleSheet)Loaded[I];
-                Assert.Equal(Saved.get_Caption(), Back.get_Caption());
+                Assert.Equal(Saved.Caption, Back.Caption);
                 foreach (Func<TJGridStyles, TcxStyle> Slot in new Func<TJGridStyles, TcxStyle>[] { S => S.Content, S => S.Header })
                 {
                     TcxStyle A = Slot(Saved.Styles), B = Slot(Back.Styles);

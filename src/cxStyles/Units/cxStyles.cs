@@ -365,7 +365,7 @@ namespace cxStyles.Units
 
                 // The style's property name is used as the key, within a section named after the
                 // sheet caption.
-                SaveStyleToIniFile(ref b, AIniFile, AStyleSheet.get_Caption(), propList[I].Name, style);
+                SaveStyleToIniFile(ref b, AIniFile, AStyleSheet.Caption, propList[I].Name, style);
             }
         }
 
@@ -462,10 +462,10 @@ namespace cxStyles.Units
                     {
                         string AName;
                         AName = AStyleName + "Bitmap" + SysUtils.IntToStr(I);
-                        if (!AIniFile.ValueExists(AStyleSheet.get_Caption(), AName))
+                        if (!AIniFile.ValueExists(AStyleSheet.Caption, AName))
                             break;
 
-                        AStr += AIniFile.ReadString(AStyleSheet.get_Caption(), AName, "");
+                        AStr += AIniFile.ReadString(AStyleSheet.Caption, AName, "");
                         AStyleNameIndex++;
                         I++;
                     }
@@ -496,7 +496,7 @@ namespace cxStyles.Units
                     // The stored form is "color,textColor,font", where font is itself
                     // "name,size,[BIUS]". Splitting stops after two commas, so the rest of the
                     // line goes to TextToFont whole.
-                    AStr = AIniFile.ReadString(AStyleSheet.get_Caption(), AStyleName, "");
+                    AStr = AIniFile.ReadString(AStyleSheet.Caption, AStyleName, "");
 
                     if (Borland.Delphi.Units.System.Pos(",", AStr) == 0)
                     {
@@ -545,7 +545,7 @@ namespace cxStyles.Units
                     if (b.AStyleSheetList != null)
                         b.AStyleSheetList.Add(StyleSheet);
 
-                    StyleSheet.set_Caption(AStyleSheetName);
+                    StyleSheet.Caption = AStyleSheetName;
 
                     var i = 0;
                     // The index is advanced only by LoadStyleFromIniFile. It may move past several

@@ -642,7 +642,13 @@ namespace Borland.Vcl
         public static void Updated(Component Self) { StateOf(Self).ComponentState &= ~TComponentState.csUpdating; }
 
         public static void UpdateRegistry(object Self, bool Register, string ClassID, string ProgID) { }
-        public static void DefineProperties(Component Self, TFiler Filer) { }
+        /// <summary>A component's place on the design surface (Left, Top), as form files hold it: read and dropped,
+        /// since nothing at run time reads it.</summary>
+        public static void DefineProperties(Component Self, TFiler Filer)
+        {
+            Filer.DefineProperty("Left", Reader => Reader.ReadInteger(), null, false);
+            Filer.DefineProperty("Top", Reader => Reader.ReadInteger(), null, false);
+        }
         public static void GetChildren(Component Self, TGetChildProc Proc, Component Root) { }
         public static Component GetChildOwner(Component Self) { return null; }
         public static Component GetChildParent(Component Self) { return Self; }

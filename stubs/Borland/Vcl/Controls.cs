@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using Borland.Delphi;
 
 namespace Borland.Vcl
@@ -290,6 +291,13 @@ namespace Borland.Vcl
             FLeft = ALeft; FTop = ATop; FWidth = AWidth; FHeight = AHeight;
             BoundsChanged(Sized);
             if (FParent != null && FVisible) InvalidateControl();
+            RequestAlign();
+        }
+
+        /// <summary>An aligned control that moved, was sized, shown or hidden has its parent arrange its children again.</summary>
+        internal void RequestAlign()
+        {
+            if (FAlign != TAlign.alNone) FParent?.Realign();
         }
 
         internal virtual void BoundsChanged(bool Sized)
@@ -341,7 +349,16 @@ namespace Borland.Vcl
             return Units.Types.Point(Point.X - O.X, Point.Y - O.Y);
         }
 
-        public TAlign Align { get => FAlign; set => FAlign = value; }
+        public TAlign Align
+        {
+            get => FAlign;
+            set
+            {
+                if (FAlign == value) return;
+                FAlign = value;
+                FParent?.Realign();
+            }
+        }
         public TAnchors Anchors { get => FAnchors; set => FAnchors = value; }
         public bool stored_Anchors() { return FAnchors != (TAnchors.akLeft | TAnchors.akTop); }
         public TSizeConstraints Constraints { get => FConstraints; set { } }
@@ -386,6 +403,7 @@ namespace Borland.Vcl
             if (FVisible == Value) return;
             FVisible = Value;
             Perform(Units.Messages.CM_VISIBLECHANGED, (IntPtr)(Value ? 1 : 0), IntPtr.Zero);
+            RequestAlign();
         }
 
 
@@ -518,6 +536,18 @@ namespace Borland.Vcl
         public int DrawTextBiDiModeFlags(int Flags) { return Flags; }
 
         public void Changed() { Perform(Units.Messages.CM_CHANGED, IntPtr.Zero, IntPtr.Zero); }
+
+        /// <summary>A control without a window paints itself on its parent's DC, at its place.</summary>
+        internal virtual void PaintControl(IntPtr DC) { }
+
+        /// <summary>Draws the caption in the control's font within R, one line centred vertically; clGrayText when disabled.</summary>
+        internal void DrawCaption(IntPtr DC, TRect R, int Format)
+        {
+            Units.Windows.SelectObject(DC, FFont.Handle);
+            Units.Windows.SetTextColor(DC, (uint)Units.Graphics.ColorToRGB(FEnabled ? FFont.Color : TColor.clGrayText));
+            Units.Windows.SetBkMode(DC, Units.Windows.TRANSPARENT);
+            Units.Windows.DrawText(DC, FText, -1, ref R, (uint)(Format | Units.Windows.DT_SINGLELINE | Units.Windows.DT_VCENTER));
+        }
 
         // ---- message handlers ----------------------------------------------------------------
 
@@ -858,8 +888,38 @@ namespace Borland.Vcl
         public int ControlCount => FControls.Count;
         public TControl get_Controls(int Index) { return FControls[Index]; }
 
-        /// <summary>Aligns the children again; alignment is kept as plain values, so nothing moves.</summary>
-        public void Realign() { }
+        internal bool FAligning;
+
+        /// <summary>Arranges the visible aligned children within the client area, in VCL's order: alTop, alBottom,
+        /// alLeft, alRight, then alClient; each kind in the order of their places, the outermost first.</summary>
+        public void Realign()
+        {
+            if (FAligning || !FControls.Exists(C => C.FVisible && C.FAlign != TAlign.alNone && C.FAlign != TAlign.alCustom)) return;
+            FAligning = true;
+            try
+            {
+                TRect R = ClientRect;
+                AdjustClientRect(ref R);
+                for (TAlign A = TAlign.alTop; A <= TAlign.alClient; A++)
+                {
+                    List<TControl> L = FControls.FindAll(C => C.FVisible && C.FAlign == A);
+                    foreach (TControl C in L.OrderBy(C => A == TAlign.alTop ? C.FTop : A == TAlign.alBottom ? -(C.FTop + C.FHeight)
+                        : A == TAlign.alLeft ? C.FLeft : A == TAlign.alRight ? -(C.FLeft + C.FWidth) : 0))
+                    {
+                        int W = Math.Max(0, R.Right - R.Left), H = Math.Max(0, R.Bottom - R.Top);
+                        switch (A)
+                        {
+                            case TAlign.alTop: C.SetBounds(R.Left, R.Top, W, C.FHeight); R.Top += C.FHeight; break;
+                            case TAlign.alBottom: C.SetBounds(R.Left, R.Bottom - C.FHeight, W, C.FHeight); R.Bottom -= C.FHeight; break;
+                            case TAlign.alLeft: C.SetBounds(R.Left, R.Top, C.FWidth, H); R.Left += C.FWidth; break;
+                            case TAlign.alRight: C.SetBounds(R.Right - C.FWidth, R.Top, C.FWidth, H); R.Right -= C.FWidth; break;
+                            default: C.SetBounds(R.Left, R.Top, W, H); break;
+                        }
+                    }
+                }
+            }
+            finally { FAligning = false; }
+        }
 
         /// <summary>The windowed children and their children, in tab order (the order they were inserted).</summary>
         public void GetTabOrderList(List<TWinControl> List)
@@ -977,6 +1037,7 @@ namespace Borland.Vcl
             if (FParent != null && FParent.HandleAllocated())
                 Units.Windows.SetWindowPos(FHandle, IntPtr.Zero, 0, 0, 0, 0,
                     Units.Windows.SWP_NOMOVE | Units.Windows.SWP_NOSIZE | Units.Windows.SWP_NOACTIVATE);
+            Realign();
         }
 
         protected internal virtual void CreateParams(ref TCreateParams Params)
@@ -1103,6 +1164,7 @@ namespace Borland.Vcl
             if (FHandle != IntPtr.Zero)
                 Units.Windows.SetWindowPos(FHandle, IntPtr.Zero, FLeft, FTop, FWidth, FHeight,
                     Units.Windows.SWP_NOZORDER | Units.Windows.SWP_NOACTIVATE);
+            else if (Sized) Realign();   // a window realigns on its WM_SIZE
             base.BoundsChanged(Sized);
         }
 
@@ -1215,6 +1277,8 @@ namespace Borland.Vcl
             try
             {
                 PaintWindow(DC);
+                foreach (TControl C in FControls.ToArray())
+                    if (!(C is TWinControl) && C.FVisible) C.PaintControl(DC);
             }
             finally
             {
@@ -1370,6 +1434,7 @@ namespace Borland.Vcl
         public virtual void WMSize(ref TWMSize Message)
         {
             UpdateBounds();
+            Realign();
             object O = Message;
             DefaultHandler(ref O);
         }

@@ -53,7 +53,7 @@ namespace Borland.Vcl
 
         private readonly string FText;
         private int FPos;
-        private char FToken;            // 'I' identifier, 'N' integer, 'S' string, else the symbol; '\0' at the end
+        private char FToken;            // 'I' identifier, 'N' integer (with its sign), 'S' string, else the symbol; '\0' at the end
         private string FTokenText;
         private long FInt;
 
@@ -121,8 +121,9 @@ namespace Borland.Vcl
                 while (FPos < FText.Length && char.IsAsciiHexDigit(FText[FPos])) FPos++;
                 FToken = 'N'; FInt = long.Parse(FText.Substring(Start + 1, FPos - Start - 1), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
             }
-            else if (char.IsAsciiDigit(C))
+            else if (char.IsAsciiDigit(C) || C == '-' && FPos + 1 < FText.Length && char.IsAsciiDigit(FText[FPos + 1]))
             {
+                FPos++;
                 while (FPos < FText.Length && char.IsAsciiDigit(FText[FPos])) FPos++;
                 FToken = 'N'; FInt = long.Parse(FText.Substring(Start, FPos - Start), CultureInfo.InvariantCulture);
             }
@@ -174,6 +175,16 @@ namespace Borland.Vcl
                 case 'N': V = FInt; NextToken(); return V;
                 case 'S': V = FTokenText; NextToken(); return V;
                 case 'I': return new TIdent { Name = Identifier() };
+                case '[':
+                    // a set: its members' names
+                    List<string> Names = new();
+                    for (NextToken(); FToken != ']'; )
+                    {
+                        Names.Add(Identifier());
+                        if (FToken == ',') NextToken(); else if (FToken != ']') throw Error();
+                    }
+                    NextToken();
+                    return Names.ToArray();
                 default: throw Error();
             }
         }
@@ -224,6 +235,12 @@ namespace Borland.Vcl
                 L.ReadState(Reader);
             }
             ReadData(C, Node);
+            // As VCL's TControl.ReadState: a control read into a parent takes the parent's colour and font.
+            if (C is TControl Read && Read.Parent != null)
+            {
+                Read.Perform(Units.Messages.CM_PARENTCOLORCHANGED, IntPtr.Zero, IntPtr.Zero);
+                Read.Perform(Units.Messages.CM_PARENTFONTCHANGED, IntPtr.Zero, IntPtr.Zero);
+            }
         }
 
         /// <summary>A class registered under the name, else the class of one of the root's fields.</summary>
@@ -284,6 +301,7 @@ namespace Borland.Vcl
                     else Units.TypInfo.SetOrdProp(Instance, P, unchecked((int)(long)Value));
                     break;
                 case TTypeKind.tkInteger: Units.TypInfo.SetOrdProp(Instance, P, unchecked((int)(long)Value)); break;
+                case TTypeKind.tkSet: Units.TypInfo.SetSetProp(Instance, P, string.Join(",", (string[])Value)); break;
                 case TTypeKind.tkString:
                 case TTypeKind.tkLString:
                 case TTypeKind.tkWString: Units.TypInfo.SetWideStrProp(Instance, P, (string)Value); break;
@@ -298,11 +316,13 @@ namespace Borland.Vcl
             TWriter Writer = new TWriter(Stream, 1024);
             string Ident = (Value as TIdent)?.Name;
             if (Ident != null && bool.TryParse(Ident, out bool B)) Writer.WriteBoolean(B);
-            else throw new EReadError(string.Format("Borland.Vcl.Consts:SInvalidPropertyValue", Path));
+            else if (Value is long N) Writer.WriteInteger(unchecked((int)N));
+            else throw new EReadError(string.Format("Borland.Vcl.Consts:SUnknownProperty", Path));
             Writer.Dispose();
             Stream.Position = 0;
             TReader Reader = new TReader(Stream, 1024) { FPropName = Name };
-            (Instance as IPersistent)?.DefineProperties(Reader);
+            if (Instance is IPersistent Persistent) Persistent.DefineProperties(Reader);
+            else if (Instance is Component C) TComponentHelper.DefineProperties(C, Reader);
             if (Reader.FPropName != null) throw new EReadError(string.Format("Borland.Vcl.Consts:SUnknownProperty", Path));
         }
     }

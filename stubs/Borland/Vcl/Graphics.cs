@@ -216,16 +216,20 @@ namespace Borland.Vcl
             set { FHandle = value; FFontValid = FBrushValid = FPenValid = false; }
         }
 
-        public void FillRect(TRect Rect) { Windows.FillRect(Handle, ref Rect, FBrush.Handle); }
+        /// <summary>Fired after the canvas draws.</summary>
+        public TNotifyEvent OnChange { get; set; }
+        protected void Changed() { OnChange?.Invoke(this); }
+
+        public void FillRect(TRect Rect) { Windows.FillRect(Handle, ref Rect, FBrush.Handle); Changed(); }
 
         public TColor get_Pixels(int X, int Y) { return (TColor)(int)Windows.GetPixel(Handle, X, Y); }
-        public void set_Pixels(int X, int Y, TColor Value) { Windows.SetPixel(Handle, X, Y, (uint)Units.Graphics.ColorToRGB(Value)); }
+        public void set_Pixels(int X, int Y, TColor Value) { Windows.SetPixel(Handle, X, Y, (uint)Units.Graphics.ColorToRGB(Value)); Changed(); }
 
-        public void RoundRect(int X1, int Y1, int X2, int Y2, int X3, int Y3) { Windows.RoundRect(Handle, X1, Y1, X2, Y2, X3, Y3); }
-        public void Polygon(TPoint[] Points) { Windows.Polygon(Handle, Points, Points.Length); }
+        public void RoundRect(int X1, int Y1, int X2, int Y2, int X3, int Y3) { Windows.RoundRect(Handle, X1, Y1, X2, Y2, X3, Y3); Changed(); }
+        public void Polygon(TPoint[] Points) { Windows.Polygon(Handle, Points, Points.Length); Changed(); }
 
         public void MoveTo(int X, int Y) { Windows.MoveToEx(Handle, X, Y, IntPtr.Zero); FPenPos = Units.Types.Point(X, Y); }
-        public void LineTo(int X, int Y) { IntPtr DC = Handle; Windows.MoveToEx(DC, FPenPos.X, FPenPos.Y, IntPtr.Zero); Windows.LineTo(DC, X, Y); FPenPos = Units.Types.Point(X, Y); }
+        public void LineTo(int X, int Y) { IntPtr DC = Handle; Windows.MoveToEx(DC, FPenPos.X, FPenPos.Y, IntPtr.Zero); Windows.LineTo(DC, X, Y); FPenPos = Units.Types.Point(X, Y); Changed(); }
 
         /// <summary>Copies a bitmap to (X, Y); a monochrome bitmap is drawn in black and white.</summary>
         public void Draw(int X, int Y, TBitmap Graphic)
@@ -236,6 +240,7 @@ namespace Borland.Vcl
             Windows.BitBlt(DC, X, Y, Graphic.Width, Graphic.Height, Graphic.Canvas.Handle, 0, 0, Windows.SRCCOPY);
             Windows.SetTextColor(DC, OldText);
             Windows.SetBkColor(DC, OldBk);
+            Changed();
         }
 
         public TSize TextExtent(string Text)
@@ -294,9 +299,17 @@ namespace Borland.Vcl
         public override int Height { get => Windows.SurfaceOf(FHandle).Height; set => SetSize(Width, value); }
         public bool Empty => Width == 0 || Height == 0;
 
-        public void SetSize(int AWidth, int AHeight) { Windows.SurfaceOf(FHandle).Resize(global::System.Math.Max(0, AWidth), global::System.Math.Max(0, AHeight)); }
+        /// <summary>A new size fires OnChange, as drawing on the canvas does.</summary>
+        public void SetSize(int AWidth, int AHeight)
+        {
+            AWidth = global::System.Math.Max(0, AWidth);
+            AHeight = global::System.Math.Max(0, AHeight);
+            if (AWidth == Width && AHeight == Height) return;
+            Windows.SurfaceOf(FHandle).Resize(AWidth, AHeight);
+            Changed();
+        }
 
-        public TCanvas Canvas => FCanvas ??= new TBitmapCanvas(this);
+        public TCanvas Canvas => FCanvas ??= new TBitmapCanvas(this) { OnChange = Sender => Changed() };
 
         public bool Monochrome
         {

@@ -1,8 +1,10 @@
 // Stand-in for Borland VCL for .NET's StdCtrls unit, driven headless: TButton (ModalResult and
-// click), TCheckBox (grayed state, Checked, click on a state change) and TListBox (items, single
-// and multiple selection, owner-draw items measured and drawn through its events on its canvas).
+// click), TCheckBox (grayed state, Checked, click on a state change, toggled by a mouse click) and
+// TListBox (items, single and multiple selection, rows selected by mouse, owner-draw items measured
+// and drawn through its events on its canvas). Buttons and check boxes paint plainly.
 using System.Collections.Generic;
 using System.ComponentModel;
+using Borland.Delphi;
 
 namespace Borland.Vcl
 {
@@ -29,6 +31,14 @@ namespace Borland.Vcl
             if (Form != null) Form.ModalResult = ModalResult;
             base.Click();
         }
+
+        /// <summary>A raised edge with the caption centred.</summary>
+        protected internal override void PaintWindow(System.IntPtr DC)
+        {
+            TRect R = ClientRect;
+            Units.Windows.DrawEdge(DC, ref R, Units.Windows.EDGE_RAISED, Units.Windows.BF_RECT);
+            DrawCaption(DC, R, Units.Windows.DT_CENTER);
+        }
     }
 
     /// <summary>A check box; every change of State counts as a click.</summary>
@@ -47,6 +57,31 @@ namespace Borland.Vcl
         }
 
         public bool Checked => FState == TCheckBoxState.cbChecked;
+
+        /// <summary>A left click, released over the box, toggles it as VCL's TCheckBox.Toggle does; the state
+        /// change is the click.</summary>
+        [MessageMethod(Units.Messages.WM_LBUTTONUP)]
+        public override void WMLButtonUp(ref TWMMouse Message)
+        {
+            bool Clicked = (FControlState & TControlState.csClicked) != 0 && Units.Types.PtInRect(ClientRect, Units.Types.Point(Message.XPos, Message.YPos));
+            FControlState &= ~TControlState.csClicked;
+            base.WMLButtonUp(ref Message);
+            if (Clicked)
+                State = FState == TCheckBoxState.cbUnchecked ? (AllowGrayed ? TCheckBoxState.cbGrayed : TCheckBoxState.cbChecked)
+                    : FState == TCheckBoxState.cbChecked ? TCheckBoxState.cbUnchecked : TCheckBoxState.cbChecked;
+        }
+
+        /// <summary>The box (ticked when checked, greyed when grayed) with the caption beside it.</summary>
+        protected internal override void PaintWindow(System.IntPtr DC)
+        {
+            TRect R = ClientRect;
+            TRect Box = Units.Types.Rect(R.Left, (R.Bottom - 13) / 2, R.Left + 13, (R.Bottom - 13) / 2 + 13);
+            uint Kind = FState == TCheckBoxState.cbGrayed ? Units.Windows.DFCS_BUTTON3STATE | Units.Windows.DFCS_CHECKED
+                : FState == TCheckBoxState.cbChecked ? Units.Windows.DFCS_BUTTONCHECK | Units.Windows.DFCS_CHECKED : Units.Windows.DFCS_BUTTONCHECK;
+            Units.Windows.DrawFrameControl(DC, ref Box, Units.Windows.DFC_BUTTON, Kind | (Enabled ? 0 : Units.Windows.DFCS_INACTIVE));
+            R.Left = Box.Right + 4;
+            DrawCaption(DC, R, Units.Windows.DT_LEFT);
+        }
     }
 
     /// <summary>A list box. Selection is kept per item; an owner-draw-variable list measures each item as it is added
@@ -91,7 +126,11 @@ namespace Borland.Vcl
         private int FItemIndex = -1;
         private TCanvas FCanvas;
 
-        public TListBox(Component AOwner) : base(AOwner) { FItems = new TListBoxStrings(this); }
+        public TListBox(Component AOwner) : base(AOwner)
+        {
+            FItems = new TListBoxStrings(this);
+            FParentColor = false;
+        }
 
         public override void Destroy()
         {
@@ -155,6 +194,23 @@ namespace Borland.Vcl
             if (MultiSelect) FSelected[Index] = Value;
             else ItemIndex = Value ? Index : (FItemIndex == Index ? -1 : FItemIndex);
             Invalidate();
+        }
+
+        /// <summary>A left click selects only the row under it and makes it the ItemIndex; a Ctrl+click in a
+        /// multi-select list toggles the row.</summary>
+        protected internal override void MouseDown(TMouseButton Button, TShiftState Shift, int X, int Y)
+        {
+            int Index = 0;
+            for (int Top = 0; Index < FHeights.Count && Y >= Top + FHeights[Index]; Index++) Top += FHeights[Index];
+            if (Button == TMouseButton.mbLeft && Y >= 0 && Index < FHeights.Count)
+            {
+                bool Toggle = MultiSelect && (Shift & TShiftState.ssCtrl) != 0;
+                if (!Toggle) for (int I = 0; I < FSelected.Count; I++) FSelected[I] = false;
+                FSelected[Index] = !Toggle || !FSelected[Index];
+                FItemIndex = Index;
+                Invalidate();
+            }
+            base.MouseDown(Button, Shift, X, Y);
         }
 
         /// <summary>An item's height: ItemHeight, or what OnMeasureItem makes of it in an owner-draw-variable list.</summary>

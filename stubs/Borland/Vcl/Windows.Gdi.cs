@@ -76,7 +76,7 @@ namespace Borland.Vcl.Units
             BF_ADJUST = 0x2000, BF_FLAT = 0x4000, BF_MONO = 0x8000;
         public const uint DFC_SCROLL = 3, DFC_BUTTON = 4;
         public const uint DFCS_SCROLLUP = 0, DFCS_SCROLLDOWN = 1, DFCS_SCROLLLEFT = 2, DFCS_SCROLLRIGHT = 3,
-            DFCS_BUTTONRADIOIMAGE = 1, DFCS_BUTTONRADIOMASK = 2, DFCS_INACTIVE = 0x100, DFCS_PUSHED = 0x200,
+            DFCS_BUTTONCHECK = 0, DFCS_BUTTONRADIOIMAGE = 1, DFCS_BUTTONRADIOMASK = 2, DFCS_BUTTON3STATE = 8, DFCS_INACTIVE = 0x100, DFCS_PUSHED = 0x200,
             DFCS_CHECKED = 0x400, DFCS_FLAT = 0x4000;
         public const int WHITE_BRUSH = 0, BLACK_BRUSH = 4, NULL_BRUSH = 5, WHITE_PEN = 6, BLACK_PEN = 7, NULL_PEN = 8, SYSTEM_FONT = 13;
         public const int PS_SOLID = 0, PS_NULL = 5;
@@ -950,7 +950,7 @@ namespace Borland.Vcl.Units
             return true;
         }
 
-        /// <summary>Radio buttons (image and mask) and scroll-bar arrow buttons, classic look.</summary>
+        /// <summary>Radio buttons (image and mask), check boxes and scroll-bar arrow buttons, classic look.</summary>
         public static bool DrawFrameControl(IntPtr hdc, ref TRect lprc, uint uType, uint uState)
         {
             GdiDC D = DC(hdc);
@@ -985,6 +985,24 @@ namespace Borland.Vcl.Units
                         else C = Inside;
                         Put(D, X, Y, C);
                     }
+                return true;
+            }
+            if (uType == DFC_BUTTON && ((uState & 0xFF) == DFCS_BUTTONCHECK || (uState & 0xFF) == DFCS_BUTTON3STATE))
+            {
+                // A sunken box, white inside (button face when dimmed or greyed), with a tick when checked: seven
+                // columns three pixels tall, down to the third and up to the last; a greyed one in the shadow colour.
+                TRect E = R;
+                DrawEdge(hdc, ref E, EDGE_SUNKEN, BF_RECT | BF_ADJUST);
+                bool Grey = (uState & 0xFF) == DFCS_BUTTON3STATE && (uState & DFCS_CHECKED) != 0;
+                FillColor(D, Grey || (uState & (DFCS_INACTIVE | DFCS_PUSHED)) != 0 ? GetSysColor(15) : GetSysColor(5), E.Left, E.Top, E.Right, E.Bottom);
+                if ((uState & DFCS_CHECKED) == 0) return true;
+                uint C = Grey || (uState & DFCS_INACTIVE) != 0 ? GetSysColor(16) : GetSysColor(8);
+                int X0 = E.Left + (E.Right - E.Left - 7) / 2, Y0 = E.Top + (E.Bottom - E.Top - 7) / 2;
+                for (int K = 0; K < 7; K++)
+                {
+                    int Y = Y0 + (K < 3 ? 2 + K : 6 - K);
+                    FillColor(D, C, X0 + K, Y, X0 + K + 1, Y + 3);
+                }
                 return true;
             }
             if (uType == DFC_SCROLL && (uState & 0xFF) <= DFCS_SCROLLRIGHT)
