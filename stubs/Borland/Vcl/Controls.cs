@@ -1037,7 +1037,7 @@ namespace Borland.Vcl
             if (FParent != null && FParent.HandleAllocated())
                 Units.Windows.SetWindowPos(FHandle, IntPtr.Zero, 0, 0, 0, 0,
                     Units.Windows.SWP_NOMOVE | Units.Windows.SWP_NOSIZE | Units.Windows.SWP_NOACTIVATE);
-            Realign();
+            Realign();   // the client area is now the window's
         }
 
         protected internal virtual void CreateParams(ref TCreateParams Params)
