@@ -656,7 +656,7 @@ namespace Borland.Vcl
             if ((FControlState & TControlState.csClicked) != 0)
             {
                 FControlState &= ~TControlState.csClicked;
-                if (Units.Types.PtInRect(ClientRect, Units.Types.Point(Message.XPos, Message.YPos))) Click();
+                if (Units.Types.PtInRect(ClientRect, Units.Types.Point(Message.XPos, Message.YPos))) MouseClick();
             }
             DoMouseUp(Message, TMouseButton.mbLeft);
         }
@@ -766,6 +766,9 @@ namespace Borland.Vcl
         {
             if (FOnClick != null) FOnClick(this);
         }
+
+        /// <summary>What a left click released over the control does: Click (a check box toggles instead).</summary>
+        internal virtual void MouseClick() { Click(); }
 
         protected internal virtual bool DoMouseWheel(TShiftState Shift, int WheelDelta, TPoint MousePos)
         {

@@ -4,7 +4,6 @@
 // and drawn through its events on its canvas). Buttons and check boxes paint plainly.
 using System.Collections.Generic;
 using System.ComponentModel;
-using Borland.Delphi;
 
 namespace Borland.Vcl
 {
@@ -58,17 +57,11 @@ namespace Borland.Vcl
 
         public bool Checked => FState == TCheckBoxState.cbChecked;
 
-        /// <summary>A left click, released over the box, toggles it as VCL's TCheckBox.Toggle does; the state
-        /// change is the click.</summary>
-        [MessageMethod(Units.Messages.WM_LBUTTONUP)]
-        public override void WMLButtonUp(ref TWMMouse Message)
+        /// <summary>A mouse click toggles the box as VCL's TCheckBox.Toggle does; the state change is the click.</summary>
+        internal override void MouseClick()
         {
-            bool Clicked = (FControlState & TControlState.csClicked) != 0 && Units.Types.PtInRect(ClientRect, Units.Types.Point(Message.XPos, Message.YPos));
-            FControlState &= ~TControlState.csClicked;
-            base.WMLButtonUp(ref Message);
-            if (Clicked)
-                State = FState == TCheckBoxState.cbUnchecked ? (AllowGrayed ? TCheckBoxState.cbGrayed : TCheckBoxState.cbChecked)
-                    : FState == TCheckBoxState.cbChecked ? TCheckBoxState.cbUnchecked : TCheckBoxState.cbChecked;
+            State = FState == TCheckBoxState.cbUnchecked ? (AllowGrayed ? TCheckBoxState.cbGrayed : TCheckBoxState.cbChecked)
+                : FState == TCheckBoxState.cbChecked ? TCheckBoxState.cbUnchecked : TCheckBoxState.cbChecked;
         }
 
         /// <summary>The box (ticked when checked, greyed when grayed) with the caption beside it.</summary>
