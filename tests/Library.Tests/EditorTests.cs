@@ -112,9 +112,10 @@ namespace Library.Tests
         public void E1_EditorDrivenByMouseColoursTheSelectedStylesAndOkCopiesThemBack()
         {
             TK_Sheet Sheet = NewSheet(out TcxStyleRepository Repository);
+            int ColorDialogs = 0;
             Borland.Vcl.Units.Forms.User = Sender =>
             {
-                if (Sender is TColorDialog Dialog) { Dialog.Color = TColor.clBlue; Dialog.ModalResult = Borland.Vcl.Units.Controls.mrOk; return; }
+                if (Sender is TColorDialog Dialog) { ColorDialogs++; Dialog.Color = TColor.clBlue; Dialog.ModalResult = Borland.Vcl.Units.Controls.mrOk; return; }
                 TfrmcxStyleSheetEditor Form = (TfrmcxStyleSheetEditor)Sender;
                 Assert.False(Form.pnlPreview.Visible);
                 Assert.Equal(TColor.clBtnFace, Form.pnlStylesButtons.Color);
@@ -123,6 +124,7 @@ namespace Library.Tests
                     TPoint Corner = Form.ScreenToClient(Button.ClientToScreen(Borland.Vcl.Units.Types.Point(Button.Width, Button.Height)));
                     Assert.True(Corner.X <= Form.ClientWidth && Corner.Y <= Form.ClientHeight);
                 }
+                ClickAt(Form.btnColor1, 10, 10);                                               // disabled: no row yet
                 ClickAt(Form.lbStyles, 4, 4);                                                  // Content
                 ClickAt(Form.lbStyles, 4, Form.lbStyles.ItemHeight + 4, Borland.Vcl.Units.Windows.MK_CONTROL);   // and Header
                 ClickAt(Form.btnColor1, 10, 10);
@@ -131,6 +133,7 @@ namespace Library.Tests
             };
             try { Assert.True(Editor.ShowcxStyleSheetEditor(Sheet, Style => "K_NewStyle")); }
             finally { Borland.Vcl.Units.Forms.User = null; }
+            Assert.Equal(1, ColorDialogs);
             Assert.Equal("K_NewStyle", Sheet.Styles.Content.get_Name());
             Assert.Equal(2, Repository.Count);
             foreach (TcxStyle Style in new[] { Sheet.Styles.Content, Sheet.Styles.Header })

@@ -52,7 +52,7 @@ namespace Borland.Vcl
         public TCheckBoxState State
         {
             get => FState;
-            set { if (FState != value) { FState = value; Click(); } }
+            set { if (FState != value) { FState = value; Invalidate(); Click(); } }
         }
 
         public bool Checked => FState == TCheckBoxState.cbChecked;

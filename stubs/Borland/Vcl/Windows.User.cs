@@ -715,7 +715,7 @@ namespace Borland.Vcl.Units
             return false;
         }
 
-        /// <summary>The deepest visible window under a screen point, topmost first.</summary>
+        /// <summary>The deepest visible window under a screen point, topmost first; disabled children are passed over.</summary>
         public static IntPtr WindowFromPoint(TPoint Point)
         {
             HostWindow Found = null;
@@ -725,7 +725,7 @@ namespace Borland.Vcl.Units
             {
                 HostWindow Child = null;
                 foreach (HostWindow C in ByZDescending(Children(Found.Handle)))
-                    if (C.Visible && HitWindow(C, Point)) { Child = C; break; }
+                    if (C.Visible && C.Enabled && HitWindow(C, Point)) { Child = C; break; }
                 if (Child == null) break;
                 Found = Child;
             }
