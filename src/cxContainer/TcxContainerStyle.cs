@@ -1143,7 +1143,7 @@ namespace cxContainer
 
           bool Result = default;
           if (IsBaseStyle())
-            Result = true;
+            Result = BorderStyle != TcxContainerBorderStyle.cbsNone;
           else
             Result = ParentStyle.HasBorder();
 					return Result;

@@ -858,6 +858,9 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
     if (VScrollBarVisible) {
       result = TcxMouseWheelScrollingKind.mwskVertical;
     }
+    else if (HScrollBarVisible) {
+      result = TcxMouseWheelScrollingKind.mwskHorizontal;
+    }
     else {
       result = TcxMouseWheelScrollingKind.mwskNone;
     }

@@ -370,7 +370,7 @@ namespace cxLookAndFeelPainters {
 
             /// <summary>
             /// The content is painted first and the border second, so the border lies on top. The
-            /// text area and the border rectangle are each inset by 1 pixel before use.
+            /// text area is inset by 1 pixel before use; the border runs along the header's bounds.
             /// </summary>
             public override void DrawHeaderEx(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
                 Borland.Vcl.TRect ABounds, [System.Runtime.InteropServices.In] Borland.Vcl.TRect ATextAreaBounds
@@ -385,7 +385,6 @@ namespace cxLookAndFeelPainters {
                     , AMultiLine, AShowEndEllipsis, AText, AFont, ATextColor, ABkColor, 
                     AOnDrawBackground, false);
                 b = ABounds;
-                Borland.Vcl.Units.Windows.InflateRect(ref b, -1, -1);
                 DrawHeaderBorder(ACanvas, b, ANeighbors, ABorders);
             }
 

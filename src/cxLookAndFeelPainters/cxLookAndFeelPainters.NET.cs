@@ -501,7 +501,7 @@ namespace cxLookAndFeelPainters
         // Partially transparent themes add one pixel to each inset, consistent with
         // AdjustGroupButtonDisplayRect.
         if (dxUxTheme.Units.dxUxTheme.IsThemeBackgroundPartiallyTransparent(LTheme, 1, 1))
-          Borland.Vcl.Units.Windows.InflateRect(ref  Result, 1, 1);
+          Result = Borland.Vcl.Units.Types.Rect(Result.Left + 1, Result.Top + 1, Result.Right + 1, Result.Bottom + 1);
         return Result;
       }
       

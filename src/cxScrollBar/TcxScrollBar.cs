@@ -625,9 +625,9 @@ namespace cxScrollBar
                     if (FKind == TScrollBarKind.sbHorizontal)
                     {
                         ADelta = X - FDownMousePos.X;
-                        // If the pointer has not moved along the bar, neither the thumb nor the
+                        // If the thumb already stands at this offset, neither the thumb nor the
                         // position changes.
-                        if (ADelta == 0)
+                        if (FSaveThumbnailPos.X + ADelta == FThumbnail.Left)
                             return;
                         // The offset is limited so that the thumb never passes either arrow.
                         if ((ADelta < 0) && (FSaveThumbnailPos.X + ADelta < FTopLeftArrow.Right))
@@ -639,7 +639,7 @@ namespace cxScrollBar
                     else
                     {
                         ADelta = Y - FDownMousePos.Y;
-                        if (ADelta == 0)
+                        if (FSaveThumbnailPos.Y + ADelta == FThumbnail.Top)
                             return;
                         if ((ADelta < 0) && (FSaveThumbnailPos.Y + ADelta < FTopLeftArrow.Bottom))
                             ADelta = FTopLeftArrow.Bottom - FSaveThumbnailPos.Y;
@@ -663,8 +663,8 @@ namespace cxScrollBar
                 if (FState.PressedPart != TcxScrollBarPart.sbpNone)
                     (FTimer as TcxTimer).Enabled = FState.PressedPart == part;
                 // A repaint happens only when the hot part changes and the painter draws hot
-                // states. Otherwise the state is just recorded.
-                if ((FState.HotPart != part) && Painter.IsButtonHotTrack())
+                // states or a part is pressed. Otherwise the state is just recorded.
+                if ((FState.HotPart != part) && (Painter.IsButtonHotTrack() || FState.PressedPart != TcxScrollBarPart.sbpNone))
                 {
                     FState.HotPart = part;
                     Repaint();

@@ -155,9 +155,12 @@ namespace cxStyleSheetEditor
 
 		public void btnColor1Click(object Sender)
 		{
-			// The dialog starts from the first selected index, meaning the item at ItemIndex, but
-			// its result is applied to every selected style.
-			ColorDialog.Color = (FStyleList[lbStyles.ItemIndex] as TcxStyle).Color;
+			// The dialog starts from the first selected style, but its result is applied to every
+			// selected style.
+			int AIndex = 0;
+			while (!lbStyles.get_Selected(AIndex))
+				AIndex++;
+			ColorDialog.Color = (FStyleList[AIndex] as TcxStyle).Color;
 			if (ColorDialog.Execute())
 			{
 				try
@@ -187,8 +190,11 @@ namespace cxStyleSheetEditor
 		{
 			// Font and text color are edited together. The dialog's font color is mapped to the
 			// style's TextColor.
-			FontDialog.Font.Assign((FStyleList[lbStyles.ItemIndex] as TcxStyle).Font);
-			FontDialog.Font.Color = (FStyleList[lbStyles.ItemIndex] as TcxStyle).TextColor;
+			int AIndex = 0;
+			while (!lbStyles.get_Selected(AIndex))
+				AIndex++;
+			FontDialog.Font.Assign((FStyleList[AIndex] as TcxStyle).Font);
+			FontDialog.Font.Color = (FStyleList[AIndex] as TcxStyle).TextColor;
 			if (FontDialog.Execute())
 			{
 				try

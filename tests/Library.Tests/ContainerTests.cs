@@ -87,6 +87,9 @@ namespace Library.Tests
                 S.Style.TextColor = TColor.clGreen;
                 S.Style.EndUpdate();
                 Assert.Equal(1, Changes);
+                Assert.True(S.StyleHot.HasBorder());
+                S.Style.BorderStyle = TcxContainerBorderStyle.cbsNone;
+                Assert.Equal((false, false), (S.Style.HasBorder(), S.StyleHot.HasBorder()));
                 S.RestoreDefaults();
                 Assert.Equal(TColor.clBtnFace, S.Style.Color);
                 Assert.Equal(TcxContainerStyleValues.svNone, S.Style.AssignedValues);

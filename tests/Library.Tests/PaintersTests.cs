@@ -95,6 +95,10 @@ namespace Library.Tests
                 Assert.Equal(Rgb(HeaderRings[I]), Px(C, 0, 10));
                 Assert.Equal(Rgb(HeaderFills[I]), Px(C, 30, 10));
                 Assert.Equal(Rgb(TColor.clBlue), Px(C, 3, 10));
+                C = PaintersCanvas(40, 20);
+                P.DrawHeaderEx(C, Types.Rect(0, 0, 40, 20), Types.Rect(2, 2, 38, 18), 0, P.HeaderBorders(0), TcxButtonState.cxbsNormal,
+                    TAlignment.taLeftJustify, cxClasses.TcxAlignmentVert.vaCenter, false, false, "Ab", Font, TColor.clBlue, TColor.clRed, null);
+                Assert.Equal(Rgb(HeaderRings[I]), Px(C, 0, 10));
 
                 C = PaintersCanvas(32, 16);
                 P.DrawScrollBarPart(C, false, Types.Rect(0, 0, 16, 16), TcxScrollBarPart.sbpPageUp, TcxButtonState.cxbsNormal);

@@ -239,6 +239,8 @@ namespace Library.Tests
             R.Free();
             Assert.Equal((1, "one", 2, ""), (A.Width, A.Text, B.Width, B.Text));
             Assert.Equal(M.Size, M.Position);
+            // A reader that never read anything is freed without error.
+            new TcxStreamReader("").Free();
         }
 
         [Fact]

@@ -46,6 +46,7 @@ namespace cxContainer.Units
     internal static System.IntPtr FApplicationMouseMsgHook;
     internal static bool FCaptionInactivationLocked;
     internal static System.IntPtr FOldWndProc;
+    internal static TFNWndProc WndProcDelegate;
     internal static TcxMouseButton[] ButtonMap;
     internal static TFNHookProc ApplicationCallWndProcHookDelegate;
     internal static TFNHookProc ApplicationGetMessageMsgHookDelegate;
@@ -568,7 +569,8 @@ namespace cxContainer.Units
     internal static void HookWindowProc([Borland.Vcl.THandle] System.IntPtr AWnd)
     {
       cxContainer.FOldWndProc = Borland.Vcl.Units.Windows.GetWindowLong(AWnd, -4);
-      Borland.Vcl.Units.Windows.SetWindowLong(AWnd, -4, new TFNWndProc(cxContainer.WndProc));
+      cxContainer.WndProcDelegate = new TFNWndProc(cxContainer.WndProc);
+      Borland.Vcl.Units.Windows.SetWindowLong(AWnd, -4, cxContainer.WndProcDelegate);
     }
 
     [return: Borland.Vcl.THandle]
