@@ -384,8 +384,7 @@ namespace cxLookAndFeelPainters {
                 DrawContent(ACanvas, ABounds, b, (byte)AState, AAlignmentHorz, AAlignmentVert
                     , AMultiLine, AShowEndEllipsis, AText, AFont, ATextColor, ABkColor, 
                     AOnDrawBackground, false);
-                b = ABounds;
-                DrawHeaderBorder(ACanvas, b, ANeighbors, ABorders);
+                DrawHeaderBorder(ACanvas, ABounds, ANeighbors, ABorders);
             }
 
             public override void DrawSortingMark(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
