@@ -81,9 +81,9 @@ namespace cxClasses.Units {
             // FreeAndNil clears the temporary copy, and the cast writes null back, so the next add
             // builds a fresh controller.
             if (FObjectLinkControllerRefCount == 0 && FObjectLinkController != null) {
-                object freeTemp = FObjectLinkController;
-                Borland.Vcl.Units.SysUtils.FreeAndNil(ref freeTemp);
-                FObjectLinkController = (freeTemp as TcxObjectLinkController);
+                object Controller = FObjectLinkController;
+                Borland.Vcl.Units.SysUtils.FreeAndNil(ref Controller);
+                FObjectLinkController = (Controller as TcxObjectLinkController);
             }
         }
     
@@ -113,8 +113,8 @@ namespace cxClasses.Units {
             // Setting Count first gives the destination the same size, so set_Items writes to
             // slots that already exist.
             ADestination.Count = ASource.Count;
-            int tempVar_ = ADestination.Count - 1;
-            for (int I = 0; I <= tempVar_; I++) {
+            int LastIndex = ADestination.Count - 1;
+            for (int I = 0; I <= LastIndex; I++) {
                 ADestination.set_Items(I, ASource.get_Items(I));
             }
         }
@@ -123,9 +123,9 @@ namespace cxClasses.Units {
             Borland.Vcl.TTypeData TypeData = Borland.Vcl.Units.TypInfo.GetTypeData(ATypeInfo);
             AStrings.BeginUpdate();
             try {
-                int tempVar_ = (int)TypeData.MinValue();
-                int tempVar__ = (int)TypeData.MaxValue();
-                for (int I = tempVar_; I <= tempVar__; I++) {
+                int FirstValue = (int)TypeData.MinValue();
+                int LastValue = (int)TypeData.MaxValue();
+                for (int I = FirstValue; I <= LastValue; I++) {
                     string S = AGetTypeItemCaption(I);
                     // Items whose caption is empty are skipped. Each added string carries its enum
                     // ordinal as the boxed object.
@@ -155,10 +155,10 @@ namespace cxClasses.Units {
             // Returns the first property whose declared type equals the subobject's class. If no
             // property matches, the result is an empty string.
             System.Reflection.MemberInfo[] PropList = Borland.Vcl.Units.TypInfo.GetPropList(AObject);
-            int tempVar_ = PropList == null ? 0 : PropList.Length;
+            int PropCount = PropList == null ? 0 : PropList.Length;
             try {
-                int tempVar__ = tempVar_ - 1;
-                for (int I = 0; I <= tempVar__; I++) {
+                int LastIndex = PropCount - 1;
+                for (int I = 0; I <= LastIndex; I++) {
                     if (Object.Equals(Borland.Vcl.TPropInfoHelper.PropType(PropList[I]), Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.TObject(ASubobject)))) {
                         Result = PropList[I].Name;
                         break;
@@ -227,8 +227,8 @@ namespace cxClasses.Units {
             if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(ACaller) & csAncestor) != 0) {
                 return;
             }
-            int tempVar_ = AComponentCount - 1;
-            for (int I = 0; I <= tempVar_; I++) {
+            int LastIndex = AComponentCount - 1;
+            for (int I = 0; I <= LastIndex; I++) {
                 System.ComponentModel.Component C = AGetComponent(ACaller, I);
                 if ( Object.Equals(Borland.Vcl.TComponentHelper.get_Owner(C), AOwner) ) {
                     string S = Borland.Vcl.TComponentHelper.get_Name(C);
@@ -267,9 +267,9 @@ namespace cxClasses.Units {
         }
     
         public static void SwapIntegers(ref int I1, ref int I2) {
-            int tempVar_ = I1;
+            int Temp = I1;
             I1 = I2;
-            I2 = tempVar_;
+            I2 = Temp;
         }
     
         public static int GetRangeCenter(int ABound1, int ABound2) {
@@ -286,16 +286,16 @@ namespace cxClasses.Units {
         }
     
         public static bool StreamsEqual(Borland.Vcl.TMemoryStream AStream1, Borland.Vcl.TMemoryStream AStream2) {
-            int tempVar_;
+            int Equal;
             // Sizes are compared first so that streams of different length never reach the content
             // compare.
             if (AStream1.Size != AStream2.Size || Borland.Delphi.Units.System.CompStr(Borland.Delphi.Units.System.StringOf(AStream1.Memory), Borland.Delphi.Units.System.StringOf(AStream2.Memory)) != 0) {
-                tempVar_ = 0;
+                Equal = 0;
             }
             else {
-                tempVar_ = 1;
+                Equal = 1;
             }
-            bool Result = tempVar_ != 0;
+            bool Result = Equal != 0;
             return Result;
         }
     
@@ -307,9 +307,8 @@ namespace cxClasses.Units {
     
         public static string GetCorrectPath(string S) {
             string Result = S;
-            int tempVar_ = 1;
-            int tempVar__ = Result == null ? 0 : Result.Length;
-            for (int I = tempVar_; I <= tempVar__; I++) {
+            int Len = Result == null ? 0 : Result.Length;
+            for (int I = 1; I <= Len; I++) {
                 // The loop index is 1-based, so position I-1 is used for both the read and
                 // SetCharAt.
                 if (Result[I - 1] == '/' ) {
@@ -332,12 +331,12 @@ namespace cxClasses.Units {
         }
     
         internal static void DestroyResStringLists() {
-            object freeTemp = FResOriginalStrings;
-            Borland.Vcl.Units.SysUtils.FreeAndNil(ref freeTemp);
-            FResOriginalStrings = (freeTemp as Borland.Vcl.TStringList);
-            object freeTemp_ = FResStrings;
-            Borland.Vcl.Units.SysUtils.FreeAndNil(ref freeTemp_);
-            FResStrings = (freeTemp_ as Borland.Vcl.TStringList);
+            object OriginalStrings = FResOriginalStrings;
+            Borland.Vcl.Units.SysUtils.FreeAndNil(ref OriginalStrings);
+            FResOriginalStrings = (OriginalStrings as Borland.Vcl.TStringList);
+            object Strings = FResStrings;
+            Borland.Vcl.Units.SysUtils.FreeAndNil(ref Strings);
+            FResStrings = (Strings as Borland.Vcl.TStringList);
         }
     
         public static string cxGetResourceStringNet(string ResString) {
@@ -428,9 +427,8 @@ namespace cxClasses.Units {
     
         internal static bool IsNameAvailable(ref OwnerComponentPair APair, string AName) {
             bool Result = true;
-            int tempVar_ = 0;
-            int tempVar__ = Borland.Vcl.TComponentHelper.get_ComponentCount(APair.AOwnerForm) - 1;
-            for (int I = tempVar_; I <= tempVar__; I++) {
+            int LastIndex = Borland.Vcl.TComponentHelper.get_ComponentCount(APair.AOwnerForm) - 1;
+            for (int I = 0; I <= LastIndex; I++) {
                 System.ComponentModel.Component Item = Borland.Vcl.TComponentHelper.get_Components(APair.AOwnerForm, I);
                 // The component itself is skipped, so its current name counts as available. Names
                 // are compared case-insensitively.
@@ -447,14 +445,12 @@ namespace cxClasses.Units {
             Pair.AComponent = AComponent;
             Pair.AOwnerForm = AOwnerForm;
             int I;
-            int tempVar_;
             if (Borland.Delphi.Units.System.CompStr(ASuffixName, "") != 0) {
-                tempVar_ = 0;
+                I = 0;
             }
             else {
-                tempVar_ = 1;
+                I = 1;
             }
-            I = tempVar_;
             string Result = default(string);
             for ( ; ; ) {
                 Result = BuildComponentName(AOwnerComponent, Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.TObject(Pair.AComponent)), APrefixName, ASuffixName, I);
@@ -488,9 +484,8 @@ namespace cxClasses.Units {
             // class info.
             System.Reflection.MemberInfo[] PropList = Borland.Vcl.Units.TypInfo.GetPropList(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.TObject(AInstance)), (Borland.Vcl.TTypeKinds)(262143), true);
             PropUniqueness = 0;
-            int tempVar_ = 0;
-            int tempVar__ = (PropList != null ? PropList.Length : 0) - 1;
-            for (I = tempVar_; I <= tempVar__; I++) {
+            int LastIndex = (PropList != null ? PropList.Length : 0) - 1;
+            for (I = 0; I <= LastIndex; I++) {
                 if (Borland.Delphi.Units.System.CompStr(PropList[I].Name, APropertyName) == 0) {
                     PropUniqueness = (int)(PropUniqueness + 1);
                 }
