@@ -70,14 +70,14 @@ namespace cxClasses.Units {
         internal static void AddObjectLinkControllerRefCount() {
             // The controller is created on the first reference and freed when the count returns to
             // zero. Each add must be matched by exactly one release.
-            FObjectLinkControllerRefCount = (int)(FObjectLinkControllerRefCount + 1);
+            FObjectLinkControllerRefCount = FObjectLinkControllerRefCount + 1;
             if (FObjectLinkController == null) {
                 FObjectLinkController = new TcxObjectLinkController();
             }
         }
     
         internal static void ReleaseObjectLinkControllerRefCount() {
-            FObjectLinkControllerRefCount = (int)(FObjectLinkControllerRefCount - 1);
+            FObjectLinkControllerRefCount = FObjectLinkControllerRefCount - 1;
             // FreeAndNil clears the temporary copy, and the cast writes null back, so the next add
             // builds a fresh controller.
             if (FObjectLinkControllerRefCount == 0 && FObjectLinkController != null) {
@@ -130,7 +130,7 @@ namespace cxClasses.Units {
                     // Items whose caption is empty are skipped. Each added string carries its enum
                     // ordinal as the boxed object.
                     if (Borland.Delphi.Units.System.CompStr(S, "") != 0) {
-                        AStrings.AddObject(S, (object)I);
+                        AStrings.AddObject(S, I);
                     }
                 }
             }
@@ -173,7 +173,7 @@ namespace cxClasses.Units {
         internal static string GetNextNumberedName(ref NamedIndex ANameIndex) {
             // Example: AName "Button" with Index 1 gives "Button1" and leaves Index at 2.
             string Result = ANameIndex.AName + Borland.Vcl.Units.SysUtils.IntToStr(ANameIndex.Index);
-            ANameIndex.Index = (int)(ANameIndex.Index + 1);
+            ANameIndex.Index = ANameIndex.Index + 1;
             return Result;
         }
     
@@ -223,8 +223,7 @@ namespace cxClasses.Units {
         public static void RenameComponents(System.ComponentModel.Component ACaller, System.ComponentModel.Component AOwner, string ANewName, string AOldName, int AComponentCount, TcxGetComponent AGetComponent) {
             // While the caller is being streamed as an inherited ancestor, the child names come
             // from the ancestor and are left alone.
-            const int csAncestor = 32;
-            if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(ACaller) & csAncestor) != 0) {
+            if ((Borland.Vcl.TComponentHelper.get_ComponentState(ACaller) & Borland.Vcl.TComponentState.csAncestor) != 0) {
                 return;
             }
             int LastIndex = AComponentCount - 1;
@@ -255,7 +254,7 @@ namespace cxClasses.Units {
         public static int RoundDiv(int I1, int I2) {
             // Adds 1 whenever there is a remainder, so it rounds up for positive operands: 7/2
             // gives 4, while -7/2 gives -3 + 1 = -2. I2 must not be zero.
-            int Result = I1 / I2 + (sbyte)System.Convert.ToInt32(I1 % I2 != 0 ? 1 : 0);
+            int Result = I1 / I2 + (I1 % I2 != 0 ? 1 : 0);
             return Result;
         }
     
@@ -277,10 +276,10 @@ namespace cxClasses.Units {
             // Rounds the midpoint toward minus infinity. (1,2) gives 1, and (-1,-2) gives (-3-1)/2
             // = -2 instead of -1. A bound sum past int range overflows.
             if (ABound1 + ABound2 > 0) {
-                Result = (int)(ABound1 + ABound2) / 2;
+                Result = (ABound1 + ABound2) / 2;
             }
             else {
-                Result = (int)(ABound1 + ABound2 - 1) / 2;
+                Result = (ABound1 + ABound2 - 1) / 2;
             }
             return Result;
         }
@@ -374,7 +373,7 @@ namespace cxClasses.Units {
             while (I <= (AName == null ? 0 : AName.Length)) {
                 char Ch = AName[I - 1];
                 if (Ch >= '0' && Ch <= '9' || Ch >= 'A' && Ch <= 'Z' || Ch == '_' || Ch >= 'a' && Ch <= 'z') {
-                    I = (int)(I + 1);
+                    I = I + 1;
                 }
                 else if (Borland.Vcl.TLeadBytes.op_In(Ch, Borland.Vcl.Units.SysUtils.LeadBytes)) {
                     Borland.Delphi.Units.System.Delete(ref AName, I, 2);
@@ -457,7 +456,7 @@ namespace cxClasses.Units {
                 if (IsNameAvailable(ref Pair, Result)) {
                     break;
                 }
-                I = (int)(I + 1);
+                I = I + 1;
                 // The counter stops if it ever wraps past int.MaxValue, and the last candidate is
                 // returned even if it is taken.
                 if (I == System.Int32.MinValue) {
@@ -487,7 +486,7 @@ namespace cxClasses.Units {
             int LastIndex = (PropList != null ? PropList.Length : 0) - 1;
             for (I = 0; I <= LastIndex; I++) {
                 if (Borland.Delphi.Units.System.CompStr(PropList[I].Name, APropertyName) == 0) {
-                    PropUniqueness = (int)(PropUniqueness + 1);
+                    PropUniqueness = PropUniqueness + 1;
                 }
             }
             // The property counts as unique only when the exact, case-sensitive name occurs
@@ -501,8 +500,8 @@ namespace cxClasses.Units {
         }
     
         public static void RegisterClassGroups() {
-            Borland.Vcl.Units.Classes.StartClassGroup((Borland.Delphi.ClassReference)Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
-            Borland.Vcl.Units.Classes.GroupDescendentsWith((Borland.Delphi.ClassReference)TcxComponent.TcxComponentClass.ms, (Borland.Delphi.ClassReference)Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
+            Borland.Vcl.Units.Classes.StartClassGroup(Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
+            Borland.Vcl.Units.Classes.GroupDescendentsWith(TcxComponent.TcxComponentClass.ms, Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
         }
     }
 }
