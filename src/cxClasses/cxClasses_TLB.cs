@@ -4,12 +4,9 @@ using Borland.Delphi;
 using Borland.Vcl;
 using Borland.Vcl.Units;
 namespace cxClasses {
-    /// <summary>
-    /// Generated for class TcxMRUItems
-    /// </summary>
     [Borland.Delphi.TUnitName("cxClasses")]
     public partial class TcxMRUItems : IDisposable {
-        #region sparkle meta class
+        #region Metaclass
         [ComVisible(false),CLSCompliant(false)]
         public partial class MRUItemsClass : Borland.Delphi.ClassReference {
             public static MRUItemsClass Instance;
@@ -29,12 +26,9 @@ namespace cxClasses {
         #endregion
     } // TcxMRUItems
 
-    /// <summary>
-    /// Generated for class TcxOpenList
-    /// </summary>
     [Borland.Delphi.TUnitName("cxClasses")]
     public partial class TcxOpenList : Borland.Vcl.TList {
-        #region sparkle meta class
+        #region Metaclass
         [ComVisible(false),CLSCompliant(false)]
         public partial class OpenListFactory : Borland.Vcl.TList.__n0e4d4525bb9617f3d90c531d {
             public static OpenListFactory Instance;
@@ -54,12 +48,9 @@ namespace cxClasses {
         #endregion
     } // TcxOpenList
 
-    /// <summary>
-    /// Generated for class TcxComponentAccess
-    /// </summary>
     [Borland.Delphi.TUnitName("cxClasses")]
     public partial class TcxComponentAccess {
-        #region sparkle meta class
+        #region Metaclass
         [ComVisible(false),CLSCompliant(false)]
         public partial class ComponentAccessClass : Borland.Delphi.ClassReference {
             public static ComponentAccessClass Instance;
