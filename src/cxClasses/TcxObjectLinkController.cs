@@ -479,7 +479,7 @@ namespace cxClasses
 		{
 			int Result;
 			
-			Result = FItems.IndexOfObject((object)AClass);
+			Result = FItems.IndexOfObject(AClass);
 			return Result;
 		}
 		
@@ -494,7 +494,7 @@ namespace cxClasses
 			// A class already present is ignored; its description is not replaced.
 			if (GetIndexByClass(AClass) == -1)
 			{
-				FItems.AddObject(ADescription, (object)AClass);
+				FItems.AddObject(ADescription, AClass);
 				if (FSorted)
 				{
 					// The whole list is re-sorted after each addition while Sorted is set.
