@@ -43,7 +43,7 @@ namespace cxClasses
       /// </summary>
       public virtual Object CreateInstance(MarshalByRefObject AOwner, [Optional, DefaultParameterValue(false)] bool AUseAssignedValues, [Optional, DefaultParameterValue(TAlignment.taLeftJustify)] TAlignment ADefaultHorz, [Optional, DefaultParameterValue(TcxAlignmentVert.vaTop)] TcxAlignmentVert ADefaultVert)
       {
-        return (Object) new TcxAlignment(AOwner, AUseAssignedValues, ADefaultHorz, ADefaultVert);
+        return new TcxAlignment(AOwner, AUseAssignedValues, ADefaultHorz, ADefaultVert);
       }
     }
 
@@ -148,7 +148,7 @@ namespace cxClasses
         FHorz = S.FHorz;
         // The result is true if Horz changed or Vert differs. The Vert check happens before FVert
         // is replaced.
-        vChanged = ((bool) (vChanged || (FVert != S.FVert) ? true : false));
+        vChanged = vChanged || (FVert != S.FVert);
         FVert = S.FVert;
         FIsHorzAssigned = S.FIsHorzAssigned;
         FIsVertAssigned = S.FIsVertAssigned;
@@ -176,7 +176,7 @@ namespace cxClasses
       // both properties.
       vChanged = !(FHorz == FDefaultHorz);
       FHorz = FDefaultHorz;
-      vChanged = ((bool) (vChanged || (FVert != FDefaultVert) ? true : false));
+      vChanged = vChanged || (FVert != FDefaultVert);
       FVert = FDefaultVert;
       if (vChanged) DoChanged();
     }
@@ -222,8 +222,7 @@ namespace cxClasses
       }
       set
       {
-      TAlignment Value = value;
-      SetHorz(Value);
+      SetHorz(value);
       }
     }
 
@@ -240,8 +239,7 @@ namespace cxClasses
       }
       set
       {
-      TcxAlignmentVert Value = value;
-      SetVert(Value);
+      SetVert(value);
       }
     }
 
@@ -383,12 +381,12 @@ namespace cxClasses
 
       public virtual object CreateInstance(System.ComponentModel.Component AOwner)
       {
-        return (object) new TcxFreeNotificator(AOwner);
+        return new TcxFreeNotificator(AOwner);
       }
 
       public virtual object CreateInstance()
       {
-        return (object) new TcxFreeNotificator();
+        return new TcxFreeNotificator();
       }
     }
 
