@@ -12,7 +12,6 @@ namespace cxClasses {
         internal int FID;
         internal System.ComponentModel.Component FParentComponent;
         internal bool Disposed_;
-        private const int ComponentStateDestroying = 8;
 
         [CLSCompliant(false)]
         [ComVisible(false)]
@@ -68,7 +67,7 @@ namespace cxClasses {
             // A change is reported only when the item belongs to a collection, the collection is
             // not inside a BeginUpdate/EndUpdate bracket, and the item is not being destroyed;
             // otherwise the call is dropped and nothing is queued.
-            if (FCollection != null && FCollection.UpdateCount == 0 && ((int) TComponentHelper.get_ComponentState(this) & ComponentStateDestroying) == 0) {
+            if (FCollection != null && FCollection.UpdateCount == 0 && (TComponentHelper.get_ComponentState(this) & TComponentState.csDestroying) == 0) {
                 // Passing null to Update means every item may be affected, as when the order
                 // changes; passing the item limits the change to that one item.
                 if (AAllItems) {
@@ -620,11 +619,11 @@ namespace cxClasses {
                 try {
                     Clear();
                     {
-                        int stop3 = (Source as TcxComponentCollection).Count - 1;
-                        for (int aValue = 0;aValue <= stop3;aValue++) {
+                        int LastIndex = (Source as TcxComponentCollection).Count - 1;
+                        for (int I = 0;I <= LastIndex;I++) {
                             // Each copy is created through Add, so it gets a fresh ID from this
                             // collection rather than the source item's ID.
-                            Add().Assign((Source as TcxComponentCollection)[aValue]);
+                            Add().Assign((Source as TcxComponentCollection)[I]);
                         }
 
                     }
@@ -687,9 +686,9 @@ namespace cxClasses {
         public TcxComponentCollectionItem FindItemByID(int ID) {
             TcxComponentCollectionItem result = default(TcxComponentCollectionItem);
             {
-                int stop1 = FItems.Count - 1;
-                for (int aValue = 0;aValue <= stop1;aValue++) {
-                    result = FItems.get_Items(aValue) as TcxComponentCollectionItem;
+                int LastIndex = FItems.Count - 1;
+                for (int I = 0;I <= LastIndex;I++) {
+                    result = FItems.get_Items(I) as TcxComponentCollectionItem;
                     // Linear search in list order; the first item with a matching ID is returned,
                     // and null is returned when the list is empty or no item matches.
                     if (result.ID == ID) {
