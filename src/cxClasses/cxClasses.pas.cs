@@ -318,29 +318,29 @@ namespace cxClasses
 		}
 		private static void AssignItemWidth([In] ref AutoWidthContext AContext, TcxAutoWidthItem AItem)
 		{
-			var/* VAR */ F = default(AutoWidthItemHolder);
-			F.AItem = AItem;
+			var Holder = default(AutoWidthItemHolder);
+			Holder.AItem = AItem;
 			// This share is computed from the pass-start totals even if earlier items in this same
 			// pass were just reserved. Their reservations only count from the next pass.
-			AContext.AItemAutoWidth = CalculateProportionalWidth(ref F, ref AContext);
+			AContext.AItemAutoWidth = CalculateProportionalWidth(ref Holder, ref AContext);
 			if (!AContext.AAssignAllWidths)
 			{
 				// A share equal to MinWidth is also pinned. The item is then reserved, so it drops
 				// out of later passes and forces another pass.
-				if (AContext.AItemAutoWidth <= F.AItem.MinWidth)
+				if (AContext.AItemAutoWidth <= Holder.AItem.MinWidth)
 				{
-					F.AItem.AutoWidth = F.AItem.MinWidth;
-					ReserveItemWidth(ref AContext, F.AItem);
+					Holder.AItem.AutoWidth = Holder.AItem.MinWidth;
+					ReserveItemWidth(ref AContext, Holder.AItem);
 					AContext.AItemWithMinWidthFound = true;
 				}
 			}
 			else
 			{
-				F.AItem.AutoWidth = AContext.AItemAutoWidth;
+				Holder.AItem.AutoWidth = AContext.AItemAutoWidth;
 			}
 			// The offset advances by the item's natural Width even when it was pinned, which keeps
 			// the cumulative split of the remaining items on the same scale.
-			AContext.AOffset = AContext.AOffset + F.AItem.Width;
+			AContext.AOffset = AContext.AOffset + Holder.AItem.Width;
 		}
 		private static int CalculateProportionalWidth([In] ref AutoWidthItemHolder AHolder, [In] ref AutoWidthContext AContext)
 		{
