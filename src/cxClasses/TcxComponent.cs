@@ -747,7 +747,7 @@ namespace cxClasses
         {
             return TObjectHelper.ClassType(this);
         }
-        [TMethod(4u)]
+        [TMethod(TMemberCodeKind.ClassMethod)]
         public static Type ClassInfo(TcxInterfacedPersistentClass Self)
         {
             return TObjectHelper.ClassInfo(Self);

@@ -284,44 +284,44 @@ namespace cxClasses
       return TObjectHelper.ClassType(this);
     }
 
-    [TMethod(4u)]
+    [TMethod(TMemberCodeKind.ClassMethod)]
     public static string ClassName(TcxAlignment.AlignmentFactory Self)
     {
       return TObjectHelper.ClassName(Self);
     }
 
-    [TMethod(4u)]
+    [TMethod(TMemberCodeKind.ClassMethod)]
     public static bool ClassNameIs(TcxAlignment.AlignmentFactory Self, [In] string Name)
     {
       return TObjectHelper.ClassNameIs(Self, Name);
     }
 
-    [TMethod(4u)]
+    [TMethod(TMemberCodeKind.ClassMethod)]
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(TcxAlignment.AlignmentFactory Self)
     {
       return TObjectHelper.ClassParent(Self);
     }
 
-    [TMethod(4u)]
+    [TMethod(TMemberCodeKind.ClassMethod)]
     public static Type ClassInfo(TcxAlignment.AlignmentFactory Self)
     {
       return TObjectHelper.ClassInfo(Self);
     }
 
-    [TMethod(4u)]
+    [TMethod(TMemberCodeKind.ClassMethod)]
     public static bool InheritsFrom(TcxAlignment.AlignmentFactory Self, ClassReference AClass)
     {
       return TObjectHelper.InheritsFrom(Self, AClass);
     }
 
-    [TMethod(4u)]
+    [TMethod(TMemberCodeKind.ClassMethod)]
     public static System.Reflection.MemberInfo MethodAddress(TcxAlignment.AlignmentFactory Self, [In] string AName)
     {
       return TObjectHelper.MethodAddress(Self, AName);
     }
 
-    [TMethod(4u)]
+    [TMethod(TMemberCodeKind.ClassMethod)]
     public static string MethodName(TcxAlignment.AlignmentFactory Self, System.Reflection.MemberInfo ACode)
     {
       return TObjectHelper.MethodName(Self, ACode);
@@ -838,44 +838,44 @@ namespace cxClasses
       return TObjectHelper.ClassType(this);
     }
 
-    [TMethod(4u)]
+    [TMethod(TMemberCodeKind.ClassMethod)]
     public static string ClassName(TcxFreeNotificator.FreeNotificatorFactory Self)
     {
       return TObjectHelper.ClassName(Self);
     }
 
-    [TMethod(4u)]
+    [TMethod(TMemberCodeKind.ClassMethod)]
     public static bool ClassNameIs(TcxFreeNotificator.FreeNotificatorFactory Self, [In] string Name)
     {
       return TObjectHelper.ClassNameIs(Self, Name);
     }
 
-    [TMethod(4u)]
+    [TMethod(TMemberCodeKind.ClassMethod)]
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(TcxFreeNotificator.FreeNotificatorFactory Self)
     {
       return TObjectHelper.ClassParent(Self);
     }
 
-    [TMethod(4u)]
+    [TMethod(TMemberCodeKind.ClassMethod)]
     public static Type ClassInfo(TcxFreeNotificator.FreeNotificatorFactory Self)
     {
       return TObjectHelper.ClassInfo(Self);
     }
 
-    [TMethod(4u)]
+    [TMethod(TMemberCodeKind.ClassMethod)]
     public static bool InheritsFrom(TcxFreeNotificator.FreeNotificatorFactory Self, ClassReference AClass)
     {
       return TObjectHelper.InheritsFrom(Self, AClass);
     }
 
-    [TMethod(4u)]
+    [TMethod(TMemberCodeKind.ClassMethod)]
     public static System.Reflection.MemberInfo MethodAddress(TcxFreeNotificator.FreeNotificatorFactory Self, [In] string AName)
     {
       return TObjectHelper.MethodAddress(Self, AName);
     }
 
-    [TMethod(4u)]
+    [TMethod(TMemberCodeKind.ClassMethod)]
     public static string MethodName(TcxFreeNotificator.FreeNotificatorFactory Self, System.Reflection.MemberInfo ACode)
     {
       return TObjectHelper.MethodName(Self, ACode);

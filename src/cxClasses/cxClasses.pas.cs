@@ -31,38 +31,38 @@ namespace cxClasses
 		{
 			return TObjectHelper.ClassType(this);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static string ClassName(AutoWidthItemClass Self)
 		{
 			return TObjectHelper.ClassName(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static bool ClassNameIs(AutoWidthItemClass Self, [In] string Name)
 		{
 			return TObjectHelper.ClassNameIs(Self, Name);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(AutoWidthItemClass Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static Type ClassInfo(AutoWidthItemClass Self)
 		{
 			return TObjectHelper.ClassInfo(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static bool InheritsFrom(AutoWidthItemClass Self, ClassReference AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static MemberInfo MethodAddress(AutoWidthItemClass Self, [In] string AName)
 		{
 			return TObjectHelper.MethodAddress(Self, AName);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static string MethodName(AutoWidthItemClass Self, MemberInfo ACode)
 		{
 			return TObjectHelper.MethodName(Self, ACode);
@@ -243,38 +243,38 @@ namespace cxClasses
 		{
 			return TObjectHelper.ClassType(this);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static string ClassName(AutoWidthObjectClass Self)
 		{
 			return TObjectHelper.ClassName(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static bool ClassNameIs(AutoWidthObjectClass Self, [In] string Name)
 		{
 			return TObjectHelper.ClassNameIs(Self, Name);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(AutoWidthObjectClass Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static Type ClassInfo(AutoWidthObjectClass Self)
 		{
 			return TObjectHelper.ClassInfo(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static bool InheritsFrom(AutoWidthObjectClass Self, ClassReference AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static MemberInfo MethodAddress(AutoWidthObjectClass Self, [In] string AName)
 		{
 			return TObjectHelper.MethodAddress(Self, AName);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static string MethodName(AutoWidthObjectClass Self, MemberInfo ACode)
 		{
 			return TObjectHelper.MethodName(Self, ACode);
@@ -366,38 +366,38 @@ namespace cxClasses
 		{
 			return TObjectHelper.ClassType(this);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static string ClassName(MRUItemClass Self)
 		{
 			return TObjectHelper.ClassName(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static bool ClassNameIs(MRUItemClass Self, [In] string Name)
 		{
 			return TObjectHelper.ClassNameIs(Self, Name);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(MRUItemClass Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static Type ClassInfo(MRUItemClass Self)
 		{
 			return TObjectHelper.ClassInfo(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static bool InheritsFrom(MRUItemClass Self, ClassReference AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static MemberInfo MethodAddress(MRUItemClass Self, [In] string AName)
 		{
 			return TObjectHelper.MethodAddress(Self, AName);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static string MethodName(MRUItemClass Self, MemberInfo ACode)
 		{
 			return TObjectHelper.MethodName(Self, ACode);
@@ -594,38 +594,38 @@ namespace cxClasses
 		{
 			return TObjectHelper.ClassType(this);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static string ClassName(MRUItemsClass Self)
 		{
 			return TObjectHelper.ClassName(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static bool ClassNameIs(MRUItemsClass Self, [In] string Name)
 		{
 			return TObjectHelper.ClassNameIs(Self, Name);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(MRUItemsClass Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static Type ClassInfo(MRUItemsClass Self)
 		{
 			return TObjectHelper.ClassInfo(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static bool InheritsFrom(MRUItemsClass Self, ClassReference AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static MemberInfo MethodAddress(MRUItemsClass Self, [In] string AName)
 		{
 			return TObjectHelper.MethodAddress(Self, AName);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static string MethodName(MRUItemsClass Self, MemberInfo ACode)
 		{
 			return TObjectHelper.MethodName(Self, ACode);
@@ -738,7 +738,7 @@ namespace cxClasses
 	[TUnitName("cxClasses")]
 	public partial class TcxComponentAccess
 	{
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static void _UpdateFakeLinks(ComponentAccessClass Self, TcxComponent AInstance)
 		{
 			AInstance.UpdateFakeLinks();
@@ -752,38 +752,38 @@ namespace cxClasses
 		{
 			return TObjectHelper.ClassType(this);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static string ClassName(ComponentAccessClass Self)
 		{
 			return TObjectHelper.ClassName(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static bool ClassNameIs(ComponentAccessClass Self, [In] string Name)
 		{
 			return TObjectHelper.ClassNameIs(Self, Name);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(ComponentAccessClass Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static Type ClassInfo(ComponentAccessClass Self)
 		{
 			return TObjectHelper.ClassInfo(Self);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static bool InheritsFrom(ComponentAccessClass Self, ClassReference AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static MemberInfo MethodAddress(ComponentAccessClass Self, [In] string AName)
 		{
 			return TObjectHelper.MethodAddress(Self, AName);
 		}
-		[TMethod(4u)]
+		[TMethod(TMemberCodeKind.ClassMethod)]
 		public static string MethodName(ComponentAccessClass Self, MemberInfo ACode)
 		{
 			return TObjectHelper.MethodName(Self, ACode);
