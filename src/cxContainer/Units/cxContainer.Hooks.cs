@@ -65,7 +65,7 @@ namespace cxContainer.Units
     /// contain AWnd; the first popup that contains it stays open with the ones below it. Returns
     /// false when the click closed a popup, so the mouse hook swallows it.
     /// </summary>
-    internal static bool rz(ref MessageParams AParam, [Borland.Vcl.THandle] IntPtr AWnd)
+    internal static bool ClosePopupsOutside(ref MessageParams AParam, [Borland.Vcl.THandle] IntPtr AWnd)
     {
       bool Result = true;
       for (int I = cxContainer.FVisiblePopupWindowList.Count - 1; I >= 0; I--)
@@ -83,7 +83,7 @@ namespace cxContainer.Units
 
     /// <summary>The top-level window that holds AWnd.</summary>
     [return: Borland.Vcl.THandle]
-    internal static IntPtr rt([Borland.Vcl.THandle] IntPtr AWnd)
+    internal static IntPtr GetTopLevelParent([Borland.Vcl.THandle] IntPtr AWnd)
     {
       IntPtr Result = AWnd;
       while ((Result != IntPtr.Zero) && cxControls.Units.cxControls.IsChildClassWindow(Result))
@@ -92,7 +92,7 @@ namespace cxContainer.Units
     }
 
     /// <summary>The VCL form whose window is AFormHandle, and its FormStyle.</summary>
-    internal static bool rs([Borland.Vcl.THandle] IntPtr AFormHandle, out TCustomForm AForm, out TFormStyle AFormStyle)
+    internal static bool TryFindForm([Borland.Vcl.THandle] IntPtr AFormHandle, out TCustomForm AForm, out TFormStyle AFormStyle)
     {
       AForm = Borland.Vcl.Units.Controls.FindControl(AFormHandle) as TCustomForm;
       AFormStyle = AForm != null ? AForm.FormStyle : TFormStyle.fsNormal;

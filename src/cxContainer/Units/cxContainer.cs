@@ -180,11 +180,11 @@ namespace cxContainer.Units
       {
         TCustomForm form;
         TFormStyle formStyle;
-        System.IntPtr formHandle = cxContainer.rt(AControl.Handle);
+        System.IntPtr formHandle = cxContainer.GetTopLevelParent(AControl.Handle);
         // The hint is suppressed only when the control sits on an inactive form that is not an MDI
         // parent. Even then it is still allowed if that form contains the owner of the first
         // visible popup. An empty popup list never allows it through this branch.
-        result = !(cxContainer.rs(formHandle, out form, out formStyle) && !form.Active && formStyle != TFormStyle.fsMDIForm &&
+        result = !(cxContainer.TryFindForm(formHandle, out form, out formStyle) && !form.Active && formStyle != TFormStyle.fsMDIForm &&
           (cxContainer.FVisiblePopupWindowList.Count <= 0 ||
           !Borland.Vcl.Units.Windows.IsChild(formHandle, (cxContainer.FVisiblePopupWindowList.get_Items(0) as TcxCustomPopupWindow).OwnerControl.Handle)));
       }
@@ -598,7 +598,7 @@ namespace cxContainer.Units
             // A nonzero return from a WH_MOUSE hook discards the mouse message, so the click that
             // dismisses a popup is not delivered to the window under the cursor. When the check
             // passes, the message continues down the hook chain.
-            if (!cxContainer.rz(ref AParam, hookStruct.hwnd))
+            if (!cxContainer.ClosePopupsOutside(ref AParam, hookStruct.hwnd))
               return new System.IntPtr(1);
             break;
         }
