@@ -40,26 +40,4 @@ namespace cxContainer
             public static new PopupWindowFactory Instance;
         }
     }
-
-    /// <summary>The window messages TcxCustomPopupWindow names, as the runtime declares them.</summary>
-    internal static class WindowMessage
-    {
-        public const int WM_ACTIVATEAPP = Borland.Vcl.Units.Messages.WM_ACTIVATEAPP;
-        public const int WM_ERASEBKGND = Borland.Vcl.Units.Messages.WM_ERASEBKGND;
-        public const int WM_SETFOCUS = Borland.Vcl.Units.Messages.WM_SETFOCUS;
-        public const int WM_SYSKEYDOWN = Borland.Vcl.Units.Messages.WM_SYSKEYDOWN;
-    }
-
-    /// <summary>The VCL control messages TcxCustomPopupWindow names.</summary>
-    internal static class CM
-    {
-        public const int MOUSEENTER = Borland.Vcl.Units.Controls.CM_MOUSEENTER;
-        public const int MOUSELEAVE = Borland.Vcl.Units.Controls.CM_MOUSELEAVE;
-    }
-
-    /// <summary>The PeekMessage flags TcxCustomPopupWindow names.</summary>
-    internal static class PM
-    {
-        public const uint PM_REMOVE = Borland.Vcl.Units.Windows.PM_REMOVE;
-    }
 }

@@ -40,7 +40,7 @@ namespace cxContainer
 				}
 			}
 		
-		[MessageMethod(WindowMessage.WM_ACTIVATEAPP)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_ACTIVATEAPP)]
 		public virtual void WMActivateApp(ref Borland.Vcl.TWMActivateApp Message)
 			{
 			}
@@ -49,7 +49,7 @@ namespace cxContainer
 		/// Returning 1 marks the background as erased, so nothing is painted behind ViewInfo unless
 		/// HasBackground is overridden.
 		/// </summary>
-		[MessageMethod(WindowMessage.WM_ERASEBKGND)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_ERASEBKGND)]
 		public virtual void WMEraseBkgnd(ref Borland.Vcl.TWMEraseBkgnd Message)
 			{
 				if (HasBackground())
@@ -75,18 +75,18 @@ namespace cxContainer
 				}
 				if (OwnerControl.HandleAllocated())
 					{
-					Borland.Vcl.Units.Windows.SendMessage(OwnerControl.Handle, WindowMessage.WM_SETFOCUS, (IntPtr) 0, (IntPtr) 0);
+					Borland.Vcl.Units.Windows.SendMessage(OwnerControl.Handle, Borland.Vcl.Units.Messages.WM_SETFOCUS, (IntPtr) 0, (IntPtr) 0);
 					}
 			}
 		
-		[MessageMethod(CM.MOUSEENTER)]
+		[MessageMethod(Borland.Vcl.Units.Controls.CM_MOUSEENTER)]
 		public virtual void CMMouseEnter(ref Borland.Vcl.TMessage Message)
 			{
 				base.CMMouseEnter(ref Message);
 				MouseEnter(null);
 			}
 		
-		[MessageMethod(CM.MOUSELEAVE)]
+		[MessageMethod(Borland.Vcl.Units.Controls.CM_MOUSELEAVE)]
 		public virtual void CMMouseLeave(ref Borland.Vcl.TMessage Message)
 			{
 				base.CMMouseLeave(ref Message);
@@ -546,11 +546,11 @@ namespace cxContainer
 
 						// Looks at pending system key-down messages without removing them, and
 						// discards only those whose key is one of the listed codes.
-						if (Borland.Vcl.Units.Windows.PeekMessage(out Msg, IntPtr.Zero, WindowMessage.WM_SYSKEYDOWN, WindowMessage.WM_SYSKEYDOWN, 0) != 0)
+						if (Borland.Vcl.Units.Windows.PeekMessage(out Msg, IntPtr.Zero, Borland.Vcl.Units.Messages.WM_SYSKEYDOWN, Borland.Vcl.Units.Messages.WM_SYSKEYDOWN, 0) != 0)
 							{
 							int AKey = Msg.wParam.ToInt32();
 							if ((AKey == 13) || (AKey == 18) || (AKey == 32))
-								Borland.Vcl.Units.Windows.PeekMessage(out Msg, IntPtr.Zero, Msg.message, Msg.message, PM.PM_REMOVE);
+								Borland.Vcl.Units.Windows.PeekMessage(out Msg, IntPtr.Zero, Msg.message, Msg.message, Borland.Vcl.Units.Windows.PM_REMOVE);
 							}
 						// A nonzero ModalResult ends the loop only if CloseQuery agrees. Otherwise
 						// it is reset to zero so the loop keeps running.
