@@ -63,7 +63,7 @@ namespace cxContainer
 		/// Deactivate does not close other popups as a side effect. Focus is then handed back to
 		/// the owner if it has a handle.
 		/// </summary>
-		[MessageMethod(32869)]
+		[MessageMethod(CM_CLOSEPOPUPWINDOW)]
 		public virtual void CMClosePopupWindow(ref Borland.Vcl.TMessage Message)
 			{
 				LockDeactivate(true);
@@ -93,7 +93,7 @@ namespace cxContainer
 				MouseLeave(null);
 			}
 		
-		[MessageMethod(32870)]
+		[MessageMethod(CM_SHOWPOPUPWINDOW)]
 		public virtual void CMShowPopupWindow(ref Borland.Vcl.TMessage Message)
 			{
 				Popup(FocusedControl);
@@ -157,9 +157,9 @@ namespace cxContainer
 		
 		protected internal override void KeyDown(ref ushort Key, Borland.Vcl.TShiftState Shift)
 			{
-				// When visible and holding mouse capture, the key with code 27 only releases the
+				// When visible and holding mouse capture, the Escape key only releases the
 				// capture and is swallowed; it does not reach the base handler.
-				if ((IsVisible() && (HasCapture() && (Key == 27)))) {
+				if ((IsVisible() && (HasCapture() && (Key == Borland.Vcl.Units.Windows.VK_ESCAPE)))) {
 					Borland.Vcl.Units.Controls.SetCaptureControl(null);
 					Key = 0;
 				}
@@ -418,7 +418,7 @@ namespace cxContainer
 		/// </summary>
 		public void ClosePopup()
 			{
-				Borland.Vcl.Units.Windows.PostMessage(NativeHandle(Handle), 32869, (IntPtr) 0, (IntPtr) 0);
+				Borland.Vcl.Units.Windows.PostMessage(NativeHandle(Handle), CM_CLOSEPOPUPWINDOW, (IntPtr) 0, (IntPtr) 0);
 			}
 		
 		/// <summary>
@@ -436,7 +436,7 @@ namespace cxContainer
 					try {
 						// Hides the native window directly before the VCL Hide. Mouse capture is
 						// released only when this popup holds it.
-						Borland.Vcl.Units.Windows.ShowWindow(NativeHandle(Handle), 0);
+						Borland.Vcl.Units.Windows.ShowWindow(NativeHandle(Handle), Borland.Vcl.Units.Windows.SW_HIDE);
 						base.Hide();
 						DoClosed();
 						if (HasNativeHandle(this, Borland.Vcl.Units.Windows.GetCapture(), true))
@@ -546,10 +546,10 @@ namespace cxContainer
 
 						// Looks at pending system key-down messages without removing them, and
 						// discards only those whose key is one of the listed codes.
-						if (Borland.Vcl.Units.Windows.PeekMessage(out Msg, IntPtr.Zero, Borland.Vcl.Units.Messages.WM_SYSKEYDOWN, Borland.Vcl.Units.Messages.WM_SYSKEYDOWN, 0) != 0)
+						if (Borland.Vcl.Units.Windows.PeekMessage(out Msg, IntPtr.Zero, Borland.Vcl.Units.Messages.WM_SYSKEYDOWN, Borland.Vcl.Units.Messages.WM_SYSKEYDOWN, Borland.Vcl.Units.Windows.PM_NOREMOVE) != 0)
 							{
 							int AKey = Msg.wParam.ToInt32();
-							if ((AKey == 13) || (AKey == 18) || (AKey == 32))
+							if ((AKey == Borland.Vcl.Units.Windows.VK_RETURN) || (AKey == Borland.Vcl.Units.Windows.VK_MENU) || (AKey == Borland.Vcl.Units.Windows.VK_SPACE))
 								Borland.Vcl.Units.Windows.PeekMessage(out Msg, IntPtr.Zero, Msg.message, Msg.message, Borland.Vcl.Units.Windows.PM_REMOVE);
 							}
 						// A nonzero ModalResult ends the loop only if CloseQuery agrees. Otherwise
@@ -814,7 +814,7 @@ namespace cxContainer
 
 			if (NeedsTopMost(Self) || ((!Self.CaptureFocus && cxContainer.Units.cxContainer.TopMostComboBoxes)))
 			{
-				Result = ((IntPtr) (-1));
+				Result = Borland.Vcl.Units.Windows.HWND_TOPMOST;
 			}
 			else
 			{
@@ -867,7 +867,7 @@ namespace cxContainer
 				{
 					Self.FFocusedControl.SetFocus();
 				}
-				Borland.Vcl.Units.Windows.SetWindowPos(NativeHandle(Self.Handle), GetInsertAfterHandle(Self), 0, 0, 0, 0, 83u);
+				Borland.Vcl.Units.Windows.SetWindowPos(NativeHandle(Self.Handle), GetInsertAfterHandle(Self), 0, 0, 0, 0, Borland.Vcl.Units.Windows.SWP_NOSIZE | Borland.Vcl.Units.Windows.SWP_NOMOVE | Borland.Vcl.Units.Windows.SWP_NOACTIVATE | Borland.Vcl.Units.Windows.SWP_SHOWWINDOW);
 			}
 			finally
 			{

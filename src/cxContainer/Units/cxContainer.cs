@@ -65,7 +65,7 @@ namespace cxContainer.Units
       borderExtent.Bottom = 2;
       cxContainerDefaultBorderExtent = borderExtent;
       cxContainerStyleValueNameA = new string[]{ "BorderColor", "BorderStyle", "Color", "Edges", "Font", "HotTrack", "Shadow", "TextColor", "TextStyle", "TransparentBorder"};
-      cxContainerShadowColor = (TColor) (-16777200);
+      cxContainerShadowColor = TColor.clBtnShadow;
       cxContainer.TopMostComboBoxes = true;
       // Each entry is indexed by the ordinal of TcxContainerBorderStyle. Each value must stay
       // within cxContainerMaxBorderWidth (2), and the array length must match the enum's member
@@ -216,12 +216,12 @@ namespace cxContainer.Units
       R.Left = ARect.Left + 3;
       R.Top = ARect.Bottom;
       R.Right = ARect.Right;
-      R.Bottom = R.Top + 3;
+      R.Bottom = R.Top + cxContainerShadowWidth;
       ACanvas.FillRect(R, (TBitmap) null, false);
       ACanvas.ExcludeClipRect(R);
       R.Left = ARect.Right;
       R.Top = ARect.Top + 3;
-      R.Right = R.Left + 3;
+      R.Right = R.Left + cxContainerShadowWidth;
       R.Bottom = ARect.Bottom + 3;
       ACanvas.FillRect(R, (TBitmap) null, false);
       ACanvas.ExcludeClipRect(R);
@@ -297,13 +297,13 @@ namespace cxContainer.Units
         {
           Borland.Vcl.Units.Types.OffsetRect(ref R, 3, 3);
           region = Borland.Vcl.Units.Windows.CreateRectRgnIndirect(ref R);
-          Borland.Vcl.Units.Windows.CombineRgn(result, result, region, 2);
+          Borland.Vcl.Units.Windows.CombineRgn(result, result, region, Borland.Vcl.Units.Windows.RGN_OR);
           Borland.Vcl.Units.Windows.DeleteObject(region);
         }
         if (!Borland.Vcl.Units.Types.IsRectEmpty(AExcludeRect))
         {
           region = Borland.Vcl.Units.Windows.CreateRectRgnIndirect(ref AExcludeRect);
-          Borland.Vcl.Units.Windows.CombineRgn(result, result, region, 4);
+          Borland.Vcl.Units.Windows.CombineRgn(result, result, region, Borland.Vcl.Units.Windows.RGN_DIFF);
           Borland.Vcl.Units.Windows.DeleteObject(region);
         }
       }
@@ -557,7 +557,7 @@ namespace cxContainer.Units
     [return: Borland.Vcl.THandle]
     internal static System.IntPtr WndProc([Borland.Vcl.THandle] System.IntPtr hWnd, uint Msg, [Borland.Vcl.THandle] System.IntPtr WParam, [Borland.Vcl.THandle] System.IntPtr LParam)
     {
-      Borland.Vcl.Units.Windows.SetWindowLong(hWnd, -4, cxContainer.FOldWndProc);
+      Borland.Vcl.Units.Windows.SetWindowLong(hWnd, Borland.Vcl.Units.Windows.GWL_WNDPROC, cxContainer.FOldWndProc);
       return new System.IntPtr(1);
     }
 
@@ -568,9 +568,9 @@ namespace cxContainer.Units
     /// </summary>
     internal static void HookWindowProc([Borland.Vcl.THandle] System.IntPtr AWnd)
     {
-      cxContainer.FOldWndProc = Borland.Vcl.Units.Windows.GetWindowLong(AWnd, -4);
+      cxContainer.FOldWndProc = Borland.Vcl.Units.Windows.GetWindowLong(AWnd, Borland.Vcl.Units.Windows.GWL_WNDPROC);
       cxContainer.WndProcDelegate = new TFNWndProc(cxContainer.WndProc);
-      Borland.Vcl.Units.Windows.SetWindowLong(AWnd, -4, cxContainer.WndProcDelegate);
+      Borland.Vcl.Units.Windows.SetWindowLong(AWnd, Borland.Vcl.Units.Windows.GWL_WNDPROC, cxContainer.WndProcDelegate);
     }
 
     [return: Borland.Vcl.THandle]
@@ -582,7 +582,7 @@ namespace cxContainer.Units
       // Popup windows are only closed through this filter when at least one is visible and the
       // hook code is HC_ACTION (0). Any other code must go straight to CallNextHookEx without
       // being inspected.
-      if ((cxContainer.FVisiblePopupWindowList.Count > 0) && (code == 0))
+      if ((cxContainer.FVisiblePopupWindowList.Count > 0) && (code == Borland.Vcl.Units.Windows.HC_ACTION))
       {
         int message = AParam.wparam.ToInt32();
         switch (message)
@@ -592,8 +592,8 @@ namespace cxContainer.Units
           // anywhere in the thread is checked against the open popups.
           case 0x00A1:
           case 0x00A3:
-          case 0x0201:
-          case 0x0203:
+          case Borland.Vcl.Units.Messages.WM_LBUTTONDOWN:
+          case Borland.Vcl.Units.Messages.WM_LBUTTONDBLCLK:
             tagMOUSEHOOKSTRUCT hookStruct = (tagMOUSEHOOKSTRUCT) Marshal.PtrToStructure(AParam.lparam, typeof(tagMOUSEHOOKSTRUCT));
             // A nonzero return from a WH_MOUSE hook discards the mouse message, so the click that
             // dismisses a popup is not delivered to the window under the cursor. When the check
@@ -617,9 +617,9 @@ namespace cxContainer.Units
       // The hook ids are WH_CALLWNDPROC (4), WH_GETMESSAGE (3) and WH_MOUSE (7). Passing a zero
       // module handle together with the current thread id limits each hook to this thread's
       // messages. The returned handles are what the hook procs hand to CallNextHookEx.
-      cxContainer.FApplicationCallWndProcHook = Borland.Vcl.Units.Windows.SetWindowsHookEx(4, cxContainer.ApplicationCallWndProcHookDelegate, System.IntPtr.Zero, Borland.Vcl.Units.Windows.GetCurrentThreadId());
-      cxContainer.FApplicationGetMessageMsgHook = Borland.Vcl.Units.Windows.SetWindowsHookEx(3, cxContainer.ApplicationGetMessageMsgHookDelegate, System.IntPtr.Zero, Borland.Vcl.Units.Windows.GetCurrentThreadId());
-      cxContainer.FApplicationMouseMsgHook = Borland.Vcl.Units.Windows.SetWindowsHookEx(7, cxContainer.ApplicationMouseMsgHookDelegate, System.IntPtr.Zero, Borland.Vcl.Units.Windows.GetCurrentThreadId());
+      cxContainer.FApplicationCallWndProcHook = Borland.Vcl.Units.Windows.SetWindowsHookEx(Borland.Vcl.Units.Windows.WH_CALLWNDPROC, cxContainer.ApplicationCallWndProcHookDelegate, System.IntPtr.Zero, Borland.Vcl.Units.Windows.GetCurrentThreadId());
+      cxContainer.FApplicationGetMessageMsgHook = Borland.Vcl.Units.Windows.SetWindowsHookEx(Borland.Vcl.Units.Windows.WH_GETMESSAGE, cxContainer.ApplicationGetMessageMsgHookDelegate, System.IntPtr.Zero, Borland.Vcl.Units.Windows.GetCurrentThreadId());
+      cxContainer.FApplicationMouseMsgHook = Borland.Vcl.Units.Windows.SetWindowsHookEx(Borland.Vcl.Units.Windows.WH_MOUSE, cxContainer.ApplicationMouseMsgHookDelegate, System.IntPtr.Zero, Borland.Vcl.Units.Windows.GetCurrentThreadId());
       cxContainer.FScreenCanvas = new TcxScreenCanvas();
       cxControls.Units.cxControls.cxGetParentWndForDocking = new TcxGetParentWndForDockingFunc(cxContainer.GetPopupOwnerControl);
       // Created last and not on demand: its own styles ask for the default controller while it is
