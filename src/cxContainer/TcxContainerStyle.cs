@@ -68,7 +68,7 @@ namespace cxContainer
             {
                 // Direct-access mode ignores the stored border color and always reports this fixed
                 // TColor constant.
-                Result = ((TColor)536870912);
+                Result = TColor.clDefault;
   return Result;
             }
           else if (!(InternalGetBorderColor(ref Result)))
@@ -655,9 +655,9 @@ namespace cxContainer
           // The disabled state always uses a fixed color constant. The base style uses another
           // one. Other states inherit the parent's border color.
           if (State == TcxContainerStateItem.csDisabled)
-    	Result = (TColor)(-16777200);
+    	Result = TColor.clBtnShadow;
           else if (IsBaseStyle())
-    	Result = (TColor)(-16777210);
+    	Result = TColor.clWindowFrame;
           else
     	Result = ParentStyle.BorderColor;
   return Result;
@@ -692,12 +692,12 @@ namespace cxContainer
           if (IsBaseStyle())
             {
                 if (ADefaultParentColor)
-    	Result = (TColor)(-16777201);
+    	Result = TColor.clBtnFace;
     else
-    	Result = (TColor)(-16777211);
+    	Result = TColor.clWindow;
             }
           else if ((State == TcxContainerStateItem.csDisabled) && !(ADefaultParentColor))
-    	Result = (TColor)(-16777201);
+    	Result = TColor.clBtnFace;
           else
     	Result = ParentStyle.Color;
   return Result;
@@ -732,7 +732,7 @@ namespace cxContainer
 
           TColor Result;
           if (State == TcxContainerStateItem.csDisabled)
-    	Result = (TColor)(-16777200);
+    	Result = TColor.clBtnShadow;
           else if (IsBaseStyle())
     	Result = StyleData.Font.Color;
           else
@@ -1114,7 +1114,7 @@ namespace cxContainer
 				public virtual int GetStyleValueCount()
 				{
 					int Result = default;
-          Result = 10;
+          Result = cxContainer.Units.cxContainer.cxContainerStyleValueCount;
 					return Result;
 				}
 
@@ -1124,7 +1124,7 @@ namespace cxContainer
           StyleValueName = null;
           // Indexes of 10 or more have no name. Subclasses overriding the count must also override
           // this.
-          Result = (Byte)AStyleValue < 10;
+          Result = (Byte)AStyleValue < cxContainer.Units.cxContainer.cxContainerStyleValueCount;
           if (Result)
     	StyleValueName = cxContainer.Units.cxContainer.cxContainerStyleValueNameA[(int)(Byte)AStyleValue];
 					return Result;

@@ -36,7 +36,7 @@ namespace cxContainer
 
 		internal TcxContainerStyle GetStyleDisabled()
 		{
-			TcxContainerStyle b = FStyles[2];
+			TcxContainerStyle b = FStyles[(int)TcxContainerStateItem.csDisabled];
 			return b;
 		}
 
@@ -45,7 +45,7 @@ namespace cxContainer
 
 		internal TcxContainerStyle GetStyleFocused()
 		{
-			TcxContainerStyle b = FStyles[1];
+			TcxContainerStyle b = FStyles[(int)TcxContainerStateItem.csActive];
 			return b;
 		}
 
@@ -54,7 +54,7 @@ namespace cxContainer
 
 		internal TcxContainerStyle GetStyleHot()
 		{
-			TcxContainerStyle b = FStyles[3];
+			TcxContainerStyle b = FStyles[(int)TcxContainerStateItem.csHotTrack];
 			return b;
 		}
 
@@ -63,7 +63,7 @@ namespace cxContainer
 
 		internal TcxContainerStyle GetStyleNormal()
 		{
-			TcxContainerStyle b = FStyles[0];
+			TcxContainerStyle b = FStyles[(int)TcxContainerStateItem.csNormal];
 			return b;
 		}
 
@@ -98,7 +98,7 @@ namespace cxContainer
 
 		internal void SetStyleDisabled(TcxContainerStyle Value)
 		{
-			FStyles[2].Assign(Value);
+			FStyles[(int)TcxContainerStateItem.csDisabled].Assign(Value);
 		}
 
 		#endregion 
@@ -106,7 +106,7 @@ namespace cxContainer
 
 		internal void SetStyleFocused(TcxContainerStyle Value)
 		{
-			FStyles[1].Assign(Value);
+			FStyles[(int)TcxContainerStateItem.csActive].Assign(Value);
 		}
 
 		#endregion 
@@ -114,7 +114,7 @@ namespace cxContainer
 
 		internal void SetStyleHot(TcxContainerStyle Value)
 		{
-			FStyles[3].Assign(Value);
+			FStyles[(int)TcxContainerStateItem.csHotTrack].Assign(Value);
 		}
 
 		#endregion 
@@ -122,7 +122,7 @@ namespace cxContainer
 
 		internal void SetStyleNormal(TcxContainerStyle Value)
 		{
-			FStyles[0].Assign(Value);
+			FStyles[(int)TcxContainerStateItem.csNormal].Assign(Value);
 		}
 
 		#endregion 
@@ -423,7 +423,7 @@ namespace cxContainer
 				c = b.AStyleClass.CreateInstance(b.AOwner, false, null, AState) as TcxContainerStyle;
 			}
 			else {
-					c = b.AStyleClass.CreateInstance(b.AOwner, false, Self.FStyles[0], AState) as TcxContainerStyle;
+					c = b.AStyleClass.CreateInstance(b.AOwner, false, Self.FStyles[(int)TcxContainerStateItem.csNormal], AState) as TcxContainerStyle;
 				}
 			return c;
 		}
