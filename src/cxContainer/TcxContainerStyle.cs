@@ -979,22 +979,22 @@ namespace cxContainer
                 if (IsBaseStyle() && (ActiveStyleController != null))
     	ActiveStyleController.RemoveListener(this);
                 {
-                  object __tmp1 = FLookAndFeel;
-                  Borland.Vcl.Units.SysUtils.FreeAndNil(ref __tmp1);
-                  FLookAndFeel = __tmp1 as cxLookAndFeels.TcxLookAndFeel;
+                  object ALookAndFeel = FLookAndFeel;
+                  Borland.Vcl.Units.SysUtils.FreeAndNil(ref ALookAndFeel);
+                  FLookAndFeel = ALookAndFeel as cxLookAndFeels.TcxLookAndFeel;
                 }
                 {
-                  object __tmp1 = FVisibleFont;
-                  Borland.Vcl.Units.SysUtils.FreeAndNil(ref __tmp1);
-                  FVisibleFont = __tmp1 as TFont;
+                  object AVisibleFont = FVisibleFont;
+                  Borland.Vcl.Units.SysUtils.FreeAndNil(ref AVisibleFont);
+                  FVisibleFont = AVisibleFont as TFont;
                 }
                 // The font is freed only under the same condition CreateFont used to create it, so
                 // a shared or borrowed font is never freed.
                 if (!(DirectAccessMode) && IsBaseStyle())
                   {
-                    object __tmp1 = StyleData.Font;
-                    Borland.Vcl.Units.SysUtils.FreeAndNil(ref __tmp1);
-                    StyleData.Font = __tmp1 as TFont;
+                    object AFont = StyleData.Font;
+                    Borland.Vcl.Units.SysUtils.FreeAndNil(ref AFont);
+                    StyleData.Font = AFont as TFont;
                   }
                 Disposed_ = true;
             }
@@ -1175,7 +1175,7 @@ namespace cxContainer
           TColor AColor = default;
           cxGraphics.TcxBorders AEdges = default;
           TFont AFont = null;
-          bool AValue_1 = false;
+          bool ABoolValue = false;
           TFontStyles ATextStyle = default;
           // svTransparentBorder has no case here and always reports false.
           switch (AValue)
@@ -1201,11 +1201,11 @@ namespace cxContainer
     	  	break;
 
                 case TcxContainerStyleValue.svHotTrack:
-    	  	Result = InternalGetHotTrack(ref AValue_1);
+    	  	Result = InternalGetHotTrack(ref ABoolValue);
     	  	break;
 
                 case TcxContainerStyleValue.svShadow:
-    	  	Result = InternalGetShadow(ref AValue_1);
+    	  	Result = InternalGetShadow(ref ABoolValue);
     	  	break;
 
                 case TcxContainerStyleValue.svTextColor:

@@ -375,13 +375,13 @@ namespace cxContainer
 				if (!Disposed_) {
 					if (IsVisible())
 						FVisiblePopupWindowList.Remove(this);
-					object Temp_1 = FViewInfo;
-					Borland.Vcl.Units.SysUtils.FreeAndNil(ref Temp_1);
-					FViewInfo = Temp_1 as TcxContainerViewInfo;
+					object AViewInfo = FViewInfo;
+					Borland.Vcl.Units.SysUtils.FreeAndNil(ref AViewInfo);
+					FViewInfo = AViewInfo as TcxContainerViewInfo;
 					FStyle.set_OnChanged(null);
-					object Temp_2 = FStyle;
-					Borland.Vcl.Units.SysUtils.FreeAndNil(ref Temp_2);
-					FStyle = Temp_2 as TcxContainerStyle;
+					object AStyle = FStyle;
+					Borland.Vcl.Units.SysUtils.FreeAndNil(ref AStyle);
+					FStyle = AStyle as TcxContainerStyle;
 					base.Destroy();
 					Disposed_ = true;
 				}

@@ -88,18 +88,18 @@ namespace cxContainer
             }
             if (!this.IsDestruction())
             {
-                int index = 0;
+                int I = 0;
                 // The bound is taken once before the loop. An empty list gives -1 and no listener
                 // is called.
-                int num2 = this.Listeners.Count - 1;
-                if (index <= num2)
+                int ALastIndex = this.Listeners.Count - 1;
+                if (I <= ALastIndex)
                 {
                     do
                     {
-                        (this.Listeners[index] as TcxContainerStyle).ControllerChangedNotification(this);
-                        index++;
+                        (this.Listeners[I] as TcxContainerStyle).ControllerChangedNotification(this);
+                        I++;
                     }
-                    while (index != (num2 + 1));
+                    while (I != (ALastIndex + 1));
                 }
             }
         }
@@ -320,29 +320,29 @@ namespace cxContainer
                 // leaves FListeners untouched, so a listener that unregisters itself from
                 // ControllerFreeNotification cannot shift the indices this loop walks.
                 this.FIsDestruction = true;
-                int index = 0;
-                // The upper bound is captured once. With an empty list num2 is -1 and the loop
+                int I = 0;
+                // The upper bound is captured once. With an empty list ALastIndex is -1 and the loop
                 // body is skipped.
-                int num2 = this.FListeners.Count - 1;
-                if (index <= num2)
+                int ALastIndex = this.FListeners.Count - 1;
+                if (I <= ALastIndex)
                 {
                     do
                     {
-                        (this.FListeners[index] as TcxContainerStyle).ControllerFreeNotification(this);
-                        index++;
+                        (this.FListeners[I] as TcxContainerStyle).ControllerFreeNotification(this);
+                        I++;
                     }
-                    while (index != (num2 + 1));
+                    while (I != (ALastIndex + 1));
                 }
                 // FreeAndNil takes an object by ref, so the field is passed through a local and
                 // the result is cast back. This leaves FStyles null after it is freed.
-                object backingStore = this.FStyles;
-                Borland.Vcl.Units.SysUtils.FreeAndNil(ref backingStore);
-                this.FStyles = backingStore as TcxContainerStyles;
+                object AStyles = this.FStyles;
+                Borland.Vcl.Units.SysUtils.FreeAndNil(ref AStyles);
+                this.FStyles = AStyles as TcxContainerStyles;
                 // The list is freed only after every listener has been told, because the loop
                 // above reads it.
-                object obj2 = this.FListeners;
-                Borland.Vcl.Units.SysUtils.FreeAndNil(ref obj2);
-                this.FListeners = obj2 as TList;
+                object AListeners = this.FListeners;
+                Borland.Vcl.Units.SysUtils.FreeAndNil(ref AListeners);
+                this.FListeners = AListeners as TList;
                 // Disposed_ is set last. A second Dispose call does nothing, but a call that
                 // throws part way through can be retried.
                 base.Dispose();

@@ -27,8 +27,8 @@ namespace cxContainer
 		{
 			// AState is used directly as the array index, so it must lie in the range
 			// csNormal..csHotTrack.
-			TcxContainerStyle b = FStyles[(int)(AState)];
-			return b;
+			TcxContainerStyle Result = FStyles[(int)(AState)];
+			return Result;
 		}
 
 		#endregion 
@@ -36,8 +36,8 @@ namespace cxContainer
 
 		internal TcxContainerStyle GetStyleDisabled()
 		{
-			TcxContainerStyle b = FStyles[(int)TcxContainerStateItem.csDisabled];
-			return b;
+			TcxContainerStyle Result = FStyles[(int)TcxContainerStateItem.csDisabled];
+			return Result;
 		}
 
 		#endregion 
@@ -45,8 +45,8 @@ namespace cxContainer
 
 		internal TcxContainerStyle GetStyleFocused()
 		{
-			TcxContainerStyle b = FStyles[(int)TcxContainerStateItem.csActive];
-			return b;
+			TcxContainerStyle Result = FStyles[(int)TcxContainerStateItem.csActive];
+			return Result;
 		}
 
 		#endregion 
@@ -54,8 +54,8 @@ namespace cxContainer
 
 		internal TcxContainerStyle GetStyleHot()
 		{
-			TcxContainerStyle b = FStyles[(int)TcxContainerStateItem.csHotTrack];
-			return b;
+			TcxContainerStyle Result = FStyles[(int)TcxContainerStateItem.csHotTrack];
+			return Result;
 		}
 
 		#endregion 
@@ -63,8 +63,8 @@ namespace cxContainer
 
 		internal TcxContainerStyle GetStyleNormal()
 		{
-			TcxContainerStyle b = FStyles[(int)TcxContainerStateItem.csNormal];
-			return b;
+			TcxContainerStyle Result = FStyles[(int)TcxContainerStateItem.csNormal];
+			return Result;
 		}
 
 		#endregion 
@@ -72,15 +72,15 @@ namespace cxContainer
 
 		internal void SetOnChanged(Borland.Vcl.TNotifyEvent Value)
 		{
-			TcxContainerStateItem b = TcxContainerStateItem.csNormal;
+			TcxContainerStateItem AState = TcxContainerStateItem.csNormal;
 			do
 			{
 				// The loop covers every state from csNormal through csHotTrack, so one handler
 				// serves all four styles.
-				FStyles[(int)(b)].set_OnChanged(Value);
-				b = b + 1;
+				FStyles[(int)(AState)].set_OnChanged(Value);
+				AState = AState + 1;
 			}
-			while (b <= TcxContainerStateItem.csHotTrack);
+			while (AState <= TcxContainerStateItem.csHotTrack);
 		}
 
 		#endregion 
@@ -136,11 +136,11 @@ namespace cxContainer
 		{
 			if (!(Disposed_))
 			{
-				for (int b = (int)TcxContainerStateItem.csHotTrack; b >= (int)TcxContainerStateItem.csNormal; b--)
+				for (int I = (int)TcxContainerStateItem.csHotTrack; I >= (int)TcxContainerStateItem.csNormal; I--)
 				{
-					object c = FStyles[b];
-					Borland.Vcl.Units.SysUtils.FreeAndNil(ref c);
-					FStyles[b] = c as TcxContainerStyle;
+					object AStyle = FStyles[I];
+					Borland.Vcl.Units.SysUtils.FreeAndNil(ref AStyle);
+					FStyles[I] = AStyle as TcxContainerStyle;
 				}
 				Disposed_ = true;
 			}
@@ -151,19 +151,19 @@ namespace cxContainer
 
 		public TcxContainerStyles(System.MarshalByRefObject AOwner, TcxContainerStyle.TcxContainerStyleFactory AStyleClass)
 		{
-			OwnerHolder b;
-			b.AStyleClass = AStyleClass;
-			b.AOwner = AOwner;
+			OwnerHolder AHolder;
+			AHolder.AStyleClass = AStyleClass;
+			AHolder.AOwner = AOwner;
 			// The styles are created in enum order, so FStyles[0] already exists when the later
 			// states are created against it.
 			FStyles = new TcxContainerStyle[4];
-			TcxContainerStateItem g = TcxContainerStateItem.csNormal;
+			TcxContainerStateItem AState = TcxContainerStateItem.csNormal;
 			do
 			{
-				FStyles[(int)(g)] = CreateStyle(this, ref b, g);
-				g = g + 1;
+				FStyles[(int)(AState)] = CreateStyle(this, ref AHolder, AState);
+				AState = AState + 1;
 			}
-			while (g <= TcxContainerStateItem.csHotTrack);
+			while (AState <= TcxContainerStateItem.csHotTrack);
 		}
 
 		#endregion
@@ -174,13 +174,13 @@ namespace cxContainer
 		/// </summary>
 		public void RestoreDefaults()
 		{
-			TcxContainerStateItem b = TcxContainerStateItem.csNormal;
+			TcxContainerStateItem AState = TcxContainerStateItem.csNormal;
 			do
 			{
-				FStyles[(int)(b)].RestoreDefaults();
-				b = b + 1;
+				FStyles[(int)(AState)].RestoreDefaults();
+				AState = AState + 1;
 			}
-			while (b <= TcxContainerStateItem.csHotTrack);
+			while (AState <= TcxContainerStateItem.csHotTrack);
 		}
 
 		#endregion 
@@ -194,8 +194,8 @@ namespace cxContainer
 		{
 			get
 			{
-				TcxContainerStyle b = GetStyleNormal();
-				return b;
+				TcxContainerStyle Result = GetStyleNormal();
+				return Result;
 			}
 			set
 			{
@@ -214,8 +214,8 @@ namespace cxContainer
 		{
 			get
 			{
-				TcxContainerStyle b = GetStyleDisabled();
-				return b;
+				TcxContainerStyle Result = GetStyleDisabled();
+				return Result;
 			}
 			set
 			{
@@ -234,8 +234,8 @@ namespace cxContainer
 		{
 			get
 			{
-				TcxContainerStyle b = GetStyleFocused();
-				return b;
+				TcxContainerStyle Result = GetStyleFocused();
+				return Result;
 			}
 			set
 			{
@@ -254,8 +254,8 @@ namespace cxContainer
 		{
 			get
 			{
-				TcxContainerStyle b = GetStyleHot();
-				return b;
+				TcxContainerStyle Result = GetStyleHot();
+				return Result;
 			}
 			set
 			{
@@ -275,8 +275,8 @@ namespace cxContainer
 		{
 			get
 			{
-				TcxContainerStyle b = GetStyle(AState);
-				return b;
+				TcxContainerStyle Result = GetStyle(AState);
+				return Result;
 			}
 			set
 			{
@@ -415,17 +415,17 @@ namespace cxContainer
 		/// The normal style is created with no parent style. Every other state gets FStyles[0] as
 		/// its parent style, so the normal style must be created first.
 		/// </summary>
-		private static TcxContainerStyle CreateStyle([System.Runtime.InteropServices.In] TcxContainerStyles Self, [System.Runtime.InteropServices.In] ref OwnerHolder b, TcxContainerStateItem AState)
+		private static TcxContainerStyle CreateStyle([System.Runtime.InteropServices.In] TcxContainerStyles Self, [System.Runtime.InteropServices.In] ref OwnerHolder AHolder, TcxContainerStateItem AState)
 		{
-			TcxContainerStyle c;
+			TcxContainerStyle Result;
 			if (AState == TcxContainerStateItem.csNormal)
 			{
-				c = b.AStyleClass.CreateInstance(b.AOwner, false, null, AState) as TcxContainerStyle;
+				Result = AHolder.AStyleClass.CreateInstance(AHolder.AOwner, false, null, AState) as TcxContainerStyle;
 			}
 			else {
-					c = b.AStyleClass.CreateInstance(b.AOwner, false, Self.FStyles[(int)TcxContainerStateItem.csNormal], AState) as TcxContainerStyle;
+					Result = AHolder.AStyleClass.CreateInstance(AHolder.AOwner, false, Self.FStyles[(int)TcxContainerStateItem.csNormal], AState) as TcxContainerStyle;
 				}
-			return c;
+			return Result;
 		}
 
 		#endregion 
