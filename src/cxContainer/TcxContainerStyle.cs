@@ -26,7 +26,7 @@ namespace cxContainer
 						RuntimeHelpers.RunClassConstructor(typeof(TcxContainerStyle).TypeHandle);
 					}
 		
-					public virtual object CreateInstance(MarshalByRefObject AOwner, bool ADirectAccessMode, [global::System.Runtime.InteropServices.Optional, global::System.Runtime.InteropServices.DefaultParameterValue((Object)(TcxContainerStyle)null)] TcxContainerStyle AParentStyle, [global::System.Runtime.InteropServices.Optional, global::System.Runtime.InteropServices.DefaultParameterValue(TcxContainerStateItem.csNormal)] TcxContainerStateItem AState)
+					public virtual object CreateInstance(MarshalByRefObject AOwner, bool ADirectAccessMode, [global::System.Runtime.InteropServices.Optional, global::System.Runtime.InteropServices.DefaultParameterValue(null)] TcxContainerStyle AParentStyle, [global::System.Runtime.InteropServices.Optional, global::System.Runtime.InteropServices.DefaultParameterValue(TcxContainerStateItem.csNormal)] TcxContainerStateItem AState)
 					{
 						return new TcxContainerStyle(AOwner, ADirectAccessMode, AParentStyle, AState);
 					}
@@ -486,7 +486,7 @@ namespace cxContainer
 
           TcxContainer Result;
           if (FOwner is TcxContainer)
-    	Result = (TcxContainer)(object)FOwner;
+    	Result = (TcxContainer)FOwner;
           else
     	Result = null;
   return Result;
@@ -939,7 +939,7 @@ namespace cxContainer
 					}
 				}
 
-        public TcxContainerStyle(MarshalByRefObject AOwner, bool ADirectAccessMode, [global::System.Runtime.InteropServices.Optional, global::System.Runtime.InteropServices.DefaultParameterValue((Object)(TcxContainerStyle)null)] TcxContainerStyle AParentStyle, [global::System.Runtime.InteropServices.Optional, global::System.Runtime.InteropServices.DefaultParameterValue(TcxContainerStateItem.csNormal)] TcxContainerStateItem AState) 
+        public TcxContainerStyle(MarshalByRefObject AOwner, bool ADirectAccessMode, [global::System.Runtime.InteropServices.Optional, global::System.Runtime.InteropServices.DefaultParameterValue(null)] TcxContainerStyle AParentStyle, [global::System.Runtime.InteropServices.Optional, global::System.Runtime.InteropServices.DefaultParameterValue(TcxContainerStateItem.csNormal)] TcxContainerStateItem AState) 
 				{
 					
 					#region "Implement constructor 'Create'"
@@ -1013,7 +1013,7 @@ namespace cxContainer
     	BeginUpdate();
     	try
     	{
-      	  TcxContainerStyle ASource = (TcxContainerStyle)(object)Source;
+      	  TcxContainerStyle ASource = (TcxContainerStyle)Source;
       	  // Controller and look-and-feel live only on base styles. A state style would forward
       	  // them to its parent.
       	  if (IsBaseStyle())
@@ -1126,7 +1126,7 @@ namespace cxContainer
           // this.
           Result = (Byte)AStyleValue < cxContainer.Units.cxContainer.cxContainerStyleValueCount;
           if (Result)
-    	StyleValueName = cxContainer.Units.cxContainer.cxContainerStyleValueNameA[(int)(Byte)AStyleValue];
+    	StyleValueName = cxContainer.Units.cxContainer.cxContainerStyleValueNameA[(Byte)AStyleValue];
 					return Result;
 				}
 
@@ -1650,38 +1650,38 @@ namespace cxContainer
         [Borland.Delphi.TMethod(4u)]
         public static string ClassName(TcxContainerStyleFactory Self)
 				{
-          return TObjectHelper.ClassName((ClassReference)Self);
+          return TObjectHelper.ClassName(Self);
 				}
         [Borland.Delphi.TMethod(4u)]
         public static bool ClassNameIs(TcxContainerStyleFactory Self, string Name)
 				{
-          return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+          return TObjectHelper.ClassNameIs(Self, Name);
 				}
         [Borland.Delphi.TMethod(4u)]
         [return: Borland.Delphi.TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(TcxContainerStyleFactory Self)
 				{
-          return TObjectHelper.ClassParent((ClassReference)Self);
+          return TObjectHelper.ClassParent(Self);
 				}
         [Borland.Delphi.TMethod(4u)]
         public static System.Type ClassInfo(TcxContainerStyleFactory Self)
 				{
-          return TObjectHelper.ClassInfo((ClassReference)Self);
+          return TObjectHelper.ClassInfo(Self);
 				}
         [Borland.Delphi.TMethod(4u)]
         public static bool InheritsFrom(TcxContainerStyleFactory Self, ClassReference AClass)
 				{
-          return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+          return TObjectHelper.InheritsFrom(Self, AClass);
 				}
         [Borland.Delphi.TMethod(4u)]
         public static System.Reflection.MemberInfo MethodAddress(TcxContainerStyleFactory Self, string AName)
 				{
-          return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+          return TObjectHelper.MethodAddress(Self, AName);
 				}
         [Borland.Delphi.TMethod(4u)]
         public static string MethodName(TcxContainerStyleFactory Self, System.Reflection.MemberInfo ACode)
 				{
-          return TObjectHelper.MethodName((ClassReference)Self, ACode);
+          return TObjectHelper.MethodName(Self, ACode);
 				}
         public object FieldAddress(string AName)
 				{

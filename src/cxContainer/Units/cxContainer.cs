@@ -163,7 +163,7 @@ namespace cxContainer.Units
     public static void AssignFonts(TFont AFont1, TFont AFont2)
     {
       if ((AFont1.Height != AFont2.Height) || (AFont1.Style != AFont2.Style) || (AFont1.Charset != AFont2.Charset) || (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AFont1.Name, AFont2.Name) != 0) || (AFont1.Color != AFont2.Color) || (AFont1.Size != AFont2.Size) || (AFont1.Orientation != AFont2.Orientation))
-        AFont1.Assign((System.MarshalByRefObject) AFont2);
+        AFont1.Assign(AFont2);
     }
 
     public static TcxMouseButton ButtonTocxButton(TMouseButton Button)
@@ -541,13 +541,13 @@ namespace cxContainer.Units
       TRect R = new TRect();
       if (container.HScrollBar.Visible && container.VScrollBar.Visible)
       {
-        R.TopLeft = ((TControl) container).ClientToScreen(Borland.Vcl.Units.Types.Point(((TControl) container.VScrollBar).Left, ((TControl) container.HScrollBar).Top));
+        R.TopLeft = container.ClientToScreen(Borland.Vcl.Units.Types.Point(container.VScrollBar.Left, container.HScrollBar.Top));
         TRect windowRect;
         Borland.Vcl.Units.Windows.GetWindowRect(AControl.Control.Handle, out windowRect);
         R.Left = R.Left - windowRect.Left;
         R.Top = R.Top - windowRect.Top;
-        R.Right = R.Left + ((TControl) container.VScrollBar).Width;
-        R.Bottom = R.Top + ((TControl) container.HScrollBar).Height;
+        R.Right = R.Left + container.VScrollBar.Width;
+        R.Bottom = R.Top + container.HScrollBar.Height;
       }
       else
         R = cxGraphics.Units.cxGraphics.cxEmptyRect;
