@@ -10,7 +10,7 @@ namespace cxContainer
       [Borland.Delphi.TUnitName("cxContainer")]
 			public partial class TcxContainerStyle : MarshalByRefObject, IDisposable, IPersistent
 			{
-				#region "Virtual Class Method Lookup Code for 'TcxContainerStyle' defined in cxContainer"
+				#region TcxContainerStyleFactory
 				[CLSCompliant(false)]
 				[System.Runtime.InteropServices.ComVisible(false)]
 				public partial class TcxContainerStyleFactory : ClassReference
@@ -31,11 +31,8 @@ namespace cxContainer
 						return new TcxContainerStyle(AOwner, ADirectAccessMode, AParentStyle, AState);
 					}
 				}
-				#endregion // Virtual Class Method Lookup Code for 'TcxContainerStyle'
+				#endregion
 
-			  #region "Implement Class 'TcxContainerStyle'"
-				// Constructor/Destructor
-				//
         static TcxContainerStyle()
         {
           RuntimeHelpers.RunClassConstructor(typeof(cxContainer.Units.cxContainer).TypeHandle);
@@ -942,7 +939,6 @@ namespace cxContainer
         public TcxContainerStyle(MarshalByRefObject AOwner, bool ADirectAccessMode, [global::System.Runtime.InteropServices.Optional, global::System.Runtime.InteropServices.DefaultParameterValue(null)] TcxContainerStyle AParentStyle, [global::System.Runtime.InteropServices.Optional, global::System.Runtime.InteropServices.DefaultParameterValue(TcxContainerStateItem.csNormal)] TcxContainerStateItem AState) 
 				{
 					
-					#region "Implement constructor 'Create'"
           TPersistentHelper.Create(this);
           FDirectAccessMode = ADirectAccessMode;
           FOwner = AOwner;
@@ -964,7 +960,6 @@ namespace cxContainer
                 // listener.
                 StyleController = GetDefaultStyleController();
             }
-					#endregion // Implement constructor 'Create'
 				}
 				/// <summary>
 				///   dispose
@@ -1005,7 +1000,6 @@ namespace cxContainer
 				Assign(MarshalByRefObject Source)
 				{
 					
-					#region "Implement method 'Assign'"
           {
             if (Source is TcxContainerStyle)
               {
@@ -1059,7 +1053,6 @@ namespace cxContainer
             else
                 TPersistentHelper.Assign(this, Source);
           }
-					#endregion // Implement method 'Assign'
 				}
 
 				public 
@@ -1067,9 +1060,7 @@ namespace cxContainer
 				BeginUpdate()
 				{
 
-					#region "Implement method 'BeginUpdate'"
           	FUpdateCount++;
-					#endregion // Implement method 'BeginUpdate'
 				}
 
 				/// <summary>
@@ -1080,14 +1071,12 @@ namespace cxContainer
 				EndUpdate()
 				{
 
-					#region "Implement method 'EndUpdate'"
           // An unbalanced EndUpdate is ignored. The count never goes below zero.
           if (FUpdateCount > 0)
             {
                 FUpdateCount--;
                 CheckChanges();
             }
-					#endregion // Implement method 'EndUpdate'
 				}
 
 				public bool GetStyleValue(string APropertyName, out TcxContainerStyleValue StyleValue)
@@ -1271,7 +1260,7 @@ namespace cxContainer
           return Result;
 				}
 
-				#region "Properties defined in 'TcxContainerStyle'"
+				#region Properties
         [Browsable(false)]
         public TcxStyleController ActiveStyleController
 				{
@@ -1504,9 +1493,9 @@ namespace cxContainer
 					}
 				}
 
-				#endregion // Properties defined in 'TcxContainerStyle'
+				#endregion
 
-				#region "Properties delegate access stored methods defined in 'TcxContainerStyle'"
+				#region stored_ methods of the properties
         public 
         bool stored_AssignedValues()
 				{
@@ -1611,9 +1600,9 @@ namespace cxContainer
 					return Result;
 				}
 
-				#endregion // Properties delegate access stored methods defined in 'TcxContainerStyle'
+				#endregion
 
-				#region "Access to inherited methods from 'TPersistent'"
+				#region Inherited TPersistent methods
         public System.MarshalByRefObject _GetPersistentOwner()
 				{
           return cxClasses.TPersistentHelper2._GetPersistentOwner(this);
@@ -1635,9 +1624,9 @@ namespace cxContainer
           return TPersistentHelper.GetRootDesigner(this);
 				}
 
-				#endregion // Access to inherited methods from 'TPersistent'
+				#endregion
 
-				#region "Access to inherited methods from 'TObject'"
+				#region Inherited TObject methods
         public void Free()
 				{
           TObjectHelper.Free(this);
@@ -1692,7 +1681,6 @@ namespace cxContainer
           TObjectHelper.Dispatch(this, ref Message);
 				}
 
-				#endregion // Access to inherited methods from 'TObject'
-				#endregion "Implement Class 'TcxContainerStyle'"
+				#endregion
     } // TcxContainerStyle
 } // Root Namespace

@@ -16,12 +16,12 @@ namespace cxContainer
 	public partial class TcxContainerStyles : System.IDisposable
 	{
 
-		#region __gm_members_
+		#region Fields
 
 		protected internal bool Disposed_;
 
 		#endregion 
-		#region __gm_de_GetStyle_e8fef5f8aaba23139b1fc3c7e8d45aa4
+		#region GetStyle
 
 		internal TcxContainerStyle GetStyle(TcxContainerStateItem AState)
 		{
@@ -32,7 +32,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_de_GetStyleDisabled_8cb0bb096fb8cbdbd966697a4fb5142d
+		#region GetStyleDisabled
 
 		internal TcxContainerStyle GetStyleDisabled()
 		{
@@ -41,7 +41,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_de_GetStyleFocused_f9f8309e7912504f60287731a2d9e6eb
+		#region GetStyleFocused
 
 		internal TcxContainerStyle GetStyleFocused()
 		{
@@ -50,7 +50,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_de_GetStyleHot_e31f4f5972816a0b392fe9130b2c01f6
+		#region GetStyleHot
 
 		internal TcxContainerStyle GetStyleHot()
 		{
@@ -59,7 +59,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_de_GetStyleNormal_7ec3e9ea4b2974da8457968eb6e6a1a7
+		#region GetStyleNormal
 
 		internal TcxContainerStyle GetStyleNormal()
 		{
@@ -68,7 +68,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_de_SetOnChanged_f3c4f6758c8bc62c7239d098bbb13145
+		#region SetOnChanged
 
 		internal void SetOnChanged(Borland.Vcl.TNotifyEvent Value)
 		{
@@ -84,7 +84,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_de_SetStyle_026aff64258235e1bc441b7c4380bea1
+		#region SetStyle
 
 		internal void SetStyle(TcxContainerStateItem AState, TcxContainerStyle Value)
 		{
@@ -94,7 +94,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_de_SetStyleDisabled_980ee862cc5dcd4f988e8be618609f04
+		#region SetStyleDisabled
 
 		internal void SetStyleDisabled(TcxContainerStyle Value)
 		{
@@ -102,7 +102,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_de_SetStyleFocused_147507758735f88df4b296b40db8b7fb
+		#region SetStyleFocused
 
 		internal void SetStyleFocused(TcxContainerStyle Value)
 		{
@@ -110,7 +110,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_de_SetStyleHot_d99d3e5d52494bba5b278ef80383d53c
+		#region SetStyleHot
 
 		internal void SetStyleHot(TcxContainerStyle Value)
 		{
@@ -118,7 +118,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_de_SetStyleNormal_32af6f513f47741c9fc86c9f7cb4dde1
+		#region SetStyleNormal
 
 		internal void SetStyleNormal(TcxContainerStyle Value)
 		{
@@ -126,7 +126,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_d_TcxContainerStyles
+		#region Dispose
 
 		/// <summary>
 		/// Frees the styles in reverse order of creation, so the dependent styles go before the
@@ -147,7 +147,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_c_TcxContainerStyles
+		#region Constructor
 
 		public TcxContainerStyles(System.MarshalByRefObject AOwner, TcxContainerStyle.TcxContainerStyleFactory AStyleClass)
 		{
@@ -167,7 +167,7 @@ namespace cxContainer
 		}
 
 		#endregion
-		#region __gm_m_RestoreDefaults_b692deddea6bcc1ae5a5458324b821fd
+		#region RestoreDefaults
 
 		/// <summary>
 		/// Resets every state's style to its defaults.
@@ -184,7 +184,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_p_Style_d05b31ef65f5db45159e782562d0eecb
+		#region Style
 
 		/// <summary>
 		/// Holds the <see cref="cxContainer.TcxContainerStyle" /> used when the container is displayed in its normal state.
@@ -204,7 +204,7 @@ namespace cxContainer
 		}
 
 		#endregion
-		#region __gm_p_StyleDisabled_085f8401e4e798bf104614576e6f3bb3
+		#region StyleDisabled
 
 		/// <summary>
 		/// Holds the <see cref="cxContainer.TcxContainerStyle" /> used when the container is displayed in its disabled (inactive) state.
@@ -224,7 +224,7 @@ namespace cxContainer
 		}
 
 		#endregion
-		#region __gm_p_StyleFocused_fcc43d0a8aa25d9c5d15360f6f153fa3
+		#region StyleFocused
 
 		/// <summary>
 		/// Holds the <see cref="cxContainer.TcxContainerStyle" /> used when the container is displayed in its focused state.
@@ -244,7 +244,7 @@ namespace cxContainer
 		}
 
 		#endregion
-		#region __gm_p_StyleHot_15c1741065ddb2c13df24509856bacd3
+		#region StyleHot
 
 		/// <summary>
 		/// Specifies the style used when the container is displayed in its hot-tracked state.
@@ -264,7 +264,7 @@ namespace cxContainer
 		}
 
 		#endregion
-		#region __gm_p_Styles_b00a9367dd22881c7fba505e0bc9a8e3
+		#region Styles
 
 		/// <summary>
 		/// Contains the styles for each possible state of the container. 
@@ -285,7 +285,7 @@ namespace cxContainer
 		}
 
 		#endregion
-		#region __gm_p_OnChanged_9ff8d721a40fc25293ab01d04d23d1c0
+		#region OnChanged
 
 		/// <summary>
 		/// Assigns the change handler to the style of every state.
@@ -301,7 +301,7 @@ namespace cxContainer
 		}
 
 		#endregion
-		#region __gm_m_Free_0e3ba5a53ab9f4ae5a9fdf8160ed12cf
+		#region Free
 
 		public void Free()
 		{
@@ -309,7 +309,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_m_ClassType_d3a1937137fb512de5e579b1f3818f00
+		#region ClassType
 
 		[return: Borland.Delphi.TAliasTypeAttribute(typeof(Borland.Delphi.ClassReference))]
 		public Borland.Delphi.ClassReference ClassType()
@@ -318,7 +318,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_m_ClassName_8fefa21874abd2b9ac68967daa9d8031
+		#region ClassName
 
 		[Borland.Delphi.TMethodAttribute(4u)]
 		public static string ClassName(TcxContainerStyles.ContainerStylesFactory Self)
@@ -327,7 +327,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_m_ClassNameIs_299e83307fd7466fd17adcaf139cfa13
+		#region ClassNameIs
 
 		[Borland.Delphi.TMethodAttribute(4u)]
 		public static bool ClassNameIs(TcxContainerStyles.ContainerStylesFactory Self, [System.Runtime.InteropServices.In] string Name)
@@ -336,7 +336,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_m_ClassParent_ec090b5c56e3baefae313aa5e0663306
+		#region ClassParent
 
 		[Borland.Delphi.TMethodAttribute(4u)]
 		[return: Borland.Delphi.TAliasTypeAttribute(typeof(Borland.Delphi.ClassReference))]
@@ -346,7 +346,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_m_ClassInfo_9c8d0cd2ef9794521f6bf89aae5b5719
+		#region ClassInfo
 
 		[Borland.Delphi.TMethodAttribute(4u)]
 		public static System.Type ClassInfo(TcxContainerStyles.ContainerStylesFactory Self)
@@ -355,7 +355,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_m_InheritsFrom_2e53859d3e136c1029b80a9c0e1fd72b
+		#region InheritsFrom
 
 		[Borland.Delphi.TMethodAttribute(4u)]
 		public static bool InheritsFrom(TcxContainerStyles.ContainerStylesFactory Self, Borland.Delphi.ClassReference AClass)
@@ -364,7 +364,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_m_MethodAddress_208162fb008099f7c172bb0137e630f5
+		#region MethodAddress
 
 		[Borland.Delphi.TMethodAttribute(4u)]
 		public static System.Reflection.MemberInfo MethodAddress(TcxContainerStyles.ContainerStylesFactory Self, [System.Runtime.InteropServices.In] string AName)
@@ -373,7 +373,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_m_FieldAddress_399126d0b116f444dfca5b9e23af1b47
+		#region FieldAddress
 
 		public object FieldAddress([System.Runtime.InteropServices.In] string AName)
 		{
@@ -381,7 +381,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_m_Dispatch_0ecc483730d1a02cfc480df25cd2b13f
+		#region Dispatch
 
 		public void Dispatch(ref object Message)
 		{
@@ -389,7 +389,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_m_MethodName_b9f007ff07eb3c1c79d49fca8062c34c
+		#region MethodName
 
 		[Borland.Delphi.TMethodAttribute(4u)]
 		public static string MethodName(TcxContainerStyles.ContainerStylesFactory Self, System.Reflection.MemberInfo ACode)
@@ -398,7 +398,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_c_cxContainer_initialization
+		#region Class constructor
 
 		/// <summary>
 		/// Initializes the unit.
@@ -409,7 +409,7 @@ namespace cxContainer
 		}
 
 		#endregion 
-		#region __gm_de_CreateStyle
+		#region CreateStyle
 
 		/// <summary>
 		/// The normal style is created with no parent style. Every other state gets FStyles[0] as
@@ -437,14 +437,14 @@ namespace cxContainer
 	public struct TcxContainerStyleData
 	{
 
-		#region __gm_members_
+		#region Fields
 
 		public Borland.Vcl.TColor Color;
 		public Borland.Vcl.TFont Font;
 		public Borland.Vcl.TColor FontColor;
 		#endregion 
 
-		#region __gm_c_cxContainer_initialization
+		#region Class constructor
 
 		static TcxContainerStyleData()
 		{
