@@ -22,13 +22,13 @@ namespace cxContainer
         /// </summary>
         private static class DefaultBorderStyleTables
         {
-            public static readonly TcxContainerBorderStyle[] AStyleBorderStyles =
+            public static readonly TcxContainerBorderStyle[] BaseStyleBorderStyles =
             {
                 TcxContainerBorderStyle.cbsFlat, TcxContainerBorderStyle.cbs3D,
                 TcxContainerBorderStyle.cbsUltraFlat, TcxContainerBorderStyle.cbsOffice11
             };
 
-            public static readonly TcxContainerBorderStyle[,] ABorderStyles = CreateBorderStyles();
+            public static readonly TcxContainerBorderStyle[,] StateBorderStyles = CreateBorderStyles();
 
             private static TcxContainerBorderStyle[,] CreateBorderStyles()
             {

@@ -665,7 +665,7 @@ namespace cxContainer
 
           TcxContainerBorderStyle Result;
           if (IsBaseStyle())
-    	Result = DefaultBorderStyleTables.AStyleBorderStyles[(int)LookAndFeel.Kind];
+    	Result = DefaultBorderStyleTables.BaseStyleBorderStyles[(int)LookAndFeel.Kind];
           else
             {
     	TcxContainerStateItem AState;
@@ -675,7 +675,7 @@ namespace cxContainer
       	  AState = State;
     	else
       	  AState = TcxContainerStateItem.csNormal;
-    	Result = DefaultBorderStyleTables.ABorderStyles[(int)AState, (int)ParentStyle.BorderStyle];
+    	Result = DefaultBorderStyleTables.StateBorderStyles[(int)AState, (int)ParentStyle.BorderStyle];
             }
   return Result;
 				}

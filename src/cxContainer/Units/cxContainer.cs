@@ -34,8 +34,8 @@ namespace cxContainer.Units
     public static string[] cxContainerStyleValueNameA;
     public static TColor cxContainerShadowColor;
     public static bool TopMostComboBoxes;
-    internal static int[] cxContainerBorderWidthA1;
-    internal static int[] cxContainerBorderWidthA2;
+    internal static int[] cxContainerBorderWidthByBorderStyle;
+    internal static int[] cxContainerBorderWidthByLookAndFeel;
     internal static bool FPopupWindowShowing;
     internal static TcxScreenCanvas FScreenCanvas;
     internal static TShiftState FShiftState;
@@ -70,10 +70,10 @@ namespace cxContainer.Units
       // Each entry is indexed by the ordinal of TcxContainerBorderStyle. Each value must stay
       // within cxContainerMaxBorderWidth (2), and the array length must match the enum's member
       // count.
-      cxContainerBorderWidthA1 = new int[]{ 0, 1, 2, 2, 2, 1, 1};
+      cxContainerBorderWidthByBorderStyle = new int[]{ 0, 1, 2, 2, 2, 1, 1};
       // Each entry is indexed by the ordinal of TcxLookAndFeelKind, and the array needs one entry
       // per kind.
-      cxContainerBorderWidthA2 = new int[]{ 2, 2, 1, 1};
+      cxContainerBorderWidthByLookAndFeel = new int[]{ 2, 2, 1, 1};
       cxContainer.FPopupWindowShowing = false;
       cxContainer.FApplicationCallWndProcHook = System.IntPtr.Zero;
       cxContainer.FApplicationGetMessageMsgHook = System.IntPtr.Zero;
@@ -241,12 +241,12 @@ namespace cxContainer.Units
 
     public static int GetContainerBorderWidth(TcxContainerBorderStyle ABorderStyle)
     {
-      return cxContainer.cxContainerBorderWidthA1[(int) ABorderStyle];
+      return cxContainer.cxContainerBorderWidthByBorderStyle[(int) ABorderStyle];
     }
 
     public static int GetContainerBorderWidth(TcxLookAndFeelKind ALookAndFeelKind)
     {
-      return cxContainer.cxContainerBorderWidthA2[(int) ALookAndFeelKind];
+      return cxContainer.cxContainerBorderWidthByLookAndFeel[(int) ALookAndFeelKind];
     }
 
     public static TRect GetControlRect(TControl AControl)
