@@ -56,8 +56,7 @@ namespace cxControls
         {
             // A timer is started only when enabled, not already running and a handler is assigned;
             // with no handler nothing would be delivered, so no native timer is created.
-            object tempObject1 = FEnabled && !TimerOn && FOnTimer != null;
-            return Convert.ToBoolean(tempObject1);
+            return FEnabled && !TimerOn && FOnTimer != null;
         }
 
         internal void KillTimer()
@@ -66,7 +65,7 @@ namespace cxControls
             // calling it twice is harmless.
             if (this.TimerOn)
             {
-                Borland.Vcl.Units.Windows.KillTimer(global::cxControls.Units.cxControls.cxTimerWindow().FHandle, (IntPtr)(long)FEventID);
+                Borland.Vcl.Units.Windows.KillTimer(global::cxControls.Units.cxControls.cxTimerWindow().FHandle, FEventID);
                 // Going through the property keeps the active timer list in step with the running
                 // state.
                 this.TimerOn = false;
@@ -111,11 +110,11 @@ namespace cxControls
             {
                 if (Value)
                 {
-                    global::cxControls.Units.cxControls.ActiveTimerList().Add((IntPtr)(long)FEventID);
+                    global::cxControls.Units.cxControls.ActiveTimerList().Add(FEventID);
                 }
                 else
                 {
-                    global::cxControls.Units.cxControls.ActiveTimerList().Remove((IntPtr)(long)FEventID);
+                    global::cxControls.Units.cxControls.ActiveTimerList().Remove(FEventID);
                 }
                 FTimerOn = Value;
             }
@@ -186,7 +185,7 @@ namespace cxControls
 				KillTimer();
 				// Free the handle only after KillTimer, so no timer keyed by this ID is left
 				// running once the ID no longer maps to this object.
-				GCHandle.FromIntPtr((IntPtr)(long)FEventID).Free();
+				GCHandle.FromIntPtr(FEventID).Free();
 				GC.SuppressFinalize(this);
 				base.Dispose();
 				// Set last so a second Dispose call skips freeing the same GCHandle again.
