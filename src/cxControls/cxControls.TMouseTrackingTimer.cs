@@ -21,9 +21,9 @@ namespace cxControls {
                 ACaller = Caller;
                 // The message is sent only if the control still has a window handle and the cursor
                 // is also outside its client rectangle.
-                if (Control != null && Control.HandleAllocated() && !Borland.Vcl.Units.Types.PtInRect(((TControl)Control).ClientRect, ((TControl)Control).ScreenToClient(cxControls.Units.cxControls.GetMouseCursorPos())))
+                if (Control != null && Control.HandleAllocated() && !Borland.Vcl.Units.Types.PtInRect(Control.ClientRect, Control.ScreenToClient(cxControls.Units.cxControls.GetMouseCursorPos())))
                 {
-                    Borland.Vcl.Units.Windows.SendMessage(Control.Handle, 45076u, IntPtr.Zero, IntPtr.Zero);
+                    Borland.Vcl.Units.Windows.SendMessage(Control.Handle, Borland.Vcl.Units.Messages.CM_MOUSELEAVE, IntPtr.Zero, IntPtr.Zero);
                 }
 
                 if (ACaller != null)
@@ -45,7 +45,7 @@ namespace cxControls {
             {
                 // Callers that can hit-test themselves get the point in the control's client
                 // coordinates; without a handle the mouse counts as outside.
-                result = Control.HandleAllocated() && ACaller2.PtInCaller(((TControl)Control).ScreenToClient(cxControls.Units.cxControls.GetMouseCursorPos()));
+                result = Control.HandleAllocated() && ACaller2.PtInCaller(Control.ScreenToClient(cxControls.Units.cxControls.GetMouseCursorPos()));
             }
             else
             {
