@@ -41,9 +41,9 @@ namespace cxControls
 
         protected internal override void WndProc(ref TMessage Message)
         {
-            // Message 513 is the Windows left-button-down message; focus moves to the owner before
-            // the base handler runs, so the scroll bar itself never keeps focus from a click.
-            if (Message.Msg == 513)
+            // On a left-button-down, focus moves to the owner before the base handler runs, so
+            // the scroll bar itself never keeps focus from a click.
+            if (Message.Msg == Borland.Vcl.Units.Messages.WM_LBUTTONDOWN)
             {
                 FocusParent();
             }
@@ -77,7 +77,7 @@ namespace cxControls
 
         #endregion
 
-        #region Business Logic
+        #region Applying Data
         
         public void ApplyData()
         {
