@@ -176,10 +176,9 @@ namespace cxControls.Units
 
 		public static System.Boolean IsCtrlPressed()
 		{
-			// Virtual key 17 is VK_CONTROL. The high bit of GetAsyncKeyState, which makes the
-			// result negative, means the key is down at call time, not when a queued message was
-			// posted.
-			System.Boolean Result = Borland.Vcl.Units.Windows.GetAsyncKeyState(17) < 0;
+			// The high bit of GetAsyncKeyState, which makes the result negative, means the key is
+			// down at call time, not when a queued message was posted.
+			System.Boolean Result = Borland.Vcl.Units.Windows.GetAsyncKeyState(Borland.Vcl.Units.Windows.VK_CONTROL) < 0;
 			return Result;
 		}
 
@@ -333,7 +332,7 @@ namespace cxControls.Units
 						return TcxDragDetect.ddDrag;
 					}
 				}
-				else if ((Msg.message == Borland.Vcl.Units.Messages.WM_KEYDOWN) && ((System.Int64)Msg.wParam == 27))
+				else if ((Msg.message == Borland.Vcl.Units.Messages.WM_KEYDOWN) && ((System.Int64)Msg.wParam == Borland.Vcl.Units.Windows.VK_ESCAPE))
 				{
 					return TcxDragDetect.ddCancel;
 				}
@@ -672,7 +671,7 @@ namespace cxControls.Units
 			Borland.Vcl.Units.Forms.Screen.set_Cursors(crcxHandPoint, Borland.Vcl.Units.Windows.LoadCursor(IntPtr.Zero, 32649));
 			// Loads USER32 and keeps the handle in FUser32DLL for the unit's lifetime.
 			cxControls.FUser32DLL = Borland.Vcl.Units.Windows.LoadLibrary("USER32");
-			Borland.Vcl.Units.Classes.GroupDescendentsWith((Borland.Delphi.ClassReference)TcxControlChildComponent.TcxControlChildComponentClass.ChildComponentPrototype, (Borland.Delphi.ClassReference)Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
+			Borland.Vcl.Units.Classes.GroupDescendentsWith(TcxControlChildComponent.TcxControlChildComponentClass.ChildComponentPrototype, Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
 		}
 
 		/// <summary>
