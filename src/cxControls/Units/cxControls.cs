@@ -373,13 +373,13 @@ namespace cxControls.Units
 		{
 			if (!(((AComponent is TcxControl) && !(AComponent as TcxControl).IsDesigning) || (!(AComponent is TcxControl) && ((Borland.Vcl.TComponentHelper.get_ComponentState(AComponent) & TComponentState.csDesigning) == 0))))
 			{
-				IDesignerNotify tmpDesignerNotify = null;
-				tmpDesignerNotify = (Borland.Delphi.Units.System.__n9fc26ddb90bb0e00129ae1f8(AComponent, typeof(Borland.Vcl.TPersistentHelper)) as Borland.Vcl.IPersistent).GetRootDesigner();
-				if (tmpDesignerNotify != null)
+				IDesignerNotify RootDesigner = null;
+				RootDesigner = (Borland.Delphi.Units.System.__n9fc26ddb90bb0e00129ae1f8(AComponent, typeof(Borland.Vcl.TPersistentHelper)) as Borland.Vcl.IPersistent).GetRootDesigner();
+				if (RootDesigner != null)
 				{
 					// The root designer can be null, for example when the component is not on a
 					// designed form, so the notification is skipped.
-					tmpDesignerNotify.Modified();
+					RootDesigner.Modified();
 				}
 			}
 		}
@@ -554,7 +554,7 @@ namespace cxControls.Units
 			{
 				Result = true;
 				IcxPopupMenu IPopupMenu;
-				TPopupMenu tmpTPopupMenu = null;
+				TPopupMenu PopupMenu = null;
 				System.Object PopupMenuObject;
 				System.Boolean IsPopupMenuSupported = Borland.Vcl.Units.SysUtils.Supports(AComponent, typeof(IcxPopupMenu).TypeHandle, out PopupMenuObject);
 				IPopupMenu = PopupMenuObject as IcxPopupMenu;
@@ -564,11 +564,11 @@ namespace cxControls.Units
 				}
 				else if ((AComponent is TPopupMenu) && (AComponent as TPopupMenu).AutoPopup)
 				{
-					tmpTPopupMenu = (AComponent as TPopupMenu);
+					PopupMenu = (AComponent as TPopupMenu);
 					// Sets PopupComponent before Popup so OnPopup handlers can see which control
 					// triggered the menu.
-					tmpTPopupMenu.PopupComponent = ACaller;
-					tmpTPopupMenu.Popup(X, Y);
+					PopupMenu.PopupComponent = ACaller;
+					PopupMenu.Popup(X, Y);
 				}
 				else
 				{
