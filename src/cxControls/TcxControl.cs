@@ -61,8 +61,8 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
     if (FDragAndDropObject == null) {
       FDragAndDropObject = GetDragAndDropObjectClass().CreateInstance(this) as TcxDragAndDropObject;
     }
-    TcxDragAndDropObject GetDragAndDropObject_result = FDragAndDropObject;
-    return GetDragAndDropObject_result;
+    TcxDragAndDropObject result = FDragAndDropObject;
+    return result;
   }
   
   internal bool GetHScrollBarVisible() {
@@ -82,8 +82,8 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   }
   
   internal bool GetIsCopyDragDrop() {
-    System.Boolean func = cxControls.Units.cxControls.IsCtrlPressed();
-    return func;
+    System.Boolean result = cxControls.Units.cxControls.IsCtrlPressed();
+    return result;
   }
   
   internal bool GetIsDestroying() {
@@ -250,13 +250,13 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   [Borland.Delphi.MessageMethodAttribute(0x8131)]
   public virtual void CMNCSizeChanged(ref Borland.Vcl.TMessage Message) {
     if (NeedsScrollBars()) {
-      int NewScrollBarCorner;
-      int NewScrollBarSize;
-      NewScrollBarSize = Borland.Vcl.Units.Windows.GetSystemMetrics(3);
-      NewScrollBarCorner = Borland.Vcl.Units.Windows.GetSystemMetrics(2);
-      if ((FHScrollBar.Height != NewScrollBarSize) || (FVScrollBar.Width != NewScrollBarCorner)) {
-        FHScrollBar.Height = NewScrollBarSize;
-        FVScrollBar.Width = NewScrollBarCorner;
+      int NewVScrollBarWidth;
+      int NewHScrollBarHeight;
+      NewHScrollBarHeight = Borland.Vcl.Units.Windows.GetSystemMetrics(3);
+      NewVScrollBarWidth = Borland.Vcl.Units.Windows.GetSystemMetrics(2);
+      if ((FHScrollBar.Height != NewHScrollBarHeight) || (FVScrollBar.Width != NewVScrollBarWidth)) {
+        FHScrollBar.Height = NewHScrollBarHeight;
+        FVScrollBar.Width = NewVScrollBarWidth;
         BoundsChanged();
       }
     }
@@ -1820,7 +1820,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
     int AnchorSize;
     Borland.Vcl.TBitmap Bitmap;
     System.IntPtr Handle;
-    System.IntPtr AR;
+    System.IntPtr Region;
     System.IntPtr DisplayDC;
     Bitmap = new Borland.Vcl.TBitmap();
     Bitmap.LoadFromResourceName(Borland.Vcl.Units.WinUtils.HInstance(), TcxControl.GetAnchorBitmapName(ref AInfo));
@@ -1828,14 +1828,14 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
     int AnchorHeight = Bitmap.Height;
     AInfo.AnchorSize = AnchorSize;
     Handle = Borland.Vcl.Units.Windows.CreateWindowEx(Borland.Vcl.Units.Windows.WS_EX_TOPMOST, "STATIC", System.IntPtr.Zero, Borland.Vcl.Units.Windows.WS_POPUP, AInfo.AnchorPos.X - AnchorSize / 2, AInfo.AnchorPos.Y - AnchorHeight / 2, AnchorSize, AnchorHeight, Self.Handle, System.IntPtr.Zero, Borland.Vcl.Units.WinUtils.HInstance(), System.IntPtr.Zero);
-    AR = Borland.Vcl.Units.Windows.CreateEllipticRgn(0, 0, AnchorSize+1, AnchorHeight+1);
-    Borland.Vcl.Units.Windows.SetWindowRgn(Handle, AR, unchecked((Borland.Delphi.LongBool)(-1)));
+    Region = Borland.Vcl.Units.Windows.CreateEllipticRgn(0, 0, AnchorSize+1, AnchorHeight+1);
+    Borland.Vcl.Units.Windows.SetWindowRgn(Handle, Region, unchecked((Borland.Delphi.LongBool)(-1)));
     Borland.Vcl.Units.Windows.SetWindowPos(Handle, System.IntPtr.Zero, 0, 0, 0, 0, Borland.Vcl.Units.Windows.SWP_NOSIZE | Borland.Vcl.Units.Windows.SWP_NOMOVE | Borland.Vcl.Units.Windows.SWP_NOZORDER | Borland.Vcl.Units.Windows.SWP_NOACTIVATE | Borland.Vcl.Units.Windows.SWP_SHOWWINDOW);
     DisplayDC = Borland.Vcl.Units.Windows.GetWindowDC(Handle);
     Borland.Vcl.Units.Windows.BitBlt(DisplayDC, 0, 0, AnchorSize, AnchorHeight, Bitmap.Canvas.Handle, 0, 0, Borland.Vcl.Units.Windows.SRCCOPY);
-    AR = Borland.Vcl.Units.Windows.CreateEllipticRgn(0, 0, AnchorSize+1, AnchorHeight+1);
-    Borland.Vcl.Units.Windows.FrameRgn(DisplayDC, AR, Borland.Vcl.Units.Windows.GetSysColorBrush(Borland.Vcl.Units.Windows.COLOR_WINDOWFRAME), 1, 1);
-    Borland.Vcl.Units.Windows.DeleteObject(AR);
+    Region = Borland.Vcl.Units.Windows.CreateEllipticRgn(0, 0, AnchorSize+1, AnchorHeight+1);
+    Borland.Vcl.Units.Windows.FrameRgn(DisplayDC, Region, Borland.Vcl.Units.Windows.GetSysColorBrush(Borland.Vcl.Units.Windows.COLOR_WINDOWFRAME), 1, 1);
+    Borland.Vcl.Units.Windows.DeleteObject(Region);
     Borland.Vcl.Units.Windows.ReleaseDC(Handle, DisplayDC);
     Bitmap.Free();
     return Handle;
@@ -1953,7 +1953,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   
   private static void CalculateScrollBarsParams([System.Runtime.InteropServices.In] TcxControl Self) {
     bool HScrollBarVisible;
-    bool ScrollBarVisible;
+    bool VScrollBarVisible;
     if (!Self.FCalculatingScrollBarsParams) {
       Self.FCalculatingScrollBarsParams = true;
       try {
@@ -1961,9 +1961,9 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
         Self.FVScrollBar.Data.Visible = false;
         do {
           HScrollBarVisible = Self.HScrollBarVisible;
-          ScrollBarVisible = Self.VScrollBarVisible;
+          VScrollBarVisible = Self.VScrollBarVisible;
           Self.InitScrollBarsParameters();
-        } while (!((Self.HScrollBarVisible == HScrollBarVisible) && (Self.VScrollBarVisible == ScrollBarVisible)));
+        } while (!((Self.HScrollBarVisible == HScrollBarVisible) && (Self.VScrollBarVisible == VScrollBarVisible)));
         TcxControl.HideUnneededScrollBars(Self);
       }
       finally {
