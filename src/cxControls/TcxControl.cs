@@ -154,7 +154,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
       OldValue = base.MouseCapture;
       base.MouseCapture = FMouseCaptureObject != null;
       if ((OldValue && !base.MouseCapture) && ((DragAndDropState) == (TcxDragAndDropState.ddsStarting))) {
-        base.Perform((int)(0x1f), System.IntPtr.Zero, System.IntPtr.Zero);
+        base.Perform(Borland.Vcl.Units.Messages.WM_CANCELMODE, System.IntPtr.Zero, System.IntPtr.Zero);
       }
     }
   }
@@ -205,7 +205,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   public virtual void WMGetDlgCode(ref Borland.Vcl.TWMNoParams Message) {
     int Result = (int)0;
     for (TcxKey Key = TcxKey.kAll; Key <= TcxKey.kTab; Key++) {
-      if (((FKeys & (TcxKeys)(1 << (int)Key)) !=  (TcxKeys)0) && ((Key != TcxKey.kTab) || (Borland.Vcl.Units.Windows.GetAsyncKeyState(0x11) >= 0))) {
+      if (((FKeys & (TcxKeys)(1 << (int)Key)) !=  (TcxKeys)0) && ((Key != TcxKey.kTab) || (Borland.Vcl.Units.Windows.GetAsyncKeyState(Borland.Vcl.Units.Windows.VK_CONTROL) >= 0))) {
         Result = (int)(Result + DialogCodeTable.DlgCodes[(int)Key]);
       }
     }
@@ -214,7 +214,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   [Borland.Delphi.MessageMethodAttribute(0x83)]
   public virtual void WMNCCalcSize(ref Borland.Vcl.TWMNCCalcSize Message) {
     base.WMNCCalcSize(ref Message);
-    Borland.Vcl.Units.Windows.PostMessage(base.Handle, (int)(0x8131), System.IntPtr.Zero, System.IntPtr.Zero);
+    Borland.Vcl.Units.Windows.PostMessage(base.Handle, cxControls.Units.cxControls.CM_NCSIZECHANGED, System.IntPtr.Zero, System.IntPtr.Zero);
   }
   [Borland.Delphi.MessageMethodAttribute(0x0f)]
   public virtual void WMPaint(ref Borland.Vcl.TWMPaint Message) {
@@ -252,8 +252,8 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
     if (NeedsScrollBars()) {
       int NewVScrollBarWidth;
       int NewHScrollBarHeight;
-      NewHScrollBarHeight = Borland.Vcl.Units.Windows.GetSystemMetrics(3);
-      NewVScrollBarWidth = Borland.Vcl.Units.Windows.GetSystemMetrics(2);
+      NewHScrollBarHeight = Borland.Vcl.Units.Windows.GetSystemMetrics(Borland.Vcl.Units.Windows.SM_CYHSCROLL);
+      NewVScrollBarWidth = Borland.Vcl.Units.Windows.GetSystemMetrics(Borland.Vcl.Units.Windows.SM_CXVSCROLL);
       if ((FHScrollBar.Height != NewHScrollBarHeight) || (FVScrollBar.Width != NewVScrollBarWidth)) {
         FHScrollBar.Height = NewHScrollBarHeight;
         FVScrollBar.Width = NewVScrollBarWidth;
@@ -287,8 +287,8 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
       Message.Result = (nint)((short)(1));
     }
     else {
-      if (((DragAndDropState) != (TcxDragAndDropState.ddsNone)) && (Message.CharCode == 27)) {
-        Borland.Vcl.Units.Windows.SendMessage(base.Handle, (int)(0x100), (System.IntPtr)Message.CharCode, Message.KeyData);
+      if (((DragAndDropState) != (TcxDragAndDropState.ddsNone)) && (Message.CharCode == Borland.Vcl.Units.Windows.VK_ESCAPE)) {
+        Borland.Vcl.Units.Windows.SendMessage(base.Handle, Borland.Vcl.Units.Messages.WM_KEYDOWN, (System.IntPtr)Message.CharCode, Message.KeyData);
         Message.Result = (nint)((short)(1));
       }
       else {
@@ -384,7 +384,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   protected internal override void WndProc(ref Borland.Vcl.TMessage Message) {
     cxClasses.TcxObjectLink Link = cxClasses.Units.cxClasses.cxAddObjectLink(this);
     try {
-      if ((Message.Msg ==  513) || (Message.Msg ==  515)) {
+      if ((Message.Msg == Borland.Vcl.Units.Messages.WM_LBUTTONDOWN) || (Message.Msg == Borland.Vcl.Units.Messages.WM_LBUTTONDBLCLK)) {
         if (!base.Dragging()) {
           if ((IsDesigning && GetDesignHitTest(GetMessagePoint(ref Message, this).X, GetMessagePoint(ref Message, this).Y, Borland.Vcl.TShiftState.ssLeft)) || (!IsDesigning && ((DragMode) == (Borland.Vcl.TDragMode.dmAutomatic)))) {
             Borland.Vcl.TWMMouse MouseMsg = new Borland.Vcl.TWMMouse(Message);
@@ -406,11 +406,11 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
     finally {
       if (Link.Ref != null) {
         switch (Message.Msg) {
-          case  7:
-          case  8:
+          case Borland.Vcl.Units.Messages.WM_SETFOCUS:
+          case Borland.Vcl.Units.Messages.WM_KILLFOCUS:
             FocusChanged();
             break;
-          case  15:
+          case Borland.Vcl.Units.Messages.WM_PAINT:
             if (ParentBackground != FLastParentBackground) {
               FLastParentBackground = ParentBackground;
               ParentBackgroundChanged();
@@ -488,7 +488,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   }
   
   protected internal override void KeyDown(ref ushort Key, Borland.Vcl.TShiftState Shift) {
-    if (Key == 27) {
+    if (Key == Borland.Vcl.Units.Windows.VK_ESCAPE) {
       FinishDragAndDrop(false);
     }
     base.KeyDown(ref Key, Shift);
@@ -1486,7 +1486,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   
   public void PostMouseMove(Borland.Vcl.TPoint AMousePos) {
     if (base.HandleAllocated()) {
-      Borland.Vcl.Units.Windows.PostMessage(base.Handle, (int)(0x200), System.IntPtr.Zero, Borland.Vcl.Units.Windows.MakeLParam((ushort)AMousePos.X, (ushort)AMousePos.Y));
+      Borland.Vcl.Units.Windows.PostMessage(base.Handle, Borland.Vcl.Units.Messages.WM_MOUSEMOVE, System.IntPtr.Zero, Borland.Vcl.Units.Windows.MakeLParam((ushort)AMousePos.X, (ushort)AMousePos.Y));
     }
   }
   
@@ -1764,7 +1764,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   
   private static Borland.Vcl.TMouseButton GetMessageMouseButton([System.Runtime.InteropServices.In] ref Borland.Vcl.TMessage Message) {
     Borland.Vcl.TMouseButton Result;
-    switch ((Message.Msg) - (513)) {
+    switch ((Message.Msg) - (Borland.Vcl.Units.Messages.WM_LBUTTONDOWN)) {
       case 0:
       Result = Borland.Vcl.TMouseButton.mbLeft;
       break;
@@ -1781,9 +1781,9 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   private static void AfterMouseDownDispatch([System.Runtime.InteropServices.In] TcxControl Self, [System.Runtime.InteropServices.In] ref Borland.Vcl.TMessage Message) {
     Borland.Vcl.TPoint Pos;
     switch (Message.Msg) {
-      case  513:
-      case  516:
-      case  519:
+      case Borland.Vcl.Units.Messages.WM_LBUTTONDOWN:
+      case Borland.Vcl.Units.Messages.WM_RBUTTONDOWN:
+      case Borland.Vcl.Units.Messages.WM_MBUTTONDOWN:
       Pos = TcxControl.GetMessagePoint(ref Message, Self);
       Self.AfterMouseDown(TcxControl.GetMessageMouseButton(ref Message), Pos.X, Pos.Y);
       break;
