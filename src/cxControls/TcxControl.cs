@@ -87,12 +87,12 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   }
   
   internal bool GetIsDestroying() {
-    bool result = ((int)(Borland.Vcl.TComponentHelper.get_ComponentState(this)) & (int)(Borland.Vcl.TComponentState.csDestroying)) != (int)0;
+    bool result = ((int)(Borland.Vcl.TComponentHelper.get_ComponentState(this)) & (int)(Borland.Vcl.TComponentState.csDestroying)) != 0;
     return result;
   }
   
   internal bool GetIsLoading() {
-    bool result = ((int)(Borland.Vcl.TComponentHelper.get_ComponentState(this)) & (int)(Borland.Vcl.TComponentState.csLoading)) != (int)0;
+    bool result = ((int)(Borland.Vcl.TComponentHelper.get_ComponentState(this)) & (int)(Borland.Vcl.TComponentState.csLoading)) != 0;
     return result;
   }
   
@@ -198,15 +198,15 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
       base.WMEraseBkgnd(ref Message);
     }
     else {
-      Message.Result = (nint)((short)(1));
+      Message.Result = 1;
     }
   }
   [Borland.Delphi.MessageMethodAttribute(0x87)]
   public virtual void WMGetDlgCode(ref Borland.Vcl.TWMNoParams Message) {
-    int Result = (int)0;
+    int Result = 0;
     for (TcxKey Key = TcxKey.kAll; Key <= TcxKey.kTab; Key++) {
       if (((FKeys & (TcxKeys)(1 << (int)Key)) !=  (TcxKeys)0) && ((Key != TcxKey.kTab) || (Borland.Vcl.Units.Windows.GetAsyncKeyState(Borland.Vcl.Units.Windows.VK_CONTROL) >= 0))) {
-        Result = (int)(Result + DialogCodeTable.DlgCodes[(int)Key]);
+        Result = Result + DialogCodeTable.DlgCodes[(int)Key];
       }
     }
     Message.Result = (nint)Result;
@@ -284,12 +284,12 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   [Borland.Delphi.MessageMethodAttribute(0xbd00)]
   public virtual void CNKeyDown(ref Borland.Vcl.TWMKey Message) {
     if (IsMenuKey(ref Message)) {
-      Message.Result = (nint)((short)(1));
+      Message.Result = 1;
     }
     else {
       if (((DragAndDropState) != (TcxDragAndDropState.ddsNone)) && (Message.CharCode == Borland.Vcl.Units.Windows.VK_ESCAPE)) {
         Borland.Vcl.Units.Windows.SendMessage(base.Handle, Borland.Vcl.Units.Messages.WM_KEYDOWN, (System.IntPtr)Message.CharCode, Message.KeyData);
-        Message.Result = (nint)((short)(1));
+        Message.Result = 1;
       }
       else {
         base.CNKeyDown(ref Message);
@@ -299,7 +299,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   [Borland.Delphi.MessageMethodAttribute(0xbd04)]
   public virtual void CNSysKeyDown(ref Borland.Vcl.TWMKey Message) {
     if (IsMenuKey(ref Message)) {
-      Message.Result = (nint)((short)(1));
+      Message.Result = 1;
     }
     else {
       base.CNSysKeyDown(ref Message);
@@ -524,7 +524,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
     FMouseDownPos = Borland.Vcl.Units.Types.Point(MouseInfo.X, MouseInfo.Y);
     cxClasses.TcxObjectLink Link = cxClasses.Units.cxClasses.cxAddObjectLink(this);
     try {
-      if (CanFocusOnClick(MouseInfo.X, MouseInfo.Y) && (((int)(MouseInfo.Shift) & (int)(Borland.Vcl.TShiftState.ssDouble)) == (int)0)) {
+      if (CanFocusOnClick(MouseInfo.X, MouseInfo.Y) && (((int)(MouseInfo.Shift) & (int)(Borland.Vcl.TShiftState.ssDouble)) == 0)) {
         this.SetFocus();
         if (Link.Ref == null) {
           return;
@@ -618,7 +618,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   
   protected internal virtual void AfterMouseDown(Borland.Vcl.TMouseButton AButton, int X, int Y) {
     if (((DragMode) == (Borland.Vcl.TDragMode.dmAutomatic)) && ((AButton) == (Borland.Vcl.TMouseButton.mbLeft)) && base.MouseCapture) {
-      if (!IsDesigning || AllowAutoDragAndDropAtDesignTime(X, Y, (Borland.Vcl.TShiftState)((int)(0)))) {
+      if (!IsDesigning || AllowAutoDragAndDropAtDesignTime(X, Y, (Borland.Vcl.TShiftState)0)) {
         if (CanDrag(X, Y) && ((cxControls.Units.cxControls.DragDetect(base.Handle)) == (TcxDragDetect.ddDrag))) {
           base.BeginDrag(true, -1);
         }
@@ -844,7 +844,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   }
   
   protected internal virtual bool GetIsDesigning() {
-    bool result = ((int)(Borland.Vcl.TComponentHelper.get_ComponentState(this)) & (int)(Borland.Vcl.TComponentState.csDesigning)) != (int)0;
+    bool result = ((int)(Borland.Vcl.TComponentHelper.get_ComponentState(this)) & (int)(Borland.Vcl.TComponentState.csDesigning)) != 0;
     return result;
   }
   
@@ -1791,12 +1791,12 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   }
   
   private static bool IsComponentNotBusy(System.ComponentModel.Component AComponent) {
-    bool result = ((int)(Borland.Vcl.TComponentHelper.get_ComponentState(AComponent)) & (int)(13)) == (int)0;
+    bool result = ((int)(Borland.Vcl.TComponentHelper.get_ComponentState(AComponent)) & 13) == 0;
     return result;
   }
   
   private static void StartDragOnMouseDown([System.Runtime.InteropServices.In] TcxControl Self, [System.Runtime.InteropServices.In] ref MouseEventState AInfo) {
-    if (((AInfo.Button) == (Borland.Vcl.TMouseButton.mbLeft)) && (((int)(AInfo.Shift) & (int)(Borland.Vcl.TShiftState.ssDouble)) == (int)0) && Self.StartDragAndDrop(Borland.Vcl.Units.Types.Point(AInfo.X, AInfo.Y))) {
+    if (((AInfo.Button) == (Borland.Vcl.TMouseButton.mbLeft)) && (((int)(AInfo.Shift) & (int)(Borland.Vcl.TShiftState.ssDouble)) == 0) && Self.StartDragAndDrop(Borland.Vcl.Units.Types.Point(AInfo.X, AInfo.Y))) {
       if (Self.DragAndDropObject.ImmediateStart) {
         Self.BeginDragAndDrop();
       }
