@@ -186,13 +186,13 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
       BoundsChanged();
     }
   }
-  [Borland.Delphi.MessageMethodAttribute(0x1f)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_CANCELMODE)]
   public virtual void WMCancelMode(ref Borland.Vcl.TWMNoParams Message) {
     base.WMCancelMode(ref Message);
     FinishDragAndDrop(false);
     DoCancelMode();
   }
-  [Borland.Delphi.MessageMethodAttribute(0x14)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_ERASEBKGND)]
   public virtual void WMEraseBkgnd(ref Borland.Vcl.TWMEraseBkgnd Message) {
     if (HasBackground()) {
       base.WMEraseBkgnd(ref Message);
@@ -201,7 +201,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
       Message.Result = 1;
     }
   }
-  [Borland.Delphi.MessageMethodAttribute(0x87)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_GETDLGCODE)]
   public virtual void WMGetDlgCode(ref Borland.Vcl.TWMNoParams Message) {
     int Result = 0;
     for (TcxKey Key = TcxKey.kAll; Key <= TcxKey.kTab; Key++) {
@@ -211,18 +211,18 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
     }
     Message.Result = (nint)Result;
   }
-  [Borland.Delphi.MessageMethodAttribute(0x83)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_NCCALCSIZE)]
   public virtual void WMNCCalcSize(ref Borland.Vcl.TWMNCCalcSize Message) {
     base.WMNCCalcSize(ref Message);
     Borland.Vcl.Units.Windows.PostMessage(base.Handle, cxControls.Units.cxControls.CM_NCSIZECHANGED, System.IntPtr.Zero, System.IntPtr.Zero);
   }
-  [Borland.Delphi.MessageMethodAttribute(0x0f)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_PAINT)]
   public virtual void WMPaint(ref Borland.Vcl.TWMPaint Message) {
     HideDragImage();
     base.WMPaint(ref Message);
     ShowDragImage();
   }
-  [Borland.Delphi.MessageMethodAttribute(0x20)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_SETCURSOR)]
   public virtual void WMSetCursor(ref Borland.Vcl.TWMSetCursor Message) {
     Borland.Vcl.TPoint CursorPos = ScreenToClient(cxControls.Units.cxControls.GetMouseCursorPos());
     if (IsDesigning && ((DragAndDropState) == (TcxDragAndDropState.ddsNone)) && GetDesignHitTest(CursorPos.X, CursorPos.Y, Borland.Vcl.TShiftState.ssLeft)) {
@@ -232,22 +232,22 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
       base.WMSetCursor(ref Message);
     }
   }
-  [Borland.Delphi.MessageMethodAttribute(0xb00d)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_COLORCHANGED)]
   public virtual void CMColorChanged(ref Borland.Vcl.TMessage Message) {
     ColorChanged();
     base.CMColorChanged(ref Message);
   }
-  [Borland.Delphi.MessageMethodAttribute(0xb00f)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_CURSORCHANGED)]
   public virtual void CMCursorChanged(ref Borland.Vcl.TMessage Message) {
     CursorChanged();
     base.CMCursorChanged(ref Message);
   }
-  [Borland.Delphi.MessageMethodAttribute(0xb00e)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_FONTCHANGED)]
   public virtual void CMFontChanged(ref Borland.Vcl.TMessage Message) {
     base.CMFontChanged(ref Message);
     FontChanged();
   }
-  [Borland.Delphi.MessageMethodAttribute(0x8131)]
+  [Borland.Delphi.MessageMethodAttribute(cxControls.Units.cxControls.CM_NCSIZECHANGED)]
   public virtual void CMNCSizeChanged(ref Borland.Vcl.TMessage Message) {
     if (NeedsScrollBars()) {
       int NewVScrollBarWidth;
@@ -261,27 +261,27 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
       }
     }
   }
-  [Borland.Delphi.MessageMethodAttribute(0xb013)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_MOUSEENTER)]
   public virtual void CMMouseEnter(ref Borland.Vcl.TMessage Message) {
     base.CMMouseEnter(ref Message);
     MouseEnter(null);
   }
-  [Borland.Delphi.MessageMethodAttribute(0xb014)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_MOUSELEAVE)]
   public virtual void CMMouseLeave(ref Borland.Vcl.TMessage Message) {
     base.CMMouseLeave(ref Message);
     MouseLeave(null);
   }
-  [Borland.Delphi.MessageMethodAttribute(0xb012)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_TEXTCHANGED)]
   public virtual void CMTextChanged(ref Borland.Vcl.TMessage Message) {
     base.CMTextChanged(ref Message);
     TextChanged();
   }
-  [Borland.Delphi.MessageMethodAttribute(0xb00b)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_VISIBLECHANGED)]
   public virtual void CMVisibleChanged(ref Borland.Vcl.TMessage Message) {
     base.CMVisibleChanged(ref Message);
     VisibleChanged();
   }
-  [Borland.Delphi.MessageMethodAttribute(0xbd00)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CN_KEYDOWN)]
   public virtual void CNKeyDown(ref Borland.Vcl.TWMKey Message) {
     if (IsMenuKey(ref Message)) {
       Message.Result = 1;
@@ -296,7 +296,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
       }
     }
   }
-  [Borland.Delphi.MessageMethodAttribute(0xbd04)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CN_SYSKEYDOWN)]
   public virtual void CNSysKeyDown(ref Borland.Vcl.TWMKey Message) {
     if (IsMenuKey(ref Message)) {
       Message.Result = 1;

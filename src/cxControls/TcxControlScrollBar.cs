@@ -33,7 +33,7 @@ namespace cxControls
         /// <summary>
         /// Returning 1 lets design-time mouse hits reach the scroll bar.
         /// </summary>
-        [MessageMethod(45084)]
+        [MessageMethod(Borland.Vcl.Units.Messages.CM_DESIGNHITTEST)]
         public virtual void CMDesignHitTest(ref TWMMouse Message)
         {
             Message.Result = 1;
