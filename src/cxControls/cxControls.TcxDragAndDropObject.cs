@@ -13,7 +13,7 @@ namespace cxControls
     [TUnitName("cxControls")]
     public partial class TcxDragAndDropObject
     {
-        #region ClassCracker
+        #region Metaclass
         [CLSCompliant(false), ComVisible(false)]
         public partial class DragAndDropObjectFactory : ClassReference
         {

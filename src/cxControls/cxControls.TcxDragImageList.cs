@@ -10,7 +10,7 @@ namespace cxControls
     [TUnitName("cxControls")]
     public partial class TcxDragImageList : TDragImageList
     {
-        #region ClassCracker
+        #region Metaclass
         [CLSCompliant(false), ComVisible(false)]
         public partial class DragImageListFactory : ClassReference
         {
@@ -42,7 +42,7 @@ namespace cxControls
     [TUnitName("cxControls")]
     public partial class TcxDragControlObject : TDragControlObject
     {
-        #region ClassCracker
+        #region Metaclass
         [CLSCompliant(false), ComVisible(false)]
         public partial class DragControlObjectFactory : TDragControlObject.__n73db837562f393c6dbeb8a59
         {

@@ -10,7 +10,7 @@ namespace cxControls
 	[Borland.Delphi.TUnitName("cxControls")]
 	public partial class TcxTimer : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.IComponentLifecycle, Borland.Vcl.IPersistent
     {
-        #region ClassCracker
+        #region Metaclass
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public partial class TcxTimerClass : Borland.Delphi.ClassReference
         {
@@ -721,7 +721,7 @@ namespace cxControls
     [Borland.Delphi.TUnitName("cxControls")]
     public partial class TcxControlChildComponent : global::cxClasses.TcxComponent
     {
-        #region ClassCracker
+        #region Metaclass
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public partial class TcxControlChildComponentClass : global::cxClasses.TcxComponent.TcxComponentClass
         {
