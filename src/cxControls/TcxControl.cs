@@ -143,9 +143,8 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
       bool OldValue;
       if (FMouseCaptureObject != null) {
         {
-          System.Object CaptureObject = FMouseCaptureObject;
           object CaptureIntf;
-          if (Borland.Vcl.Units.SysUtils.Supports(CaptureObject, typeof(IcxMouseCaptureObject).TypeHandle, out CaptureIntf)) {
+          if (Borland.Vcl.Units.SysUtils.Supports(FMouseCaptureObject, typeof(IcxMouseCaptureObject).TypeHandle, out CaptureIntf)) {
             (CaptureIntf as IcxMouseCaptureObject).DoCancelMode();
           }
         }
@@ -162,9 +161,8 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
   internal void SetPopupMenu(System.ComponentModel.Component Value) {
     if ((Value != null) && (!(Value is Borland.Vcl.TPopupMenu))) {
       {
-        System.ComponentModel.Component MenuComponent = Value;
         object MenuIntf;
-        if (!Borland.Vcl.Units.SysUtils.Supports(MenuComponent, typeof(IcxPopupMenu).TypeHandle, out MenuIntf)) {
+        if (!Borland.Vcl.Units.SysUtils.Supports(Value, typeof(IcxPopupMenu).TypeHandle, out MenuIntf)) {
           Value = null;
         }
       }
