@@ -4,12 +4,9 @@ using Borland.Delphi;
 using Borland.Vcl;
 using Borland.Vcl.Units;
 namespace cxGraphics {
-    /// <summary>
-    /// Generated for class TcxCanvas
-    /// </summary>
     [Borland.Delphi.TUnitName("cxGraphics")]
     public partial class TcxCanvas {
-        #region sparkle meta class
+        #region metaclass
         [ComVisible(false),CLSCompliant(false)]
         public partial class CanvasClassRef : Borland.Delphi.ClassReference {
             public static CanvasClassRef Instance;
@@ -30,12 +27,9 @@ namespace cxGraphics {
         #endregion
     } // TcxCanvas
 
-    /// <summary>
-    /// Generated for class TcxRegion
-    /// </summary>
     [Borland.Delphi.TUnitName("cxGraphics")]
     public partial class TcxRegion : IDisposable {
-        #region sparkle meta class
+        #region metaclass
         [ComVisible(false),CLSCompliant(false)]
         public partial class RegionFactory : Borland.Delphi.ClassReference {
             public static RegionFactory Instance;

@@ -25,7 +25,6 @@ namespace cxLookAndFeelPainters
         Instance = new PainterClass();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TcxCustomLookAndFeelPainter).TypeHandle);
       }
-      /******* МЕТОДЫ *******/
         protected internal virtual void DrawButtonArrow(cxGraphics.TcxCanvas ACanvas, [In] Borland.Vcl.TRect R, Borland.Vcl.TColor AColor) {
           // The record carries the target rectangle and an empty three-point array that
           // CalculateButtonArrowPoints fills in place.

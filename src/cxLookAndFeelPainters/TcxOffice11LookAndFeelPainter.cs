@@ -7,12 +7,9 @@ using dxThemeManager;
 namespace cxLookAndFeelPainters {
     using cxLookAndFeels;
     using cxGraphics;
-    /// <summary>
-    /// Generated for class TcxOffice11LookAndFeelPainter
-    /// </summary>
     [Borland.Delphi.TUnitName("cxLookAndFeelPainters")]
     public partial class TcxOffice11LookAndFeelPainter : TcxUltraFlatLookAndFeelPainter {
-        #region sparkle meta class
+        #region metaclass
         [ComVisible(false),CLSCompliant(false)]
         public partial class Office11PainterFactory : TcxUltraFlatLookAndFeelPainter.PainterDescriptor {
             /// <summary>The metaclass singleton; every reader uses this one name.</summary>

@@ -4,11 +4,8 @@ using Borland.Delphi;
 using Borland.Vcl;
 using Borland.Vcl.Units;
 namespace cxLookAndFeelPainters {
-    /// <summary>
-    /// Generated for class TcxRadioButtonImageList
-    /// </summary>
     internal partial class TcxRadioButtonImageList : IDisposable {
-        #region sparkle meta class
+        #region metaclass
         [ComVisible(false),CLSCompliant(false)]
         public partial class RadioButtonImageListClassRef : Borland.Delphi.ClassReference {
             /// <summary>The metaclass singleton; every reader uses this one name.</summary>

@@ -250,7 +250,7 @@ namespace cxGraphics.Units
 		public static void InitializeGraphics()
 		{
 		}
-		#region ComponentTranslator-helper-struct-class declarations
+		#region type references
 		/// <summary>
 		/// Only references these types; it holds no data and is never read.
 		/// </summary>
