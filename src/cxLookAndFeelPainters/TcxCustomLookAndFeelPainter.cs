@@ -98,102 +98,102 @@ namespace cxLookAndFeelPainters
         }
       
         public virtual Borland.Vcl.TColor DefaultContentColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777211);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clWindow;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultContentTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777208);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clWindowText;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultFilterBoxColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777200);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnShadow;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultFilterBoxTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777196);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnHighlight;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultFixedSeparatorColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777198);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnText;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultFooterColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777201);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnFace;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultFooterTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777198);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnText;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultGridLineColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777200);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnShadow;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultGroupColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777201);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnFace;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultGroupTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777198);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnText;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultGroupByBoxColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777200);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnShadow;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultGroupByBoxTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777201);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnFace;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultHeaderColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777201);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnFace;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultHeaderTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777198);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnText;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultHeaderBackgroundColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777200);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnShadow;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultHeaderBackgroundTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777201);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnFace;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultHyperlinkTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)0x00FF0000;
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBlue;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultInactiveColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777201);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnFace;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultInactiveTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777198);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnText;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultPreviewTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)0x00FF0000;
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBlue;
           return Result;
         }
       
@@ -204,37 +204,37 @@ namespace cxLookAndFeelPainters
         }
       
         public virtual Borland.Vcl.TColor DefaultDateNavigatorHeaderColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777201);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnFace;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultDateNavigatorSelectionColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777203);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clHighlight;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultDateNavigatorSelectionTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777202);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clHighlightText;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultSchedulerBackgroundColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777211);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clWindow;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultSchedulerTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777208);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clWindowText;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultSchedulerBorderColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)0x000000FF;
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clRed;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultSchedulerControlColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777201);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnFace;
           return Result;
         }
       
@@ -244,92 +244,92 @@ namespace cxLookAndFeelPainters
         }
       
         public virtual Borland.Vcl.TColor DefaultSchedulerViewTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777208);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clWindowText;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultSelectionColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777203);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clHighlight;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultSelectionTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777202);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clHighlightText;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultSeparatorColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777201);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnFace;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultTabColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777201);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnFace;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultTabTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777198);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnText;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultTabsBackgroundColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777201);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnFace;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultTimeGridMajorScaleColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)0x00FFFFFF;
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clWhite;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultTimeGridMajorScaleTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)0;
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBlack;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultTimeGridMinorScaleColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777201);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnFace;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultTimeGridMinorScaleTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777198);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnText;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultTimeGridSelectionBarColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)0x00FFFFFF;
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clWhite;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultChartDiagramValueBorderColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)0;
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBlack;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultChartDiagramValueCaptionTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)0;
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBlack;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultChartHistogramAxisColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)0;
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBlack;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultChartHistogramGridLineColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)0x00CFCFCF;
+          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)cxGraphics.Units.cxGraphics.clcxLightGray;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultChartHistogramPlotColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)0x00FFFFFF;
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clWhite;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultChartPieDiagramSeriesSiteBorderColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777200);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnShadow;
           return Result;
         }
       
@@ -339,17 +339,17 @@ namespace cxLookAndFeelPainters
         }
       
         public virtual Borland.Vcl.TColor DefaultChartPieDiagramSeriesSiteCaptionTextColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)0x00800000;
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clNavy;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultChartToolBoxDataLevelInfoBorderColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777200);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnShadow;
           return Result;
         }
       
         public virtual Borland.Vcl.TColor DefaultChartToolBoxItemSeparatorColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777200);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnShadow;
           return Result;
         }
       
@@ -380,7 +380,7 @@ namespace cxLookAndFeelPainters
           };
           // The symbol colour is taken with no explicit colour, so it depends only on AState. The
           // pen copies the brush so the arrow has no outline in another colour.
-          ACanvas.SetBrushColor(ButtonSymbolColor(AState, (Borland.Vcl.TColor)536870912));
+          ACanvas.SetBrushColor(ButtonSymbolColor(AState, Borland.Vcl.TColor.clDefault));
           ACanvas.Pen.Color = ACanvas.Brush.Color;
           ACanvas.Polygon(p);
         }
@@ -412,15 +412,15 @@ namespace cxLookAndFeelPainters
           // one colour, then the unshifted arrow in a second colour on top. The shifted copy must
           // come first, or it would cover the main arrow.
           if (AState != TcxButtonState.cxbsDisabled) 
-            ACanvas.Brush.Color = ButtonSymbolColor(AState, (Borland.Vcl.TColor)536870912);
+            ACanvas.Brush.Color = ButtonSymbolColor(AState, Borland.Vcl.TColor.clDefault);
           else {
             TcxCustomLookAndFeelPainter.OffsetArrowPoints(ref p, 1);
-            ACanvas.Brush.Color = (Borland.Vcl.TColor)(-16777196);
+            ACanvas.Brush.Color = Borland.Vcl.TColor.clBtnHighlight;
             ACanvas.Pen.Color = ACanvas.Brush.Color;
             ACanvas.Polygon(p.P);
             // Undoes the +1 offset so the final polygon is drawn at the original place.
             TcxCustomLookAndFeelPainter.OffsetArrowPoints(ref p, -1);
-            ACanvas.Brush.Color = (Borland.Vcl.TColor)(-16777200);
+            ACanvas.Brush.Color = Borland.Vcl.TColor.clBtnShadow;
           };
           // The pen follows the brush so the polygon's outline and fill are one colour in every
           // branch.
@@ -451,7 +451,7 @@ namespace cxLookAndFeelPainters
         }
       
         public virtual Borland.Vcl.TColor ButtonColor(TcxButtonState AState) {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777201);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnFace;
           return Result;
         }
       
@@ -490,15 +490,15 @@ namespace cxLookAndFeelPainters
           return Result;
         }
       
-        public virtual Borland.Vcl.TColor ButtonSymbolColor(TcxButtonState AState, [DefaultParameterValue((Borland.Vcl.TColor)536870912)] Borland.Vcl.TColor ADefaultColor) {
+        public virtual Borland.Vcl.TColor ButtonSymbolColor(TcxButtonState AState, [DefaultParameterValue(Borland.Vcl.TColor.clDefault)] Borland.Vcl.TColor ADefaultColor) {
           Borland.Vcl.TColor Result = (Borland.Vcl.TColor)0;
           // The disabled state always wins, even over an explicit ADefaultColor. Otherwise the "no
           // colour given" value falls back to a fixed colour, and any other value is returned as
           // it is.
           if (AState == TcxButtonState.cxbsDisabled) 
-            Result = (Borland.Vcl.TColor)(-16777200);
-          else if (ADefaultColor == (Borland.Vcl.TColor)536870912) 
-            Result = (Borland.Vcl.TColor)(-16777198);
+            Result = Borland.Vcl.TColor.clBtnShadow;
+          else if (ADefaultColor == Borland.Vcl.TColor.clDefault) 
+            Result = Borland.Vcl.TColor.clBtnText;
           else Result = ADefaultColor;
           return Result;
         }
@@ -510,21 +510,21 @@ namespace cxLookAndFeelPainters
           return Result;
         }
       
-        public virtual void DrawButton(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, [In] string ACaption, TcxButtonState AState, [DefaultParameterValue(true)] bool ADrawBorder, [DefaultParameterValue((Borland.Vcl.TColor)536870912)] Borland.Vcl.TColor AColor, [DefaultParameterValue((Borland.Vcl.TColor)536870912)] Borland.Vcl.TColor ATextColor) {
+        public virtual void DrawButton(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, [In] string ACaption, TcxButtonState AState, [DefaultParameterValue(true)] bool ADrawBorder, [DefaultParameterValue(Borland.Vcl.TColor.clDefault)] Borland.Vcl.TColor AColor, [DefaultParameterValue(Borland.Vcl.TColor.clDefault)] Borland.Vcl.TColor ATextColor) {
           if (ADrawBorder) {
             DrawButtonBorder(ACanvas, R, AState);
             // The border is drawn on the full rectangle first, then R shrinks by the border size
             // for this state so the fill and caption stay inside it.
             Borland.Vcl.Units.Windows.InflateRect(ref R, -(ButtonBorderSize(AState)), -(ButtonBorderSize(AState)));
           };
-          // 536870912 acts as a "no colour given" value here and in the calls below: it selects
+          // clDefault acts as a "no colour given" value here and in the calls below: it selects
           // the painter's own colour for the state instead of the argument.
-          if (AColor == (Borland.Vcl.TColor)536870912)
+          if (AColor == Borland.Vcl.TColor.clDefault)
             ACanvas.Brush.Color = ButtonColor(AState);
           else ACanvas.Brush.Color = AColor;
           ACanvas.FillRect(R, null, false);
-          if (ATextColor == (Borland.Vcl.TColor)536870912)
-            ACanvas.Font.Color = ButtonSymbolColor(AState, (Borland.Vcl.TColor)536870912);
+          if (ATextColor == Borland.Vcl.TColor.clDefault)
+            ACanvas.Font.Color = ButtonSymbolColor(AState, Borland.Vcl.TColor.clDefault);
           else ACanvas.Font.Color = ATextColor;
           ACanvas.Brush.Style = Borland.Vcl.TBrushStyle.bsClear;
           // Forces an even content height by dropping the odd bottom pixel. For example, Top 0 and
@@ -545,7 +545,7 @@ namespace cxLookAndFeelPainters
         }
       
         public virtual void DrawButtonInGroup(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, TcxButtonState AState, int AButtonCount, int AButtonIndex, Borland.Vcl.TColor ABackgroundColor) {
-          DrawButton(ACanvas, R, "", AState, true, (Borland.Vcl.TColor)536870912, (Borland.Vcl.TColor)536870912);
+          DrawButton(ACanvas, R, "", AState, true, Borland.Vcl.TColor.clDefault, Borland.Vcl.TColor.clDefault);
         }
       
         public virtual void DrawButtonBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, TcxButtonState AState) {
@@ -554,7 +554,7 @@ namespace cxLookAndFeelPainters
         public virtual void DrawButtonGroupBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, bool AInplace, bool ASelected) {
         }
       
-        public virtual void DrawExpandButton(cxGraphics.TcxCanvas ACanvas, [In] Borland.Vcl.TRect R, bool AExpanded, [DefaultParameterValue((Borland.Vcl.TColor)536870912)] Borland.Vcl.TColor AColor) {
+        public virtual void DrawExpandButton(cxGraphics.TcxCanvas ACanvas, [In] Borland.Vcl.TRect R, bool AExpanded, [DefaultParameterValue(Borland.Vcl.TColor.clDefault)] Borland.Vcl.TColor AColor) {
         }
       
         public virtual bool DrawExpandButtonFirst() {
@@ -567,26 +567,26 @@ namespace cxLookAndFeelPainters
         /// The expand mark is drawn after the button so it sits on top of the fill.
         /// </summary>
         public virtual void DrawGroupExpandButton(cxGraphics.TcxCanvas ACanvas, [In] Borland.Vcl.TRect R, bool AExpanded, TcxButtonState AState) {
-          DrawButton(ACanvas, R, "", AState, true, (Borland.Vcl.TColor)536870912, (Borland.Vcl.TColor)536870912);
+          DrawButton(ACanvas, R, "", AState, true, Borland.Vcl.TColor.clDefault, Borland.Vcl.TColor.clDefault);
           TcxCustomLookAndFeelPainter.DrawGroupExpandButtonMark(this, ACanvas, R, AExpanded, AState);
         }
       
         /// <summary>
         /// The frame is drawn first, in ABorderColor, on all four sides of R.
         /// </summary>
-        public virtual void DrawSmallExpandButton(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, bool AExpanded, Borland.Vcl.TColor ABorderColor, [DefaultParameterValue((Borland.Vcl.TColor)536870912)] Borland.Vcl.TColor AColor) {
+        public virtual void DrawSmallExpandButton(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, bool AExpanded, Borland.Vcl.TColor ABorderColor, [DefaultParameterValue(Borland.Vcl.TColor.clDefault)] Borland.Vcl.TColor AColor) {
           ACanvas.Brush.Color = ABorderColor;
-          ACanvas.FrameRect(R, (Borland.Vcl.TColor)536870912, 1, cxGraphics.TcxBorders.bLeft | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom, false);
+          ACanvas.FrameRect(R, Borland.Vcl.TColor.clDefault, 1, cxGraphics.TcxBorders.bLeft | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom, false);
           // The optional fill stays 1 pixel inside the frame, so the frame is kept. R is restored
           // afterwards so the cross is computed from the full rectangle.
-          if (AColor != (Borland.Vcl.TColor)536870912) {
+          if (AColor != Borland.Vcl.TColor.clDefault) {
             Borland.Vcl.Units.Windows.InflateRect(ref R, -(1), -(1));
             ACanvas.Brush.Color = AColor;
             ACanvas.FillRect(R, null, false);
             Borland.Vcl.Units.Windows.InflateRect(ref R, 1, 1);
           };
           // The cross is always drawn, in a fixed colour, whether or not AColor was given.
-          TcxCustomLookAndFeelPainter.DrawExpandButtonCross(this, ACanvas, R, AExpanded, (Borland.Vcl.TColor)(-16777198));
+          TcxCustomLookAndFeelPainter.DrawExpandButtonCross(this, ACanvas, R, AExpanded, Borland.Vcl.TColor.clBtnText);
         }
       
         public virtual int ExpandButtonSize() {
@@ -673,8 +673,8 @@ namespace cxLookAndFeelPainters
           Borland.Vcl.Units.Windows.InflateRect(ref R, -(CheckBorderSize()), -(CheckBorderSize()));
           // The check colour depends only on whether the state is disabled.
           if (AState != TcxButtonState.cxbsDisabled) 
-            LColor = (Borland.Vcl.TColor)(-16777198);
-          else LColor = (Borland.Vcl.TColor)(-16777199);
+            LColor = Borland.Vcl.TColor.clBtnText;
+          else LColor = Borland.Vcl.TColor.clGrayText;
           DrawCheck(ACanvas, R, AState, AChecked, LColor);
         }
       
@@ -755,9 +755,9 @@ namespace cxLookAndFeelPainters
           // before the second pass.
           if (AState == TcxButtonState.cxbsDisabled) {
             Borland.Vcl.Units.Types.OffsetRect(ref LBounds, 1, 1);
-            TcxCustomLookAndFeelPainter.DrawSectionText(ref local_y, LBounds, (Borland.Vcl.TColor)(-16777196));
+            TcxCustomLookAndFeelPainter.DrawSectionText(ref local_y, LBounds, Borland.Vcl.TColor.clBtnHighlight);
             Borland.Vcl.Units.Types.OffsetRect(ref LBounds, -1, -1);
-            LTextColor = (Borland.Vcl.TColor)(-16777200);
+            LTextColor = Borland.Vcl.TColor.clBtnShadow;
           };
           TcxCustomLookAndFeelPainter.DrawSectionText(ref local_y, LBounds, LTextColor);
           local_y.ACanvas.Brush.Style = Borland.Vcl.TBrushStyle.bsSolid;
@@ -929,7 +929,7 @@ namespace cxLookAndFeelPainters
         }
       
         public virtual Borland.Vcl.TColor FooterSeparatorColor() {
-          Borland.Vcl.TColor Result = (Borland.Vcl.TColor)(-16777200);
+          Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnShadow;
           return Result;
         }
       
@@ -965,7 +965,7 @@ namespace cxLookAndFeelPainters
           // The fill comes after the border and before the cross, so the cross ends on top.
           ACanvas.Brush.Color = ButtonColor(AState);
           ACanvas.FillRect(R, null, false);
-          TcxCustomLookAndFeelPainter.DrawButtonCross(this, ACanvas, R, ButtonSymbolColor(AState, (Borland.Vcl.TColor)536870912), ButtonSymbolState(AState));
+          TcxCustomLookAndFeelPainter.DrawButtonCross(this, ACanvas, R, ButtonSymbolColor(AState, Borland.Vcl.TColor.clDefault), ButtonSymbolState(AState));
         }
       
         public virtual void DrawFilterDropDownButton(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, TcxButtonState AState, bool AIsFilterActive) {
@@ -1022,14 +1022,14 @@ namespace cxLookAndFeelPainters
         public virtual void DrawIndicatorItem(cxGraphics.TcxCanvas ACanvas, [In] Borland.Vcl.TRect R, TcxIndicatorKind AKind, Borland.Vcl.TColor AColor, [DefaultParameterValue(null)] TcxDrawBackgroundEvent AOnDrawBackground) {
           // The text is empty, so DrawContent draws only the background and never touches the null
           // font or the text colour. The image is drawn after the header, on top of it.
-          DrawHeader(ACanvas, R, R, default(TcxNeighbors), HeaderBorders(TcxNeighbors.nTop | TcxNeighbors.nBottom), TcxButtonState.cxbsNormal, Borland.Vcl.TAlignment.taLeftJustify, cxClasses.TcxAlignmentVert.vaTop, false, false, "", null, (Borland.Vcl.TColor)536870911, AColor, AOnDrawBackground, false);
+          DrawHeader(ACanvas, R, R, default(TcxNeighbors), HeaderBorders(TcxNeighbors.nTop | TcxNeighbors.nBottom), TcxButtonState.cxbsNormal, Borland.Vcl.TAlignment.taLeftJustify, cxClasses.TcxAlignmentVert.vaTop, false, false, "", null, Borland.Vcl.TColor.clNone, AColor, AOnDrawBackground, false);
           TcxCustomLookAndFeelPainter.DrawIndicatorImage(this, ACanvas, R, AKind);
         }
       
         public virtual void DrawIndicatorItemEx(cxGraphics.TcxCanvas ACanvas, [In] Borland.Vcl.TRect R, TcxIndicatorKind AKind, Borland.Vcl.TColor AColor, [DefaultParameterValue(null)] TcxDrawBackgroundEvent AOnDrawBackground) {
           // Same as DrawIndicatorItem, but with all four borders instead of those from
           // HeaderBorders.
-          DrawHeaderEx(ACanvas, R, R, default(TcxNeighbors), cxGraphics.TcxBorders.bLeft | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom, TcxButtonState.cxbsNormal, Borland.Vcl.TAlignment.taLeftJustify, cxClasses.TcxAlignmentVert.vaTop, false, false, "", null, (Borland.Vcl.TColor)536870911, AColor, AOnDrawBackground);
+          DrawHeaderEx(ACanvas, R, R, default(TcxNeighbors), cxGraphics.TcxBorders.bLeft | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom, TcxButtonState.cxbsNormal, Borland.Vcl.TAlignment.taLeftJustify, cxClasses.TcxAlignmentVert.vaTop, false, false, "", null, Borland.Vcl.TColor.clNone, AColor, AOnDrawBackground);
           TcxCustomLookAndFeelPainter.DrawIndicatorImage(this, ACanvas, R, AKind);
         }
       
@@ -1046,7 +1046,7 @@ namespace cxLookAndFeelPainters
           // The header text is centred both ways. The arrows are drawn afterwards, over the
           // header, within ASideWidth.
           DrawHeader(ACanvas, ABounds, ABounds, ANeighbors, HeaderBorders(ANeighbors), TcxButtonState.cxbsNormal, Borland.Vcl.TAlignment.taCenter, cxClasses.TcxAlignmentVert.vaCenter, false, false, AText, AViewParams.Font, AViewParams.TextColor, AViewParams.Color, AOnDrawBackground, false);
-          TcxCustomLookAndFeelPainter.DrawMonthHeaderArrows(this, ACanvas, ABounds, AArrows, ASideWidth, (Borland.Vcl.TColor)(-16777208));
+          TcxCustomLookAndFeelPainter.DrawMonthHeaderArrows(this, ACanvas, ABounds, AArrows, ASideWidth, Borland.Vcl.TColor.clWindowText);
         }
       
         public virtual void DrawSchedulerBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R) {
@@ -1054,7 +1054,7 @@ namespace cxLookAndFeelPainters
         }
       
         public virtual void DrawSchedulerNavigatorButton(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, TcxButtonState AState) {
-          DrawButton(ACanvas, R, "", AState, true, (Borland.Vcl.TColor)536870912, (Borland.Vcl.TColor)536870912);
+          DrawButton(ACanvas, R, "", AState, true, Borland.Vcl.TColor.clDefault, Borland.Vcl.TColor.clDefault);
         }
       
         public virtual void DrawSchedulerSplitterBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, [In] cxGraphics.TcxViewParams AViewParams, bool AIsHorizontal) {
