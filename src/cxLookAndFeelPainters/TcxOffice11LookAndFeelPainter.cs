@@ -153,7 +153,7 @@ namespace cxLookAndFeelPainters {
 
             public override TColor DefaultDateNavigatorSelectionTextColor() {
                 TColor Result;
-                Result = (TColor)(-16777208/*TColor.clWindowText*/);
+                Result = TColor.clWindowText;
                 return Result;
             }
 
@@ -273,7 +273,7 @@ namespace cxLookAndFeelPainters {
                         Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11SelectedDownColor1;
                         break;
                     case TcxButtonState.cxbsDisabled :
-                        Result = (TColor)(-16777201/*TColor.clBtnFace*/);
+                        Result = TColor.clBtnFace;
                         break;
                     default :
                         Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11DockColor1;
@@ -286,13 +286,13 @@ namespace cxLookAndFeelPainters {
             /// ADefaultColor is never read. The result depends only on the state and the colour
             /// scheme.
             /// </summary>
-            public override TColor ButtonSymbolColor(TcxButtonState AState, [DefaultParameterValue((TColor)(536870912/*TColor.clDefault*/))] TColor ADefaultColor ) {
+            public override TColor ButtonSymbolColor(TcxButtonState AState, [DefaultParameterValue(TColor.clDefault)] TColor ADefaultColor ) {
                 TColor Result;
                 // On a non-standard XP colour scheme, a pressed button's symbol uses the highlight
                 // text colour to contrast with the pressed fill. Otherwise only disabled gets a
                 // different colour.
                 if ((AState == TcxButtonState.cxbsPressed) && ! dxOffice11.Units.dxOffice11.IsXPStandardScheme()) {
-                    Result = (TColor)(-16777202/*TColor.clHighlightText*/);
+                    Result = TColor.clHighlightText;
                 } else {
                     if (AState == TcxButtonState.cxbsDisabled) {
                         Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11TextDisabledColor;
@@ -315,7 +315,7 @@ namespace cxLookAndFeelPainters {
                 }
             }
 
-            public override void DrawExpandButton(TcxCanvas ACanvas, [In] TRect R, bool AExpanded, [DefaultParameterValue((TColor)(536870912/*TColor.clDefault*/))] TColor AColor ) {
+            public override void DrawExpandButton(TcxCanvas ACanvas, [In] TRect R, bool AExpanded, [DefaultParameterValue(TColor.clDefault)] TColor AColor ) {
                 TBitmap B;
                 TColor ABackgroundColor;
                 if (AExpanded) {
@@ -349,7 +349,7 @@ namespace cxLookAndFeelPainters {
                 return Result;
             }
 
-            public override void DrawSmallExpandButton(TcxCanvas ACanvas, TRect R, bool AExpanded, TColor ABorderColor, [DefaultParameterValue((TColor)(536870912/*TColor.clDefault*/))] TColor AColor ) {
+            public override void DrawSmallExpandButton(TcxCanvas ACanvas, TRect R, bool AExpanded, TColor ABorderColor, [DefaultParameterValue(TColor.clDefault)] TColor AColor ) {
                 // Ignores ABorderColor and draws the full-size button. SmallExpandButtonSize
                 // returns the same size to match.
                 DrawExpandButton(ACanvas, R, AExpanded, AColor);
@@ -458,7 +458,7 @@ namespace cxLookAndFeelPainters {
                 // The arrows below use the unshrunk ABounds.
                 Windows.InflateRect(ref B, -1, -1);
                 if ((AOnDrawBackground == null) || ! AOnDrawBackground(ACanvas, B)) {
-                    ACanvas.FillRect(B, AViewParams, 0, (TColor)(536870912/*TColor.clDefault*/), 1, false);
+                    ACanvas.FillRect(B, AViewParams, 0, TColor.clDefault, 1, false);
                 }
                 if (!string.IsNullOrEmpty(AText)) {
                     ACanvas.Brush.Style = TBrushStyle.bsClear;
@@ -470,7 +470,7 @@ namespace cxLookAndFeelPainters {
                     ACanvas.Brush.Style = TBrushStyle.bsSolid;
                 }
                 // The arrows always use the window text colour, whatever the view params say.
-                TcxCustomLookAndFeelPainter.DrawMonthHeaderArrows(this, ACanvas, ABounds, AArrows, ASideWidth, (TColor)(-16777208/*TColor.clWindowText*/));
+                TcxCustomLookAndFeelPainter.DrawMonthHeaderArrows(this, ACanvas, ABounds, AArrows, ASideWidth, TColor.clWindowText);
             }
 
             public override void DrawSchedulerNavigatorButton(TcxCanvas ACanvas, TRect R, TcxButtonState AState) {

@@ -25,21 +25,21 @@ namespace cxLookAndFeelPainters {
             protected internal virtual Borland.Vcl.TColor FilterDropDownButtonBorderColor(TcxButtonState AState) {
                 Borland.Vcl.TColor b;
                 if (AState == TcxButtonState.cxbsNormal) {
-                    b = unchecked((Borland.Vcl.TColor)(-16777200));
+                    b = Borland.Vcl.TColor.clBtnShadow;
                 } else {
-                    b = unchecked((Borland.Vcl.TColor)(-16777203));
+                    b = Borland.Vcl.TColor.clHighlight;
                 }
 
                 return b;
             }
 
             protected internal virtual Borland.Vcl.TColor TabBorderHighlightColor() {
-                Borland.Vcl.TColor b = unchecked((Borland.Vcl.TColor)(-16777200));
+                Borland.Vcl.TColor b = Borland.Vcl.TColor.clBtnShadow;
                 return b;
             }
 
             protected internal virtual Borland.Vcl.TColor TabBorderDarkColor() {
-                Borland.Vcl.TColor b = unchecked((Borland.Vcl.TColor)(-16777198));
+                Borland.Vcl.TColor b = Borland.Vcl.TColor.clBtnText;
                 return b;
             }
 
@@ -49,12 +49,12 @@ namespace cxLookAndFeelPainters {
             }
 
             public override Borland.Vcl.TColor DefaultSchedulerBorderColor() {
-                Borland.Vcl.TColor b = unchecked((Borland.Vcl.TColor)(-16777200));
+                Borland.Vcl.TColor b = Borland.Vcl.TColor.clBtnShadow;
                 return b;
             }
 
             public virtual Borland.Vcl.TColor BorderHighlightColor() {
-                Borland.Vcl.TColor b = unchecked((Borland.Vcl.TColor)(-16777203));
+                Borland.Vcl.TColor b = Borland.Vcl.TColor.clHighlight;
                 return b;
             }
 
@@ -68,7 +68,7 @@ namespace cxLookAndFeelPainters {
             /// BorderSize.
             /// </summary>
             public override void DrawBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R) {
-                ACanvas.FrameRect(R, unchecked((Borland.Vcl.TColor)(-16777200)), 1, cxGraphics.TcxBorders.bLeft
+                ACanvas.FrameRect(R, Borland.Vcl.TColor.clBtnShadow, 1, cxGraphics.TcxBorders.bLeft
                     | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
                     false);
             }
@@ -141,10 +141,10 @@ namespace cxLookAndFeelPainters {
             }
 
             public override Borland.Vcl.TColor ButtonSymbolColor(TcxButtonState AState, [System.Runtime.InteropServices.DefaultParameterValue(
-                (Borland.Vcl.TColor)536870912)] Borland.Vcl.TColor ADefaultColor) {
+                Borland.Vcl.TColor.clDefault)] Borland.Vcl.TColor ADefaultColor) {
                 Borland.Vcl.TColor b;
                 if (AState == TcxButtonState.cxbsPressed) {
-                    b = unchecked((Borland.Vcl.TColor)(-16777202));
+                    b = Borland.Vcl.TColor.clHighlightText;
                 } else {
                     b = base.ButtonSymbolColor(AState, ADefaultColor);
                 }
@@ -180,11 +180,11 @@ namespace cxLookAndFeelPainters {
                 ButtonStateHolder b = new ButtonStateHolder();
                 b.AState = AState;
                 if ((byte)b.AState == (byte)TcxButtonState.cxbsDefault) {
-                    ACanvas.FrameRect(R, unchecked((Borland.Vcl.TColor)(-16777210)), 1, cxGraphics.TcxBorders.bLeft
+                    ACanvas.FrameRect(R, Borland.Vcl.TColor.clWindowFrame, 1, cxGraphics.TcxBorders.bLeft
                         | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
                         false);
                     Borland.Vcl.Units.Windows.InflateRect(ref R, -1, -1);
-                    ACanvas.FrameRect(R, unchecked((Borland.Vcl.TColor)(-16777210)), 1, cxGraphics.TcxBorders.bLeft
+                    ACanvas.FrameRect(R, Borland.Vcl.TColor.clWindowFrame, 1, cxGraphics.TcxBorders.bLeft
                         | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
                         false);
                 } else {
@@ -249,11 +249,11 @@ namespace cxLookAndFeelPainters {
                 bool AInplace, bool ASelected) {
                 Borland.Vcl.TColor b;
                 if (AInplace) {
-                    b = unchecked((Borland.Vcl.TColor)(-16777198));
+                    b = Borland.Vcl.TColor.clBtnText;
                 } else if (ASelected) {
                     b = BorderHighlightColor();
                 } else {
-                    b = unchecked((Borland.Vcl.TColor)(-16777200));
+                    b = Borland.Vcl.TColor.clBtnShadow;
                 }
 
                 ACanvas.FrameRect(R, b, 1, cxGraphics.TcxBorders.bLeft | cxGraphics.TcxBorders.bTop
@@ -267,34 +267,32 @@ namespace cxLookAndFeelPainters {
             /// </summary>
             public override void DrawExpandButton(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
                 Borland.Vcl.TRect R, bool AExpanded, [System.Runtime.InteropServices.DefaultParameterValue(
-                (Borland.Vcl.TColor)536870912)] Borland.Vcl.TColor AColor) {
+                Borland.Vcl.TColor.clDefault)] Borland.Vcl.TColor AColor) {
                 Borland.Vcl.TRect b = R;
-                ACanvas.FrameRect(R, unchecked((Borland.Vcl.TColor)(-16777200)), 1, cxGraphics.TcxBorders.bLeft
+                ACanvas.FrameRect(R, Borland.Vcl.TColor.clBtnShadow, 1, cxGraphics.TcxBorders.bLeft
                     | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
                     false);
                 Borland.Vcl.Units.Windows.InflateRect(ref b, -1, -1);
                 // AColor equal to the parameter's default value means "not given", and a fixed
                 // fill color is used instead.
-                if (AColor == unchecked((Borland.Vcl.TColor)536870912)) {
-                    ACanvas.Brush.Color = unchecked((Borland.Vcl.TColor)(-16777201));
+                if (AColor == Borland.Vcl.TColor.clDefault) {
+                    ACanvas.Brush.Color = Borland.Vcl.TColor.clBtnFace;
                 } else {
                     ACanvas.Brush.Color = AColor;
                 }
 
                 ACanvas.FillRect(b, null, false);
-                DrawExpandButtonCross(this, ACanvas, b, AExpanded, unchecked((Borland.Vcl.TColor)(-16777198
-                    )));
+                DrawExpandButtonCross(this, ACanvas, b, AExpanded, Borland.Vcl.TColor.clBtnText);
                 ACanvas.ExcludeClipRect(R);
             }
 
             public override void DrawHeaderControlSectionBorder(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
                 Borland.Vcl.TRect R, cxGraphics.TcxBorders ABorders, TcxButtonState AState) {
                 if (AState != TcxButtonState.cxbsDisabled) {
-                    ACanvas.DrawComplexFrame(R, unchecked((Borland.Vcl.TColor)0), unchecked((Borland.Vcl.TColor)0), ABorders, 
+                    ACanvas.DrawComplexFrame(R, Borland.Vcl.TColor.clBlack, Borland.Vcl.TColor.clBlack, ABorders, 
                         1);
                 } else {
-                    ACanvas.DrawComplexFrame(R, unchecked((Borland.Vcl.TColor)(-16777200)), unchecked((Borland.Vcl.TColor)(-16777200
-                        )), ABorders, 1);
+                    ACanvas.DrawComplexFrame(R, Borland.Vcl.TColor.clBtnShadow, Borland.Vcl.TColor.clBtnShadow, ABorders, 1);
                 }
             }
 
@@ -335,7 +333,7 @@ namespace cxLookAndFeelPainters {
             /// </summary>
             public override void DrawCheckBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, TcxButtonState
                  AState) {
-                ACanvas.FrameRect(R, unchecked((Borland.Vcl.TColor)(-16777198)), 1, cxGraphics.TcxBorders.bLeft
+                ACanvas.FrameRect(R, Borland.Vcl.TColor.clBtnText, 1, cxGraphics.TcxBorders.bLeft
                     | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
                     false);
                 Borland.Vcl.Units.Windows.InflateRect(ref R, -1, -1);
@@ -351,7 +349,7 @@ namespace cxLookAndFeelPainters {
             /// </summary>
             public override void DrawHeaderBorder(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
                 Borland.Vcl.TRect R, TcxNeighbors ANeighbors, cxGraphics.TcxBorders ABorders) {
-                ACanvas.Brush.Color = unchecked((Borland.Vcl.TColor)(-16777198));
+                ACanvas.Brush.Color = Borland.Vcl.TColor.clBtnText;
                 if ((ABorders & cxGraphics.TcxBorders.bLeft) != 0) {
                     ACanvas.FillRect(Borland.Vcl.Units.Types.Rect(R.Left, R.Top, R.Left + 1, 
                         R.Bottom), null, false);
@@ -389,8 +387,7 @@ namespace cxLookAndFeelPainters {
 
             public override void DrawSortingMark(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
                 Borland.Vcl.TRect R, bool AAscendingSorting) {
-                DrawSortingArrow(this, ACanvas, R, unchecked((Borland.Vcl.TColor)(-16777200)), unchecked((Borland.Vcl.TColor)(-16777200
-                    )), AAscendingSorting);
+                DrawSortingArrow(this, ACanvas, R, Borland.Vcl.TColor.clBtnShadow, Borland.Vcl.TColor.clBtnShadow, AAscendingSorting);
             }
 
             /// <summary>
@@ -539,8 +536,7 @@ namespace cxLookAndFeelPainters {
                 // and the thumb are drawn as buttons, and only the line buttons get an arrow.
                 if ((byte)APart >= (byte)TcxScrollBarPart.sbpLineUp && (byte)APart <= (byte)TcxScrollBarPart
                     .sbpThumbnail) {
-                    DrawButton(ACanvas, R, "", AState, true, unchecked((Borland.Vcl.TColor)536870912
-                        ), unchecked((Borland.Vcl.TColor)536870912));
+                    DrawButton(ACanvas, R, "", AState, true, Borland.Vcl.TColor.clDefault, Borland.Vcl.TColor.clDefault);
                     if (APart != TcxScrollBarPart.sbpThumbnail) {
                         DrawScrollBarArrow(ACanvas, R, AState, TcxCustomLookAndFeelPainter.GetArrowDirection(this, AHorizontal, APart
                             ));
@@ -575,8 +571,7 @@ namespace cxLookAndFeelPainters {
                     @as = 0;
                 }
 
-                b.DrawButton(g, h, l, r, @as != 0, unchecked((Borland.Vcl.TColor)536870912), unchecked(
-                    (Borland.Vcl.TColor)536870912));
+                b.DrawButton(g, h, l, r, @as != 0, Borland.Vcl.TColor.clDefault, Borland.Vcl.TColor.clDefault);
             }
 
             /// <summary>
@@ -602,7 +597,7 @@ namespace cxLookAndFeelPainters {
                     Borland.Vcl.Units.Windows.InflateRect(ref R, -1, 1);
                 }
 
-                ACanvas.FillRect(R, AViewParams, (cxGraphics.TcxBorders)0, unchecked((Borland.Vcl.TColor)536870912), 
+                ACanvas.FillRect(R, AViewParams, (cxGraphics.TcxBorders)0, Borland.Vcl.TColor.clDefault, 
                     1, false);
             }
 

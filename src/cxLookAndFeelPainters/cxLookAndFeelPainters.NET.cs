@@ -47,9 +47,9 @@ namespace cxLookAndFeelPainters
       public override void DrawBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R)
       {
         // Two nested one-pixel frames make up this border, which is why BorderSize returns 2.
-        ACanvas.DrawComplexFrame(R, (Borland.Vcl.TColor)(-16777200), (Borland.Vcl.TColor)(-16777196), (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), 1);
+        ACanvas.DrawComplexFrame(R, Borland.Vcl.TColor.clBtnShadow, Borland.Vcl.TColor.clBtnHighlight, (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), 1);
         Borland.Vcl.Units.Windows.InflateRect(ref R, -1, -1);
-        ACanvas.DrawComplexFrame(R, (Borland.Vcl.TColor)(-16777195), (Borland.Vcl.TColor)(-16777194), (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), 1);
+        ACanvas.DrawComplexFrame(R, Borland.Vcl.TColor.cl3DDkShadow, Borland.Vcl.TColor.cl3DLight, (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), 1);
       }
       
       /// <summary>
@@ -82,9 +82,9 @@ namespace cxLookAndFeelPainters
       {
         if (AState == TcxButtonState.cxbsPressed)
         {
-          ACanvas.FrameRect(R, (Borland.Vcl.TColor)(0), 1, (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), false);
+          ACanvas.FrameRect(R, Borland.Vcl.TColor.clBlack, 1, (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), false);
           Borland.Vcl.Units.Windows.InflateRect(ref R, -1, -1);
-          ACanvas.DrawComplexFrame(R, (Borland.Vcl.TColor)(-16777200), (Borland.Vcl.TColor)(-16777200), (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), 1);
+          ACanvas.DrawComplexFrame(R, Borland.Vcl.TColor.clBtnShadow, Borland.Vcl.TColor.clBtnShadow, (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), 1);
         }
         else
         {
@@ -92,12 +92,12 @@ namespace cxLookAndFeelPainters
           {
             // Only the default state adds the outer black frame. The rectangle shrinks by one so
             // the two shaded frames below sit inside it.
-            ACanvas.FrameRect(R, (Borland.Vcl.TColor)(0), 1, (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), false);
+            ACanvas.FrameRect(R, Borland.Vcl.TColor.clBlack, 1, (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), false);
             Borland.Vcl.Units.Windows.InflateRect(ref R, -1, -1);
           }
-          ACanvas.DrawComplexFrame(R, (Borland.Vcl.TColor)(-16777196), (Borland.Vcl.TColor)(-16777195), (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), 1);
+          ACanvas.DrawComplexFrame(R, Borland.Vcl.TColor.clBtnHighlight, Borland.Vcl.TColor.cl3DDkShadow, (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), 1);
           Borland.Vcl.Units.Windows.InflateRect(ref R, -1, -1);
-          ACanvas.DrawComplexFrame(R, (Borland.Vcl.TColor)(-16777194), (Borland.Vcl.TColor)(-16777200), (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), 1);
+          ACanvas.DrawComplexFrame(R, Borland.Vcl.TColor.cl3DLight, Borland.Vcl.TColor.clBtnShadow, (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), 1);
         }
       }
       
@@ -122,7 +122,7 @@ namespace cxLookAndFeelPainters
         // The frame is drawn first. LInfo.ARect is then used for the cross, so any change the
         // frame step makes to it carries over.
         DrawExpandButtonFrame(ref LInfo);
-        TcxCustomLookAndFeelPainter.DrawExpandButtonCross(this, LInfo.ACanvas, LInfo.ARect, AExpanded, (Borland.Vcl.TColor)(-16777198));
+        TcxCustomLookAndFeelPainter.DrawExpandButtonCross(this, LInfo.ACanvas, LInfo.ARect, AExpanded, Borland.Vcl.TColor.clBtnText);
         // The button area is excluded from clipping after it is painted, so later drawing on this
         // canvas leaves it untouched.
         LInfo.ACanvas.ExcludeClipRect(R);
@@ -148,18 +148,18 @@ namespace cxLookAndFeelPainters
         LR = R;
         if (AState != TcxButtonState.cxbsPressed)
         {
-          ACanvas.DrawComplexFrame(LR, (Borland.Vcl.TColor)(-16777196), (Borland.Vcl.TColor)(-16777195), ABorders, 1);
+          ACanvas.DrawComplexFrame(LR, Borland.Vcl.TColor.clBtnHighlight, Borland.Vcl.TColor.cl3DDkShadow, ABorders, 1);
           Borland.Vcl.Units.Windows.InflateRect(ref LR, -1, -1);
-          ACanvas.DrawComplexFrame(LR, (Borland.Vcl.TColor)(-16777194), (Borland.Vcl.TColor)(-16777200), ABorders, 1);
+          ACanvas.DrawComplexFrame(LR, Borland.Vcl.TColor.cl3DLight, Borland.Vcl.TColor.clBtnShadow, ABorders, 1);
         }
         else
-          ACanvas.DrawComplexFrame(LR, (Borland.Vcl.TColor)(-16777200), (Borland.Vcl.TColor)(-16777200), ABorders, 1);
+          ACanvas.DrawComplexFrame(LR, Borland.Vcl.TColor.clBtnShadow, Borland.Vcl.TColor.clBtnShadow, ABorders, 1);
       }
       
       public override void DrawSortingMark(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, bool AAscendingSorting)
       {
-        TcxCustomLookAndFeelPainter.DrawSortingArrow(this, ACanvas, R, (Borland.Vcl.TColor)(-16777200), 
-          (Borland.Vcl.TColor)(-16777196), AAscendingSorting);
+        TcxCustomLookAndFeelPainter.DrawSortingArrow(this, ACanvas, R, Borland.Vcl.TColor.clBtnShadow, 
+          Borland.Vcl.TColor.clBtnHighlight, AAscendingSorting);
       }
       
       public override int HeaderBorderSize()
@@ -236,7 +236,7 @@ namespace cxLookAndFeelPainters
           ACanvas.DrawEdge(R, false, false, (cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))));
         // The interior is filled and given the arrow one pixel inside the edge drawn above.
         Borland.Vcl.Units.Windows.InflateRect(ref R, -1, -1);
-        ACanvas.Brush.Color = (Borland.Vcl.TColor)(-16777201);
+        ACanvas.Brush.Color = Borland.Vcl.TColor.clBtnFace;
         ACanvas.FillRect(R, null, false);
         DrawButtonArrow(ACanvas, R, FilterArrowColor(ref LFilter));
       }
@@ -314,7 +314,7 @@ namespace cxLookAndFeelPainters
               // frame just drawn.
               Borland.Vcl.Units.Windows.InflateRect(ref  R, -ButtonBorderSize(TcxButtonState.cxbsNormal), -ButtonBorderSize(
                 TcxButtonState.cxbsNormal));
-              LPart.ACanvas.Brush.Color = (Borland.Vcl.TColor)(-16777201);
+              LPart.ACanvas.Brush.Color = Borland.Vcl.TColor.clBtnFace;
               LPart.ACanvas.FillRect(R, null, false);
             }
             break;
@@ -337,7 +337,7 @@ namespace cxLookAndFeelPainters
       public override TColor DefaultSchedulerViewContentColor()
       {
         TColor Result = new TColor();
-        Result = (Borland.Vcl.TColor)(-16777211);
+        Result = Borland.Vcl.TColor.clWindow;
         return Result;
       }
       
@@ -349,7 +349,7 @@ namespace cxLookAndFeelPainters
           0, ((ANeighbors & TcxNeighbors.nRight) == TcxNeighbors.nRight) ? 1 : 0];
         // A one-pixel outline is drawn on the chosen sides. The header content is then laid out
         // inside that outline.
-        ACanvas.FrameRect(ABounds, (Borland.Vcl.TColor)(0), 1, LBorders, false);
+        ACanvas.FrameRect(ABounds, Borland.Vcl.TColor.clBlack, 1, LBorders, false);
         Borland.Vcl.TRect LRect = HeaderContentBounds(ABounds, LBorders);
         DrawHeader(ACanvas, LRect, LRect, ANeighbors, cxGraphics.TcxBorders.bLeft | (cxGraphics.TcxBorders.bTop | 
           (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom)), TcxButtonState.cxbsNormal, 
@@ -357,7 +357,7 @@ namespace cxLookAndFeelPainters
           AText, AViewParams.Font, AViewParams.TextColor, AViewParams.Color, AOnDrawBackground, 
           false);
         TcxCustomLookAndFeelPainter.DrawMonthHeaderArrows(this, ACanvas, ABounds, AArrows, ASideWidth, 
-          (Borland.Vcl.TColor)(-16777208));
+          Borland.Vcl.TColor.clWindowText);
       }
       
       public override void DrawSchedulerSplitterBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, cxGraphics.TcxViewParams AViewParams, bool AIsHorizontal)
@@ -369,18 +369,18 @@ namespace cxLookAndFeelPainters
           // Each step widens R by one pixel horizontally and shrinks it by one pixel top and
           // bottom. For example, a 10x6 rectangle becomes 12x4 after the first step and 14x2 after
           // the second. Only that remainder is filled.
-          DrawHorizontalSplitterLine(ref  LArgs, R, (Borland.Vcl.TColor)(-16777201), (Borland.Vcl.TColor)(-16777195));
+          DrawHorizontalSplitterLine(ref  LArgs, R, Borland.Vcl.TColor.clBtnFace, Borland.Vcl.TColor.cl3DDkShadow);
           Borland.Vcl.Units.Windows.InflateRect(ref  R, 1, -1);
-          DrawHorizontalSplitterLine(ref  LArgs, R, (Borland.Vcl.TColor)(-16777196), (Borland.Vcl.TColor)(-16777200));
+          DrawHorizontalSplitterLine(ref  LArgs, R, Borland.Vcl.TColor.clBtnHighlight, Borland.Vcl.TColor.clBtnShadow);
           Borland.Vcl.Units.Windows.InflateRect(ref  R, 1, -1);
         }
         else
         {
           // This mirrors the horizontal case with the axes swapped. Each line narrows R by one
           // pixel on the left and right.
-          DrawVerticalSplitterLine(ref  LArgs, R, (Borland.Vcl.TColor)(-16777201), (Borland.Vcl.TColor)(-16777195));
+          DrawVerticalSplitterLine(ref  LArgs, R, Borland.Vcl.TColor.clBtnFace, Borland.Vcl.TColor.cl3DDkShadow);
           Borland.Vcl.Units.Windows.InflateRect(ref  R, -1, 1);
-          DrawVerticalSplitterLine(ref  LArgs, R, (Borland.Vcl.TColor)(-16777196), (Borland.Vcl.TColor)(-16777200));
+          DrawVerticalSplitterLine(ref  LArgs, R, Borland.Vcl.TColor.clBtnHighlight, Borland.Vcl.TColor.clBtnShadow);
           Borland.Vcl.Units.Windows.InflateRect(ref  R, -1, 1);
         }
         LArgs.ACanvas.FillRect(R, AViewParams, new cxGraphics.TcxBorders(), Borland.Vcl.TColor.clDefault, 
@@ -564,7 +564,7 @@ namespace cxLookAndFeelPainters
       {
         // The background is filled before DrawHeader, so partly transparent theme parts show the
         // button face color behind them.
-        ACanvas.Brush.Color = (Borland.Vcl.TColor)(-16777201);
+        ACanvas.Brush.Color = Borland.Vcl.TColor.clBtnFace;
         ACanvas.FillRect(ABounds, null, false);
         DrawHeader(ACanvas, ABounds, ATextAreaBounds, ANeighbors, ABorders, AState, AAlignmentHorz, AAlignmentVert, 
           AMultiLine, AShowEndEllipsis, AText, AFont, ATextColor, ABkColor, null, false);
@@ -634,8 +634,7 @@ namespace cxLookAndFeelPainters
           (cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom))), TcxButtonState.cxbsNormal, Borland.Vcl.TAlignment.taCenter, 
           cxClasses.TcxAlignmentVert.vaCenter, false, false, AText, AViewParams.Font, AViewParams.TextColor, 
           AViewParams.Color, AOnDrawBackground, !((ANeighbors & TcxNeighbors.nRight) == TcxNeighbors.nRight));
-        TcxCustomLookAndFeelPainter.DrawMonthHeaderArrows(this, ACanvas, ABounds, AArrows, ASideWidth, (Borland.Vcl.TColor
-          )(-16777208));
+        TcxCustomLookAndFeelPainter.DrawMonthHeaderArrows(this, ACanvas, ABounds, AArrows, ASideWidth, Borland.Vcl.TColor.clWindowText);
       }
       
       public override object CreateInstance()
