@@ -539,7 +539,7 @@ namespace cxLookAndFeelPainters
           // A caption is drawn only when it is non-null and non-empty. The last argument is true
           // except for the disabled state.
           if ((ACaption != null) && (ACaption.Length) > 0) 
-            ACanvas.DrawTexT(ACaption, R, 612, AState != TcxButtonState.cxbsDisabled);
+            ACanvas.DrawTexT(ACaption, R, cxGraphics.Units.cxGraphics.cxAlignCenter | cxGraphics.Units.cxGraphics.cxSingleLine | cxGraphics.Units.cxGraphics.cxShowPrefix, AState != TcxButtonState.cxbsDisabled);
           // Restores the solid brush after the clear brush used for the caption.
           ACanvas.Brush.Style = Borland.Vcl.TBrushStyle.bsSolid;
         }

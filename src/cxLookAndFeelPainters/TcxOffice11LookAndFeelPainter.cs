@@ -444,7 +444,7 @@ namespace cxLookAndFeelPainters {
             public override void DrawScrollBarPart(TcxCanvas ACanvas, bool AHorizontal, TRect R, TcxScrollBarPart APart, TcxButtonState AState) {
                 // The theme check runs on every call, so the painter follows the current visual
                 // style setting without being rebuilt.
-                if (dxThemeManager.Units.dxThemeManager.AreVisualStylesAvailable((TdxThemedObjectTypes)2048)) {
+                if (dxThemeManager.Units.dxThemeManager.AreVisualStylesAvailable(TdxThemedObjectTypes.totScrollBar)) {
                     TcxWinXPLookAndFeelPainter.WinXPPainterClassInfo.Instance.DrawScrollBarPart(ACanvas, AHorizontal, R, APart, AState);
                 } else {
                     TcxStandardLookAndFeelPainter.StandardPainterClassInfo.Instance.DrawScrollBarPart(ACanvas, AHorizontal, R, APart, AState);
@@ -458,15 +458,15 @@ namespace cxLookAndFeelPainters {
                 // The arrows below use the unshrunk ABounds.
                 Windows.InflateRect(ref B, -1, -1);
                 if ((AOnDrawBackground == null) || ! AOnDrawBackground(ACanvas, B)) {
-                    ACanvas.FillRect(B, AViewParams, 0, TColor.clDefault, 1, false);
+                    ACanvas.FillRect(B, AViewParams, TcxBorders.bNone, TColor.clDefault, 1, false);
                 }
                 if (!string.IsNullOrEmpty(AText)) {
                     ACanvas.Brush.Style = TBrushStyle.bsClear;
                     ACanvas.Font = AViewParams.Font;
                     ACanvas.Font.Color = AViewParams.TextColor;
-                    // The value 100 is a fixed text-format flag set. This call ignores the
+                    // A fixed text-format flag set: centred, single line. This call ignores the
                     // alignment options used for headers.
-                    ACanvas.DrawTexT(AText, B, 100, true);
+                    ACanvas.DrawTexT(AText, B, cxGraphics.Units.cxGraphics.cxAlignCenter | cxGraphics.Units.cxGraphics.cxSingleLine, true);
                     ACanvas.Brush.Style = TBrushStyle.bsSolid;
                 }
                 // The arrows always use the window text colour, whatever the view params say.

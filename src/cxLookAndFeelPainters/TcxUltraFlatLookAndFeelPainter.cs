@@ -597,7 +597,7 @@ namespace cxLookAndFeelPainters {
                     Borland.Vcl.Units.Windows.InflateRect(ref R, -1, 1);
                 }
 
-                ACanvas.FillRect(R, AViewParams, (cxGraphics.TcxBorders)0, Borland.Vcl.TColor.clDefault, 
+                ACanvas.FillRect(R, AViewParams, cxGraphics.TcxBorders.bNone, Borland.Vcl.TColor.clDefault, 
                     1, false);
             }
 

@@ -300,7 +300,7 @@ namespace cxLookAndFeelPainters
               // undone before the border is drawn, so the frame stays in place.
               if (LPart.AState == TcxButtonState.cxbsPressed)
                 Borland.Vcl.Units.Types.OffsetRect(ref  R, 1, 1);
-              Borland.Vcl.Units.Windows.DrawFrameControl(LPart.ACanvas.Canvas.Handle, ref  R, 3u, 
+              Borland.Vcl.Units.Windows.DrawFrameControl(LPart.ACanvas.Canvas.Handle, ref  R, Borland.Vcl.Units.Windows.DFC_SCROLL, 
                 (uint)ScrollArrowFlags(ref  LPart));
               if (LPart.AState == TcxButtonState.cxbsPressed)
                 Borland.Vcl.Units.Types.OffsetRect(ref  R, -1, -1);
@@ -441,7 +441,7 @@ namespace cxLookAndFeelPainters
           // indexed by the enum value, or by 0 or 1 for a bool, and the results are OR-ed
           // together.
           dxUxTheme.Units.dxUxTheme.DrawThemeText(ATheme, ACanvas.Handle, APartId, AStateId, 
-            AText, -1, (uint)((8192 | (ThemeFlagTables.AlignmentsHorz[(int)AAlignmentHorz] | (ThemeFlagTables.AlignmentsVert
+            AText, -1, (uint)((Borland.Vcl.Units.Windows.DT_EDITCONTROL | (ThemeFlagTables.AlignmentsHorz[(int)AAlignmentHorz] | (ThemeFlagTables.AlignmentsVert
             [(int)AAlignmentVert] | (ThemeFlagTables.ShowEndEllipsises[AShowEndEllipsis ? 1 : 0] | (ThemeFlagTables.ShowPrefixes
             [AShowPrefix ? 1 : 0] | ThemeFlagTables.MultiLines[AMultiLine ? 1 : 0])))))), 0, LTextRect);
         }

@@ -89,7 +89,7 @@ namespace cxLookAndFeelPainters.Units
             Borland.Vcl.TBitmap Bitmap;
             Borland.Vcl.tagBITMAP bmi;
 
-            nint localBitmap = Borland.Vcl.Units.Windows.LoadBitmap(System.IntPtr.Zero, 32759);
+            nint localBitmap = Borland.Vcl.Units.Windows.LoadBitmap(System.IntPtr.Zero, Borland.Vcl.Units.Windows.OBM_CHECKBOXES);
             try
             {
                 Borland.Vcl.Units.Windows.GetObject(localBitmap, sizeof(Borland.Vcl.tagBITMAP), out bmi);
@@ -113,7 +113,7 @@ namespace cxLookAndFeelPainters.Units
                 Bitmap.Canvas.FillRect(Borland.Vcl.Units.Types.Rect(0, 0, FRadioButtonMaskSize.cx, FRadioButtonMaskSize.cy));
                 nint MaskDC = Bitmap.Canvas.Handle;
                 Borland.Vcl.TRect MaskRect = Borland.Vcl.Units.Types.Rect(0, 0, FRadioButtonMaskSize.cx, FRadioButtonMaskSize.cy);
-                Borland.Vcl.Units.Windows.DrawFrameControl(MaskDC, ref MaskRect, 4, 16386);
+                Borland.Vcl.Units.Windows.DrawFrameControl(MaskDC, ref MaskRect, Borland.Vcl.Units.Windows.DFC_BUTTON, Borland.Vcl.Units.Windows.DFCS_BUTTONRADIOMASK | Borland.Vcl.Units.Windows.DFCS_FLAT);
                 // The size is counted up from zero and the origin starts at -1, meaning "no black
                 // pixel found yet". If the mask draws no black pixel, Left and Top stay -1 and the
                 // size stays 0.
@@ -168,7 +168,7 @@ namespace cxLookAndFeelPainters.Units
                 Bitmap.Canvas.FillRect(Borland.Vcl.Units.Types.Rect(0, 0, FRadioButtonMaskSize.cx, FRadioButtonMaskSize.cy));
                 nint ImageDC = Bitmap.Canvas.Handle;
                 Borland.Vcl.TRect ImageRect = Borland.Vcl.Units.Types.Rect(0, 0, FRadioButtonMaskSize.cx, FRadioButtonMaskSize.cy);
-                Borland.Vcl.Units.Windows.DrawFrameControl(ImageDC, ref ImageRect, 4, 17409);
+                Borland.Vcl.Units.Windows.DrawFrameControl(ImageDC, ref ImageRect, Borland.Vcl.Units.Windows.DFC_BUTTON, Borland.Vcl.Units.Windows.DFCS_BUTTONRADIOIMAGE | Borland.Vcl.Units.Windows.DFCS_CHECKED | Borland.Vcl.Units.Windows.DFCS_FLAT);
                 // Starts just above the centre in the middle column and walks upward while the
                 // pixel has the window text colour. The J++ that follows backs off to the first
                 // text-coloured row, which is the top of the check dot. The start point must lie
@@ -490,7 +490,7 @@ namespace cxLookAndFeelPainters.Units
 
         internal static unsafe void CalculateCheckButtonSize()
         {
-            nint localBitmap = Borland.Vcl.Units.Windows.LoadBitmap(System.IntPtr.Zero, 32759);
+            nint localBitmap = Borland.Vcl.Units.Windows.LoadBitmap(System.IntPtr.Zero, Borland.Vcl.Units.Windows.OBM_CHECKBOXES);
             try
             {
                 Borland.Vcl.tagBITMAP bmi;
