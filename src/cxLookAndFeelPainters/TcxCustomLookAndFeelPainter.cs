@@ -529,7 +529,7 @@ namespace cxLookAndFeelPainters
           ACanvas.Brush.Style = Borland.Vcl.TBrushStyle.bsClear;
           // Forces an even content height by dropping the odd bottom pixel. For example, Top 0 and
           // Bottom 21 become Bottom 20, while an even height of 20 stays unchanged.
-          R.Bottom -= (sbyte)((R.Bottom - R.Top) & 1);
+          R.Bottom -= (R.Bottom - R.Top) & 1;
           // Rectangles shorter than 18 pixels, measured after the even-height trim, are raised one
           // pixel at the top. For example, a height of 16 becomes 17 with Top at -1.
           if ((R.Bottom - R.Top) < 18) 

@@ -45,8 +45,8 @@ namespace cxLookAndFeelPainters {
                     // In state 2 both ends get the same colour, so the bottom gradient comes out
                     // flat.
                     if (AState == 2) {
-                        ATopColor = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11ToolbarsColor1;
-                        ABottomColor = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11ToolbarsColor1;
+                        ATopColor = dxOffice11.Units.dxOffice11.dxOffice11ToolbarsColor1;
+                        ABottomColor = dxOffice11.Units.dxOffice11.dxOffice11ToolbarsColor1;
                     } else {
                         ATopColor = HeaderTopColor();
                         ABottomColor = HeaderBottomColor();
@@ -77,25 +77,25 @@ namespace cxLookAndFeelPainters {
                 // Drawn after the text so it stays on top. It starts one pixel left of ABounds and
                 // ends one pixel below it, so it paints outside the given bounds.
                 if (AState == 2) {
-                    dxOffice11.Units.dxOffice11.FillGradientRect(ACanvas.Handle, Types.Rect(ABounds.Left - 1, ABounds.Bottom - 2, ABounds.Right, ABounds.Bottom + 1), (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11SelectedColor1, (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11SelectedColor2, false);
+                    dxOffice11.Units.dxOffice11.FillGradientRect(ACanvas.Handle, Types.Rect(ABounds.Left - 1, ABounds.Bottom - 2, ABounds.Right, ABounds.Bottom + 1), dxOffice11.Units.dxOffice11.dxOffice11SelectedColor1, dxOffice11.Units.dxOffice11.dxOffice11SelectedColor2, false);
                 }
             }
 
             protected internal virtual TColor HeaderBottomColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11ToolbarsColor2;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11ToolbarsColor2;
                 return Result;
             }
 
             protected internal virtual TColor HeaderDarkEdgeColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11BarSeparatorColor1;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11BarSeparatorColor1;
                 return Result;
             }
 
             protected internal virtual TColor HeaderHighlightEdgeColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11BarSeparatorColor2;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11BarSeparatorColor2;
                 return Result;
             }
 
@@ -103,7 +103,7 @@ namespace cxLookAndFeelPainters {
                 TColor Result;
                 // Weight 50 takes the even midpoint of the two toolbar colours. DefaultHeaderColor
                 // depends on this.
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.GetMiddleRGB((TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11ToolbarsColor1, (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11ToolbarsColor2, 50);
+                Result = dxOffice11.Units.dxOffice11.GetMiddleRGB(dxOffice11.Units.dxOffice11.dxOffice11ToolbarsColor1, dxOffice11.Units.dxOffice11.dxOffice11ToolbarsColor2, 50);
                 return Result;
             }
 
@@ -114,7 +114,7 @@ namespace cxLookAndFeelPainters {
                 if (AState == TcxButtonState.cxbsNormal) {
                     Result = HeaderDarkEdgeColor();
                 } else {
-                    Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11SelectedBorderColor;
+                    Result = dxOffice11.Units.dxOffice11.dxOffice11SelectedBorderColor;
                 }
                 return Result;
             }
@@ -141,13 +141,13 @@ namespace cxLookAndFeelPainters {
 
             public override TColor DefaultDateNavigatorHeaderColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11DockColor1;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11DockColor1;
                 return Result;
             }
 
             public override TColor DefaultDateNavigatorSelectionColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11DayNavigatorSelectedColor;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11DayNavigatorSelectedColor;
                 return Result;
             }
 
@@ -159,19 +159,19 @@ namespace cxLookAndFeelPainters {
 
             public override TColor DefaultFilterBoxColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11BarFloatingBorderColor1;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11BarFloatingBorderColor1;
                 return Result;
             }
 
             public override TColor DefaultFilterBoxTextColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11BarFloatingCaptionTextColor1;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11BarFloatingCaptionTextColor1;
                 return Result;
             }
 
             public override TColor DefaultFooterColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11DockColor1;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11DockColor1;
                 return Result;
             }
 
@@ -184,19 +184,19 @@ namespace cxLookAndFeelPainters {
 
             public override TColor DefaultGroupColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11GroupColor;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11GroupColor;
                 return Result;
             }
 
             public override TColor DefaultGroupByBoxColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11InPlaceSubItemColor;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11InPlaceSubItemColor;
                 return Result;
             }
 
             public override TColor DefaultGroupByBoxTextColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11ToolbarsColor1;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11ToolbarsColor1;
                 return Result;
             }
 
@@ -215,19 +215,19 @@ namespace cxLookAndFeelPainters {
 
             public override TColor DefaultSchedulerBorderColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11OutlookBorderColor;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11OutlookBorderColor;
                 return Result;
             }
 
             public override TColor DefaultSchedulerControlColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11OutlookControlColor;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11OutlookControlColor;
                 return Result;
             }
 
             public override TColor DefaultTabColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11DockColor2;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11DockColor2;
                 return Result;
             }
 
@@ -240,7 +240,7 @@ namespace cxLookAndFeelPainters {
 
             public override TColor DefaultTimeGridMinorScaleColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11DockColor1;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11DockColor1;
                 return Result;
             }
 
@@ -254,29 +254,29 @@ namespace cxLookAndFeelPainters {
 
             public override TColor BorderHighlightColor() {
                 TColor Result;
-                Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11SelectedBorderColor;
+                Result = dxOffice11.Units.dxOffice11.dxOffice11SelectedBorderColor;
                 return Result;
             }
 
             public override void DrawBorder(TcxCanvas ACanvas, TRect R) {
                 // Draws a one-pixel frame on all four sides inside R.
-                ACanvas.FrameRect(R, (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11ControlBorderColor, 1, TcxBorders.bTop | TcxBorders.bLeft | TcxBorders.bBottom | TcxBorders.bRight, false);
+                ACanvas.FrameRect(R, dxOffice11.Units.dxOffice11.dxOffice11ControlBorderColor, 1, TcxBorders.bTop | TcxBorders.bLeft | TcxBorders.bBottom | TcxBorders.bRight, false);
             }
 
             public override TColor ButtonColor(TcxButtonState AState) {
                 TColor Result;
                 switch (AState) {
                     case TcxButtonState.cxbsHot :
-                        Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11SelectedColor1;
+                        Result = dxOffice11.Units.dxOffice11.dxOffice11SelectedColor1;
                         break;
                     case TcxButtonState.cxbsPressed :
-                        Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11SelectedDownColor1;
+                        Result = dxOffice11.Units.dxOffice11.dxOffice11SelectedDownColor1;
                         break;
                     case TcxButtonState.cxbsDisabled :
                         Result = TColor.clBtnFace;
                         break;
                     default :
-                        Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11DockColor1;
+                        Result = dxOffice11.Units.dxOffice11.dxOffice11DockColor1;
                         break;
                 }
                 return Result;
@@ -295,9 +295,9 @@ namespace cxLookAndFeelPainters {
                     Result = TColor.clHighlightText;
                 } else {
                     if (AState == TcxButtonState.cxbsDisabled) {
-                        Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11TextDisabledColor;
+                        Result = dxOffice11.Units.dxOffice11.dxOffice11TextDisabledColor;
                     } else {
-                        Result = (TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11TextEnabledColor;
+                        Result = dxOffice11.Units.dxOffice11.dxOffice11TextEnabledColor;
                     }
                 }
                 return Result;
@@ -327,12 +327,12 @@ namespace cxLookAndFeelPainters {
                 // each corner so the rounded corners match whatever lies beneath. The top-left
                 // uses one blend; the other three corners share the blend sampled at the
                 // bottom-right.
-                ABackgroundColor = (TColor)(int)dxOffice11.Units.dxOffice11.GetMiddleRGB((TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11ExpandButtonColor1, ACanvas.Canvas.get_Pixels(R.Left, R.Top), 25);
+                ABackgroundColor = dxOffice11.Units.dxOffice11.GetMiddleRGB(dxOffice11.Units.dxOffice11.dxOffice11ExpandButtonColor1, ACanvas.Canvas.get_Pixels(R.Left, R.Top), 25);
                 // Writes into the shared bitmap itself, so each call leaves its corner colours
                 // behind for the next caller. Indexes 0 and 10 are the corners of an 11-pixel
                 // image, which matches ExpandButtonSize.
                 B.Canvas.set_Pixels(0, 0, ABackgroundColor);
-                ABackgroundColor = (TColor)(int)dxOffice11.Units.dxOffice11.GetMiddleRGB((TColor)(int)dxOffice11.Units.dxOffice11.dxOffice11ExpandButtonColor2, ACanvas.Canvas.get_Pixels(R.Right - 1, R.Bottom - 1), 25);
+                ABackgroundColor = dxOffice11.Units.dxOffice11.GetMiddleRGB(dxOffice11.Units.dxOffice11.dxOffice11ExpandButtonColor2, ACanvas.Canvas.get_Pixels(R.Right - 1, R.Bottom - 1), 25);
                 B.Canvas.set_Pixels(10, 10, ABackgroundColor);
                 B.Canvas.set_Pixels(0, 10, ABackgroundColor);
                 B.Canvas.set_Pixels(10, 0, ABackgroundColor);
@@ -375,7 +375,7 @@ namespace cxLookAndFeelPainters {
                 // This test relies on the declared order of TcxButtonState: every state from hot
                 // through disabled, pressed included, takes ButtonColor. Reordering the enum
                 // changes which states fall through to the base.
-                if (((byte)AState >= (byte)TcxButtonState.cxbsHot) && ((byte)AState <= (byte)TcxButtonState.cxbsDisabled)) {
+                if ((AState >= TcxButtonState.cxbsHot) && (AState <= TcxButtonState.cxbsDisabled)) {
                     Result = ButtonColor(AState);
                 } else {
                     Result = base.CheckButtonColor(AState);
@@ -392,7 +392,7 @@ namespace cxLookAndFeelPainters {
                 // drawn. A 16x16 rect leaves 14x14 for the fill.
                 Windows.InflateRect(ref R, -1, -1);
                 ACanvas.Brush.Color = ButtonColor(ButtonState.AState);
-                ACanvas.FillRect(R, (TBitmap)null, false);
+                ACanvas.FillRect(R, null, false);
                 DrawButtonArrow(ACanvas, R, TcxOffice11LookAndFeelPainter.GetFilterButtonArrowColor(this, ref ButtonState));
             }
 

@@ -80,7 +80,7 @@ namespace cxLookAndFeelPainters {
             public override int ButtonBorderSize([System.Runtime.InteropServices.DefaultParameterValue(
                 TcxButtonState.cxbsNormal)] TcxButtonState AState) {
                 int b;
-                if ((byte)AState == (byte)TcxButtonState.cxbsDefault) {
+                if (AState == TcxButtonState.cxbsDefault) {
                     b = 2;
                 } else {
                     b = 1;
@@ -179,7 +179,7 @@ namespace cxLookAndFeelPainters {
                  AState) {
                 ButtonStateHolder b = new ButtonStateHolder();
                 b.AState = AState;
-                if ((byte)b.AState == (byte)TcxButtonState.cxbsDefault) {
+                if (b.AState == TcxButtonState.cxbsDefault) {
                     ACanvas.FrameRect(R, Borland.Vcl.TColor.clWindowFrame, 1, cxGraphics.TcxBorders.bLeft
                         | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
                         false);
@@ -305,7 +305,7 @@ namespace cxLookAndFeelPainters {
                 // This compares enum positions: states ordered before cxbsHot keep the caller's
                 // background, and hot or later states use ButtonColor. Reordering TcxButtonState
                 // changes this.
-                if ((byte)AState < (byte)TcxButtonState.cxbsHot) {
+                if (AState < TcxButtonState.cxbsHot) {
                     ACanvas.SetBrushColor(ABkColor);
                 } else {
                     ACanvas.SetBrushColor(ButtonColor(AState));
@@ -534,15 +534,14 @@ namespace cxLookAndFeelPainters {
 
                 // The range tests depend on the declared order of TcxScrollBarPart. Line buttons
                 // and the thumb are drawn as buttons, and only the line buttons get an arrow.
-                if ((byte)APart >= (byte)TcxScrollBarPart.sbpLineUp && (byte)APart <= (byte)TcxScrollBarPart
+                if (APart >= TcxScrollBarPart.sbpLineUp && APart <= TcxScrollBarPart
                     .sbpThumbnail) {
                     DrawButton(ACanvas, R, "", AState, true, Borland.Vcl.TColor.clDefault, Borland.Vcl.TColor.clDefault);
                     if (APart != TcxScrollBarPart.sbpThumbnail) {
                         DrawScrollBarArrow(ACanvas, R, AState, TcxCustomLookAndFeelPainter.GetArrowDirection(this, AHorizontal, APart
                             ));
                     }
-                } else if ((byte)APart >= (byte)TcxScrollBarPart.sbpPageUp && (byte)APart <= (byte
-                    )TcxScrollBarPart.sbpPageDown) {
+                } else if (APart >= TcxScrollBarPart.sbpPageUp && APart <= TcxScrollBarPart.sbpPageDown) {
                     // The page area is filled with a pattern bitmap: index 1 when pressed and 0
                     // otherwise. The bitmap is cleared and the brush reset to solid afterwards, so
                     // later fills on this canvas are not patterned.
@@ -564,7 +563,7 @@ namespace cxLookAndFeelPainters {
                 int @as;
                 // The button flag is set only for states from cxbsHot up to, but not including,
                 // cxbsDisabled, by enum position.
-                if ((byte)AState >= (byte)TcxButtonState.cxbsHot && (byte)AState < (byte)TcxButtonState
+                if (AState >= TcxButtonState.cxbsHot && AState < TcxButtonState
                     .cxbsDisabled) {
                     @as = 1;
                 } else {

@@ -301,7 +301,7 @@ namespace cxLookAndFeelPainters
               if (LPart.AState == TcxButtonState.cxbsPressed)
                 Borland.Vcl.Units.Types.OffsetRect(ref  R, 1, 1);
               Borland.Vcl.Units.Windows.DrawFrameControl(LPart.ACanvas.Canvas.Handle, ref  R, Borland.Vcl.Units.Windows.DFC_SCROLL, 
-                (uint)ScrollArrowFlags(ref  LPart));
+                ScrollArrowFlags(ref  LPart));
               if (LPart.AState == TcxButtonState.cxbsPressed)
                 Borland.Vcl.Units.Types.OffsetRect(ref  R, -1, -1);
               // The border goes on after DrawFrameControl so the arrow glyph cannot paint over it.

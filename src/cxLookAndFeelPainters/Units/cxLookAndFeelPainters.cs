@@ -562,7 +562,7 @@ namespace cxLookAndFeelPainters.Units
         {
             // Built lazily on first request. If every load fails, the list stays null and is
             // retried on the next call.
-            if ((object)__cxIndicatorImages == null)
+            if (__cxIndicatorImages == null)
             {
                 CreateIndicatorImages();
             }
@@ -594,7 +594,7 @@ namespace cxLookAndFeelPainters.Units
         {
             // The bitmaps are created here if missing. CreateStdScrollBarBitmaps calls back into
             // this method, which is safe because the bitmaps exist by then.
-            if ((object)StdScrollBitmaps[0] == null)
+            if (StdScrollBitmaps[0] == null)
             {
                 CreateStdScrollBarBitmaps();
             }
