@@ -23,44 +23,44 @@ namespace cxLookAndFeelPainters {
             /// highlight border color.
             /// </summary>
             protected internal virtual Borland.Vcl.TColor FilterDropDownButtonBorderColor(TcxButtonState AState) {
-                Borland.Vcl.TColor b;
+                Borland.Vcl.TColor Result;
                 if (AState == TcxButtonState.cxbsNormal) {
-                    b = Borland.Vcl.TColor.clBtnShadow;
+                    Result = Borland.Vcl.TColor.clBtnShadow;
                 } else {
-                    b = Borland.Vcl.TColor.clHighlight;
+                    Result = Borland.Vcl.TColor.clHighlight;
                 }
 
-                return b;
+                return Result;
             }
 
             protected internal virtual Borland.Vcl.TColor TabBorderHighlightColor() {
-                Borland.Vcl.TColor b = Borland.Vcl.TColor.clBtnShadow;
-                return b;
+                Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnShadow;
+                return Result;
             }
 
             protected internal virtual Borland.Vcl.TColor TabBorderDarkColor() {
-                Borland.Vcl.TColor b = Borland.Vcl.TColor.clBtnText;
-                return b;
+                Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnText;
+                return Result;
             }
 
             public override TcxLookAndFeelStyle LookAndFeelStyle() {
-                TcxLookAndFeelStyle b = TcxLookAndFeelStyle.lfsUltraFlat;
-                return b;
+                TcxLookAndFeelStyle Result = TcxLookAndFeelStyle.lfsUltraFlat;
+                return Result;
             }
 
             public override Borland.Vcl.TColor DefaultSchedulerBorderColor() {
-                Borland.Vcl.TColor b = Borland.Vcl.TColor.clBtnShadow;
-                return b;
+                Borland.Vcl.TColor Result = Borland.Vcl.TColor.clBtnShadow;
+                return Result;
             }
 
             public virtual Borland.Vcl.TColor BorderHighlightColor() {
-                Borland.Vcl.TColor b = Borland.Vcl.TColor.clHighlight;
-                return b;
+                Borland.Vcl.TColor Result = Borland.Vcl.TColor.clHighlight;
+                return Result;
             }
 
             public override int BorderSize() {
-                int b = 1;
-                return b;
+                int Result = 1;
+                return Result;
             }
 
             /// <summary>
@@ -79,31 +79,31 @@ namespace cxLookAndFeelPainters {
             /// </summary>
             public override int ButtonBorderSize([System.Runtime.InteropServices.DefaultParameterValue(
                 TcxButtonState.cxbsNormal)] TcxButtonState AState) {
-                int b;
+                int Result;
                 if (AState == TcxButtonState.cxbsDefault) {
-                    b = 2;
+                    Result = 2;
                 } else {
-                    b = 1;
+                    Result = 1;
                 }
 
-                return b;
+                return Result;
             }
 
             public override Borland.Vcl.TColor ButtonColor(TcxButtonState AState) {
-                Borland.Vcl.TColor b;
+                Borland.Vcl.TColor Result;
                 switch (AState) {
                 case TcxButtonState.cxbsHot:
-                    b = cxGraphics.Units.cxGraphics.GetLightSelColor();
+                    Result = cxGraphics.Units.cxGraphics.GetLightSelColor();
                     break;
                 case TcxButtonState.cxbsPressed:
-                    b = cxGraphics.Units.cxGraphics.GetLightDownedSelColor();
+                    Result = cxGraphics.Units.cxGraphics.GetLightDownedSelColor();
                     break;
                 default:
-                    b = base.ButtonColor(AState);
+                    Result = base.ButtonColor(AState);
                     break;
                 }
 
-                return b;
+                return Result;
             }
 
             /// <summary>
@@ -113,13 +113,13 @@ namespace cxLookAndFeelPainters {
             /// </summary>
             public override Borland.Vcl.TRect ButtonFocusRect(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect
                 R) {
-                Borland.Vcl.TRect b = R;
-                Borland.Vcl.Units.Windows.InflateRect(ref b, -3, -3);
-                if (Borland.Vcl.Units.Types.IsRectEmpty(b)) {
-                    b = R;
+                Borland.Vcl.TRect Result = R;
+                Borland.Vcl.Units.Windows.InflateRect(ref Result, -3, -3);
+                if (Borland.Vcl.Units.Types.IsRectEmpty(Result)) {
+                    Result = R;
                 }
 
-                return b;
+                return Result;
             }
 
             /// <summary>
@@ -128,46 +128,46 @@ namespace cxLookAndFeelPainters {
             /// right. This mirrors the outer trimming done in DrawButtonInGroup.
             /// </summary>
             public override Borland.Vcl.TRect ButtonGroupBorderSizes(int AButtonCount, int AButtonIndex) {
-                Borland.Vcl.TRect b = Borland.Vcl.Units.Types.Rect(1, 2, 1, 2);
+                Borland.Vcl.TRect Result = Borland.Vcl.Units.Types.Rect(1, 2, 1, 2);
                 if (AButtonIndex == 0) {
-                    b.Left = b.Left + 1;
+                    Result.Left = Result.Left + 1;
                 }
 
                 if (AButtonIndex == AButtonCount - 1) {
-                    b.Right = b.Right + 1;
+                    Result.Right = Result.Right + 1;
                 }
 
-                return b;
+                return Result;
             }
 
             public override Borland.Vcl.TColor ButtonSymbolColor(TcxButtonState AState, [System.Runtime.InteropServices.DefaultParameterValue(
                 Borland.Vcl.TColor.clDefault)] Borland.Vcl.TColor ADefaultColor) {
-                Borland.Vcl.TColor b;
+                Borland.Vcl.TColor Result;
                 if (AState == TcxButtonState.cxbsPressed) {
-                    b = Borland.Vcl.TColor.clHighlightText;
+                    Result = Borland.Vcl.TColor.clHighlightText;
                 } else {
-                    b = base.ButtonSymbolColor(AState, ADefaultColor);
+                    Result = base.ButtonSymbolColor(AState, ADefaultColor);
                 }
 
-                return b;
+                return Result;
             }
 
             /// <summary>
             /// Symbols are always drawn in the normal state, whatever the button state is.
             /// </summary>
             public override TcxButtonState ButtonSymbolState(TcxButtonState AState) {
-                TcxButtonState b = TcxButtonState.cxbsNormal;
-                return b;
+                TcxButtonState Result = TcxButtonState.cxbsNormal;
+                return Result;
             }
 
             public override int ButtonTextOffset() {
-                int b = 2;
-                return b;
+                int Result = 2;
+                return Result;
             }
 
             public override int ButtonTextShift() {
-                int b = 0;
-                return b;
+                int Result = 0;
+                return Result;
             }
 
             /// <summary>
@@ -177,9 +177,9 @@ namespace cxLookAndFeelPainters {
             /// </summary>
             public override void DrawButtonBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, TcxButtonState
                  AState) {
-                ButtonStateHolder b = new ButtonStateHolder();
-                b.AState = AState;
-                if (b.AState == TcxButtonState.cxbsDefault) {
+                ButtonStateHolder LState = new ButtonStateHolder();
+                LState.AState = AState;
+                if (LState.AState == TcxButtonState.cxbsDefault) {
                     ACanvas.FrameRect(R, Borland.Vcl.TColor.clWindowFrame, 1, cxGraphics.TcxBorders.bLeft
                         | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
                         false);
@@ -188,7 +188,7 @@ namespace cxLookAndFeelPainters {
                         | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
                         false);
                 } else {
-                    ACanvas.FrameRect(R, GetButtonBorderColor(ref b), 1, cxGraphics.TcxBorders.bLeft
+                    ACanvas.FrameRect(R, GetButtonBorderColor(ref LState), 1, cxGraphics.TcxBorders.bLeft
                         | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
                         false);
                 }
@@ -247,16 +247,16 @@ namespace cxLookAndFeelPainters {
             /// </summary>
             public override void DrawButtonGroupBorder(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect R, 
                 bool AInplace, bool ASelected) {
-                Borland.Vcl.TColor b;
+                Borland.Vcl.TColor LColor;
                 if (AInplace) {
-                    b = Borland.Vcl.TColor.clBtnText;
+                    LColor = Borland.Vcl.TColor.clBtnText;
                 } else if (ASelected) {
-                    b = BorderHighlightColor();
+                    LColor = BorderHighlightColor();
                 } else {
-                    b = Borland.Vcl.TColor.clBtnShadow;
+                    LColor = Borland.Vcl.TColor.clBtnShadow;
                 }
 
-                ACanvas.FrameRect(R, b, 1, cxGraphics.TcxBorders.bLeft | cxGraphics.TcxBorders.bTop
+                ACanvas.FrameRect(R, LColor, 1, cxGraphics.TcxBorders.bLeft | cxGraphics.TcxBorders.bTop
                     | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom, false);
             }
 
@@ -268,11 +268,11 @@ namespace cxLookAndFeelPainters {
             public override void DrawExpandButton(cxGraphics.TcxCanvas ACanvas, [System.Runtime.InteropServices.In] 
                 Borland.Vcl.TRect R, bool AExpanded, [System.Runtime.InteropServices.DefaultParameterValue(
                 Borland.Vcl.TColor.clDefault)] Borland.Vcl.TColor AColor) {
-                Borland.Vcl.TRect b = R;
+                Borland.Vcl.TRect LRect = R;
                 ACanvas.FrameRect(R, Borland.Vcl.TColor.clBtnShadow, 1, cxGraphics.TcxBorders.bLeft
                     | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
                     false);
-                Borland.Vcl.Units.Windows.InflateRect(ref b, -1, -1);
+                Borland.Vcl.Units.Windows.InflateRect(ref LRect, -1, -1);
                 // AColor equal to the parameter's default value means "not given", and a fixed
                 // fill color is used instead.
                 if (AColor == Borland.Vcl.TColor.clDefault) {
@@ -281,8 +281,8 @@ namespace cxLookAndFeelPainters {
                     ACanvas.Brush.Color = AColor;
                 }
 
-                ACanvas.FillRect(b, null, false);
-                DrawExpandButtonCross(this, ACanvas, b, AExpanded, Borland.Vcl.TColor.clBtnText);
+                ACanvas.FillRect(LRect, null, false);
+                DrawExpandButtonCross(this, ACanvas, LRect, AExpanded, Borland.Vcl.TColor.clBtnText);
                 ACanvas.ExcludeClipRect(R);
             }
 
@@ -318,13 +318,13 @@ namespace cxLookAndFeelPainters {
             }
 
             public override int ExpandButtonSize() {
-                int b = 11;
-                return b;
+                int Result = 11;
+                return Result;
             }
 
             public override bool IsButtonHotTrack() {
-                bool b = true;
-                return b;
+                bool Result = true;
+                return Result;
             }
 
             /// <summary>
@@ -377,9 +377,9 @@ namespace cxLookAndFeelPainters {
                 , [System.Runtime.InteropServices.In] string AText, Borland.Vcl.TFont AFont, Borland.Vcl.TColor
                  ATextColor, Borland.Vcl.TColor ABkColor, [System.Runtime.InteropServices.DefaultParameterValue(
                 null)] TcxDrawBackgroundEvent AOnDrawBackground) {
-                Borland.Vcl.TRect b = ATextAreaBounds;
-                Borland.Vcl.Units.Windows.InflateRect(ref b, -1, -1);
-                DrawContent(ACanvas, ABounds, b, (byte)AState, AAlignmentHorz, AAlignmentVert
+                Borland.Vcl.TRect LTextRect = ATextAreaBounds;
+                Borland.Vcl.Units.Windows.InflateRect(ref LTextRect, -1, -1);
+                DrawContent(ACanvas, ABounds, LTextRect, (byte)AState, AAlignmentHorz, AAlignmentVert
                     , AMultiLine, AShowEndEllipsis, AText, AFont, ATextColor, ABkColor, 
                     AOnDrawBackground, false);
                 DrawHeaderBorder(ACanvas, ABounds, ANeighbors, ABorders);
@@ -395,29 +395,29 @@ namespace cxLookAndFeelPainters {
             /// side.
             /// </summary>
             public override cxGraphics.TcxBorders HeaderBorders(TcxNeighbors ANeighbors) {
-                cxGraphics.TcxBorders b = base.HeaderBorders(ANeighbors);
+                cxGraphics.TcxBorders Result = base.HeaderBorders(ANeighbors);
                 if ((ANeighbors & TcxNeighbors.nLeft) != (TcxNeighbors)0) {
-                    b = b & ~(cxGraphics.TcxBorders.bLeft);
+                    Result = Result & ~(cxGraphics.TcxBorders.bLeft);
                 }
 
                 if ((ANeighbors & TcxNeighbors.nTop) != (TcxNeighbors)0) {
-                    b = b & ~(cxGraphics.TcxBorders.bTop);
+                    Result = Result & ~(cxGraphics.TcxBorders.bTop);
                 }
 
-                return b;
+                return Result;
             }
 
             public override int HeaderBorderSize() {
-                int b = 1;
-                return b;
+                int Result = 1;
+                return Result;
             }
 
             /// <summary>
             /// The sorting mark is 7 pixels wide and 8 high.
             /// </summary>
             public override Borland.Vcl.TPoint SortingMarkSize() {
-                Borland.Vcl.TPoint b = Borland.Vcl.Units.Types.Point(7, 8);
-                return b;
+                Borland.Vcl.TPoint Result = Borland.Vcl.Units.Types.Point(7, 8);
+                return Result;
             }
 
             /// <summary>
@@ -441,23 +441,23 @@ namespace cxLookAndFeelPainters {
             }
 
             public override cxGraphics.TcxBorders FooterBorders() {
-                cxGraphics.TcxBorders b = cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom;
-                return b;
+                cxGraphics.TcxBorders Result = cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom;
+                return Result;
             }
 
             public override int FooterBorderSize() {
-                int b = 1;
-                return b;
+                int Result = 1;
+                return Result;
             }
 
             public override int FooterCellBorderSize() {
-                int b = 1;
-                return b;
+                int Result = 1;
+                return Result;
             }
 
             public override int FooterCellOffset() {
-                int b = 2;
-                return b;
+                int Result = 2;
+                return Result;
             }
 
             /// <summary>
@@ -466,25 +466,25 @@ namespace cxLookAndFeelPainters {
             /// </summary>
             public override void DrawFilterDropDownButton(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect
                  R, TcxButtonState AState, bool AIsFilterActive) {
-                FilterButtonState b = new FilterButtonState();
-                b.AIsFilterActive = AIsFilterActive;
-                b.AState = AState;
-                ACanvas.FrameRect(R, FilterDropDownButtonBorderColor(b.AState), 1, cxGraphics.TcxBorders.bLeft
+                FilterButtonState LState = new FilterButtonState();
+                LState.AIsFilterActive = AIsFilterActive;
+                LState.AState = AState;
+                ACanvas.FrameRect(R, FilterDropDownButtonBorderColor(LState.AState), 1, cxGraphics.TcxBorders.bLeft
                     | cxGraphics.TcxBorders.bTop | cxGraphics.TcxBorders.bRight | cxGraphics.TcxBorders.bBottom,
                     false);
                 Borland.Vcl.Units.Windows.InflateRect(ref R, -1, -1);
-                ACanvas.Brush.Color = ButtonColor(b.AState);
+                ACanvas.Brush.Color = ButtonColor(LState.AState);
                 ACanvas.FillRect(R, null, false);
-                DrawButtonArrow(ACanvas, R, GetFilterButtonArrowColor(this, ref b));
+                DrawButtonArrow(ACanvas, R, GetFilterButtonArrowColor(this, ref LState));
             }
 
             /// <summary>
             /// The close button is one pixel taller than the base size and keeps its width.
             /// </summary>
             public override Borland.Vcl.TPoint FilterCloseButtonSize() {
-                Borland.Vcl.TPoint b = base.FilterCloseButtonSize();
-                b.Y = b.Y + 1;
-                return b;
+                Borland.Vcl.TPoint Result = base.FilterCloseButtonSize();
+                Result.Y = Result.Y + 1;
+                return Result;
             }
 
             /// <summary>
@@ -519,8 +519,8 @@ namespace cxLookAndFeelPainters {
             }
 
             public override int TabBorderSize(bool AVertical) {
-                int b = 1;
-                return b;
+                int Result = 1;
+                return Result;
             }
 
             /// <summary>
@@ -555,22 +555,17 @@ namespace cxLookAndFeelPainters {
 
             public override void DrawSchedulerNavigatorButton(cxGraphics.TcxCanvas ACanvas, Borland.Vcl.TRect
                  R, TcxButtonState AState) {
-                TcxUltraFlatLookAndFeelPainter.PainterDescriptor b = this;
-                cxGraphics.TcxCanvas g = ACanvas;
-                Borland.Vcl.TRect h = R;
-                string l = "";
-                TcxButtonState r = AState;
-                int @as;
+                int LDrawBorder;
                 // The button flag is set only for states from cxbsHot up to, but not including,
                 // cxbsDisabled, by enum position.
                 if (AState >= TcxButtonState.cxbsHot && AState < TcxButtonState
                     .cxbsDisabled) {
-                    @as = 1;
+                    LDrawBorder = 1;
                 } else {
-                    @as = 0;
+                    LDrawBorder = 0;
                 }
 
-                b.DrawButton(g, h, l, r, @as != 0, Borland.Vcl.TColor.clDefault, Borland.Vcl.TColor.clDefault);
+                DrawButton(ACanvas, R, "", AState, LDrawBorder != 0, Borland.Vcl.TColor.clDefault, Borland.Vcl.TColor.clDefault);
             }
 
             /// <summary>
@@ -601,8 +596,8 @@ namespace cxLookAndFeelPainters {
             }
 
             public override object CreateInstance() {
-                object b = new TcxUltraFlatLookAndFeelPainter();
-                return b;
+                object Result = new TcxUltraFlatLookAndFeelPainter();
+                return Result;
             }
         }
     }
