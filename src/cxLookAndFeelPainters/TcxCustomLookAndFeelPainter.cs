@@ -28,14 +28,14 @@ namespace cxLookAndFeelPainters
         protected internal virtual void DrawButtonArrow(cxGraphics.TcxCanvas ACanvas, [In] Borland.Vcl.TRect R, Borland.Vcl.TColor AColor) {
           // The record carries the target rectangle and an empty three-point array that
           // CalculateButtonArrowPoints fills in place.
-          PolygonRegion local_p = new PolygonRegion();
-          local_p.R = R;
-          local_p.P = new Borland.Vcl.TPoint[3];
+          PolygonRegion LArrow = new PolygonRegion();
+          LArrow.R = R;
+          LArrow.P = new Borland.Vcl.TPoint[3];
 
-          TcxCustomLookAndFeelPainter.CalculateButtonArrowPoints(ref local_p);
+          TcxCustomLookAndFeelPainter.CalculateButtonArrowPoints(ref LArrow);
           ACanvas.Brush.Color = AColor;
           ACanvas.Pen.Color = AColor;
-          ACanvas.Polygon(local_p.P);
+          ACanvas.Polygon(LArrow.P);
         }
       
         protected internal virtual void DrawContent(cxGraphics.TcxCanvas ACanvas, [In] Borland.Vcl.TRect ABounds, [In] Borland.Vcl.TRect ATextAreaBounds, int AState, Borland.Vcl.TAlignment AAlignmentHorz, cxClasses.TcxAlignmentVert AAlignmentVert, bool AMultiLine, bool AShowEndEllipsis, [In] string AText, Borland.Vcl.TFont AFont, Borland.Vcl.TColor ATextColor, Borland.Vcl.TColor ABkColor, [DefaultParameterValue(null)] TcxDrawBackgroundEvent AOnDrawBackground, [DefaultParameterValue(false)] bool AIsFooter) {
@@ -641,21 +641,21 @@ namespace cxLookAndFeelPainters
         {
           // Canvas and rectangle are packed into one record so the check helpers can share them
           // and the size computed below.
-          SizedDrawArea local = new SizedDrawArea();
+          SizedDrawArea LArea = new SizedDrawArea();
 
-          local.R = R;
-          local.ACanvas = ACanvas;
+          LArea.R = R;
+          LArea.ACanvas = ACanvas;
 
-          local.ACanvas.Brush.Color = CheckButtonColor(AState);
-          local.ACanvas.FillRect(local.R, null, false);
+          LArea.ACanvas.Brush.Color = CheckButtonColor(AState);
+          LArea.ACanvas.FillRect(LArea.R, null, false);
           // An unchecked box is only filled. A checked one gets three lines, and the check size
           // must be set before the first line is drawn.
           if (AChecked) {
-            local.ASize = TcxCustomLookAndFeelPainter.CheckButtonCheckSize(ref local);
-            local.ACanvas.Pen.Color = AColor;
-            TcxCustomLookAndFeelPainter.DrawCheckLine(ref local, 0);
-            TcxCustomLookAndFeelPainter.DrawCheckLine(ref local, 1);
-            TcxCustomLookAndFeelPainter.DrawCheckLine(ref local, 2);
+            LArea.ASize = TcxCustomLookAndFeelPainter.CheckButtonCheckSize(ref LArea);
+            LArea.ACanvas.Pen.Color = AColor;
+            TcxCustomLookAndFeelPainter.DrawCheckLine(ref LArea, 0);
+            TcxCustomLookAndFeelPainter.DrawCheckLine(ref LArea, 1);
+            TcxCustomLookAndFeelPainter.DrawCheckLine(ref LArea, 2);
           };
         }
       
@@ -735,32 +735,32 @@ namespace cxLookAndFeelPainters
         public virtual void DrawHeaderControlSectionText(cxGraphics.TcxCanvas ACanvas, [In] Borland.Vcl.TRect ATextAreaBounds, TcxButtonState AState, Borland.Vcl.TAlignment AAlignmentHorz, cxClasses.TcxAlignmentVert AAlignmentVert, bool AMultiLine, bool AShowEndEllipsis, [In] string AText, Borland.Vcl.TFont AFont, Borland.Vcl.TColor ATextColor) {
           // The text arguments are bundled once so both passes of DrawSectionText use the same
           // font, alignment and flags.
-          TextDrawArgs local_y = new TextDrawArgs();
-          local_y.AFont = AFont;
-          local_y.AText = AText;
-          local_y.AShowEndEllipsis = AShowEndEllipsis;
-          local_y.AMultiLine = AMultiLine;
-          local_y.AAlignmentVert = AAlignmentVert;
-          local_y.AAlignmentHorz = AAlignmentHorz;
-          local_y.ACanvas = ACanvas;
+          TextDrawArgs LTextArgs = new TextDrawArgs();
+          LTextArgs.AFont = AFont;
+          LTextArgs.AText = AText;
+          LTextArgs.AShowEndEllipsis = AShowEndEllipsis;
+          LTextArgs.AMultiLine = AMultiLine;
+          LTextArgs.AAlignmentVert = AAlignmentVert;
+          LTextArgs.AAlignmentHorz = AAlignmentHorz;
+          LTextArgs.ACanvas = ACanvas;
 
 
           Borland.Vcl.TColor LTextColor = (Borland.Vcl.TColor)0;
 
           Borland.Vcl.TRect LBounds = ATextAreaBounds;
-          local_y.ACanvas.Brush.Style = Borland.Vcl.TBrushStyle.bsClear;
+          LTextArgs.ACanvas.Brush.Style = Borland.Vcl.TBrushStyle.bsClear;
           LTextColor = ATextColor;
           // Disabled text gets the same two-pass look as the disabled scroll bar arrow: a copy one
           // pixel down-right, then the text in place in another colour. LBounds is moved back
           // before the second pass.
           if (AState == TcxButtonState.cxbsDisabled) {
             Borland.Vcl.Units.Types.OffsetRect(ref LBounds, 1, 1);
-            TcxCustomLookAndFeelPainter.DrawSectionText(ref local_y, LBounds, Borland.Vcl.TColor.clBtnHighlight);
+            TcxCustomLookAndFeelPainter.DrawSectionText(ref LTextArgs, LBounds, Borland.Vcl.TColor.clBtnHighlight);
             Borland.Vcl.Units.Types.OffsetRect(ref LBounds, -1, -1);
             LTextColor = Borland.Vcl.TColor.clBtnShadow;
           };
-          TcxCustomLookAndFeelPainter.DrawSectionText(ref local_y, LBounds, LTextColor);
-          local_y.ACanvas.Brush.Style = Borland.Vcl.TBrushStyle.bsSolid;
+          TcxCustomLookAndFeelPainter.DrawSectionText(ref LTextArgs, LBounds, LTextColor);
+          LTextArgs.ACanvas.Brush.Style = Borland.Vcl.TBrushStyle.bsSolid;
         }
       
         public virtual void DrawSortingMark(cxGraphics.TcxCanvas ACanvas, [In] Borland.Vcl.TRect R, bool AAscendingSorting) {

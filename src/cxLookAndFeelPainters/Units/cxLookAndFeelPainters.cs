@@ -525,12 +525,11 @@ namespace cxLookAndFeelPainters.Units
             catch (System.Exception E)
             {
                 Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
-                System.Exception E1 = E;
                 string Format = "HInstance=%d. Exception class %s. Message: %s";
                 object[] Args = new object[3];
                 Args[0] = Borland.Vcl.Units.WinUtils.HInstance();
-                Args[1] = TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(E1));
-                Args[2] = E1.Message;
+                Args[1] = TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(E));
+                Args[2] = E.Message;
                 Borland.Vcl.Units.Dialogs.ShowMessageFmt(Format, Args);
                 Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
             }
