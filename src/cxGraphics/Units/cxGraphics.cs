@@ -152,9 +152,9 @@ namespace cxGraphics.Units
 			TColor result = default;
 			// Uses the screen DC, so the colour is matched to the display's palette, and the DC is
 			// released again straight afterwards.
-			IntPtr dC = GetDC(((IntPtr)0L));
+			IntPtr dC = GetDC(IntPtr.Zero);
 			result = (TColor)(int)GetNearestColor(dC, (uint)(int)AColor);
-			ReleaseDC(((IntPtr)0L), dC);
+			ReleaseDC(IntPtr.Zero, dC);
 			return result;
 		}
 		/// <summary>
@@ -185,10 +185,10 @@ namespace cxGraphics.Units
 		/// </summary>
 		public static TColor GetLightColor(TcxColorPart ABtnFaceColorPart, TcxColorPart AHighlightColorPart, TcxColorPart AWindowColorPart)
 		{
-			ColorPartSet NewLocalVar1;
-			NewLocalVar1.AWindowColorPart = AWindowColorPart;
-			NewLocalVar1.AHighlightColorPart = AHighlightColorPart;
-			NewLocalVar1.ABtnFaceColorPart = ABtnFaceColorPart;
+			ColorPartSet AColorParts;
+			AColorParts.AWindowColorPart = AWindowColorPart;
+			AColorParts.AHighlightColorPart = AHighlightColorPart;
+			AColorParts.ABtnFaceColorPart = ABtnFaceColorPart;
 			// ColorToRGB turns system colour constants into actual RGB values before the channels
 			// are split.
 			TColor AWindow = (TColor)ColorToRGB(clWindow);
@@ -197,13 +197,13 @@ namespace cxGraphics.Units
 			TColor result = default;
 			// A pure black or pure white button face, as in high-contrast schemes, gives no usable
 			// tint, so the plain highlight colour is returned unchanged.
-			if ((int)ABtnFace == 0 || ABtnFace == (TColor)16777215)
+			if ((int)ABtnFace == 0 || ABtnFace == TColor.clWhite)
 			{
-				result = (TColor)AHighlight;
+				result = AHighlight;
 			}
 			else
 			{
-				result = (TColor)(int)RGB((byte)Convert.ToInt32(BlendColorChannel(ref NewLocalVar1, GetRValue((uint)(int)ABtnFace), GetRValue((uint)(int)AHighlight), GetRValue((uint)(int)AWindow))), (byte)Convert.ToInt32(BlendColorChannel(ref NewLocalVar1, GetGValue((uint)(int)ABtnFace), GetGValue((uint)(int)AHighlight), GetGValue((uint)(int)AWindow))), (byte)Convert.ToInt32(BlendColorChannel(ref NewLocalVar1, GetBValue((uint)(int)ABtnFace), GetBValue((uint)(int)AHighlight), GetBValue((uint)(int)AWindow))));
+				result = (TColor)(int)RGB((byte)BlendColorChannel(ref AColorParts, GetRValue((uint)(int)ABtnFace), GetRValue((uint)(int)AHighlight), GetRValue((uint)(int)AWindow)), (byte)BlendColorChannel(ref AColorParts, GetGValue((uint)(int)ABtnFace), GetGValue((uint)(int)AHighlight), GetGValue((uint)(int)AWindow)), (byte)BlendColorChannel(ref AColorParts, GetBValue((uint)(int)ABtnFace), GetBValue((uint)(int)AHighlight), GetBValue((uint)(int)AWindow)));
 			}
 			return result;
 		}
@@ -221,7 +221,7 @@ namespace cxGraphics.Units
 		public static TColor GetLightBtnFaceColor()
 		{
 			TColor ABtnFace = (TColor)ColorToRGB(clBtnFace);
-			ABtnFace = (TColor)(int)RGB((byte)Convert.ToInt32(LightenChannel((byte)Convert.ToInt32(GetRValue((uint)(int)ABtnFace)))), (byte)Convert.ToInt32(LightenChannel((byte)Convert.ToInt32(GetGValue((uint)(int)ABtnFace)))), (byte)Convert.ToInt32(LightenChannel((byte)Convert.ToInt32(GetBValue((uint)(int)ABtnFace)))));
+			ABtnFace = (TColor)(int)RGB(LightenChannel(GetRValue((uint)(int)ABtnFace)), LightenChannel(GetGValue((uint)(int)ABtnFace)), LightenChannel(GetBValue((uint)(int)ABtnFace)));
 			// The lightened colour is mapped to the nearest colour the display can show, so
 			// painting matches it on palette-limited screens.
 			ABtnFace = GetRealColor(ABtnFace);
