@@ -4,12 +4,9 @@ using Borland.Delphi;
 using Borland.Vcl;
 using Borland.Vcl.Units;
 namespace cxLookAndFeels {
-    /// <summary>
-    /// Generated for class TcxSystemPaletteChangedNotifier
-    /// </summary>
     [Borland.Delphi.TUnitName("cxLookAndFeels")]
     public partial class TcxSystemPaletteChangedNotifier : IDisposable {
-        #region sparkle meta class
+        #region Metaclass
         [ComVisible(false),CLSCompliant(false)]
         public partial class NotifierClassRef : Borland.Delphi.ClassReference {
             public static NotifierClassRef Instance;
@@ -27,11 +24,8 @@ namespace cxLookAndFeels {
         #endregion
     } // TcxSystemPaletteChangedNotifier
 
-    /// <summary>
-    /// Generated for class TcxSystemPaletteChangedListener
-    /// </summary>
     internal partial class TcxSystemPaletteChangedListener : IDisposable {
-        #region sparkle meta class
+        #region Metaclass
         [ComVisible(false),CLSCompliant(false)]
         public partial class ListenerClassRef : Borland.Delphi.ClassReference {
             public static ListenerClassRef Instance;

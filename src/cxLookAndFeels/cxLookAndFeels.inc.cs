@@ -71,7 +71,7 @@ namespace cxLookAndFeels
             // that was already replaced has no effect.
             [MethodImpl(MethodImplOptions.Synchronized)] remove { if (FOnSystemPaletteChanged == value) set_OnSystemPaletteChanged(null); }
         }
-        #region ImplementTObjectHelpers
+        #region TObject helpers
         public void Free()
         {
             TObjectHelper.Free(this);
@@ -212,7 +212,7 @@ namespace cxLookAndFeels
             }
             else if (FNotifierList != null) FNotifierList.Remove(ANotifier);
         }
-        #region ImplementTObjectHelpers
+        #region TObject helpers
         public void Free()
         {
             TObjectHelper.Free(this);
@@ -428,7 +428,7 @@ namespace cxLookAndFeelPainters
             FList.Clear();
             Prepare();
         }
-        #region ImplementTObjectHelpers
+        #region TObject helpers
         public void Free()
         {
             TObjectHelper.Free(this);
