@@ -118,7 +118,7 @@ namespace cxLookAndFeels
 		{
 			if (Source is cxLookAndFeels.TcxLookAndFeel)
 			{
-				cxLookAndFeels.TcxLookAndFeel vc0 = (cxLookAndFeels.TcxLookAndFeel)(object)Source;
+				cxLookAndFeels.TcxLookAndFeel vc0 = (cxLookAndFeels.TcxLookAndFeel)Source;
 				// The state is saved before the data, the assignments and the master are copied,
 				// so one Changed call reports everything that differs after the copy.
 				SaveState();

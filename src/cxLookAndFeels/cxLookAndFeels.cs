@@ -66,13 +66,13 @@ namespace cxLookAndFeels
                 // Only controls exposing IcxLookAndFeelContainer get the master set; the children
                 // are still visited either way, so plain containers pass the style through to
                 // styled descendants.
-                if (SysUtils.Supports((AControl as object), typeof(IcxLookAndFeelContainer).TypeHandle, out result)) {
+                if (SysUtils.Supports(AControl, typeof(IcxLookAndFeelContainer).TypeHandle, out result)) {
                     (result as IcxLookAndFeelContainer).GetLookAndFeel().MasterLookAndFeel = AMasterLookAndFeel;
                 }
                 for (I = 0; I <= LastIndex; I++) {
                     // Non-windowed children cannot hold children of their own and are skipped.
-                    if (((object)AControl.get_Controls(I)) is TWinControl) {
-                        SetControlLookAndFeel(((object)AControl.get_Controls(I) as TWinControl), AMasterLookAndFeel);
+                    if (AControl.get_Controls(I) is TWinControl) {
+                        SetControlLookAndFeel((AControl.get_Controls(I) as TWinControl), AMasterLookAndFeel);
                     }
                 }
             }
@@ -119,7 +119,7 @@ namespace cxLookAndFeels
             }
             
             public static void InitializeRootLookAndFeel() {
-                Classes.GroupDescendentsWith((ClassReference)TcxLookAndFeelController.ControllerMetaclass.ny, (ClassReference)TForm.__n5b1e0a34e8ae09a62a0eb5a3.__nb235c1e93c71e7796b98d39c);
+                Classes.GroupDescendentsWith(TcxLookAndFeelController.ControllerMetaclass.ny, TForm.__n5b1e0a34e8ae09a62a0eb5a3.__nb235c1e93c71e7796b98d39c);
                 // The root style has no owner (null) and is freed only in Finalization.
                 FRootLookAndFeel = new TcxLookAndFeel(null);
                 // Flags this instance as the single application-wide root.

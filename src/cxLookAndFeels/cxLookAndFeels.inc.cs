@@ -84,38 +84,38 @@ namespace cxLookAndFeels
         [TMethod(4u)]
         public static string ClassName(NotifierClassRef Self)
         {
-            return TObjectHelper.ClassName((ClassReference)Self);
+            return TObjectHelper.ClassName(Self);
         }
         [TMethod(4u)]
         public static bool ClassNameIs(NotifierClassRef Self, [In] string Name)
         {
-            return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
         [TMethod(4u)]
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(NotifierClassRef Self)
         {
-            return TObjectHelper.ClassParent((ClassReference)Self);
+            return TObjectHelper.ClassParent(Self);
         }
         [TMethod(4u)]
         public static System.Type ClassInfo(NotifierClassRef Self)
         {
-            return TObjectHelper.ClassInfo((ClassReference)Self);
+            return TObjectHelper.ClassInfo(Self);
         }
         [TMethod(4u)]
         public static bool InheritsFrom(NotifierClassRef Self, ClassReference AClass)
         {
-            return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
         [TMethod(4u)]
         public static System.Reflection.MemberInfo MethodAddress(NotifierClassRef Self, [In] string AName)
         {
-            return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
         [TMethod(4u)]
         public static string MethodName(NotifierClassRef Self, System.Reflection.MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((ClassReference)Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
         public object FieldAddress([In] string AName)
         {
@@ -225,38 +225,38 @@ namespace cxLookAndFeels
         [TMethod(4u)]
         public static string ClassName(ListenerClassRef Self)
         {
-            return TObjectHelper.ClassName((ClassReference)Self);
+            return TObjectHelper.ClassName(Self);
         }
         [TMethod(4u)]
         public static bool ClassNameIs(ListenerClassRef Self, [In] string Name)
         {
-            return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
         [TMethod(4u)]
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(ListenerClassRef Self)
         {
-            return TObjectHelper.ClassParent((ClassReference)Self);
+            return TObjectHelper.ClassParent(Self);
         }
         [TMethod(4u)]
         public static System.Type ClassInfo(ListenerClassRef Self)
         {
-            return TObjectHelper.ClassInfo((ClassReference)Self);
+            return TObjectHelper.ClassInfo(Self);
         }
         [TMethod(4u)]
         public static bool InheritsFrom(ListenerClassRef Self, ClassReference AClass)
         {
-            return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
         [TMethod(4u)]
         public static System.Reflection.MemberInfo MethodAddress(ListenerClassRef Self, [In] string AName)
         {
-            return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
         [TMethod(4u)]
         public static string MethodName(ListenerClassRef Self, System.Reflection.MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((ClassReference)Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
         public object FieldAddress([In] string AName)
         {
@@ -441,38 +441,38 @@ namespace cxLookAndFeelPainters
         [TMethod(4u)]
         public static string ClassName(RadioButtonImageListClassRef Self)
         {
-            return TObjectHelper.ClassName((ClassReference)Self);
+            return TObjectHelper.ClassName(Self);
         }
         [TMethod(4u)]
         public static bool ClassNameIs(RadioButtonImageListClassRef Self, [In] string Name)
         {
-            return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
         [TMethod(4u)]
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(RadioButtonImageListClassRef Self)
         {
-            return TObjectHelper.ClassParent((ClassReference)Self);
+            return TObjectHelper.ClassParent(Self);
         }
         [TMethod(4u)]
         public static System.Type ClassInfo(RadioButtonImageListClassRef Self)
         {
-            return TObjectHelper.ClassInfo((ClassReference)Self);
+            return TObjectHelper.ClassInfo(Self);
         }
         [TMethod(4u)]
         public static bool InheritsFrom(RadioButtonImageListClassRef Self, ClassReference AClass)
         {
-            return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
         [TMethod(4u)]
         public static System.Reflection.MemberInfo MethodAddress(RadioButtonImageListClassRef Self, [In] string AName)
         {
-            return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
         [TMethod(4u)]
         public static string MethodName(RadioButtonImageListClassRef Self, System.Reflection.MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((ClassReference)Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
         public object FieldAddress([In] string AName)
         {
@@ -621,9 +621,9 @@ namespace cxLookAndFeelPainters
                     break;
                 case cxLookAndFeels.TcxLookAndFeelKind.lfOffice11:
                     if (AButtonState == TcxButtonState.cxbsDisabled)
-                        AParams.AColorMap[1] = (TColor)dxOffice11.Units.dxOffice11.dxOffice11TextDisabledColor;
+                        AParams.AColorMap[1] = dxOffice11.Units.dxOffice11.dxOffice11TextDisabledColor;
                     else if (AFocused || AHotOrPressed || AIsDesigning)
-                        AParams.AColorMap[1] = (TColor)dxOffice11.Units.dxOffice11.dxOffice11SelectedBorderColor;
+                        AParams.AColorMap[1] = dxOffice11.Units.dxOffice11.dxOffice11SelectedBorderColor;
                     else
                         AParams.AColorMap[1] = Graphics.clBtnText;
                     AParams.AColorMap[2] = AParams.AColorMap[1];
@@ -637,7 +637,7 @@ namespace cxLookAndFeelPainters
             else if (AButtonState != TcxButtonState.cxbsDisabled)
                 AParams.AColorMap[6] = Graphics.clWindowText;
             else if (ALookAndFeelKind == cxLookAndFeels.TcxLookAndFeelKind.lfOffice11)
-                AParams.AColorMap[6] = (TColor)dxOffice11.Units.dxOffice11.dxOffice11TextDisabledColor;
+                AParams.AColorMap[6] = dxOffice11.Units.dxOffice11.dxOffice11TextDisabledColor;
             else
                 AParams.AColorMap[6] = Graphics.clBtnShadow;
             // All slots become plain RGB here because Prepare casts them straight to

@@ -822,7 +822,7 @@ namespace cxScrollBar
             {
                 // FreeAndNil leaves each field null. The timer and the notificator are freed
                 // first, so no callback can reach the other parts after they have been freed.
-                Object TempObj = FTimer as Object;
+                Object TempObj = FTimer;
                 SysUtils.FreeAndNil(ref TempObj);
                 FTimer = TempObj as Component;
                 Object TempObj1 = FThemeChangedNotificator;
