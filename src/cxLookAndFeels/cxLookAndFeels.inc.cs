@@ -133,7 +133,6 @@ namespace cxLookAndFeels
     }
     internal partial class TcxSystemPaletteChangedListener : IDisposable
     {
-        private const int WM_SYSCOLORCHANGE = 0x0015;
         internal TList FNotifierList;
         internal TList FPrimaryNotifierList;
         internal IntPtr FWindowHandle;
@@ -154,7 +153,7 @@ namespace cxLookAndFeels
         {
             try
             {
-                if (Msg.Msg == WM_SYSCOLORCHANGE)
+                if (Msg.Msg == Messages.WM_SYSCOLORCHANGE)
                 {
                     DoChange();
                 };
