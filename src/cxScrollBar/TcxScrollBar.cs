@@ -126,7 +126,7 @@ namespace cxScrollBar
                     // over Max - Min. If the track cannot hold it, no thumb is shown.
                     if (FPageSize == 0)
                     {
-                        Temp1 = Windows.GetSystemMetrics(10);
+                        Temp1 = Windows.GetSystemMetrics(Windows.SM_CXHTHUMB);
                         if (Temp1 <= Temp2)
                         {
                             Temp2 = Temp2 - Temp1;
@@ -169,7 +169,7 @@ namespace cxScrollBar
                     Temp2 = FBottomRightArrow.Top - FTopLeftArrow.Bottom;
                     if (FPageSize == 0)
                     {
-                        Temp1 = Windows.GetSystemMetrics(9);
+                        Temp1 = Windows.GetSystemMetrics(Windows.SM_CYVTHUMB);
                         if (Temp1 <= Temp2)
                         {
                             Temp2 = Temp2 - Temp1;
