@@ -78,27 +78,27 @@ namespace cxLookAndFeels
 		{
 			if (!Disposed_)
 			{
-				object tmp0 = FSystemPaletteChangedNotifier;
-				SysUtils.FreeAndNil(ref tmp0);
-				FSystemPaletteChangedNotifier = tmp0 as cxLookAndFeels.TcxSystemPaletteChangedNotifier;
+				object NotifierObj = FSystemPaletteChangedNotifier;
+				SysUtils.FreeAndNil(ref NotifierObj);
+				FSystemPaletteChangedNotifier = NotifierObj as cxLookAndFeels.TcxSystemPaletteChangedNotifier;
 				// While this flag is set, RemoveChangeListener leaves the list untouched, so
 				// listeners that detach themselves in MasterLookAndFeelDestroying do not shift the
 				// indexes this loop walks, and Changed raises nothing.
 				FIsDestruction = true;
 				{
-					int v0 = 0, tv0 = FChangeListenerList.Count - 1;
-					while (v0 <= tv0)
+					int I = 0, LastIndex = FChangeListenerList.Count - 1;
+					while (I <= LastIndex)
 					{
-						object vc0;
-						if (SysUtils.Supports(FChangeListenerList.get_Items(v0), typeof(cxLookAndFeels.IcxLookAndFeelNotificationListener).TypeHandle, out vc0))
-						(vc0 as cxLookAndFeels.IcxLookAndFeelNotificationListener).MasterLookAndFeelDestroying(this);
-						v0++;
+						object Listener;
+						if (SysUtils.Supports(FChangeListenerList.get_Items(I), typeof(cxLookAndFeels.IcxLookAndFeelNotificationListener).TypeHandle, out Listener))
+						(Listener as cxLookAndFeels.IcxLookAndFeelNotificationListener).MasterLookAndFeelDestroying(this);
+						I++;
 					}
 				}
 				FIsDestruction = false;
-				object tmp1 = FChangeListenerList;
-				SysUtils.FreeAndNil(ref tmp1);
-				FChangeListenerList = tmp1 as Borland.Vcl.TList;
+				object ListObj = FChangeListenerList;
+				SysUtils.FreeAndNil(ref ListObj);
+				FChangeListenerList = ListObj as Borland.Vcl.TList;
 				if (MasterLookAndFeel != null)
 				{
 					MasterLookAndFeel.RemoveChangeListener(this);
@@ -118,13 +118,13 @@ namespace cxLookAndFeels
 		{
 			if (Source is cxLookAndFeels.TcxLookAndFeel)
 			{
-				cxLookAndFeels.TcxLookAndFeel vc0 = (cxLookAndFeels.TcxLookAndFeel)Source;
+				cxLookAndFeels.TcxLookAndFeel SourceLookAndFeel = (cxLookAndFeels.TcxLookAndFeel)Source;
 				// The state is saved before the data, the assignments and the master are copied,
 				// so one Changed call reports everything that differs after the copy.
 				SaveState();
-				FData = vc0.FData;
-				FAssignedValues = vc0.FAssignedValues;
-				MasterLookAndFeel = vc0.MasterLookAndFeel;
+				FData = SourceLookAndFeel.FData;
+				FAssignedValues = SourceLookAndFeel.FAssignedValues;
+				MasterLookAndFeel = SourceLookAndFeel.MasterLookAndFeel;
 				CheckStateChanges();
 			}
 			else
@@ -137,12 +137,12 @@ namespace cxLookAndFeels
 		{
 			if (AListener != null)
 			{
-				bool vc1 = AListener.GetObject() is cxLookAndFeels.TcxLookAndFeelController;
+				bool IsController = AListener.GetObject() is cxLookAndFeels.TcxLookAndFeelController;
 				// A controller is accepted only as a listener of the root setting; on any other
 				// setting it is silently ignored. Duplicates are never added.
-				if (!(!FIsRootLookAndFeel & vc1) && FChangeListenerList.IndexOf(AListener) < 0)
+				if (!(!FIsRootLookAndFeel & IsController) && FChangeListenerList.IndexOf(AListener) < 0)
 				{
-					if (FIsRootLookAndFeel & vc1)
+					if (FIsRootLookAndFeel & IsController)
 					{
 						// Counts controllers attached to the root, so the root can reset itself
 						// once the last one detaches.
@@ -188,14 +188,14 @@ namespace cxLookAndFeels
 		{
 			if (AListener != null)
 			{
-				bool vc2 = AListener.GetObject() is cxLookAndFeels.TcxLookAndFeelController;
+				bool IsController = AListener.GetObject() is cxLookAndFeels.TcxLookAndFeelController;
 				if (FChangeListenerList.IndexOf(AListener) >= 0)
 				{
 					if (!FIsDestruction)
 					{
 						FChangeListenerList.Remove(AListener);
 					}
-					if (FIsRootLookAndFeel & vc2)
+					if (FIsRootLookAndFeel & IsController)
 					{
 						--cxLookAndFeels.Units.cxLookAndFeels.FLookAndFeelControllerCount;
 						// When the last controller leaves the root, its own assignments are
@@ -300,14 +300,14 @@ namespace cxLookAndFeels
 		
 		internal void SetKind(cxLookAndFeels.TcxLookAndFeelKind Value)
 		{
-			cxLookAndFeels.TcxLookAndFeelKind vc3 = Kind;
+			cxLookAndFeels.TcxLookAndFeelKind PrevKind = Kind;
 			// The value is marked as assigned before it is stored, so the comparison that follows
 			// sees the resolved value, which is now the local one.
 			FAssignedValues |= cxLookAndFeels.TcxLookAndFeelValues.lfvKind;
 			FData.Kind = Value;
 			// The comparison uses the resolved value, so setting the same kind that was previously
 			// inherited marks it as assigned but raises no change.
-			if (vc3 != InternalGetKind())
+			if (PrevKind != InternalGetKind())
 			{
 				Changed(cxLookAndFeels.TcxLookAndFeelValues.lfvKind);
 			}
@@ -338,10 +338,10 @@ namespace cxLookAndFeels
 		
 		internal void SetNativeStyle(bool Value)
 		{
-			bool vc4 = NativeStyle;
+			bool PrevNativeStyle = NativeStyle;
 			FAssignedValues |= cxLookAndFeels.TcxLookAndFeelValues.lfvNativeStyle;
 			FData.NativeStyle = Value;
-			if (vc4 != InternalGetNativeStyle())
+			if (PrevNativeStyle != InternalGetNativeStyle())
 			{
 				Changed(cxLookAndFeels.TcxLookAndFeelValues.lfvNativeStyle);
 			}
@@ -407,21 +407,21 @@ namespace cxLookAndFeels
 			FCurrentState.Kind = InternalGetKind();
 			FCurrentState.NativeStyle = InternalGetNativeStyle();
 			{
-				int vc5 = 0;
+				int I = 0;
 				// The index advances only when the list length is unchanged, so a listener that
 				// removes itself from the list during its notification does not cause the next
 				// listener to be skipped.
-				while (vc5 < FChangeListenerList.Count)
+				while (I < FChangeListenerList.Count)
 				{
-					int vc6 = FChangeListenerList.Count;
-					object vc7;
-					if (SysUtils.Supports(FChangeListenerList.get_Items(vc5), typeof(cxLookAndFeels.IcxLookAndFeelNotificationListener).TypeHandle, out vc7))
+					int PrevCount = FChangeListenerList.Count;
+					object Listener;
+					if (SysUtils.Supports(FChangeListenerList.get_Items(I), typeof(cxLookAndFeels.IcxLookAndFeelNotificationListener).TypeHandle, out Listener))
 					{
-						(vc7 as cxLookAndFeels.IcxLookAndFeelNotificationListener).MasterLookAndFeelChanged(this, AChangedValues);
+						(Listener as cxLookAndFeels.IcxLookAndFeelNotificationListener).MasterLookAndFeelChanged(this, AChangedValues);
 					}
-					if (vc6 == FChangeListenerList.Count)
+					if (PrevCount == FChangeListenerList.Count)
 					{
-						++vc5;
+						++I;
 					}
 				}
 			}
@@ -579,16 +579,16 @@ namespace cxLookAndFeels
 		/// </summary>
 		internal void CheckStateChanges()
 		{
-			cxLookAndFeels.TcxLookAndFeelValues vc8 = (cxLookAndFeels.TcxLookAndFeelValues)0;
+			cxLookAndFeels.TcxLookAndFeelValues ChangedValues = (cxLookAndFeels.TcxLookAndFeelValues)0;
 			if (FPrevState.Kind != InternalGetKind())
 			{
-				vc8 |= cxLookAndFeels.TcxLookAndFeelValues.lfvKind;
+				ChangedValues |= cxLookAndFeels.TcxLookAndFeelValues.lfvKind;
 			}
 			if (FPrevState.NativeStyle != InternalGetNativeStyle())
 			{
-				vc8 |= cxLookAndFeels.TcxLookAndFeelValues.lfvNativeStyle;
+				ChangedValues |= cxLookAndFeels.TcxLookAndFeelValues.lfvNativeStyle;
 			}
-			Changed(vc8);
+			Changed(ChangedValues);
 		}
 		#endregion
 		
@@ -674,8 +674,8 @@ namespace cxLookAndFeels
 			// Only values that are inherited (not assigned here) and that the master reports as
 			// changed are passed on. For example, with Kind assigned locally and the master
 			// changing both values, only lfvNativeStyle is forwarded.
-			cxLookAndFeels.TcxLookAndFeelValues vc9 = (cxLookAndFeels.TcxLookAndFeelValues.lfvKind | cxLookAndFeels.TcxLookAndFeelValues.lfvNativeStyle) & ~FAssignedValues & AChangedValues;
-			Changed(vc9);
+			cxLookAndFeels.TcxLookAndFeelValues ChangedValues = (cxLookAndFeels.TcxLookAndFeelValues.lfvKind | cxLookAndFeels.TcxLookAndFeelValues.lfvNativeStyle) & ~FAssignedValues & AChangedValues;
+			Changed(ChangedValues);
 		}
 		
 		void cxLookAndFeels.IcxLookAndFeelNotificationListener.MasterLookAndFeelChanged(cxLookAndFeels.TcxLookAndFeel Sender, cxLookAndFeels.TcxLookAndFeelValues AChangedValues)
