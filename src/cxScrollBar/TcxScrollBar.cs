@@ -81,31 +81,29 @@ namespace cxScrollBar
 
         internal void CalculateRects()
         {
-            TSize TempSize = new TSize();
-            int Temp1, Temp2, Temp3;
+            int SystemArrowSize, ArrowWidth, ArrowHeight;
             if (FKind == TScrollBarKind.sbHorizontal)
             {
-                TempSize = Units.cxScrollBar.GetScrollBarSize();
-                Temp1 = TempSize.cy;
+                SystemArrowSize = Units.cxScrollBar.GetScrollBarSize().cy;
                 // Each arrow is at most half the bar length, so the two arrows never overlap. For
                 // example, a 30-pixel-wide bar with a standard arrow size of 17 gets two 15-pixel
                 // arrows and no track.
-                if (Width / 2 < Temp1)
-                    Temp2 = Width / 2;
+                if (Width / 2 < SystemArrowSize)
+                    ArrowWidth = Width / 2;
                 else
-                    Temp2 = Temp1;
-                FTopLeftArrow = Types.Bounds(0, 0, Temp2, Height);
-                FBottomRightArrow = Types.Bounds(Width - Temp2, 0, Temp2, Height);
+                    ArrowWidth = SystemArrowSize;
+                FTopLeftArrow = Types.Bounds(0, 0, ArrowWidth, Height);
+                FBottomRightArrow = Types.Bounds(Width - ArrowWidth, 0, ArrowWidth, Height);
             }
             else
             {
-                Temp1 = Units.cxScrollBar.GetScrollBarSize().cx;
-                if (Height / 2 < Temp1)
-                    Temp3 = Height / 2;
+                SystemArrowSize = Units.cxScrollBar.GetScrollBarSize().cx;
+                if (Height / 2 < SystemArrowSize)
+                    ArrowHeight = Height / 2;
                 else
-                    Temp3 = Temp1;
-                FTopLeftArrow = Types.Bounds(0, 0, Width, Temp3);
-                FBottomRightArrow = Types.Bounds(0, Height - Temp3, Width, Temp3);
+                    ArrowHeight = SystemArrowSize;
+                FTopLeftArrow = Types.Bounds(0, 0, Width, ArrowHeight);
+                FBottomRightArrow = Types.Bounds(0, Height - ArrowHeight, Width, ArrowHeight);
             }
             CalculateThumbnailRect();
         }
