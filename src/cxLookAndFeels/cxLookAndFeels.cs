@@ -62,12 +62,12 @@ namespace cxLookAndFeels
                 // Count is read once before the loop; with no children LastIndex is -1 and the
                 // loop body never runs.
                 int LastIndex = AControl.ControlCount - 1;
-                object result;
+                object LookAndFeelContainer;
                 // Only controls exposing IcxLookAndFeelContainer get the master set; the children
                 // are still visited either way, so plain containers pass the style through to
                 // styled descendants.
-                if (SysUtils.Supports(AControl, typeof(IcxLookAndFeelContainer).TypeHandle, out result)) {
-                    (result as IcxLookAndFeelContainer).GetLookAndFeel().MasterLookAndFeel = AMasterLookAndFeel;
+                if (SysUtils.Supports(AControl, typeof(IcxLookAndFeelContainer).TypeHandle, out LookAndFeelContainer)) {
+                    (LookAndFeelContainer as IcxLookAndFeelContainer).GetLookAndFeel().MasterLookAndFeel = AMasterLookAndFeel;
                 }
                 for (I = 0; I <= LastIndex; I++) {
                     // Non-windowed children cannot hold children of their own and are skipped.
