@@ -1171,38 +1171,38 @@ namespace cxStorage
     
     public static string ClassName(StorageClassReference Self)
     {
-      return TObjectHelper.ClassName((ClassReference)Self);
+      return TObjectHelper.ClassName(Self);
     }
     
     public static bool ClassNameIs(StorageClassReference Self, [In] string Name)
     {
-      return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+      return TObjectHelper.ClassNameIs(Self, Name);
     }
     
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(StorageClassReference Self)
     {
-      return TObjectHelper.ClassParent((ClassReference)Self);
+      return TObjectHelper.ClassParent(Self);
     }
     
     public static System.Type ClassInfo(StorageClassReference Self)
     {
-      return TObjectHelper.ClassInfo((ClassReference)Self);
+      return TObjectHelper.ClassInfo(Self);
     }
     
     public static bool InheritsFrom(StorageClassReference Self, ClassReference AClass)
     {
-      return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+      return TObjectHelper.InheritsFrom(Self, AClass);
     }
     
     public static System.Reflection.MemberInfo MethodAddress(StorageClassReference Self, [In] string AName)
     {
-      return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+      return TObjectHelper.MethodAddress(Self, AName);
     }
     
     public static string MethodName(StorageClassReference Self, System.Reflection.MemberInfo ACode)
     {
-      return TObjectHelper.MethodName((ClassReference)Self, ACode);
+      return TObjectHelper.MethodName(Self, ACode);
     }
     
     public object FieldAddress([In] string AName)

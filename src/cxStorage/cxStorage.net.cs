@@ -393,44 +393,44 @@ namespace cxStorage
 		[TMethod(4u)]
 		public static string ClassName(StreamObjectDataFactory Self)
 		{
-			return TObjectHelper.ClassName((ClassReference) Self);
+			return TObjectHelper.ClassName(Self);
 		}
 
 		[TMethod(4u)]
 		public static bool ClassNameIs(StreamObjectDataFactory Self, [In] string Name)
 		{
-			return TObjectHelper.ClassNameIs((ClassReference) Self, Name);
+			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 
 		[TMethod(4u)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(StreamObjectDataFactory Self)
 		{
-			return TObjectHelper.ClassParent((ClassReference) Self);
+			return TObjectHelper.ClassParent(Self);
 		}
 
 		[TMethod(4u)]
 		public static Type ClassInfo(StreamObjectDataFactory Self)
 		{
-			return TObjectHelper.ClassInfo((ClassReference) Self);
+			return TObjectHelper.ClassInfo(Self);
 		}
 
 		[TMethod(4u)]
 		public static bool InheritsFrom(StreamObjectDataFactory Self, ClassReference AClass)
 		{
-			return TObjectHelper.InheritsFrom((ClassReference) Self, AClass);
+			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 
 		[TMethod(4u)]
 		public static System.Reflection.MemberInfo MethodAddress(StreamObjectDataFactory Self, [In] string AName)
 		{
-			return TObjectHelper.MethodAddress((ClassReference) Self, AName);
+			return TObjectHelper.MethodAddress(Self, AName);
 		}
 
 		[TMethod(4u)]
 		public static string MethodName(StreamObjectDataFactory Self, System.Reflection.MemberInfo ACode)
 		{
-			return TObjectHelper.MethodName((ClassReference) Self, ACode);
+			return TObjectHelper.MethodName(Self, ACode);
 		}
 
 		public object FieldAddress([In] string AName)
@@ -666,44 +666,44 @@ namespace cxStorage
 		[TMethod(4u)]
 		public static string ClassName(StreamPropertyDataFactory Self)
 		{
-			return TObjectHelper.ClassName((ClassReference) Self);
+			return TObjectHelper.ClassName(Self);
 		}
 
 		[TMethod(4u)]
 		public static bool ClassNameIs(StreamPropertyDataFactory Self, [In] string Name)
 		{
-			return TObjectHelper.ClassNameIs((ClassReference) Self, Name);
+			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 
 		[TMethod(4u)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(StreamPropertyDataFactory Self)
 		{
-			return TObjectHelper.ClassParent((ClassReference) Self);
+			return TObjectHelper.ClassParent(Self);
 		}
 
 		[TMethod(4u)]
 		public static Type ClassInfo(StreamPropertyDataFactory Self)
 		{
-			return TObjectHelper.ClassInfo((ClassReference) Self);
+			return TObjectHelper.ClassInfo(Self);
 		}
 
 		[TMethod(4u)]
 		public static bool InheritsFrom(StreamPropertyDataFactory Self, ClassReference AClass)
 		{
-			return TObjectHelper.InheritsFrom((ClassReference) Self, AClass);
+			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 
 		[TMethod(4u)]
 		public static System.Reflection.MemberInfo MethodAddress(StreamPropertyDataFactory Self, [In] string AName)
 		{
-			return TObjectHelper.MethodAddress((ClassReference) Self, AName);
+			return TObjectHelper.MethodAddress(Self, AName);
 		}
 
 		[TMethod(4u)]
 		public static string MethodName(StreamPropertyDataFactory Self, System.Reflection.MemberInfo ACode)
 		{
-			return TObjectHelper.MethodName((ClassReference) Self, ACode);
+			return TObjectHelper.MethodName(Self, ACode);
 		}
 
 		public object FieldAddress([In] string AName)
