@@ -81,16 +81,15 @@ namespace cxStorage.Units
 		/// </summary>
 		public static string StringToHexString([In] string AString)
 		{
-			int I, tmp;
+			int I;
 			string result;
 			result = "";
-			tmp = AString?.Length ?? 0;
-			int FORLIM = tmp;
+			int FORLIM = AString?.Length ?? 0;
 			for (I = 1; I <= FORLIM; I++)
 			{
 				// Each char becomes two hex digits. This only keeps data intact when every char is
 				// below 256, as it is for chars that come from stream bytes.
-				result += IntToHex((int)AString[I - 1], 2);
+				result += IntToHex(AString[I - 1], 2);
 			}
 			return result;
 		}
@@ -246,8 +245,7 @@ namespace cxStorage.Units
 			int result = -1;
 			string S = UpperCase(AStr);
 			int FORLIM = 0;
-			string[] tempWithVar = b.AEnumNames;
-			tmp = (tempWithVar != null ? tempWithVar.Length : 0) - 1;
+			tmp = (b.AEnumNames != null ? b.AEnumNames.Length : 0) - 1;
 			I = FORLIM;
 			if (tmp >= I)
 			{
