@@ -168,16 +168,16 @@ public class TcxRegistryWriter : TcxCustomWriter, System.IDisposable {
             FRegistry.CreateKey(APath);
             FRegistry.OpenKey(APath, false);
             {
-                string _PathT2;
+                string savedPath;
                 // The current path is saved so the object's own key can be reopened after writing
                 // the class name.
-                _PathT2 = FRegistry.CurrentPath;
+                savedPath = FRegistry.CurrentPath;
                 FRegistry.CreateKey("[ClassName]");
                 FRegistry.OpenKey("[ClassName]", false);
                 FRegistry.WriteString("ClassName", AClassName);
                 FRegistry.CloseKey();
                 // Properties written next go into this object's key, not into "[ClassName]".
-                FRegistry.OpenKey(_PathT2, false);
+                FRegistry.OpenKey(savedPath, false);
             }
         }
         finally {
@@ -191,22 +191,22 @@ public class TcxRegistryWriter : TcxCustomWriter, System.IDisposable {
         TStringList AParents;
         string APath = null;
         int I;
-        string _GenRegistryPathT1;
-        int _Hi2T2;
-        int _StepT2;
+        string parentPath;
+        int lastIndex;
+        int step;
         FRegistry.CloseKey();
         AParents = new TStringList();
         try {
             
             cxStorage.Units.cxStorage.ExtractObjectFullName(AObjectName, AParents, ref APath);
-            _GenRegistryPathT1 = cxStorage.Units.cxStorage.GenRegistryPath(FStorageName);
-            _StepT2 = 1;
+            parentPath = cxStorage.Units.cxStorage.GenRegistryPath(FStorageName);
+            step = 1;
             // Builds the root path plus each parent name; with no parents this is the root key
             // itself.
-            for (I = 0, _Hi2T2 = AParents.Count - 1; I <= _Hi2T2; I += _StepT2) {
-                _GenRegistryPathT1 = _GenRegistryPathT1 + "\\" + AParents[I];
+            for (I = 0, lastIndex = AParents.Count - 1; I <= lastIndex; I += step) {
+                parentPath = parentPath + "\\" + AParents[I];
             }
-            FRegistry.OpenKey(_GenRegistryPathT1, false);
+            FRegistry.OpenKey(parentPath, false);
         }
         finally {
             AParents.Free();
