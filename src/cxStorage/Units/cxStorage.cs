@@ -414,7 +414,7 @@ namespace cxStorage.Units
 		public static void InitializeStorage()
 		{
 		}
-		#region ComponentTranslator-helper-struct-class declarations
+		#region References to the unit's types
 		private static class StorageTypeReferenceHolder
 		{
 			private static IcxStoredObject IcxStoredObject;
