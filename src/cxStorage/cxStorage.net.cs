@@ -459,15 +459,6 @@ namespace cxStorage
 		}
 
 		private const int vtNull = 0;
-		private const int vtBoolean = 1;
-		private const int vtByte = 2;
-		private const int vtCurrency = 3;
-		private const int vtDate = 4;
-		private const int vtDouble = 5;
-		private const int vtInteger = 6;
-		private const int vtSingle = 7;
-		private const int vtString = 8;
-		private const int vtWideString = 9;
 
 		private const int varEmpty = 0;
 		private const int varNull = 1;
@@ -507,32 +498,32 @@ namespace cxStorage
 				// Nothing follows a null tag. FValue keeps the Null it was constructed with.
 				case vtNull:
 					break;
-				case vtBoolean:
+				case cxStorage.Units.cxStorage.cxStreamBoolean:
 					FValue = AReader.ReadBoolean();
 					break;
-				case vtByte:
+				case cxStorage.Units.cxStorage.cxStreamChar:
 					// A byte is stored as a single char and converted back to its ordinal.
 					FValue = (byte) AReader.ReadChar();
 					break;
-				case vtCurrency:
+				case cxStorage.Units.cxStorage.cxStreamCurrency:
 					FValue = AReader.ReadCurrency();
 					break;
-				case vtDate:
+				case cxStorage.Units.cxStorage.cxStreamDate:
 					FValue = AReader.ReadDate();
 					break;
-				case vtDouble:
+				case cxStorage.Units.cxStorage.cxStreamFloat:
 					FValue = AReader.ReadFloat();
 					break;
-				case vtInteger:
+				case cxStorage.Units.cxStorage.cxStreamInteger:
 					FValue = AReader.ReadInteger();
 					break;
-				case vtSingle:
+				case cxStorage.Units.cxStorage.cxStreamSingle:
 					FValue = AReader.ReadSingle();
 					break;
-				case vtString:
+				case cxStorage.Units.cxStorage.cxStreamString:
 					FValue = AReader.ReadString();
 					break;
-				case vtWideString:
+				case cxStorage.Units.cxStorage.cxStreamWideString:
 					FValue = AReader.ReadWideString();
 					break;
 			}
@@ -552,8 +543,8 @@ namespace cxStorage
 					goto default;
 				case varNull:
 					goto default;
-				// All integer variant kinds share the vtInteger tag and are narrowed to Int32. For
-				// example, a Word of 500 is written as tag 6 followed by 500.
+				// All integer variant kinds share the cxStreamInteger tag and are narrowed to Int32.
+				// For example, a Word of 500 is written as tag 6 followed by 500.
 				case varSmallint:
 				case varInteger:
 				case varShortInt:
@@ -561,29 +552,29 @@ namespace cxStorage
 				case varLongWord:
 				case varInt64:
 				case varUInt64:
-					AWriter.WriteInteger(vtInteger);
+					AWriter.WriteInteger(cxStorage.Units.cxStorage.cxStreamInteger);
 					AWriter.WriteInteger(Convert.ToInt32(FValue));
 					break;
 				case varSingle:
-					AWriter.WriteInteger(vtSingle);
+					AWriter.WriteInteger(cxStorage.Units.cxStorage.cxStreamSingle);
 					AWriter.WriteSingle(Convert.ToSingle(FValue));
 					break;
 				case varDouble:
-					AWriter.WriteInteger(vtDouble);
+					AWriter.WriteInteger(cxStorage.Units.cxStorage.cxStreamFloat);
 					AWriter.WriteFloat(Convert.ToDouble(FValue));
 					break;
 				case varCurrency:
-					AWriter.WriteInteger(vtCurrency);
+					AWriter.WriteInteger(cxStorage.Units.cxStorage.cxStreamCurrency);
 					AWriter.WriteCurrency((Currency) Convert.ToDecimal(FValue));
 					break;
 				case varDate:
-					AWriter.WriteInteger(vtDate);
+					AWriter.WriteInteger(cxStorage.Units.cxStorage.cxStreamDate);
 					AWriter.WriteDate(Convert.ToDateTime(FValue));
 					break;
-				// OLE strings use the vtString tag and are read back with ReadString, not
+				// OLE strings use the cxStreamString tag and are read back with ReadString, not
 				// ReadWideString.
 				case varOleStr:
-					AWriter.WriteInteger(vtString);
+					AWriter.WriteInteger(cxStorage.Units.cxStorage.cxStreamString);
 					AWriter.WriteString(Convert.ToString(FValue));
 					break;
 				case varDispatch:
@@ -591,7 +582,7 @@ namespace cxStorage
 				case varError:
 					goto default;
 				case varBoolean:
-					AWriter.WriteInteger(vtBoolean);
+					AWriter.WriteInteger(cxStorage.Units.cxStorage.cxStreamBoolean);
 					AWriter.WriteBoolean(Convert.ToBoolean(FValue));
 					break;
 				case varVariant:
@@ -601,7 +592,7 @@ namespace cxStorage
 				case varDecimal:
 					goto default;
 				case varByte:
-					AWriter.WriteInteger(vtByte);
+					AWriter.WriteInteger(cxStorage.Units.cxStorage.cxStreamChar);
 					AWriter.WriteChar(Convert.ToChar(FValue));
 					break;
 				default:
