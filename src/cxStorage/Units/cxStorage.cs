@@ -239,20 +239,20 @@ namespace cxStorage.Units
 			SV = "[" + SV + "]";
 			return SV;
 		}
-		internal static int FindEnumIndex([In] ref EnumNameList b, [In] string AStr)
+		internal static int FindEnumIndex([In] ref EnumNameList AEnumList, [In] string AStr)
 		{
 			int tmp, I;
 			int result = -1;
 			string S = UpperCase(AStr);
 			int FORLIM = 0;
-			tmp = (b.AEnumNames != null ? b.AEnumNames.Length : 0) - 1;
+			tmp = (AEnumList.AEnumNames != null ? AEnumList.AEnumNames.Length : 0) - 1;
 			I = FORLIM;
 			if (tmp >= I)
 			{
 				tmp++;
 				do
 				{
-					if (string.Compare(S, UpperCase(b.AEnumNames[I])) == 0)
+					if (string.Compare(S, UpperCase(AEnumList.AEnumNames[I])) == 0)
 					{
 						result = I;
 						break;
@@ -262,15 +262,15 @@ namespace cxStorage.Units
 			}
 			return result;
 		}
-		internal static void AddEnumFlag([In] ref EnumNameList b, [In] string AStr)
+		internal static void AddEnumFlag([In] ref EnumNameList AEnumList, [In] string AStr)
 		{
-			int I = FindEnumIndex(ref b, AStr);
+			int I = FindEnumIndex(ref AEnumList, AStr);
 			if (I != -1)
 			{
 				// Names that are not found are skipped silently, unlike in StringToEnumeration,
 				// which throws.
 				I = 1 << I;
-				b.AInt |= I;
+				AEnumList.AInt |= I;
 			}
 		}
 		public static void StringToSet(string AString, ref object ASet, int ASize, params string[] AEnumNames)
