@@ -182,9 +182,8 @@ namespace cxStorage.Units
 			int tmp, I;
 			int result;
 			string S = UpperCase(AValue);
-			int FORLIM = 0;
 			tmp = (AEnumNames != null ? AEnumNames.Length : 0) - 1;
-			I = FORLIM;
+			I = 0;
 			if (tmp >= I)
 			{
 				tmp++;
@@ -244,9 +243,8 @@ namespace cxStorage.Units
 			int tmp, I;
 			int result = -1;
 			string S = UpperCase(AStr);
-			int FORLIM = 0;
 			tmp = (AEnumList.AEnumNames != null ? AEnumList.AEnumNames.Length : 0) - 1;
-			I = FORLIM;
+			I = 0;
 			if (tmp >= I)
 			{
 				tmp++;
@@ -293,9 +291,8 @@ namespace cxStorage.Units
 					string S = "";
 					AString = AString.Substring(1);
 					AString = AString.Substring(0, (AString?.Length ?? 0) - 1);
-					int FORLIM = 1;
 					tmp = AString?.Length ?? 0;
-					I = FORLIM;
+					I = 1;
 					if (tmp >= I)
 					{
 						tmp++;
@@ -361,9 +358,8 @@ namespace cxStorage.Units
 				AObjectName = "";
 				int I, tmp;
 				string S = "";
-				int FORLIM = 1;
 				tmp = AObjectFullName?.Length ?? 0;
-				I = FORLIM;
+				I = 1;
 				if (tmp >= I)
 				{
 					tmp++;
