@@ -15,7 +15,7 @@ namespace cxStyleSheetEditor
 	public partial class TfrmcxStyleSheetEditor : TForm
 	{
 
-		#region __gm_members_
+		#region Controls and fields
 
 		public TPanel pnlBottom;
 		public TPanel pnlButtons;
@@ -47,7 +47,7 @@ namespace cxStyleSheetEditor
 		internal TcxCustomStyleSheet FStyleSheet;
 		#endregion 
 
-		#region __gm_de_lbStylesClick_c4391ce03e9176b74578f234a7c82bfd
+		#region lbStylesClick
 
 		public void lbStylesClick(object Sender)
 		{
@@ -55,7 +55,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_lbStylesMeasureItem_5e3f6a7c30ff12798b7956c8306b2935
+		#region lbStylesMeasureItem
 
 		public void lbStylesMeasureItem(TWinControl Control, int Index, ref int Height)
 		{
@@ -74,7 +74,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_lbStylesDrawItem_31a6e09d4d6c35cf6df59acf5a26ae96
+		#region lbStylesDrawItem
 
 		public void lbStylesDrawItem(TWinControl Control, int Index, TRect Rect, TOwnerDrawState State)
 		{
@@ -123,7 +123,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_cbClick_d9086e8ba7292a56ca84e513a5086a01
+		#region cbClick
 
 		public void cbClick(object Sender)
 		{
@@ -151,7 +151,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_btnColor1Click_0810c2582911948b2fff404382dde9e9
+		#region btnColor1Click
 
 		public void btnColor1Click(object Sender)
 		{
@@ -184,7 +184,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_btnFont1Click_51085f42a31afcc4adac085ac9575e56
+		#region btnFont1Click
 
 		public void btnFont1Click(object Sender)
 		{
@@ -219,7 +219,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_btnBitmapClick_d7e549c99ae8c5b93e07053aae971a4c
+		#region btnBitmapClick
 
 		public void btnBitmapClick(object Sender)
 		{
@@ -258,7 +258,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_GetCheckBoxStyleValue_c89b2c74d7a9d7bf172af75ded23d975
+		#region GetCheckBoxStyleValue
 
 		/// <summary>
 		/// Any check box that is neither cbBitmap nor cbColor maps to svFont.
@@ -281,7 +281,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_GetFirstSelectedStyle_ec7696b3dd76689485f436c591afdc6d
+		#region GetFirstSelectedStyle
 
 		/// <summary>
 		/// Returns null when nothing is selected. Callers that read its result need SelCount &gt;
@@ -306,7 +306,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_RecreateListBox_b33ad484692083e57f3895989037bf55
+		#region RecreateListBox
 
 		/// <summary>
 		/// Recreating the window lets owner-draw items be measured again. The multi-selection is
@@ -344,7 +344,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_SetSelectedStylesAssignValue_9f9faad4f25d91d5e497b93218fb754b
+		#region SetSelectedStylesAssignValue
 
 		internal void SetSelectedStylesAssignValue(TCheckBox ACheckBox)
 		{
@@ -376,7 +376,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_SetStyles_c9504d6051a03da6638cf3b3b65bac61
+		#region SetStyles
 
 		internal void SetStyles(TcxCustomStyleSheet AStyleSheet)
 		{
@@ -438,7 +438,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_UpdateStyles_10567a54bbfcf04fd6ac97b8fbad4c31
+		#region UpdateStyles
 
 		/// <summary>
 		/// Writes the edited styles back into AStyleSheet, naming them through AGetStyleName.
@@ -449,7 +449,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_UpdateState_f49b69c7b4d085a0b1125d7de3b4854c
+		#region UpdateState
 
 		internal void UpdateState()
 		{
@@ -470,7 +470,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_ToStyleValues_a61d21853c9580783c2bcfdfd28fb067
+		#region ToStyleValues
 
 		/// <summary>
 		/// svFont also covers svTextColor, so the Font check box turns both values on or off.
@@ -509,7 +509,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_UpdateCheckBoxState_1eac8f0ecfb9f3074178a097eb889f2d
+		#region UpdateCheckBoxState
 
 		/// <summary>
 		/// Sets the check box to checked, unchecked or grayed according to the current selection,
@@ -525,7 +525,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_GetCheckBoxState
+		#region GetCheckBoxState
 
 		/// <summary>
 		/// Unchecked with nothing selected; checked or unchecked when every selected style agrees
@@ -545,7 +545,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_de_AllSelectedMatchState_8aafcb7cc9c72c47badef58c088c4259
+		#region AllSelectedMatchState
 
 		/// <summary>
 		/// Returns true when every selected style has the same assigned state for the value as the
@@ -580,7 +580,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_c_TfrmcxStyleSheetEditor
+		#region Constructor
 
 		public TfrmcxStyleSheetEditor(System.ComponentModel.Component AOwner): base(AOwner)
 		{
@@ -589,7 +589,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion
-		#region __gm_d_TfrmcxStyleSheetEditor
+		#region Destroy
 
 		public override void Destroy()
 		{
@@ -609,7 +609,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion
-		#region __gm_c_cxStyleSheetEditor_initialization
+		#region Unit initialization
 
 		static TfrmcxStyleSheetEditor()
 		{
@@ -617,7 +617,7 @@ namespace cxStyleSheetEditor
 		}
 
 		#endregion 
-		#region __gm_c_CreateNew_a29beb8cfc7ec05dbc3bcec91f6b00ca
+		#region CreateNew constructor
 
 		[Borland.Delphi.TIdentifier("CreateNew")]
 		public TfrmcxStyleSheetEditor(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(Borland.Vcl.TCreateMode.cmNormal)] Borland.Vcl.TCreateMode CreateMode): base(AOwner, Dummy, CreateMode)
