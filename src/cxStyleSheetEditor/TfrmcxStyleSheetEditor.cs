@@ -63,13 +63,13 @@ namespace cxStyleSheetEditor
 			// box's default item height. The two pixels added give the text a small margin.
 			if (Index < FStyleList.Count && ((FStyleList[Index] as TcxStyle).AssignedValues & cxStyles.TcxStyleValues.svFont) != 0)
 			{
-				TcxCanvas b = new TcxCanvas(lbStyles.Canvas);
+				TcxCanvas LCanvas = new TcxCanvas(lbStyles.Canvas);
 				try
 				{
-					b.Font.Assign((FStyleList[Index] as TcxStyle).Font);
-					Height = b.TextHeight(lbStyles.Items[Index]) + 2;
+					LCanvas.Font.Assign((FStyleList[Index] as TcxStyle).Font);
+					Height = LCanvas.TextHeight(lbStyles.Items[Index]) + 2;
 				}
-				finally { b.Free(); }
+				finally { LCanvas.Free(); }
 			}
 		}
 
@@ -78,47 +78,47 @@ namespace cxStyleSheetEditor
 
 		public void lbStylesDrawItem(TWinControl Control, int Index, TRect Rect, TOwnerDrawState State)
 		{
-			TcxStyle g;
+			TcxStyle LStyle;
 			// On a selected row the selection colors are kept, so neither the style's background
 			// color nor its bitmap nor its text color is applied.
-			bool h = (State & Borland.Vcl.TOwnerDrawState.odSelected) != 0;
-			g = FStyleList[Index] as TcxStyle;
+			bool LSelected = (State & Borland.Vcl.TOwnerDrawState.odSelected) != 0;
+			LStyle = FStyleList[Index] as TcxStyle;
 			// The brush color set here is used by the plain FillRect below whenever no bitmap is
 			// drawn.
-			if (!h && (g.AssignedValues & cxStyles.TcxStyleValues.svColor) != 0)
+			if (!LSelected && (LStyle.AssignedValues & cxStyles.TcxStyleValues.svColor) != 0)
 			{
-				lbStyles.Canvas.Brush.Color = g.Color;
+				lbStyles.Canvas.Brush.Color = LStyle.Color;
 			}
-			if (!h && (g.AssignedValues & cxStyles.TcxStyleValues.svBitmap) != 0)
+			if (!LSelected && (LStyle.AssignedValues & cxStyles.TcxStyleValues.svBitmap) != 0)
 			{
 				// FCanvas is a shared wrapper and is pointed at the list box canvas on each draw,
 				// so it never keeps a stale canvas.
 				FCanvas.Canvas = lbStyles.Canvas;
-				FCanvas.FillRect(Rect, g.Bitmap, false);
+				FCanvas.FillRect(Rect, LStyle.Bitmap, false);
 			}
 			else {
 					lbStyles.Canvas.FillRect(Rect);
 				}
-			int i = DrawTextBiDiModeFlags(Borland.Vcl.Units.Windows.DT_NOPREFIX | Borland.Vcl.Units.Windows.DT_SINGLELINE | Borland.Vcl.Units.Windows.DT_VCENTER);
+			int LFlags = DrawTextBiDiModeFlags(Borland.Vcl.Units.Windows.DT_NOPREFIX | Borland.Vcl.Units.Windows.DT_SINGLELINE | Borland.Vcl.Units.Windows.DT_VCENTER);
 			Rect.Left = Rect.Left + 2;
-			Borland.Vcl.TColor j;
-			string k = lbStyles.Items[Index];
-			if ((g.AssignedValues & cxStyles.TcxStyleValues.svFont) != 0)
+			Borland.Vcl.TColor LFontColor;
+			string LText = lbStyles.Items[Index];
+			if ((LStyle.AssignedValues & cxStyles.TcxStyleValues.svFont) != 0)
 			{
 				// The style's font is applied but the current font color is kept. Text color is
 				// applied separately below from svTextColor and only when the row is not selected.
-				j = lbStyles.Canvas.Font.Color;
-				lbStyles.Canvas.Font.Assign(g.Font);
-				lbStyles.Canvas.Font.Color = j;
+				LFontColor = lbStyles.Canvas.Font.Color;
+				lbStyles.Canvas.Font.Assign(LStyle.Font);
+				lbStyles.Canvas.Font.Color = LFontColor;
 			}
-			if (((g.AssignedValues & cxStyles.TcxStyleValues.svTextColor) != 0) && !h)
+			if (((LStyle.AssignedValues & cxStyles.TcxStyleValues.svTextColor) != 0) && !LSelected)
 			{
-				lbStyles.Canvas.Font.Color = g.TextColor;
+				lbStyles.Canvas.Font.Color = LStyle.TextColor;
 			}
 			// A clear brush lets the text be drawn over the bitmap or color fill without erasing
 			// it. The brush is set back to solid right after.
 			lbStyles.Canvas.Brush.Style = Borland.Vcl.TBrushStyle.bsClear;
-			Borland.Vcl.Units.Windows.DrawText(lbStyles.Canvas.Handle, k, k?.Length ?? 0, ref Rect, (uint)(i));
+			Borland.Vcl.Units.Windows.DrawText(lbStyles.Canvas.Handle, LText, LText?.Length ?? 0, ref Rect, (uint)(LFlags));
 			lbStyles.Canvas.Brush.Style = Borland.Vcl.TBrushStyle.bsSolid;
 		}
 
@@ -165,14 +165,14 @@ namespace cxStyleSheetEditor
 			{
 				try
 				{
-					int c;
-					int d = lbStyles.Items.Count - 1;
-					c = 0;
-					for (; ((d >= c)); c += 1)
+					int I;
+					int LLast = lbStyles.Items.Count - 1;
+					I = 0;
+					for (; ((LLast >= I)); I += 1)
 					{
-						if (lbStyles.get_Selected(c))
+						if (lbStyles.get_Selected(I))
 						{
-							(FStyleList[c] as TcxStyle).Color = ColorDialog.Color;
+							(FStyleList[I] as TcxStyle).Color = ColorDialog.Color;
 						}
 					}
 				}
@@ -199,15 +199,15 @@ namespace cxStyleSheetEditor
 			{
 				try
 				{
-					int c;
-					int d = lbStyles.Items.Count - 1;
-					c = 0;
-					for (; ((d >= c)); c += 1)
+					int I;
+					int LLast = lbStyles.Items.Count - 1;
+					I = 0;
+					for (; ((LLast >= I)); I += 1)
 					{
-						if (lbStyles.get_Selected(c))
+						if (lbStyles.get_Selected(I))
 						{
-							(FStyleList[c] as TcxStyle).Font.Assign(FontDialog.Font);
-							(FStyleList[c] as TcxStyle).TextColor = FontDialog.Font.Color;
+							(FStyleList[I] as TcxStyle).Font.Assign(FontDialog.Font);
+							(FStyleList[I] as TcxStyle).TextColor = FontDialog.Font.Color;
 						}
 					}
 				}
@@ -223,26 +223,26 @@ namespace cxStyleSheetEditor
 
 		public void btnBitmapClick(object Sender)
 		{
-			TOpenPictureDialog b = new TOpenPictureDialog((System.ComponentModel.Component)(null));
+			TOpenPictureDialog LDialog = new TOpenPictureDialog((System.ComponentModel.Component)(null));
 			try
 			{
-				b.Filter = "All (*.bmp;*.jpg;*.jpeg;*.gif;*.png;*.tif;*.tiff)|*.bmp;*.jpg;*.jpeg;*.gif;*.png;*.tif;*.tiff|" + "Bitmaps (*.bmp)|*.bmp|" + "JPEG Images (*.jpg)|*.jpg|" + "JPEG Images (*.jpeg)|*.jpeg|" + "GIF Images (*.gif)|*.gif|" + "PNG Images (*.png)|*.png|" + "TIFF Images (*.tif)|*.tif|" + "TIFF Images (*.tiff)|*.tiff";
-				b.Options = Borland.Vcl.TOpenOptions.ofHideReadOnly | Borland.Vcl.TOpenOptions.ofFileMustExist | Borland.Vcl.TOpenOptions.ofEnableSizing;
+				LDialog.Filter = "All (*.bmp;*.jpg;*.jpeg;*.gif;*.png;*.tif;*.tiff)|*.bmp;*.jpg;*.jpeg;*.gif;*.png;*.tif;*.tiff|" + "Bitmaps (*.bmp)|*.bmp|" + "JPEG Images (*.jpg)|*.jpg|" + "JPEG Images (*.jpeg)|*.jpeg|" + "GIF Images (*.gif)|*.gif|" + "PNG Images (*.png)|*.png|" + "TIFF Images (*.tif)|*.tif|" + "TIFF Images (*.tiff)|*.tiff";
+				LDialog.Options = Borland.Vcl.TOpenOptions.ofHideReadOnly | Borland.Vcl.TOpenOptions.ofFileMustExist | Borland.Vcl.TOpenOptions.ofEnableSizing;
 				// The dialog is cleared each time and freed after use. The chosen file is loaded
 				// into every selected style's bitmap.
-				b.FileName = "";
-				if (b.Execute())
+				LDialog.FileName = "";
+				if (LDialog.Execute())
 				{
 					try
 					{
-						int c;
-						int d = lbStyles.Items.Count - 1;
-						c = 0;
-						for (; ((d >= c)); c += 1)
+						int I;
+						int LLast = lbStyles.Items.Count - 1;
+						I = 0;
+						for (; ((LLast >= I)); I += 1)
 						{
-							if (lbStyles.get_Selected(c))
+							if (lbStyles.get_Selected(I))
 							{
-								(FStyleList[c] as TcxStyle).Bitmap.LoadFromFile(b.FileName);
+								(FStyleList[I] as TcxStyle).Bitmap.LoadFromFile(LDialog.FileName);
 							}
 						}
 					}
@@ -253,7 +253,7 @@ namespace cxStyleSheetEditor
 				}
 			}
 			finally {
-					b.Free();
+					LDialog.Free();
 				}
 		}
 
@@ -265,19 +265,19 @@ namespace cxStyleSheetEditor
 		/// </summary>
 		internal cxStyles.TcxStyleValue GetCheckBoxStyleValue(TCheckBox ACheckBox)
 		{
-			cxStyles.TcxStyleValue b;
+			cxStyles.TcxStyleValue Result;
 			if (object.Equals(ACheckBox, cbBitmap))
 			{
-				b = cxStyles.TcxStyleValue.svBitmap;
+				Result = cxStyles.TcxStyleValue.svBitmap;
 			}
 			else if (object.Equals(ACheckBox, cbColor))
 			{
-				b = cxStyles.TcxStyleValue.svColor;
+				Result = cxStyles.TcxStyleValue.svColor;
 			}
 			else {
-					b = cxStyles.TcxStyleValue.svFont;
+					Result = cxStyles.TcxStyleValue.svFont;
 				}
-				return b;
+				return Result;
 		}
 
 		#endregion 
@@ -289,20 +289,20 @@ namespace cxStyleSheetEditor
 		/// </summary>
 		internal cxStyles.TcxStyle GetFirstSelectedStyle()
 		{
-			cxStyles.TcxStyle e = null;
+			cxStyles.TcxStyle Result = null;
 			int f = 0;
-			int g = lbStyles.Items.Count - 1, h = f;
-			if (g >= h) {
-				g++;
+			int LStop = lbStyles.Items.Count - 1, I = f;
+			if (LStop >= I) {
+				LStop++;
 				do {
-					if (lbStyles.get_Selected(h))
+					if (lbStyles.get_Selected(I))
 					{
-						e = FStyleList[h] as TcxStyle;
+						Result = FStyleList[I] as TcxStyle;
 						break;
 					}
-				} while(++h != g);
+				} while(++I != LStop);
 			}
-			return e;
+			return Result;
 		}
 
 		#endregion 
@@ -314,32 +314,32 @@ namespace cxStyleSheetEditor
 		/// </summary>
 		internal void RecreateListBox(TListBox AListBox)
 		{
-			TList f = new TList();
+			TList LSelected = new TList();
 			try
 			{
 				int g = 0;
-				int h = AListBox.Items.Count - 1, i = g;
-				if (h >= i) {
-					h++;
+				int LItemStop = AListBox.Items.Count - 1, I = g;
+				if (LItemStop >= I) {
+					LItemStop++;
 					do {
-						if (AListBox.get_Selected(i))
+						if (AListBox.get_Selected(I))
 						{
-							f.Add((System.IntPtr)i);
+							LSelected.Add((System.IntPtr)I);
 						}
-					} while(++i != h);
+					} while(++I != LItemStop);
 				}
 				cxControls.Units.cxControls.RecreateControlWnd(AListBox);
 				int j = 0;
-				int k = f.Count - 1, l = j;
-				if (k >= l) {
-					k++;
+				int LSelectedStop = LSelected.Count - 1, J = j;
+				if (LSelectedStop >= J) {
+					LSelectedStop++;
 					do {
-						AListBox.set_Selected((int)(System.IntPtr)(f[l]), true);
-					} while(++l != k);
+						AListBox.set_Selected((int)(System.IntPtr)(LSelected[J]), true);
+					} while(++J != LSelectedStop);
 				}
 			}
 			finally {
-					f.Free();
+					LSelected.Free();
 				}
 		}
 
@@ -348,30 +348,30 @@ namespace cxStyleSheetEditor
 
 		internal void SetSelectedStylesAssignValue(TCheckBox ACheckBox)
 		{
-			cxStyles.TcxStyle e;
-			cxStyles.TcxStyleValues f = ToStyleValues(GetCheckBoxStyleValue(ACheckBox));
+			cxStyles.TcxStyle LStyle;
+			cxStyles.TcxStyleValues LValues = ToStyleValues(GetCheckBoxStyleValue(ACheckBox));
 			int g = 0;
-			int h = lbStyles.Items.Count - 1, i = g;
-			if (h >= i) {
-				h++;
+			int LStop = lbStyles.Items.Count - 1, I = g;
+			if (LStop >= I) {
+				LStop++;
 				do {
-					if (lbStyles.get_Selected(i))
+					if (lbStyles.get_Selected(I))
 					{
-						e = FStyleList[i] as TcxStyle;
+						LStyle = FStyleList[I] as TcxStyle;
 						if (ACheckBox.Checked)
 						{
 							// Checking Bitmap assigns it only to styles whose bitmap passes
 							// VerifyBitmap. Unchecking always clears the flag.
-							if (!object.Equals(ACheckBox, cbBitmap) || cxStyleSheetEditor.Units.cxStyleSheetEditor.VerifyBitmap(e.Bitmap))
+							if (!object.Equals(ACheckBox, cbBitmap) || cxStyleSheetEditor.Units.cxStyleSheetEditor.VerifyBitmap(LStyle.Bitmap))
 							{
-								e.AssignedValues = e.AssignedValues | f;
+								LStyle.AssignedValues = LStyle.AssignedValues | LValues;
 							}
 						}
 						else {
-								e.AssignedValues = e.AssignedValues & ~f;
+								LStyle.AssignedValues = LStyle.AssignedValues & ~LValues;
 							}
 					}
-				} while(++i != h);
+				} while(++I != LStop);
 			}
 		}
 
@@ -383,34 +383,34 @@ namespace cxStyleSheetEditor
 			// Builds an empty sheet of the same class. Each style that the shown code adds to it
 			// is a copy, so edits do not touch AStyleSheet until UpdateStyles is called.
 			FStyleSheet = ((AStyleSheet.ClassType() as TcxCustomStyleSheet.StyleSheetClass).CreateInstance((System.ComponentModel.Component)null) as TcxCustomStyleSheet);
-			TcxStyle e, f;
+			TcxStyle LStyle, LSourceStyle;
 			// Gets the class-typed properties of the sheet's styles class. Only those whose type
 			// is exactly TcxStyle are turned into list entries.
-			System.Reflection.MemberInfo[] g = Borland.Vcl.Units.TypInfo.GetPropList(cxClasses.TcxInterfacedPersistent.ClassInfo(Borland.Delphi.Units.System.GetMetaFromObject(FStyleSheet.GetStyles()) as TcxCustomStyles.TcxCustomStylesFactory), Borland.Vcl.TTypeKinds.tkClass, true);
-			int h = (g != null) ? g.Length: 0;
+			System.Reflection.MemberInfo[] LPropList = Borland.Vcl.Units.TypInfo.GetPropList(cxClasses.TcxInterfacedPersistent.ClassInfo(Borland.Delphi.Units.System.GetMetaFromObject(FStyleSheet.GetStyles()) as TcxCustomStyles.TcxCustomStylesFactory), Borland.Vcl.TTypeKinds.tkClass, true);
+			int LPropCount = (LPropList != null) ? LPropList.Length: 0;
 			try
 			{
 				lbStyles.Items.BeginUpdate();
 				int i = 0;
-				int j = h - 1, k = i;
-				if (j >= k) {
-					j++;
+				int LStop = LPropCount - 1, I = i;
+				if (LStop >= I) {
+					LStop++;
 					do {
-						if (object.Equals(Borland.Vcl.Units.TypInfo.GetTypeData(Borland.Vcl.TPropInfoHelper.PropType(g[k])).ClassType(), TcxStyle.StyleFactory.StyleInstance))
+						if (object.Equals(Borland.Vcl.Units.TypInfo.GetTypeData(Borland.Vcl.TPropInfoHelper.PropType(LPropList[I])).ClassType(), TcxStyle.StyleFactory.StyleInstance))
 						{
-							f = Borland.Vcl.Units.TypInfo.GetObjectProp(AStyleSheet.GetStyles(), g[k].Name, null) as TcxStyle;
+							LSourceStyle = Borland.Vcl.Units.TypInfo.GetObjectProp(AStyleSheet.GetStyles(), LPropList[I].Name, null) as TcxStyle;
 							// Each copy is owned by the form. A null source style still gets an
 							// empty style, so the list index always matches a property.
-							e = new TcxStyle(this);
-							if (f != null)
+							LStyle = new TcxStyle(this);
+							if (LSourceStyle != null)
 							{
-								e.Assign(f);
+								LStyle.Assign(LSourceStyle);
 							}
-							Borland.Vcl.Units.TypInfo.SetObjectProp(FStyleSheet.GetStyles(), g[k], e, true);
-							FStyleList.Add(e);
-							lbStyles.Items.Add(g[k].Name);
+							Borland.Vcl.Units.TypInfo.SetObjectProp(FStyleSheet.GetStyles(), LPropList[I], LStyle, true);
+							FStyleList.Add(LStyle);
+							lbStyles.Items.Add(LPropList[I].Name);
 						}
-					} while(++k != j);
+					} while(++I != LStop);
 				}
 			}
 			finally {
@@ -477,35 +477,35 @@ namespace cxStyleSheetEditor
 		/// </summary>
 		private static cxStyles.TcxStyleValues ToStyleValues(cxStyles.TcxStyleValue AStyleValue)
 		{
-			cxStyles.TcxStyleValues b;
+			cxStyles.TcxStyleValues Result;
 			switch ((AStyleValue))
 			{
 				case cxStyles.TcxStyleValue.svBitmap:
 				{
-					b = cxStyles.TcxStyleValues.svBitmap;
+					Result = cxStyles.TcxStyleValues.svBitmap;
 					break;
 				}
 
 				case cxStyles.TcxStyleValue.svColor:
 				{
-					b = cxStyles.TcxStyleValues.svColor;
+					Result = cxStyles.TcxStyleValues.svColor;
 					break;
 				}
 
 				case cxStyles.TcxStyleValue.svFont:
 				{
-					b = cxStyles.TcxStyleValues.svFont | cxStyles.TcxStyleValues.svTextColor;
+					Result = cxStyles.TcxStyleValues.svFont | cxStyles.TcxStyleValues.svTextColor;
 					break;
 				}
 
 				default:
 				{
-					b = 0;
+					Result = 0;
 					break;
 				}
 
 			}
-			return b;
+			return Result;
 		}
 
 		#endregion 
@@ -517,11 +517,11 @@ namespace cxStyleSheetEditor
 		/// </summary>
 		private static void UpdateCheckBoxState([System.Runtime.InteropServices.In] TfrmcxStyleSheetEditor Self, TCheckBox ACheckBox, cxStyles.TcxStyleValue AStyleValue)
 		{
-			StyleCheckBoxPair b;
-			b.AStyleValue = AStyleValue;
-			b.ACheckBox = ACheckBox;
-			b.ACheckBox.Enabled = Self.lbStyles.SelCount > 0;
-			b.ACheckBox.State = GetCheckBoxState(Self, ref b);
+			StyleCheckBoxPair LPair;
+			LPair.AStyleValue = AStyleValue;
+			LPair.ACheckBox = ACheckBox;
+			LPair.ACheckBox.Enabled = Self.lbStyles.SelCount > 0;
+			LPair.ACheckBox.State = GetCheckBoxState(Self, ref LPair);
 		}
 
 		#endregion 
@@ -531,15 +531,15 @@ namespace cxStyleSheetEditor
 		/// Unchecked with nothing selected; checked or unchecked when every selected style agrees
 		/// on the value; grayed when they differ.
 		/// </summary>
-		private static TCheckBoxState GetCheckBoxState([System.Runtime.InteropServices.In] TfrmcxStyleSheetEditor Self, ref StyleCheckBoxPair b)
+		private static TCheckBoxState GetCheckBoxState([System.Runtime.InteropServices.In] TfrmcxStyleSheetEditor Self, ref StyleCheckBoxPair APair)
 		{
 			if (Self.lbStyles.SelCount == 0)
 			{
 				return TCheckBoxState.cbUnchecked;
 			}
-			if (AllSelectedMatchState(Self, ref b))
+			if (AllSelectedMatchState(Self, ref APair))
 			{
-				return CheckBoxStateMapHolder.ACheckBoxStateMap[(((int)Self.GetFirstSelectedStyle().AssignedValues) & (1 << (int)b.AStyleValue)) != 0 ? 1 : 0];
+				return CheckBoxStateMapHolder.ACheckBoxStateMap[(((int)Self.GetFirstSelectedStyle().AssignedValues) & (1 << (int)APair.AStyleValue)) != 0 ? 1 : 0];
 			}
 			return TCheckBoxState.cbGrayed;
 		}
@@ -552,31 +552,31 @@ namespace cxStyleSheetEditor
 		/// first selected one. The bit test applies only to enum values below 8 and treats any
 		/// higher value as unassigned.
 		/// </summary>
-		private static bool AllSelectedMatchState([System.Runtime.InteropServices.In] TfrmcxStyleSheetEditor Self, [System.Runtime.InteropServices.In] ref StyleCheckBoxPair b)
+		private static bool AllSelectedMatchState([System.Runtime.InteropServices.In] TfrmcxStyleSheetEditor Self, [System.Runtime.InteropServices.In] ref StyleCheckBoxPair APair)
 		{
-			bool e, f;
-			cxStyles.TcxStyleValue g = b.AStyleValue;
+			bool LFirstAssigned, Result;
+			cxStyles.TcxStyleValue g = APair.AStyleValue;
 			// GetFirstSelectedStyle must not be null here, so this is only valid while something
 			// is selected.
-			e = (((int)(g) < 8) ? ((((int)Self.GetFirstSelectedStyle().AssignedValues) & (1 << (int)(g))) != 0) : (false));
-			f = true;
+			LFirstAssigned = (((int)(g) < 8) ? ((((int)Self.GetFirstSelectedStyle().AssignedValues) & (1 << (int)(g))) != 0) : (false));
+			Result = true;
 			int h = 0;
-			int i = Self.lbStyles.Items.Count - 1, j = h;
-			if (i >= j) {
-				i++;
+			int LStop = Self.lbStyles.Items.Count - 1, I = h;
+			if (LStop >= I) {
+				LStop++;
 				do {
-					if (Self.lbStyles.get_Selected(j))
+					if (Self.lbStyles.get_Selected(I))
 					{
-						cxStyles.TcxStyleValue k = b.AStyleValue;
-						if ((((int)(k) < 8) ? ((((int)(Self.FStyleList[j] as TcxStyle).AssignedValues) & (1 << (int)(k))) != 0) : (false)) != e)
+						cxStyles.TcxStyleValue k = APair.AStyleValue;
+						if ((((int)(k) < 8) ? ((((int)(Self.FStyleList[I] as TcxStyle).AssignedValues) & (1 << (int)(k))) != 0) : (false)) != LFirstAssigned)
 						{
-							f = false;
+							Result = false;
 							break;
 						}
 					}
-				} while(++j != i);
+				} while(++I != LStop);
 			}
-			return f;
+			return Result;
 		}
 
 		#endregion 
@@ -597,9 +597,9 @@ namespace cxStyleSheetEditor
 			// preview are freed before the base form is destroyed.
 			if (!(Disposed_))
 			{
-				object b = FCanvas;
-				Borland.Vcl.Units.SysUtils.FreeAndNil(ref b);
-				FCanvas = (b as TcxCanvas);
+				object LCanvas = FCanvas;
+				Borland.Vcl.Units.SysUtils.FreeAndNil(ref LCanvas);
+				FCanvas = (LCanvas as TcxCanvas);
 				FStyleList.Free();
 				FStyleSheet.Free();
 				FPreview?.Free();
