@@ -223,7 +223,7 @@ namespace cxStyleSheetEditor
 
 		public void btnBitmapClick(object Sender)
 		{
-			TOpenPictureDialog LDialog = new TOpenPictureDialog((System.ComponentModel.Component)(null));
+			TOpenPictureDialog LDialog = new TOpenPictureDialog(null);
 			try
 			{
 				LDialog.Filter = "All (*.bmp;*.jpg;*.jpeg;*.gif;*.png;*.tif;*.tiff)|*.bmp;*.jpg;*.jpeg;*.gif;*.png;*.tif;*.tiff|" + "Bitmaps (*.bmp)|*.bmp|" + "JPEG Images (*.jpg)|*.jpg|" + "JPEG Images (*.jpeg)|*.jpeg|" + "GIF Images (*.gif)|*.gif|" + "PNG Images (*.png)|*.png|" + "TIFF Images (*.tif)|*.tif|" + "TIFF Images (*.tiff)|*.tiff";
@@ -290,8 +290,7 @@ namespace cxStyleSheetEditor
 		internal cxStyles.TcxStyle GetFirstSelectedStyle()
 		{
 			cxStyles.TcxStyle Result = null;
-			int f = 0;
-			int LStop = lbStyles.Items.Count - 1, I = f;
+			int LStop = lbStyles.Items.Count - 1, I = 0;
 			if (LStop >= I) {
 				LStop++;
 				do {
@@ -317,8 +316,7 @@ namespace cxStyleSheetEditor
 			TList LSelected = new TList();
 			try
 			{
-				int g = 0;
-				int LItemStop = AListBox.Items.Count - 1, I = g;
+				int LItemStop = AListBox.Items.Count - 1, I = 0;
 				if (LItemStop >= I) {
 					LItemStop++;
 					do {
@@ -329,8 +327,7 @@ namespace cxStyleSheetEditor
 					} while(++I != LItemStop);
 				}
 				cxControls.Units.cxControls.RecreateControlWnd(AListBox);
-				int j = 0;
-				int LSelectedStop = LSelected.Count - 1, J = j;
+				int LSelectedStop = LSelected.Count - 1, J = 0;
 				if (LSelectedStop >= J) {
 					LSelectedStop++;
 					do {
@@ -350,8 +347,7 @@ namespace cxStyleSheetEditor
 		{
 			cxStyles.TcxStyle LStyle;
 			cxStyles.TcxStyleValues LValues = ToStyleValues(GetCheckBoxStyleValue(ACheckBox));
-			int g = 0;
-			int LStop = lbStyles.Items.Count - 1, I = g;
+			int LStop = lbStyles.Items.Count - 1, I = 0;
 			if (LStop >= I) {
 				LStop++;
 				do {
@@ -382,7 +378,7 @@ namespace cxStyleSheetEditor
 		{
 			// Builds an empty sheet of the same class. Each style that the shown code adds to it
 			// is a copy, so edits do not touch AStyleSheet until UpdateStyles is called.
-			FStyleSheet = ((AStyleSheet.ClassType() as TcxCustomStyleSheet.StyleSheetClass).CreateInstance((System.ComponentModel.Component)null) as TcxCustomStyleSheet);
+			FStyleSheet = ((AStyleSheet.ClassType() as TcxCustomStyleSheet.StyleSheetClass).CreateInstance(null) as TcxCustomStyleSheet);
 			TcxStyle LStyle, LSourceStyle;
 			// Gets the class-typed properties of the sheet's styles class. Only those whose type
 			// is exactly TcxStyle are turned into list entries.
@@ -391,8 +387,7 @@ namespace cxStyleSheetEditor
 			try
 			{
 				lbStyles.Items.BeginUpdate();
-				int i = 0;
-				int LStop = LPropCount - 1, I = i;
+				int LStop = LPropCount - 1, I = 0;
 				if (LStop >= I) {
 					LStop++;
 					do {
@@ -555,20 +550,17 @@ namespace cxStyleSheetEditor
 		private static bool AllSelectedMatchState([System.Runtime.InteropServices.In] TfrmcxStyleSheetEditor Self, [System.Runtime.InteropServices.In] ref StyleCheckBoxPair APair)
 		{
 			bool LFirstAssigned, Result;
-			cxStyles.TcxStyleValue g = APair.AStyleValue;
 			// GetFirstSelectedStyle must not be null here, so this is only valid while something
 			// is selected.
-			LFirstAssigned = (((int)(g) < 8) ? ((((int)Self.GetFirstSelectedStyle().AssignedValues) & (1 << (int)(g))) != 0) : (false));
+			LFirstAssigned = (((int)(APair.AStyleValue) < 8) ? ((((int)Self.GetFirstSelectedStyle().AssignedValues) & (1 << (int)(APair.AStyleValue))) != 0) : (false));
 			Result = true;
-			int h = 0;
-			int LStop = Self.lbStyles.Items.Count - 1, I = h;
+			int LStop = Self.lbStyles.Items.Count - 1, I = 0;
 			if (LStop >= I) {
 				LStop++;
 				do {
 					if (Self.lbStyles.get_Selected(I))
 					{
-						cxStyles.TcxStyleValue k = APair.AStyleValue;
-						if ((((int)(k) < 8) ? ((((int)(Self.FStyleList[I] as TcxStyle).AssignedValues) & (1 << (int)(k))) != 0) : (false)) != LFirstAssigned)
+						if ((((int)(APair.AStyleValue) < 8) ? ((((int)(Self.FStyleList[I] as TcxStyle).AssignedValues) & (1 << (int)(APair.AStyleValue))) != 0) : (false)) != LFirstAssigned)
 						{
 							Result = false;
 							break;
