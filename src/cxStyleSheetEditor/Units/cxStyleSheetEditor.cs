@@ -15,7 +15,7 @@ namespace cxStyleSheetEditor.Units {
         internal static bool VerifyBitmap(TBitmap ABitmap) {
             int hasSize;
             // A bitmap is valid only when both width and height are positive; a 10x0 bitmap fails.
-            if (((TGraphic)ABitmap).Width > 0 && ((TGraphic)ABitmap).Height > 0) {
+            if (ABitmap.Width > 0 && ABitmap.Height > 0) {
                 hasSize = 1;
             }
             else {
@@ -34,16 +34,16 @@ namespace cxStyleSheetEditor.Units {
                 // whatever the form currently shows.
                 form.SetStyles(AStyleSheet);
                 form.UpdateState();
-                ((TCustomForm)form).ShowModal();
+                form.ShowModal();
                 // Only a ModalResult of 1 (mrOk in VCL) writes the edits back; any other way of
                 // closing leaves AStyleSheet untouched.
-                Result = (((TCustomForm)form).ModalResult == 1);
+                Result = (form.ModalResult == Borland.Vcl.Units.Controls.mrOk);
                 if (Result) {
                     form.UpdateStyles(AStyleSheet, AGetStyleName);
                 }
             }
             finally {
-                ((TControl)form).Free();
+                form.Free();
             }
             return Result;
         }
