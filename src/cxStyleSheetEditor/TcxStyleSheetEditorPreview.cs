@@ -33,36 +33,36 @@ public abstract partial class TcxStyleSheetEditorPreview {
         return Borland.Delphi.TObjectHelper.ClassType(this);
     }
     /// <summary>
-    /// Class-level calls take the preview factory as Self and cast it to a ClassReference.
+    /// Class-level calls take the preview factory as Self.
     /// </summary>
-    [Borland.Delphi.TMethodAttribute(4u)]
+    [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
     public static string ClassName(StyleSheetEditorPreviewFactory Self) {
-        return Borland.Delphi.TObjectHelper.ClassName((Borland.Delphi.ClassReference) Self);
+        return Borland.Delphi.TObjectHelper.ClassName(Self);
     }
-    [Borland.Delphi.TMethodAttribute(4u)]
+    [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
     public static bool ClassNameIs(StyleSheetEditorPreviewFactory Self, [System.Runtime.InteropServices.In] string Name) {
-        return Borland.Delphi.TObjectHelper.ClassNameIs((Borland.Delphi.ClassReference) Self, Name);
+        return Borland.Delphi.TObjectHelper.ClassNameIs(Self, Name);
     }
-    [Borland.Delphi.TMethodAttribute(4u)]
+    [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
     [return: Borland.Delphi.TAliasTypeAttribute(typeof(Borland.Delphi.ClassReference))]
     public static Borland.Delphi.ClassReference ClassParent(StyleSheetEditorPreviewFactory Self) {
-        return Borland.Delphi.TObjectHelper.ClassParent((Borland.Delphi.ClassReference) Self);
+        return Borland.Delphi.TObjectHelper.ClassParent(Self);
     }
-    [Borland.Delphi.TMethodAttribute(4u)]
+    [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
     public static System.Type ClassInfo(StyleSheetEditorPreviewFactory Self) {
-        return Borland.Delphi.TObjectHelper.ClassInfo((Borland.Delphi.ClassReference) Self);
+        return Borland.Delphi.TObjectHelper.ClassInfo(Self);
     }
-    [Borland.Delphi.TMethodAttribute(4u)]
+    [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
     public static bool InheritsFrom(StyleSheetEditorPreviewFactory Self, Borland.Delphi.ClassReference AClass) {
-        return Borland.Delphi.TObjectHelper.InheritsFrom((Borland.Delphi.ClassReference) Self, AClass);
+        return Borland.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
     }
-    [Borland.Delphi.TMethodAttribute(4u)]
+    [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
     public static System.Reflection.MemberInfo MethodAddress(StyleSheetEditorPreviewFactory Self, [System.Runtime.InteropServices.In] string AName) {
-        return Borland.Delphi.TObjectHelper.MethodAddress((Borland.Delphi.ClassReference) Self, AName);
+        return Borland.Delphi.TObjectHelper.MethodAddress(Self, AName);
     }
-    [Borland.Delphi.TMethodAttribute(4u)]
+    [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
     public static string MethodName(StyleSheetEditorPreviewFactory Self, System.Reflection.MemberInfo ACode) {
-        return Borland.Delphi.TObjectHelper.MethodName((Borland.Delphi.ClassReference) Self, ACode);
+        return Borland.Delphi.TObjectHelper.MethodName(Self, ACode);
     }
     public object FieldAddress([System.Runtime.InteropServices.In] string AName) {
         return Borland.Delphi.TObjectHelper.FieldAddress(this, AName);

@@ -26,37 +26,36 @@ public partial class TcxCustomStylesItem {
         return Borland.Delphi.TObjectHelper.ClassType(this);
     }
     /// <summary>
-    /// Static class-level members take the factory as Self and cast it to a ClassReference before
-    /// forwarding.
+    /// Static class-level members take the factory as Self and forward it.
     /// </summary>
-    [Borland.Delphi.TMethodAttribute(4u)]
+    [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
     public static string ClassName(CustomStylesItemFactory Self) {
-        return Borland.Delphi.TObjectHelper.ClassName((Borland.Delphi.ClassReference) Self);
+        return Borland.Delphi.TObjectHelper.ClassName(Self);
     }
-    [Borland.Delphi.TMethodAttribute(4u)]
+    [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
     public static bool ClassNameIs(CustomStylesItemFactory Self, [System.Runtime.InteropServices.In] string Name) {
-        return Borland.Delphi.TObjectHelper.ClassNameIs((Borland.Delphi.ClassReference) Self, Name);
+        return Borland.Delphi.TObjectHelper.ClassNameIs(Self, Name);
     }
-    [Borland.Delphi.TMethodAttribute(4u)]
+    [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
     [return: Borland.Delphi.TAliasTypeAttribute(typeof(Borland.Delphi.ClassReference))]
     public static Borland.Delphi.ClassReference ClassParent(CustomStylesItemFactory Self) {
-        return Borland.Delphi.TObjectHelper.ClassParent((Borland.Delphi.ClassReference) Self);
+        return Borland.Delphi.TObjectHelper.ClassParent(Self);
     }
-    [Borland.Delphi.TMethodAttribute(4u)]
+    [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
     public static System.Type ClassInfo(CustomStylesItemFactory Self) {
-        return Borland.Delphi.TObjectHelper.ClassInfo((Borland.Delphi.ClassReference) Self);
+        return Borland.Delphi.TObjectHelper.ClassInfo(Self);
     }
-    [Borland.Delphi.TMethodAttribute(4u)]
+    [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
     public static bool InheritsFrom(CustomStylesItemFactory Self, Borland.Delphi.ClassReference AClass) {
-        return Borland.Delphi.TObjectHelper.InheritsFrom((Borland.Delphi.ClassReference) Self, AClass);
+        return Borland.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
     }
-    [Borland.Delphi.TMethodAttribute(4u)]
+    [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
     public static System.Reflection.MemberInfo MethodAddress(CustomStylesItemFactory Self, [System.Runtime.InteropServices.In] string AName) {
-        return Borland.Delphi.TObjectHelper.MethodAddress((Borland.Delphi.ClassReference) Self, AName);
+        return Borland.Delphi.TObjectHelper.MethodAddress(Self, AName);
     }
-    [Borland.Delphi.TMethodAttribute(4u)]
+    [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
     public static string MethodName(CustomStylesItemFactory Self, System.Reflection.MemberInfo ACode) {
-        return Borland.Delphi.TObjectHelper.MethodName((Borland.Delphi.ClassReference) Self, ACode);
+        return Borland.Delphi.TObjectHelper.MethodName(Self, ACode);
     }
     public object FieldAddress([System.Runtime.InteropServices.In] string AName) {
         return Borland.Delphi.TObjectHelper.FieldAddress(this, AName);

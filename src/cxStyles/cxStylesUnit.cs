@@ -665,14 +665,14 @@ namespace cxStyles {
             return result;
         }
 
-        [Borland.Delphi.TMethodAttribute(4)]
+        [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
         public static string ClassName(StyleRepositoryClass Self) {
             string result = default(string);
             result = TObjectHelper.ClassName(Self);
             return result;
         }
 
-        [Borland.Delphi.TMethodAttribute(4)]
+        [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
         public static bool ClassNameIs(StyleRepositoryClass Self, [System.Runtime.InteropServices.In()] string Name) {
             bool result = default(bool);
             result = TObjectHelper.ClassNameIs(Self, Name);
@@ -680,35 +680,35 @@ namespace cxStyles {
         }
 
         [return: Borland.Delphi.TAliasTypeAttribute(typeof(ClassReference))]
-        [Borland.Delphi.TMethodAttribute(4)]
+        [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
         public static ClassReference ClassParent(StyleRepositoryClass Self) {
             ClassReference result = default(ClassReference);
             result = TObjectHelper.ClassParent(Self);
             return result;
         }
 
-        [Borland.Delphi.TMethodAttribute(4)]
+        [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
         public static System.Type ClassInfo(StyleRepositoryClass Self) {
             System.Type result = default(System.Type);
             result = TObjectHelper.ClassInfo(Self);
             return result;
         }
 
-        [Borland.Delphi.TMethodAttribute(4)]
+        [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
         public static bool InheritsFrom(StyleRepositoryClass Self, ClassReference AClass) {
             bool result = default(bool);
             result = TObjectHelper.InheritsFrom(Self, AClass);
             return result;
         }
         
-        [Borland.Delphi.TMethodAttribute(4)]
+        [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
         public static System.Reflection.MemberInfo MethodAddress(StyleRepositoryClass Self, [System.Runtime.InteropServices.In()] string AName) {
             System.Reflection.MemberInfo result = default(System.Reflection.MemberInfo);
             result = TObjectHelper.MethodAddress(Self, AName);
             return result;
         }
         
-        [Borland.Delphi.TMethodAttribute(4)]
+        [Borland.Delphi.TMethodAttribute(Borland.Delphi.TMemberCodeKind.ClassMethod)]
         public static string MethodName(StyleRepositoryClass Self, System.Reflection.MemberInfo ACode) {
             string result = default(string);
             result = TObjectHelper.MethodName(Self, ACode);
