@@ -313,7 +313,7 @@ namespace cxStyles
         /// Collects the style indexes that the sheet's styles hold, each once, as boxed ints. The
         /// list is created on the first index.
         /// </summary>
-        private static void ln(ref ChangedStylesHolder AHolder, TcxCustomStyleSheet AStyleSheet)
+        private static void AddChangedStyleIndexes(ref ChangedStylesHolder AHolder, TcxCustomStyleSheet AStyleSheet)
         {
             TcxCustomStyles AStyles = AStyleSheet.GetStyles();
             for (int I = 0; I < AStyles.Count; I++)
@@ -342,7 +342,7 @@ namespace cxStyles
                     // While destroying, the old sheet's styles are not collected, because
                     // DoChanged would ignore them anyway.
                     if (!Destroying)
-                        ln(ref AHolder, StyleSheet);
+                        AddChangedStyleIndexes(ref AHolder, StyleSheet);
                 }
                 // The field is set before AddStyles, so the new sheet sees this collection already
                 // linked to it.
@@ -350,7 +350,7 @@ namespace cxStyles
                 if (StyleSheet != null)
                 {
                     StyleSheet.AddStyles(this);
-                    ln(ref AHolder, StyleSheet);
+                    AddChangedStyleIndexes(ref AHolder, StyleSheet);
                 }
                 if (AHolder.AChangedStyles != null)
                 {
@@ -358,7 +358,7 @@ namespace cxStyles
                     // being reported. The list is created only when something was collected, so it
                     // is freed only in that case.
                     for (int I = 0; I < AHolder.AChangedStyles.Count; I++)
-                        DoChanged((int)(object)AHolder.AChangedStyles[I]);
+                        DoChanged((int)AHolder.AChangedStyles[I]);
                     AHolder.AChangedStyles.Free();
                 }
             }
