@@ -148,9 +148,9 @@ namespace cxStyles
         StyleRepository = null;
         // FreeAndNil takes a ref object, so the list goes through a local and is written back.
         // FStyles ends as null, which RemoveListener checks for.
-        object tmpvar_0 = ((object)(FStyles));
-        Borland.Vcl.Units.SysUtils.FreeAndNil(ref tmpvar_0);
-        FStyles = tmpvar_0 as Borland.Vcl.TList;
+        object LStyles = FStyles;
+        Borland.Vcl.Units.SysUtils.FreeAndNil(ref LStyles);
+        FStyles = LStyles as Borland.Vcl.TList;
         base.Dispose();
         Disposed_ = true;
       }
