@@ -74,18 +74,18 @@ namespace cxStyles.Units
                 (byte)Borland.Delphi.Units.System.__n6ffda8d2dab056e496fa4ef9((ulong)locals.AHasValues, 1, 0, 1, 0) != 15 &&
                 (Borland.Vcl.TComponentHelper.get_ComponentState(locals.AStyle) & Borland.Vcl.TComponentState.csDestroying) == 0)
             {
-                // ri copies a value only when the style assigns it and AHasValues does not yet
-                // hold it. It also records that value in Result, so earlier styles in a chain take
-                // precedence.
-                if (ri(ref locals, TcxStyleValue.svColor, ref Result))
+                // TakeStyleValue lets a value be copied only when the style assigns it and
+                // AHasValues does not yet hold it. It also records that value in Result, so earlier
+                // styles in a chain take precedence.
+                if (TakeStyleValue(ref locals, TcxStyleValue.svColor, ref Result))
                     AParams.Color = locals.AStyle.Color;
                 // The font is checked for null so that a missing font never replaces the current
                 // one.
-                if ((locals.AStyle.Font != null) && ri(ref locals, TcxStyleValue.svFont, ref Result))
+                if ((locals.AStyle.Font != null) && TakeStyleValue(ref locals, TcxStyleValue.svFont, ref Result))
                     AParams.Font = locals.AStyle.Font;
-                if (ri(ref locals, TcxStyleValue.svTextColor, ref Result))
+                if (TakeStyleValue(ref locals, TcxStyleValue.svTextColor, ref Result))
                     AParams.TextColor = locals.AStyle.TextColor;
-                if (ri(ref locals, TcxStyleValue.svBitmap, ref Result))
+                if (TakeStyleValue(ref locals, TcxStyleValue.svBitmap, ref Result))
                     AParams.Bitmap = locals.AStyle.Bitmap;
             }
             return Result;
@@ -95,7 +95,7 @@ namespace cxStyles.Units
         /// True when the style assigns the value and no earlier style has given it; the value is
         /// then recorded in AResult.
         /// </summary>
-        private static bool ri(ref HasValuesHolder locals, TcxStyleValue AValue, ref TcxStyleValues AResult)
+        private static bool TakeStyleValue(ref HasValuesHolder locals, TcxStyleValue AValue, ref TcxStyleValues AResult)
         {
             TcxStyleValues AFlag = (TcxStyleValues)(1 << (int)AValue);
             bool Result = UseStyle(locals.AStyle, AValue) && (locals.AHasValues & AFlag) == 0;
@@ -229,11 +229,11 @@ namespace cxStyles.Units
             return Result;
         }
 
-        internal static void SetFontSize(ref FontState b, string AText)
+        internal static void SetFontSize(ref FontState AState, string AText)
         {
             try
             {
-                b.AFont.Size = SysUtils.StrToInt(AText);
+                AState.AFont.Size = SysUtils.StrToInt(AText);
             }
             catch (System.Exception)
             {
@@ -307,7 +307,7 @@ namespace cxStyles.Units
                 AIniFile.WriteString(ASectionName, ABitmapName + SysUtils.IntToStr(I), Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Str, 1 + I * 2047, 2047));
         }
 
-        internal static void SaveStyleToIniFile(ref FileEmptyHolder b, Borland.Vcl.TIniFile AIniFile, string AStyleSheetCaption, string AStyleName, TcxStyle AStyle)
+        internal static void SaveStyleToIniFile(ref FileEmptyHolder AState, Borland.Vcl.TIniFile AIniFile, string AStyleSheetCaption, string AStyleName, TcxStyle AStyle)
         {
             string S;
             if ((AStyle.AssignedValues & TcxStyleValues.svColor) != 0)
@@ -336,7 +336,7 @@ namespace cxStyles.Units
             if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") != 0)
             {
                 AIniFile.WriteString(AStyleSheetCaption, AStyleName, S);
-                b.AIsFileEmpty = false;
+                AState.AIsFileEmpty = false;
             }
 
             // A bitmap is saved only when it is assigned and has a positive width and height.
@@ -344,7 +344,7 @@ namespace cxStyles.Units
                 SaveBitmapToIniFile(AIniFile, AStyle.Bitmap, AStyleSheetCaption, AStyleName + "Bitmap");
         }
 
-        internal static void SaveStyleSheetToIniFile(ref FileEmptyHolder b, TcxCustomStyleSheet AStyleSheet, Borland.Vcl.TIniFile AIniFile)
+        internal static void SaveStyleSheetToIniFile(ref FileEmptyHolder AState, TcxCustomStyleSheet AStyleSheet, Borland.Vcl.TIniFile AIniFile)
         {
             int I;
             var propList = TypInfo.GetPropList(
@@ -365,7 +365,7 @@ namespace cxStyles.Units
 
                 // The style's property name is used as the key, within a section named after the
                 // sheet caption.
-                SaveStyleToIniFile(ref b, AIniFile, AStyleSheet.Caption, propList[I].Name, style);
+                SaveStyleToIniFile(ref AState, AIniFile, AStyleSheet.Caption, propList[I].Name, style);
             }
         }
 
@@ -406,7 +406,7 @@ namespace cxStyles.Units
         }
 
         internal static void LoadStyleFromIniFile(
-            ref StyleSheetState b,
+            ref StyleSheetState AState,
             Borland.Vcl.TIniFile AIniFile,
             TcxCustomStyleSheet AStyleSheet,
             string AStyleName,
@@ -421,19 +421,19 @@ namespace cxStyles.Units
 
             int I;
             TcxStyle Style;
-            bool Flag;
+            bool IsBitmapEntry;
 
             // An entry whose name contains "Bitmap" is a bitmap chunk. The text before it is the
             // style property name, and only the existing style's bitmap is loaded.
             var bitmapPos = Borland.Delphi.Units.System.Pos("Bitmap", AStyleName);
             if (bitmapPos > 0)
             {
-                Flag = true;
+                IsBitmapEntry = true;
                 AStyleName = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AStyleName, 1, bitmapPos - 1);
             }
             else
             {
-                Flag = false;
+                IsBitmapEntry = false;
             }
 
             var propInfo = TypInfo.GetPropInfo(
@@ -449,7 +449,7 @@ namespace cxStyles.Units
             else
             {
                 string AStr;
-                if (Flag)
+                if (IsBitmapEntry)
                 {
                     Style = TypInfo.GetObjectProp(AStyleSheet.GetStyles(), propInfo, null) as TcxStyle;
 
@@ -485,13 +485,13 @@ namespace cxStyles.Units
                 {
                     // Each style line creates a new style item in the repository, owned by AOwner
                     // when one is given.
-                    if (b.AOwner != null)
-                        Style = b.AStyleRepository.CreateItemEx(TcxStyle.StyleFactory.StyleInstance, b.AOwner) as TcxStyle;
+                    if (AState.AOwner != null)
+                        Style = AState.AStyleRepository.CreateItemEx(TcxStyle.StyleFactory.StyleInstance, AState.AOwner) as TcxStyle;
                     else
-                        Style = b.AStyleRepository.CreateItem(TcxStyle.StyleFactory.StyleInstance) as TcxStyle;
+                        Style = AState.AStyleRepository.CreateItem(TcxStyle.StyleFactory.StyleInstance) as TcxStyle;
 
-                    if (b.AStyleGetName != null)
-                        Style.set_Name(b.AStyleGetName(Style));
+                    if (AState.AStyleGetName != null)
+                        Style.set_Name(AState.AStyleGetName(Style));
 
                     // The stored form is "color,textColor,font", where font is itself
                     // "name,size,[BIUS]". Splitting stops after two commas, so the rest of the
@@ -527,7 +527,7 @@ namespace cxStyles.Units
             }
         }
 
-        internal static void LoadStyleSheetFromIniFile(ref StyleSheetState b, string AStyleSheetName, Borland.Vcl.TIniFile AIniFile)
+        internal static void LoadStyleSheetFromIniFile(ref StyleSheetState AState, string AStyleSheetName, Borland.Vcl.TIniFile AIniFile)
         {
             var StringList = new Borland.Vcl.TStringList();
             try
@@ -537,13 +537,13 @@ namespace cxStyles.Units
                 if (StringList.Count > 0)
                 {
                     TcxCustomStyleSheet StyleSheet;
-                    if (b.AOwner != null)
-                        StyleSheet = b.AStyleRepository.CreateStyleSheetEx(b.AStyleSheetClass, b.AOwner);
+                    if (AState.AOwner != null)
+                        StyleSheet = AState.AStyleRepository.CreateStyleSheetEx(AState.AStyleSheetClass, AState.AOwner);
                     else
-                        StyleSheet = b.AStyleRepository.CreateStyleSheet(b.AStyleSheetClass);
+                        StyleSheet = AState.AStyleRepository.CreateStyleSheet(AState.AStyleSheetClass);
 
-                    if (b.AStyleSheetList != null)
-                        b.AStyleSheetList.Add(StyleSheet);
+                    if (AState.AStyleSheetList != null)
+                        AState.AStyleSheetList.Add(StyleSheet);
 
                     StyleSheet.Caption = AStyleSheetName;
 
@@ -551,7 +551,7 @@ namespace cxStyles.Units
                     // The index is advanced only by LoadStyleFromIniFile. It may move past several
                     // entries at once when a style's bitmap chunks are consumed.
                     while (i < StringList.Count)
-                        LoadStyleFromIniFile(ref b, AIniFile, StyleSheet, StringList[i], ref i);
+                        LoadStyleFromIniFile(ref AState, AIniFile, StyleSheet, StringList[i], ref i);
                 }
             }
             finally
@@ -600,9 +600,9 @@ namespace cxStyles.Units
 
         public static void Finalization()
         {
-            object o = FStyleSheetClasses;
-            SysUtils.FreeAndNil(ref o);
-            FStyleSheetClasses = o as Borland.Vcl.TList;
+            object StyleSheetClasses = FStyleSheetClasses;
+            SysUtils.FreeAndNil(ref StyleSheetClasses);
+            FStyleSheetClasses = StyleSheetClasses as Borland.Vcl.TList;
         }
 
         public static void RegisterStyleClasses()
