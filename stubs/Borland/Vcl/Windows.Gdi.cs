@@ -929,8 +929,8 @@ namespace Borland.Vcl.Units
             uint Middle = Face;
             if ((grfFlags & BF_MONO) != 0)
             {
-                Middle = GetSysColor(5);
-                if ((edge & 3) != 0) Ring(D, ref R, grfFlags, GetSysColor(6), GetSysColor(6));
+                Middle = GetSysColor(COLOR_WINDOW);
+                if ((edge & 3) != 0) Ring(D, ref R, grfFlags, GetSysColor(COLOR_WINDOWFRAME), GetSysColor(COLOR_WINDOWFRAME));
                 if ((edge & 12) != 0) Ring(D, ref R, grfFlags, Middle, Middle);
             }
             else if ((grfFlags & BF_FLAT) != 0)
@@ -969,7 +969,7 @@ namespace Borland.Vcl.Units
                     return true;
                 }
                 bool Flat = (uState & DFCS_FLAT) != 0, Dim = (uState & (DFCS_INACTIVE | DFCS_PUSHED)) != 0;
-                uint Inside = Dim ? GetSysColor(15) : GetSysColor(5);
+                uint Inside = Dim ? GetSysColor(15) : GetSysColor(COLOR_WINDOW);
                 int Dot = SysMath.Max(2, (Dm + 1) / 3), DL = X0 + (Dm - Dot) / 2, DT = Y0 + (Dm - Dot) / 2;
                 for (int Y = Y0; Y < Y0 + Dm; Y++)
                     for (int X = X0; X < X0 + Dm; X++)
@@ -994,7 +994,7 @@ namespace Borland.Vcl.Units
                 TRect E = R;
                 DrawEdge(hdc, ref E, EDGE_SUNKEN, BF_RECT | BF_ADJUST);
                 bool Grey = (uState & 0xFF) == DFCS_BUTTON3STATE && (uState & DFCS_CHECKED) != 0;
-                FillColor(D, Grey || (uState & (DFCS_INACTIVE | DFCS_PUSHED)) != 0 ? GetSysColor(15) : GetSysColor(5), E.Left, E.Top, E.Right, E.Bottom);
+                FillColor(D, Grey || (uState & (DFCS_INACTIVE | DFCS_PUSHED)) != 0 ? GetSysColor(15) : GetSysColor(COLOR_WINDOW), E.Left, E.Top, E.Right, E.Bottom);
                 if ((uState & DFCS_CHECKED) == 0) return true;
                 uint C = Grey || (uState & DFCS_INACTIVE) != 0 ? GetSysColor(16) : GetSysColor(8);
                 int X0 = E.Left + (E.Right - E.Left - 7) / 2, Y0 = E.Top + (E.Bottom - E.Top - 7) / 2;
