@@ -61,7 +61,7 @@ namespace Library.Tests
 
         private static void Click(TWinControl Control)
         {
-            Windows.PostMessage(Control.Handle, (uint)Messages.WM_LBUTTONDOWN, IntPtr.Zero, (IntPtr)0x00050005);
+            Windows.PostMessage(Control.Handle, Messages.WM_LBUTTONDOWN, IntPtr.Zero, (IntPtr)0x00050005);
             Forms.Application.ProcessMessages();
         }
 

@@ -149,9 +149,9 @@ namespace Library.Tests
             N.OnThemeChanged = () => Calls++;
             IntPtr Wnd = (IntPtr)typeof(dxThemeManager.Units.dxThemeManager).GetField("FWindowHandle",
                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-            Windows.SendMessage(Wnd, (uint)Messages.WM_THEMECHANGED, IntPtr.Zero, IntPtr.Zero);
+            Windows.SendMessage(Wnd, Messages.WM_THEMECHANGED, IntPtr.Zero, IntPtr.Zero);
             N.Dispose();
-            Windows.SendMessage(Wnd, (uint)Messages.WM_THEMECHANGED, IntPtr.Zero, IntPtr.Zero);
+            Windows.SendMessage(Wnd, Messages.WM_THEMECHANGED, IntPtr.Zero, IntPtr.Zero);
             Assert.Equal(1, Calls);
         }
 
