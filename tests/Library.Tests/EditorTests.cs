@@ -57,7 +57,7 @@ namespace Library.Tests
         }
     }
 
-    /// <summary>The root of the F1 form file, with fields named like its components.</summary>
+    /// <summary>The root of the form file, with fields named like its components.</summary>
     public class TK_Module : Component
     {
         public TcxStyleRepository Repository;

@@ -190,7 +190,7 @@ namespace Library.Tests
                 Forms.Application.ProcessMessages();
                 Assert.Equal(NormalArrow, F.Pixel(193, 1));
 
-                // A system colour change reaches the bar through its form and renews the page pattern (L3).
+                // A system colour change reaches the bar through its form and renews the page pattern.
                 F.Bar.LookAndFeel.Kind = TcxLookAndFeelKind.lfStandard;
                 uint OldHighlight = (uint)Graphics.ColorToRGB(TColor.clBtnHighlight);
                 try
