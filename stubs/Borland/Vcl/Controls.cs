@@ -701,14 +701,14 @@ namespace Borland.Vcl
             if (Message.Result != IntPtr.Zero || (ComponentState & TComponentState.csDesigning) != 0) return;
             TPoint Pt = Units.Types.Point(Message.XPos, Message.YPos);
             bool Invalid = Pt.X == -1 && Pt.Y == -1;
-            TPoint Temp = Pt;
+            TPoint MousePos = Pt;
             if (!Invalid)
             {
-                Temp = ScreenToClient(Pt);
-                if (!Units.Types.PtInRect(ClientRect, Temp)) { Inherited(Message); return; }
+                MousePos = ScreenToClient(Pt);
+                if (!Units.Types.PtInRect(ClientRect, MousePos)) { Inherited(Message); return; }
             }
             bool Handled = false;
-            DoContextPopup(Temp, ref Handled);
+            DoContextPopup(MousePos, ref Handled);
             Message.Result = (IntPtr)(Handled ? 1 : 0);
             if (Handled) return;
             TPopupMenu Menu = GetPopupMenu();

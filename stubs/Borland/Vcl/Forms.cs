@@ -310,16 +310,16 @@ namespace Borland.Vcl
                 {
                     while (FFocusedControl != null && !FFocusedControl.ContainsControl(Control))
                     {
-                        TWinControl Left = FFocusedControl;
+                        TWinControl Exited = FFocusedControl;
                         FFocusedControl = FFocusedControl.Parent;
-                        if (!SendFocusMessage(Left, Units.Messages.CM_EXIT)) return false;
+                        if (!SendFocusMessage(Exited, Units.Messages.CM_EXIT)) return false;
                     }
                     while (FFocusedControl != Control)
                     {
-                        TWinControl Temp = Control;
-                        while (Temp.Parent != FFocusedControl) Temp = Temp.Parent;
-                        FFocusedControl = Temp;
-                        if (!SendFocusMessage(Temp, Units.Messages.CM_ENTER)) return false;
+                        TWinControl Entered = Control;
+                        while (Entered.Parent != FFocusedControl) Entered = Entered.Parent;
+                        FFocusedControl = Entered;
+                        if (!SendFocusMessage(Entered, Units.Messages.CM_ENTER)) return false;
                     }
                 }
             }
