@@ -638,12 +638,12 @@ namespace cxClasses
 		[CLSCompliant(false)]
 		public partial class TcxComponentClass : ClassReference
 		{
-			public static TcxComponentClass ms;
+			public static TcxComponentClass Instance;
 			static TcxComponentClass()
 			{
 				// A single class reference instance is created once per type, when the class is
 				// first used.
-				ms =  new TcxComponent.TcxComponentClass();
+				Instance = new TcxComponent.TcxComponentClass();
 			}
 			//_________________________________________________________________________________________________
 			public TcxComponentClass()
@@ -757,12 +757,12 @@ namespace cxClasses
 		[ComVisible(false)]
 		public partial class TcxInterfacedPersistentClass : ClassReference
 		{
-			public static TcxInterfacedPersistentClass mv;
+			public static TcxInterfacedPersistentClass Instance;
 			static TcxInterfacedPersistentClass()
 			{
 				// A single class reference instance is created once per type, when the class is
 				// first used.
-				mv = new TcxInterfacedPersistent.TcxInterfacedPersistentClass();
+				Instance = new TcxInterfacedPersistent.TcxInterfacedPersistentClass();
 			}
 			//_________________________________________________________________________________________________
 			public TcxInterfacedPersistentClass()

@@ -22,7 +22,7 @@ namespace cxClasses
     [CLSCompliant(false), ComVisible(false)]
     public partial class AlignmentFactory : ClassReference
     {
-      public static AlignmentFactory nd;
+      public static AlignmentFactory Instance;
       public AlignmentFactory() : base()
       {
         this.FInstanceTypeHandle = typeof(TcxAlignment).TypeHandle;
@@ -33,7 +33,7 @@ namespace cxClasses
       /// </summary>
       static AlignmentFactory()
       {
-        AlignmentFactory.nd = new AlignmentFactory();
+        AlignmentFactory.Instance = new AlignmentFactory();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TcxAlignment).TypeHandle);
       }
 
@@ -359,7 +359,7 @@ namespace cxClasses
     [CLSCompliant(false), ComVisible(false)]
     public partial class FreeNotificatorFactory : ClassReference
     {
-      public static FreeNotificatorFactory ne;
+      public static FreeNotificatorFactory Instance;
       public FreeNotificatorFactory() : base()
       {
         this.FInstanceTypeHandle = typeof(TcxFreeNotificator).TypeHandle;
@@ -370,7 +370,7 @@ namespace cxClasses
       /// </summary>
       static FreeNotificatorFactory()
       {
-        FreeNotificatorFactory.ne = new FreeNotificatorFactory();
+        FreeNotificatorFactory.Instance = new FreeNotificatorFactory();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TcxFreeNotificator).TypeHandle);
       }
 

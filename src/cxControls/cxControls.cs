@@ -747,7 +747,7 @@ namespace cxControls
             public TcxControlChildComponentClass() : base()
             {
                 FInstanceTypeHandle = typeof(TcxControlChildComponent).TypeHandle;
-                FClassParent = global::cxClasses.TcxComponent.TcxComponentClass.ms;
+                FClassParent = global::cxClasses.TcxComponent.TcxComponentClass.Instance;
             }
 
             /// <summary>

@@ -16,16 +16,16 @@ namespace cxLookAndFeels
 		[ComVisible(false), CLSCompliant(false)]
 		public class LookAndFeelFactory : cxClasses.TcxInterfacedPersistent.TcxInterfacedPersistentClass
 		{
-			public static LookAndFeelFactory nx;
+			public static LookAndFeelFactory Instance;
 			public LookAndFeelFactory()
 			{
 				FInstanceTypeHandle = typeof(cxLookAndFeels.TcxLookAndFeel).TypeHandle;
-				FClassParent = cxClasses.TcxInterfacedPersistent.TcxInterfacedPersistentClass.mv;
+				FClassParent = cxClasses.TcxInterfacedPersistent.TcxInterfacedPersistentClass.Instance;
 			}
 			
 			static LookAndFeelFactory()
 			{
-				nx = new cxLookAndFeels.TcxLookAndFeel.LookAndFeelFactory();
+				Instance = new cxLookAndFeels.TcxLookAndFeel.LookAndFeelFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(cxLookAndFeels.TcxLookAndFeel).TypeHandle);
 			}
 			

@@ -706,7 +706,7 @@ public partial class TcxLookAndFeelController : System.ComponentModel.Component,
   [System.Runtime.InteropServices.ComVisible(false)]
   public class ControllerMetaclass : Borland.Delphi.ClassReference
   {
-    public static ControllerMetaclass ny;
+    public static ControllerMetaclass Instance;
 
     public ControllerMetaclass() : base()
     {
@@ -716,12 +716,12 @@ public partial class TcxLookAndFeelController : System.ComponentModel.Component,
     }
 
     /// <summary>
-    /// Builds the single metaclass instance in ny, then forces the controller's own static
+    /// Builds the single metaclass Instance, then forces the controller's own static
     /// constructor so the look-and-feel unit is initialised as well.
     /// </summary>
     static ControllerMetaclass()
     {
-      ny = new TcxLookAndFeelController.ControllerMetaclass();
+      Instance = new TcxLookAndFeelController.ControllerMetaclass();
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TcxLookAndFeelController).TypeHandle);
     }
 

@@ -119,7 +119,7 @@ namespace cxLookAndFeels
             }
             
             public static void InitializeRootLookAndFeel() {
-                Classes.GroupDescendentsWith(TcxLookAndFeelController.ControllerMetaclass.ny, TForm.__n5b1e0a34e8ae09a62a0eb5a3.__nb235c1e93c71e7796b98d39c);
+                Classes.GroupDescendentsWith(TcxLookAndFeelController.ControllerMetaclass.Instance, TForm.__n5b1e0a34e8ae09a62a0eb5a3.__nb235c1e93c71e7796b98d39c);
                 // The root style has no owner (null) and is freed only in Finalization.
                 FRootLookAndFeel = new TcxLookAndFeel(null);
                 // Flags this instance as the single application-wide root.

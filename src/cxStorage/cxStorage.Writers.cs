@@ -121,7 +121,7 @@ public class TcxRegistryWriter : TcxCustomWriter, System.IDisposable {
     internal void CreateRootKey() {
         if (!FRootKeyCreated) {
             if (!FRegistry.CreateKey(cxStorage.Units.cxStorage.GenRegistryPath(FStorageName))) {
-                throw EcxStorage.CreateFmt(EcxStorage.StorageErrorSelf.ov, 
+                throw EcxStorage.CreateFmt(EcxStorage.StorageErrorSelf.Instance, 
                     cxClasses.Units.cxClasses.cxGetResourceStringNet(cxLibraryStrs.Units.cxLibraryStrs.scxCantCreateRegistryKey), 
                     new object[] { FStorageName });
             }

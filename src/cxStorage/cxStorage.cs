@@ -15,7 +15,7 @@ namespace cxStorage
     [CLSCompliant(false), ComVisible(false)]
     public class StorageErrorSelf : ClassReference
     {
-      public static StorageErrorSelf ov = new StorageErrorSelf();
+      public static StorageErrorSelf Instance = new StorageErrorSelf();
       public StorageErrorSelf() : base()
       {
         this.FInstanceTypeHandle = typeof(EcxStorage).TypeHandle;

@@ -58,7 +58,7 @@ namespace cxStyles
     [System.Runtime.InteropServices.ComVisible(false)]
     public partial class StyleMetaClass : ClassReference
     {
-      public static StyleMetaClass Instance2;
+      public static StyleMetaClass Instance;
 
       public StyleMetaClass() : 
           base()
@@ -72,7 +72,7 @@ namespace cxStyles
       /// </summary>
       static StyleMetaClass()
       {
-        Instance2 = new TcxCustomStyle.StyleMetaClass();
+        Instance = new TcxCustomStyle.StyleMetaClass();
         RuntimeHelpers.RunClassConstructor(typeof(TcxCustomStyle).TypeHandle);
       }
       

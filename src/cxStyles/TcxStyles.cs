@@ -242,7 +242,7 @@ namespace cxStyles
                 // The factory stands in for a class reference. It makes TcxStyle instances, with
                 // the custom style factory as its parent class.
                 FInstanceTypeHandle = typeof(TcxStyle).TypeHandle;
-                FClassParent = TcxCustomStyle.StyleMetaClass.Instance2;
+                FClassParent = TcxCustomStyle.StyleMetaClass.Instance;
             }
 
             public override object CreateInstance(Component AOwner)
@@ -540,7 +540,7 @@ namespace cxStyles
             public TcxCustomStylesFactory()
             {
                 FInstanceTypeHandle = typeof(TcxCustomStyles).TypeHandle;
-                FClassParent = TcxInterfacedPersistent.TcxInterfacedPersistentClass.mv;
+                FClassParent = TcxInterfacedPersistent.TcxInterfacedPersistentClass.Instance;
             }
 
             public override object CreateInstance(MarshalByRefObject AOwner)

@@ -25,7 +25,7 @@ namespace cxStyles {
         [System.CLSCompliant(false)]
         [System.Runtime.InteropServices.ComVisible(false)]
         public partial class StyleRepositoryClass : Borland.Delphi.ClassReference {
-            public static StyleRepositoryClass Instance2;
+            public static StyleRepositoryClass Instance;
 
             public StyleRepositoryClass() : 
                     base() {
@@ -37,7 +37,7 @@ namespace cxStyles {
             /// setup has run.
             /// </summary>
             static StyleRepositoryClass() {
-                Instance2 = new TcxStyleRepository.StyleRepositoryClass();
+                Instance = new TcxStyleRepository.StyleRepositoryClass();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(cxStyles.TcxStyleRepository).TypeHandle);
             }
             
@@ -744,7 +744,7 @@ namespace cxStyles {
         [System.CLSCompliant(false)]
         [System.Runtime.InteropServices.ComVisible(false)]
         public partial class StyleSheetClass : cxClasses.TcxComponent.TcxComponentClass {
-            public static StyleSheetClass Instance2;
+            public static StyleSheetClass Instance;
 
             /// <summary>
             /// Sets the parent metaclass to the TcxComponent metaclass so that class-parent queries
@@ -753,7 +753,7 @@ namespace cxStyles {
             public StyleSheetClass() : 
                     base() {
                 FInstanceTypeHandle = typeof(cxStyles.TcxCustomStyleSheet).TypeHandle;
-                FClassParent = cxClasses.TcxComponent.TcxComponentClass.ms;
+                FClassParent = cxClasses.TcxComponent.TcxComponentClass.Instance;
             }
             
             /// <summary>
@@ -761,7 +761,7 @@ namespace cxStyles {
             /// setup has run.
             /// </summary>
             static StyleSheetClass() {
-                Instance2 = new TcxCustomStyleSheet.StyleSheetClass();
+                Instance = new TcxCustomStyleSheet.StyleSheetClass();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TcxCustomStyleSheet).TypeHandle);
             }
             

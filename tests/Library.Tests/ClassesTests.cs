@@ -284,7 +284,7 @@ namespace Library.Tests
             TcxRegisteredClasses R = new TcxRegisteredClasses();
             string[] Names = { "delta", "Alpha", "charlie", "Bravo", "echo" };
             ClassReference[] Metas = { TcxMRUItems.MRUItemsClass.Instance, TcxOpenList.OpenListFactory.Instance,
-                TcxAutoWidthItem.AutoWidthItemClass.Instance, TcxObjectList.TcxObjectListClass.Instance, TcxAlignment.AlignmentFactory.nd };
+                TcxAutoWidthItem.AutoWidthItemClass.Instance, TcxObjectList.TcxObjectListClass.Instance, TcxAlignment.AlignmentFactory.Instance };
             for (int I = 0; I < Names.Length; I++) R.Register(Metas[I], Names[I]);
             R.Sorted = true;
             for (int I = 0; I < Names.Length; I++)

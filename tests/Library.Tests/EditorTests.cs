@@ -226,7 +226,7 @@ namespace Library.Tests
             try
             {
                 Assert.Same(TK_Preview.TK_PreviewFactory.Instance, Editor.GetPreviewByStyleSheetClass(TK_Sheet.TK_SheetClass.Instance));
-                Assert.Null(Editor.GetPreviewByStyleSheetClass(TcxCustomStyleSheet.StyleSheetClass.Instance2));
+                Assert.Null(Editor.GetPreviewByStyleSheetClass(TcxCustomStyleSheet.StyleSheetClass.Instance));
                 TK_Sheet Sheet = NewSheet(out _);
                 Assert.True(EditContent(Sheet, Form => Form.btnOK, Form =>
                 {

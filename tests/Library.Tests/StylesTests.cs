@@ -108,7 +108,7 @@ namespace Library.Tests
             Grid.StyleSheet = Sheet;
             Red.Color = TColor.clBlue;
             Assert.Equal(new[] { 1, 1 }, Grid.Changes);
-            Grid.StyleSheet = Repo.CreateStyleSheet(TcxCustomStyleSheet.StyleSheetClass.Instance2);
+            Grid.StyleSheet = Repo.CreateStyleSheet(TcxCustomStyleSheet.StyleSheetClass.Instance);
             Sheet.Styles.StyleSheet = Sheet;
             Assert.Same(Sheet, Grid.StyleSheet);
             Assert.Null(Sheet.Styles.StyleSheet);
@@ -122,7 +122,7 @@ namespace Library.Tests
             Assert.Equal((TColor.clBlue, "Copied", 2), (Copy.Styles.Header.Color, Copy.Styles.Header.get_Name(), Repo2.Count));
 
             TList Registered = new();
-            TcxCustomStyleSheet.StyleSheetClass Base = TcxCustomStyleSheet.StyleSheetClass.Instance2;
+            TcxCustomStyleSheet.StyleSheetClass Base = TcxCustomStyleSheet.StyleSheetClass.Instance;
             Styles.RegisterStyleSheetClass(SheetClass);
             Styles.RegisterStyleSheetClass(Base);
             Styles.RegisterStyleSheetClass(SheetClass);

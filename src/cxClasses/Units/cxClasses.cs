@@ -501,7 +501,7 @@ namespace cxClasses.Units {
     
         public static void RegisterClassGroups() {
             Borland.Vcl.Units.Classes.StartClassGroup(Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
-            Borland.Vcl.Units.Classes.GroupDescendentsWith(TcxComponent.TcxComponentClass.ms, Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
+            Borland.Vcl.Units.Classes.GroupDescendentsWith(TcxComponent.TcxComponentClass.Instance, Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
         }
     }
 }

@@ -610,9 +610,9 @@ namespace cxStyles.Units
             // Style, style sheet and repository classes are grouped with a TControl-related group,
             // and TcxStyle is registered for streaming.
             Borland.Vcl.Units.Classes.StartClassGroup(Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
-            Borland.Vcl.Units.Classes.GroupDescendentsWith(TcxCustomStyle.StyleMetaClass.Instance2, Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
-            Borland.Vcl.Units.Classes.GroupDescendentsWith(TcxCustomStyleSheet.StyleSheetClass.Instance2, Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
-            Borland.Vcl.Units.Classes.GroupDescendentsWith(TcxStyleRepository.StyleRepositoryClass.Instance2, Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
+            Borland.Vcl.Units.Classes.GroupDescendentsWith(TcxCustomStyle.StyleMetaClass.Instance, Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
+            Borland.Vcl.Units.Classes.GroupDescendentsWith(TcxCustomStyleSheet.StyleSheetClass.Instance, Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
+            Borland.Vcl.Units.Classes.GroupDescendentsWith(TcxStyleRepository.StyleRepositoryClass.Instance, Borland.Vcl.TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
             var classes = new Borland.Delphi.ClassReference[1];
             classes[0] = TcxStyle.StyleFactory.StyleInstance;
             Borland.Vcl.Units.Classes.RegisterClasses(classes);
