@@ -162,7 +162,7 @@ namespace cxLookAndFeels
             {
                 // Every message, including the colour change, is always passed on to the default
                 // window procedure in the finally block, even when a handler throws.
-                Msg.Result = Controls.WindowProcDelegate(FWindowHandle, (uint)Msg.Msg, Msg.WParam, Msg.LParam);
+                Msg.Result = Windows.DefWindowProc(FWindowHandle, (uint)Msg.Msg, Msg.WParam, Msg.LParam);
             };
         }
         public TcxSystemPaletteChangedListener()

@@ -1823,12 +1823,6 @@ namespace Borland.Vcl.Units
             return W.ControlAtPos(W.ScreenToClient(Pos), AllowDisabled) ?? (TControl)W;
         }
 
-        /// <summary>The host's default window procedure, as a function.</summary>
-        public static IntPtr WindowProcDelegate(IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam)
-        {
-            return Windows.DefWindowProc(hWnd, Msg, wParam, lParam);
-        }
-
         public static TShiftState KeysToShiftState(int Keys)
         {
             TShiftState S = 0;
