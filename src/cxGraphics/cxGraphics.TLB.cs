@@ -6,7 +6,7 @@ using Borland.Vcl.Units;
 namespace cxGraphics {
     [Borland.Delphi.TUnitName("cxGraphics")]
     public partial class TcxCanvas {
-        #region metaclass
+        #region Metaclass
         [ComVisible(false),CLSCompliant(false)]
         public partial class CanvasClassRef : Borland.Delphi.ClassReference {
             public static CanvasClassRef Instance;
@@ -29,7 +29,7 @@ namespace cxGraphics {
 
     [Borland.Delphi.TUnitName("cxGraphics")]
     public partial class TcxRegion : IDisposable {
-        #region metaclass
+        #region Metaclass
         [ComVisible(false),CLSCompliant(false)]
         public partial class RegionFactory : Borland.Delphi.ClassReference {
             public static RegionFactory Instance;

@@ -9,7 +9,7 @@ namespace cxLookAndFeelPainters {
     using cxGraphics;
     [Borland.Delphi.TUnitName("cxLookAndFeelPainters")]
     public partial class TcxOffice11LookAndFeelPainter : TcxUltraFlatLookAndFeelPainter {
-        #region metaclass
+        #region Metaclass
         [ComVisible(false),CLSCompliant(false)]
         public partial class Office11PainterFactory : TcxUltraFlatLookAndFeelPainter.PainterDescriptor {
             /// <summary>The metaclass singleton; every reader uses this one name.</summary>

@@ -5,7 +5,7 @@ using Borland.Vcl;
 using Borland.Vcl.Units;
 namespace cxLookAndFeelPainters {
     internal partial class TcxRadioButtonImageList : IDisposable {
-        #region metaclass
+        #region Metaclass
         [ComVisible(false),CLSCompliant(false)]
         public partial class RadioButtonImageListClassRef : Borland.Delphi.ClassReference {
             /// <summary>The metaclass singleton; every reader uses this one name.</summary>

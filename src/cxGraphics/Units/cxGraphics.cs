@@ -250,7 +250,7 @@ namespace cxGraphics.Units
 		public static void InitializeGraphics()
 		{
 		}
-		#region type references
+		#region References to the unit's types
 		/// <summary>
 		/// Only references these types; it holds no data and is never read.
 		/// </summary>
