@@ -21,16 +21,16 @@ namespace cxStyles
     /// </summary>
     internal int GetIndex()
     {
-      int _retval;
+      int Result;
       if ((StyleRepository != null))
       {
-        _retval = StyleRepository.StyleIndexOf(this);
+        Result = StyleRepository.StyleIndexOf(this);
       }
       else
       {
-        _retval = -1;
+        Result = -1;
       }
-      return _retval;
+      return Result;
     }
     
     /// <summary>
@@ -82,8 +82,8 @@ namespace cxStyles
       /// </summary>
       public virtual object CreateInstance(System.ComponentModel.Component AOwner)
       {
-        object _retval = new TcxCustomStyle(AOwner);
-        return _retval;
+        object Result = new TcxCustomStyle(AOwner);
+        return Result;
       }
       
       protected internal virtual void UpdateRegistry(bool Register, [System.Runtime.InteropServices.In()] string ClassID, [System.Runtime.InteropServices.In()] string ProgID)
@@ -168,8 +168,8 @@ namespace cxStyles
     
     public virtual System.ComponentModel.Component GetParentComponent()
     {
-      System.ComponentModel.Component _retval = StyleRepository;
-      return _retval;
+      System.ComponentModel.Component Result = StyleRepository;
+      return Result;
     }
     
     /// <summary>
@@ -177,8 +177,8 @@ namespace cxStyles
     /// </summary>
     public virtual bool HasParent()
     {
-      bool _retval = (StyleRepository != null);
-      return _retval;
+      bool Result = (StyleRepository != null);
+      return Result;
     }
     
     public virtual void RemoveListener(TcxCustomStyles AStyles)
@@ -217,8 +217,8 @@ namespace cxStyles
     {
       get
       {
-        int _retval = GetIndex();
-        return _retval;
+        int Result = GetIndex();
+        return Result;
       }
     }
     
@@ -231,8 +231,8 @@ namespace cxStyles
     {
       get
       {
-        cxStyles.TcxStyleRepository _retval = FStyleRepository;
-        return _retval;
+        cxStyles.TcxStyleRepository Result = FStyleRepository;
+        return Result;
       }
       set
       {
@@ -242,23 +242,23 @@ namespace cxStyles
     
     public System.MarshalByRefObject _GetComponentOwner()
     {
-      System.MarshalByRefObject _retval = cxClasses.TComponentHelper2._GetComponentOwner(this);
-      return _retval;
+      System.MarshalByRefObject Result = cxClasses.TComponentHelper2._GetComponentOwner(this);
+      return Result;
     }
     
     [return: Borland.Vcl.TComponentName()]
     protected internal string GetName()
     {
-      string _retval = TComponentHelper.GetName(this);
-      return _retval;
+      string Result = TComponentHelper.GetName(this);
+      return Result;
     }
     
     [return: Borland.Vcl.TComponentName()]
     [System.Runtime.CompilerServices.SpecialName()]
     public string get_Name()
     {
-      string _retval = GetName();
-      return _retval;
+      string Result = GetName();
+      return Result;
     }
     
     /// <summary>
@@ -289,8 +289,8 @@ namespace cxStyles
     [return: Borland.Vcl.Variant()]
     protected internal object GetTag()
     {
-      object _retval = TComponentHelper.GetTag(this);
-      return _retval;
+      object Result = TComponentHelper.GetTag(this);
+      return Result;
     }
     
     [Borland.Vcl.Variant()]
@@ -300,8 +300,8 @@ namespace cxStyles
       [return: Borland.Vcl.Variant()]
       get
       {
-        object _retval = GetTag();
-        return _retval;
+        object Result = GetTag();
+        return Result;
       }
       [param: Borland.Vcl.Variant()]
       set

@@ -279,18 +279,18 @@ namespace cxStyles {
         [Browsable(false)]
         public int Count {
             get {
-                int retResult = default(int);
-                retResult = GetCount();
-                return retResult;
+                int result = default(int);
+                result = GetCount();
+                return result;
             }
         }
         
         [Browsable(false)]
         public int StyleSheetCount {
             get {
-                int retResult = default(int);
-                retResult = GetStyleSheetCount();
-                return retResult;
+                int result = default(int);
+                result = GetStyleSheetCount();
+                return result;
             }
         }
         
@@ -298,9 +298,9 @@ namespace cxStyles {
         [System.Runtime.CompilerServices.IndexerNameAttribute("Items")]
         public TcxCustomStyle this[int Index] {
             get {
-                TcxCustomStyle retResult = default(TcxCustomStyle);
-                retResult = GetItem(Index);
-                return retResult;
+                TcxCustomStyle result = default(TcxCustomStyle);
+                result = GetItem(Index);
+                return result;
             }
         }
         
@@ -325,9 +325,9 @@ namespace cxStyles {
         
         [return: Borland.Vcl.TComponentName()]
         public string get_Name() {
-            string retResult = default(string);
-            retResult = GetName();
-            return retResult;
+            string result = default(string);
+            result = GetName();
+            return result;
         }
         
         protected internal virtual void SetName([Borland.Vcl.TComponentName()] [In()] string NewName) {
@@ -360,9 +360,9 @@ namespace cxStyles {
         public object Tag {
             [return: Borland.Vcl.Variant()]
             get {
-                object retResult = default(object);
-                retResult = GetTag();
-                return retResult;
+                object result = default(object);
+                result = GetTag();
+                return result;
             }
             [param: Borland.Vcl.Variant()]
             set {
