@@ -769,16 +769,15 @@ namespace cxControls
 
         internal bool GetIsLoading()
         {
-            // Tests the csLoading bit of the component state set; for example csLoading at ordinal
-            // 1 gives the mask 1 << 1 = 2.
-            return ((int)TComponentHelper.get_ComponentState(this) & (1 << (int)TComponentStateItem.csLoading)) != 0;
+            // Tests the csLoading bit of the component state set.
+            return ((int)TComponentHelper.get_ComponentState(this) & (int)TComponentState.csLoading) != 0;
         }
 
         protected internal virtual bool GetIsDestroying()
         {
             // Same bit test against csDestroying, so the result is true only while that state flag
             // is set.
-            return ((int)TComponentHelper.get_ComponentState(this) & (1 << (int)TComponentStateItem.csDestroying)) != 0;
+            return ((int)TComponentHelper.get_ComponentState(this) & (int)TComponentState.csDestroying) != 0;
         }
 
         protected internal virtual void Initialize()

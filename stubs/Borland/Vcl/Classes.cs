@@ -739,13 +739,6 @@ namespace Borland.Vcl.Units
 
 namespace Borland.Vcl
 {
-    /// <summary>The items of TComponentState by ordinal: each flag is 1 shifted by its item.</summary>
-    public enum TComponentStateItem
-    {
-        csLoading, csReading, csWriting, csDestroying, csDesigning, csAncestor, csUpdating, csFixups,
-        csFreeNotification, csInline, csDesignInstance
-    }
-
     public interface IInterfaceList
     {
         object Get(int Index);
