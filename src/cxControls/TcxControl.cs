@@ -259,12 +259,12 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
       }
     }
   }
-  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_MOUSEENTER)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_MOUSEENTER)]
   public virtual void CMMouseEnter(ref Borland.Vcl.TMessage Message) {
     base.CMMouseEnter(ref Message);
     MouseEnter(null);
   }
-  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_MOUSELEAVE)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_MOUSELEAVE)]
   public virtual void CMMouseLeave(ref Borland.Vcl.TMessage Message) {
     base.CMMouseLeave(ref Message);
     MouseLeave(null);
@@ -274,7 +274,7 @@ public partial class TcxControl : Borland.Vcl.TCustomControl, cxLookAndFeels.Icx
     base.CMTextChanged(ref Message);
     TextChanged();
   }
-  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_VISIBLECHANGED)]
+  [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_VISIBLECHANGED)]
   public virtual void CMVisibleChanged(ref Borland.Vcl.TMessage Message) {
     base.CMVisibleChanged(ref Message);
     VisibleChanged();

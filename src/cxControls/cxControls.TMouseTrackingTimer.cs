@@ -23,7 +23,7 @@ namespace cxControls {
                 // is also outside its client rectangle.
                 if (Control != null && Control.HandleAllocated() && !Borland.Vcl.Units.Types.PtInRect(Control.ClientRect, Control.ScreenToClient(cxControls.Units.cxControls.GetMouseCursorPos())))
                 {
-                    Borland.Vcl.Units.Windows.SendMessage(Control.Handle, Borland.Vcl.Units.Messages.CM_MOUSELEAVE, IntPtr.Zero, IntPtr.Zero);
+                    Borland.Vcl.Units.Windows.SendMessage(Control.Handle, Borland.Vcl.Units.Controls.CM_MOUSELEAVE, IntPtr.Zero, IntPtr.Zero);
                 }
 
                 if (ACaller != null)
