@@ -157,10 +157,7 @@ namespace cxStyleSheetEditor
 		{
 			// The dialog starts from the first selected style, but its result is applied to every
 			// selected style.
-			int AIndex = 0;
-			while (!lbStyles.get_Selected(AIndex))
-				AIndex++;
-			ColorDialog.Color = (FStyleList[AIndex] as TcxStyle).Color;
+			ColorDialog.Color = GetFirstSelectedStyle().Color;
 			if (ColorDialog.Execute())
 			{
 				try
@@ -190,11 +187,9 @@ namespace cxStyleSheetEditor
 		{
 			// Font and text color are edited together. The dialog's font color is mapped to the
 			// style's TextColor.
-			int AIndex = 0;
-			while (!lbStyles.get_Selected(AIndex))
-				AIndex++;
-			FontDialog.Font.Assign((FStyleList[AIndex] as TcxStyle).Font);
-			FontDialog.Font.Color = (FStyleList[AIndex] as TcxStyle).TextColor;
+			TcxStyle AStyle = GetFirstSelectedStyle();
+			FontDialog.Font.Assign(AStyle.Font);
+			FontDialog.Font.Color = AStyle.TextColor;
 			if (FontDialog.Execute())
 			{
 				try
